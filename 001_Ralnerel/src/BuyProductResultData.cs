@@ -1,0 +1,5 @@
+public class BuyProductResultData : ApiResultData
+{
+    public string accountId;
+    public string msg;
+}

@@ -1,0 +1,5 @@
+public class CreateAccountResultData : ApiResultData
+{
+	public string accountId;
+	public string accessToken;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DayAverageData
+{
+    public string myAverege = string.Empty;
+    public string recordDate = string.Empty;
+}

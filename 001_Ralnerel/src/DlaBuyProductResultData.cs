@@ -1,0 +1,5 @@
+public class DlaBuyProductResultData : ApiResultData
+{
+    public string accountId;
+    public string msg;
+}

@@ -1,0 +1,6 @@
+public class EpisodePlayHistoryResultData : ApiResultData
+{
+	public string profileId;
+	public PlayHistoryData[] playHistoryDataArray;
+	
+}

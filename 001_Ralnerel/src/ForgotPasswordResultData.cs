@@ -1,0 +1,4 @@
+public class ForgotPasswordResultData : ApiResultData
+{
+	public string email;
+}

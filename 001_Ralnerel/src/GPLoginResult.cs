@@ -1,0 +1,6 @@
+public struct GPLoginResult
+{
+	public string email;
+	public string uid;
+	public bool success;
+}

@@ -1,0 +1,12 @@
+public interface IApiData
+{
+	void SetUrl(string url);
+	
+	void AddParameter();
+	
+	void Parsing();
+	
+	void Invoke();
+	
+	void Dispose();
+}

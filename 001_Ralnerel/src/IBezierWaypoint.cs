@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public interface IBezierWaypoint {
+	IBezierControlPoint LeftPoint {
+		get;
+	}
+	
+	IBezierControlPoint RightPoint {
+		get;
+	}
+	
+	Vector3 CurrentPosition {
+		get;
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public interface ICommand {
+	void Execute();
+}

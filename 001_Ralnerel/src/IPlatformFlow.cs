@@ -1,0 +1,6 @@
+public interface IPlatformFlow
+{
+	void FlowStart ();
+	void FlowEnd (FlowName nextFlowName);
+	void SetFlowControllerCurrentFlowName ();
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections;
+
+public class LearningReportVoca : MonoBehaviour {
+	public RptReportWrapContentComponent rptReportWrapContentComponent;
+
+	public UIScrollView scroll;
+	public UIWrapContent wrap;
+	public UISprite levelTextBg;
+	public UISprite icon;
+	public UILabel levelText;
+	public UILabel totalVocaCountText;
+	public UILabel currentCompleteVocaCountSmall;
+	public UILabel currentCompleteVocaCountBig;
+	public GameObject titleTextBoxGob;
+	public GameObject leftAnchor;
+	public GameObject rightAnchor;
+
+	void OnEnable() {
+		StartCoroutine("RePositioncoroutine");
+	}
+
+	void Start () {
+	}
+
+	private IEnumerator RePositioncoroutine() {
+		yield return new WaitForSeconds(0.01f);
+		wrap.SortAlphabetically();
+		scroll.ResetPosition();
+	}
+
+	public void RefreshData(int level) {
+		SetViewData (level);
+		rptReportWrapContentComponent.RefreshData (level);
+		if (gameObject.activeSelf) {
+			StartCoroutine("RePositioncoroutine");
+		}
+	}
+	
+	void SetViewData(int level) {
+		levelText.text = PritevioPlatform.GetLocalizeManager().ReturnId("level" + level.ToString());
+		icon.color = OBBEVOColor.arrLevel [level];
+		levelTextBg.color = OBBEVOColor.arrLevel [level];
+
+		int totalVocaCount = PritevioPlatform.GetTableData().GetEpisodeDataController().totalVocaCount;
+		totalVocaCountText.text = totalVocaCount.ToString();
+
+		PritevioPlatform.GetReportManager ().GetReportStepDataListTargetLevel (level);
+		
+		string vocaCount = PritevioPlatform.GetReportManager ().completeVocaCount.ToString ();
+		currentCompleteVocaCountSmall.text = vocaCount;
+		
+		string word_number = PritevioPlatform.GetLocalizeManager().ReturnId ("word_number");
+		currentCompleteVocaCountBig.text = word_number;
+		currentCompleteVocaCountBig.text = currentCompleteVocaCountBig.text.Replace("[p0]", vocaCount);
+
+		currentCompleteVocaCountSmall.color = OBBEVOColor.arrLevel [level];
+		currentCompleteVocaCountBig.color = OBBEVOColor.arrLevel [level];
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainSubjectButtonEvent : MonoBehaviour {
+	
+	public int subjectButtonNum;
+	public int versionNum;
+	
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PDMapEvaluation {
+	public int evaluationNumber {get; set;}
+	public int starPoint {get; set;}
+}

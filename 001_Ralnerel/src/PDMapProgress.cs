@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PDMapProgress 
+{
+	public int roadLength{get; set;}
+}

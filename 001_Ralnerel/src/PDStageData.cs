@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PDStageData {
+	public int stageNum {get; set;}
+	public int inputBlock {get; set;}
+}

@@ -1,0 +1,4 @@
+public class ProductListResultData : ApiResultData
+{
+    public string msg;
+}

@@ -1,0 +1,6 @@
+public class ProfileAddResultData : ApiResultData
+{
+
+    public ProfileData profileData { get; set; }
+
+}

@@ -1,0 +1,4 @@
+public class ProfileDeleteResultData : ApiResultData
+{
+    public string pfId { get; set; }
+}

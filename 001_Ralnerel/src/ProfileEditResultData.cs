@@ -1,0 +1,4 @@
+public class ProfileEditResultData : ApiResultData
+{
+    public ProfileData profileData { get; set; }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class QuestRequestResultData : ApiResultData {
+
+	public QuestData questData = new QuestData ();
+
+}

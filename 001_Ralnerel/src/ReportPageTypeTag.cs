@@ -1,0 +1,6 @@
+public enum ReportPageTypeTag{
+	nomal = 0, 
+	ReportMainContentTab = 1,
+	LearningReportTab = 2,
+	statisticsChild = 3
+}

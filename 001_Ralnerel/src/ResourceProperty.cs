@@ -1,0 +1,9 @@
+using System;
+
+[Serializable()]
+public struct ResourceProperty
+{
+	public string id;
+	public string name;
+	public string ver;
+}

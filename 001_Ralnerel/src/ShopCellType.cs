@@ -1,0 +1,14 @@
+public enum ShopCellType
+{
+	NONE = 0,
+	
+	BASIC_DEFAULT = 1,
+	
+	BASIC_SMALL = 2,
+	
+	BASIC_BIG  = 3,
+
+	PROMOTION_DEFAULT = 4,
+
+	PROMOTION_HIGHTLIGHT = 5
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SignupPathCheckResultData : ApiResultData
+{
+    public string signup_path;
+    public string secession;
+}

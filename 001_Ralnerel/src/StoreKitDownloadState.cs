@@ -1,0 +1,8 @@
+public enum StoreKitDownloadState {
+	Waiting,
+	Active,
+	Paused,
+	Finished,
+	Failed,
+	Cancelled,
+}

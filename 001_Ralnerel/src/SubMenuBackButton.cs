@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class SubMenuBackButton 
+{ 
+    public static void SubMenuBackButtonEvent()
+    {
+        PritevioPlatform.GetSceneManager().SceneBackButtonEvent();
+    }
+}

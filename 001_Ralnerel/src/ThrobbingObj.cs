@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ThrobbingObj : MonoBehaviour {
+	public float ThrobRate = 0.1f;
+	public float ThrobTime = 0.4f;
+	private Vector3 StartScale = Vector3.one;
+	
+	void Start () {
+	
+	}
+	public void Throbbing()
+	{
+		iTween.Stop(gameObject);
+		StartScale = transform.localScale;
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",StartScale - StartScale * ThrobRate,"time",ThrobTime*0.25f, "oncomplete", "MaxScale", "oncompletetarget" , gameObject));
+	}
+	void MaxScale()
+	{
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",StartScale + StartScale * ThrobRate,"time",ThrobTime*0.25f, "oncomplete", "DownScale", "oncompletetarget" , gameObject));
+
+	}
+	void DownScale()
+	{
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",StartScale - StartScale * ThrobRate * 0.5f,"time",ThrobTime*0.25f, "oncomplete", "BaseScale", "oncompletetarget" , gameObject));
+	}
+	void BaseScale()
+	{
+		iTween.ScaleTo(gameObject,iTween.Hash("scale",StartScale,"time",ThrobTime*0.25f));
+	}
+}

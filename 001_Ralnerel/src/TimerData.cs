@@ -1,0 +1,5 @@
+public struct TimerData
+{
+	public float Time;
+	public string Name;
+}

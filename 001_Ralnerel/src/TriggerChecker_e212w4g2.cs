@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class TriggerChecker_e212w4g2 : MonoBehaviour {
+	
+	/* 게임 2에 대한 Trigger */
+	public GameController_e212w4g2 getter;
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	void OnTriggerEnter(Collider coll)
+	{
+		getter.triggerEnter(coll.gameObject);
+	}
+	// Update is called once per frame
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+abstract class XmlDataController {		
+	public abstract void Parsing();
+}

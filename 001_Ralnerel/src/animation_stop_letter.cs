@@ -1,0 +1,25 @@
+/*
+ * Stops the legacy Animation on the assigned letter object when animationStop is invoked.
+ */
+using UnityEngine;
+
+public class animation_stop_letter : MonoBehaviour {
+	public GameObject letter_bird_215;
+	
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	void animationStop(){
+		letter_bird_215.animation.Stop();
+		
+		
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class e211_W3_Dirty : MonoBehaviour {
+	
+	public GameObject 				DirtyObj;						// 오염원 오브젝트
+	
+	public GameObject				Eff_Crash;						// 파괴시 이펙트
+	
+	public float					ScaleRate = 1.5f;				// 떠 2배이동
+	public float					FadeTime = 0.3f;				// 사라지는 시간
+	public string					FadeEaseType = "linear";		// 이동 모션 타입
+	
+	// Use this for initialization
+	void Start () {
+		if( DirtyObj == null ) {	// 설정안된 상태라면 자신을 오염원 오브젝트로 등록한다.
+			DirtyObj = gameObject;
+		}
+	}
+	
+	// 부서질 경우 호출되는 함수
+	public void Crash() {
+		if( Eff_Crash != null ) {
+			GameObject clone = Instantiate( Eff_Crash ) as GameObject;
+			clone.transform.position = DirtyObj.transform.position;
+			clone.SetActive( true );
+		}
+	}
+	
+	// 충돌체를 비활성화한다.
+	public void DestroyObj() {
+		DirtyObj.collider.enabled = false;
+	}
+}
