@@ -4,7 +4,6 @@
  * struct, it is copied whole on every assignment.
  */
 using UnityEngine;
-using MiniJSON;
 
 public struct CouponCardData
 {

@@ -1,4 +1,3 @@
-using DataTable;
 
     #region 에피소드 메뉴 자료
 

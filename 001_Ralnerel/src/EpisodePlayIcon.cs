@@ -1,5 +1,4 @@
 using UnityEngine;
-using PritevioPlatform;
 
 /// <summary>
 /// 에피소드 아이콘의 세팅을 담당

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SD;
 
 public class EpisodeSceneChangeObserver : MonoBehaviour
 {

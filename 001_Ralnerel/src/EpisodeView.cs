@@ -26,7 +26,7 @@ public class EpisodeView : MonoBehaviour
 	public GameObject stringPosition;
 	public UISprite spriteEnsign;
 	
-	private EpisodeData _EpisodeData = null;
+	private EpisodeData _EpisodeData;
 	public EpisodeData episodeData {
 		get { return this._EpisodeData; }
 		set { this._EpisodeData = value; }

@@ -3,7 +3,6 @@
  */
 using UnityEngine;
 
-using MiniJSON;
 
 public struct ExpiredDatePurchaseData
 {

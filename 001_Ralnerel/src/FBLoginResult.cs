@@ -2,7 +2,6 @@
  * Holds the result of a login: a success flag, a user ID and an email.
  */
 using UnityEngine;
-using MiniJSON;
 
 public struct FBLoginResult 
 {

@@ -2,7 +2,6 @@
  * Describes one language's normal and bold fonts, along with a font version and a bundle address.
  */
 using UnityEngine;
-using MiniJSON;
 
 public struct FontData
 {

@@ -9,7 +9,6 @@
 using UnityEngine;
 using System;
 
-using BrightFutures;
 
 public class LocalSessionController: MonoBehaviour
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine;
 using Ralnerel;
 using Ralnerel.Data;
-using SD;
 public class MainSceneStart : MonoBehaviour
 {
     public void MainScene()

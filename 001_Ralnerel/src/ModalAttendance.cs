@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using TapjoyUnity;
-using Tutor;
 
 public class ModalAttendance : PageModalComponent
 {

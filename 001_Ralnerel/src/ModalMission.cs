@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using TapjoyUnity;
-using Tutor;
 public class ModalMission : PageModalComponent
 {
     public UIScrollView missionScrollview;

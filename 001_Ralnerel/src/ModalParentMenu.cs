@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tutor;
 public class ModalParentMenu : PageModalComponent
 {
     public GameObject reportPrefeb;

@@ -28,7 +28,7 @@ public class OBBEVOServiceClient
 
 				for( int i = 0; i < nodeList.Count; i++)
 				{
-					ResourceProperty res = null;
+					ResourceProperty res;
 					res = new ResourceProperty();
 
 					XmlNode node = nodeList[i];

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Ralnerel;
-using SD;
 
 
 public class ObbevoPreference : MonoBehaviour

@@ -1,6 +1,4 @@
 using UnityEngine;
-using SmartMath;
-using PritevioPlatform;
 
 /// <summary>
 /// Obbevo view layer.

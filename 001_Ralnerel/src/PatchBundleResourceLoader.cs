@@ -266,7 +266,7 @@ public class PatchBundleResourceLoader : MonoBehaviour
 
 		private string GetResUrl ()
 		{
-				return resUrl + "/" + RuntimePlatform.Android + "/";
+				return resUrl + "/" + UnityEngine.RuntimePlatform.Android + "/";
 		}
 
 		private void OnFinish ()

@@ -5,7 +5,6 @@
  */
 using System;
 using UnityEngine;
-using BrightFutures;
 
 
 public class PlatformDateTime : MonoBehaviour

@@ -1,10 +1,9 @@
 using UnityEngine;
 using TapjoyUnity;
-using Tutor;
 
 public class PopupAppPushAgree : PageModalComponent
 {
-	MoreAppsData moreAppData = null;
+	MoreAppsData moreAppData;
 	public UISprite appIcon;
 	public UILabel appName;
 	private bool appPushAgree;

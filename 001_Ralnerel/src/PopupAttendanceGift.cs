@@ -1,6 +1,5 @@
 using UnityEngine;
 using TapjoyUnity;
-using Tutor;
 
 public class PopupAttendanceGift : PopupComponent
 {

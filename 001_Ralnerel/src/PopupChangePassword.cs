@@ -1,6 +1,4 @@
 using UnityEngine;
-using CustomExtentions;
-using Tutor;
 
 public class PopupChangePassword : PopupComponent
 {

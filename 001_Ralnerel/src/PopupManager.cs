@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using TelleTec.PS.Common;
-using TelleTec.PS.Utils;
-using TelleTec.PS;
 
 public class PopupManager : MonoBehaviour {
 

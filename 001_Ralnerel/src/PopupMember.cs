@@ -1,10 +1,7 @@
 using UnityEngine;
-using TelleTec.PS.Utils; 
 
 //Facebook Google Other
 
-using TelleTec.PS.Common;
-using TelleTec.PS;
 	
 public class PopupMember : MonoBehaviour {
 	

@@ -1,4 +1,3 @@
-using PritevioPlatform;
 using UnityEngine;
 
 public class PopupPromo : MonoBehaviour

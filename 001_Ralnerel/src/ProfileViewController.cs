@@ -1,6 +1,4 @@
 using UnityEngine;
-using SmartMath;
-using PritevioPlatform;
 
 // 상단 헤더의 프로필 관련
 public class ProfileViewController : MonoBehaviour 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using TelleTec.PS.Utils; 
-using TelleTec.PS.Common;
-using TelleTec.PS;
 	
 public class QuickJoin : MonoBehaviour{
 	

@@ -8,7 +8,7 @@ public class StepCellData
 	
 	}
 	
-	private SequenceStepData _SsData = null;
+	private SequenceStepData _SsData;
 	public SequenceStepData ssdata {
 		get { return this._SsData; }
 		set { this._SsData = value; }

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections;
 using UnityScript.Lang;
+using Array = System.Array;
 using UnityEngine.SocialPlatforms;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;

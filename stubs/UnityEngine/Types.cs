@@ -105,3 +105,5 @@ namespace UnityEngine.UI
 {
 	public partial class Text : MonoBehaviour { }
 }
+
+namespace UnityEngine.SocialPlatforms { }
