@@ -12,4 +12,5 @@ public enum AppSceneState
 	AppBg,
 	AppFg,
 	AppPreviewEnd,
+	Play,
 }

@@ -14,7 +14,7 @@ public class CouponStringTableController {
 		return table[idtolower] ;
 	}
 	
-	public string ReturnId(string id, string[] param) {
+	public string ReturnId(string id, params string[] param) {
 		string idtolower = id.ToLower() ;
 		if(!table.ContainsKey(idtolower)) {
 			return idtolower ;

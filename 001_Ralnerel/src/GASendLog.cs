@@ -18,7 +18,7 @@ public class GASendLog
         return ScreenReferrer;
     }
 
-    public static void SendScreen(string screenName, string Episode_ID, string Step_ID, string Base_Screen, string Check_In_Day, string Mission_ID, string Product_ID, string screenReferrer = "", bool isSplash = false)
+    public static void SendScreen(string screenName, string Episode_ID = "", string Step_ID = "", string Base_Screen = "", string Check_In_Day = "", string Mission_ID = "", string Product_ID = "", string screenReferrer = "", bool isSplash = false)
     {
         GACustomDimensionDataSet temp = new GACustomDimensionDataSet();
         if(isSplash == false)
@@ -63,7 +63,7 @@ public class GASendLog
         ScreenReferrer = screenName;
     }
 
-    public static void SendEvent(GATYPE.EVENT.LABEL eventLabel, string Episode_ID, string Step_ID, string Base_Screen, string Check_In_Day, string Mission_ID, string Product_ID, bool isSplash = false)
+    public static void SendEvent(GATYPE.EVENT.LABEL eventLabel, string Episode_ID = "", string Step_ID = "", string Base_Screen = "", string Check_In_Day = "", string Mission_ID = "", string Product_ID = "", bool isSplash = false)
     {
         GACustomDimensionDataSet temp = new GACustomDimensionDataSet();
         int labelInt = (int)eventLabel;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using UnityEngine;
 using Ralnerel;
-using Ralnerel.Data;
 public class MainSceneStart : MonoBehaviour
 {
     public void MainScene()

@@ -141,7 +141,7 @@ public class OptionMenu : PageModalComponent
 		
 		PlayerPrefs.SetInt(strBaseLangKey, baseLang);
 		
-		ShopProductController ShopProductController = PritevioPlatform.GetTableData().GetShopDataController ();
+		ShopDataController ShopProductController = PritevioPlatform.GetTableData().GetShopDataController ();
 		ShopProductData LanguagePackage = ShopProductController.GetLanguagePackage ();
 		
 		// Each callback is assigned before the stored value is shown. SelectRadioButton and

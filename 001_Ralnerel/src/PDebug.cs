@@ -15,6 +15,11 @@ public static class PDebug
         Log(pMessage);
     }
 
+    public static void TalrerenLog(object pMessage)
+    {
+        Log(pMessage);
+    }
+
     public static void LogError(object pMessage)
     {
     }

@@ -134,7 +134,7 @@ public class PageModalShopProductCell : MonoBehaviour {
 
 	void OnFinishStoreBilling(bool callbackResult, string receipt) {
 		if(callbackResult) {
-			FBLog.AppEvent("Purchased", 0, new string[]{"ContentID", shopData.productId});
+			FBLog.AppEvent("Purchased", 0, "ContentID", shopData.productId);
 
 			string purchasePrice;
 			if (shopData.isSale == true || (isPromotion == true && shopData.isPromoSale == true)) {

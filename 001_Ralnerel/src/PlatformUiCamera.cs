@@ -46,7 +46,7 @@ public class PlatformUiCamera : MonoBehaviour {
     ///
     /// <param name="activeInHierarchy"></param>
     /// <param name="nomalCameraControlKey">true / false </param>
-    public void SystemUICameraSetActive(bool activeInHierarchy, bool nomalCameraControlKey)
+    public void SystemUICameraSetActive(bool activeInHierarchy, bool nomalCameraControlKey = false)
     {
         //작동을 할 수 있으나 의도를 할 수 없는 경우
         nomalCameraControl = nomalCameraControlKey;

@@ -56,7 +56,7 @@ public class ProfileBirthSelectPopup : PopupComponent
 		base.ShowPopup();
 	}
 
-	public void ResetPopup(ProfileData profileData)
+	public void ResetPopup(ProfileData profileData = null)
 	{
 		this.profileData = profileData;
 		RefreshPopup(profileData);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Ralnerel.Json;
 
 public class QuestModel : MonoBehaviour
 {

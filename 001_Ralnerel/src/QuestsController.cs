@@ -5,6 +5,7 @@ using System.Text;
 
 public class QuestsController : MonoBehaviour
 {
+	public enum ResultStateCompleteQuest { QUEST_ALERDY_COMPLETE = 0 }
 	public delegate void OnResultCompleteQuestCallback(int resultQuestType);
 	public OnResultCompleteQuestCallback onResultCompleteQuestCallback;
 

@@ -315,7 +315,7 @@ public class StepView : MonoBehaviour {
 			if(step_ID.Equals(stepId))
 			{
 				switch (rData.recommendType) {
-				case RecommendType.epType:
+				case RecommendType.episodeDetailType:
 				{
 					break;
 				}

@@ -9,7 +9,7 @@ using UnityEngine;
 [System.Serializable]
 public class CbActionItem_PlayGameItem : MonoBehaviour
 {
-	public CbMiniGameItem miniGameItem;
+	public CbGameItemBase miniGameItem;
 	public bool bSuccessAction;
 	public float delayTime;
 	bool bActionStart;

@@ -93,6 +93,19 @@ public class CbCheckItemBase : MonoBehaviour
 	{	
 	}
 	
+	// Hooks of the input, trigger, drag and timer handling that subclasses supply
+	public virtual void Update() {}
+	public virtual void CheckProcess(RaycastHit hit) {}
+	public virtual void CheckProcess() {}
+	public virtual void OnTriggerEnter(Collider other) {}
+	public virtual void OnTriggerExit(Collider other) {}
+	public virtual void SetDragStart() {}
+	public virtual void SetDragStop() {}
+	public virtual System.Collections.IEnumerator TimerCheck() { yield break; }
+	public virtual System.Collections.IEnumerator TimeCheck() { yield break; }
+	public virtual void GoToNextGameItem() {}
+	public virtual void RandomSelectGameItem() {}
+	
 	public virtual void EnableGameItem(int currentindex)
 	{
 	}

@@ -3,14 +3,13 @@ using UnityEngine;
 using System.Collections;
 using UnityScript.Lang;
 using Array = System.Array;
-using UnityEngine.SocialPlatforms;
 using System.Collections.Generic;
 using Boo.Lang.Runtime;
 
 [Serializable]
 public class GameController_210C3 : MonoBehaviour
 {
-    public Touch_Controller touchController;
+    public Touch_Controller_Multi touchController;
 
     public float distance = 0.3f;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class GameController_215C1 : MonoBehaviour {
-	public Touch_Controller	touchController;
+	public Touch_Controller_Multi	touchController;
 	public	WaitingMessage	waitingMessageObject;
 	public	GameObject[]	stage;
 	public	GameObject[]	dolls;

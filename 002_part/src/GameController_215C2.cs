@@ -197,7 +197,7 @@ public class GameController_215C2 : MonoBehaviour
 		return (dis < getDis ? 0 : 1) != 0;
 	}
 	
-	public Touch_Controller touchController;
+	public Touch_Controller_Multi touchController;
 	
 	public WaitingMessage waitingMessageObject;
 	

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityScript.Lang;
-using UnityEngine.SocialPlatforms;
 using Boo.Lang.Runtime;
 
 [Serializable]

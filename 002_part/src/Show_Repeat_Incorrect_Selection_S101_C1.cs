@@ -1,5 +1,5 @@
 /*
- * Extends CbActionItem_ShowObjects to count wrong answers and, in random mode, shows an extra hint
+ * Extends ShowObjectManager to count wrong answers and, in random mode, shows an extra hint
  * object on the second one. Each play shows one random entry of obj_Shows, or all entries outside
  * random mode, and resets and restarts each one shown. The count is static, so every instance
  * shares it until ShowAction clears it two seconds after the hint is triggered.
@@ -10,7 +10,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 [Serializable]
-public class Show_Repeat_Incorrect_Selection_S101_C1 : CbActionItem_ShowObjects
+public class Show_Repeat_Incorrect_Selection_S101_C1 : ShowObjectManager
 {
     private static int incorrectCnt = 0;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TEST_crossing_210C3 : MonoBehaviour {
 	
-	public	Touch_Controller	touchController;
+	public	Touch_Controller_Multi	touchController;
 	public	Camera	targetCamera;
 	public	Transform[]		line01;
 	public	Transform[]		line02;

@@ -203,7 +203,7 @@ public class TwoHands_215C1_02 : MonoBehaviour
 		this.nextScene.SetActive(true);
 	}
 	
-	public Touch_Controller touchController;
+	public Touch_Controller_Multi touchController;
 	
 	public GameObject[] hand;
 	

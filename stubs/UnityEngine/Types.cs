@@ -105,5 +105,3 @@ namespace UnityEngine.UI
 {
 	public partial class Text : MonoBehaviour { }
 }
-
-namespace UnityEngine.SocialPlatforms { }
