@@ -9,7 +9,7 @@ public class HairbandController_128_c3 : MonoBehaviour {
 
 	bool isChanging;
 	Color _color, cur_color;
-	public GameController_128_c3 gameCon_1;
+	public GameController_128_c3_2 gameCon_1;
 	public GameController_128_c3_2 gameCon_2;
 
 	public float speed = 1.5f;

@@ -17,7 +17,7 @@ public class CbActionItem_PaintTargetCamStart : MonoBehaviour
 
     bool bActionStart;
 
-    public painterTargetCam painter;
+    public painter painter;
 
     /// <summary>
     /// True makes ActionPlay start painting, false makes it stop painting.

@@ -5,7 +5,7 @@ using System.Collections;
 public class PainterManager : MonoBehaviour
 {
 	// check component
-	public Ep103C3_Painter obj_Painter;
+	public Ep105C3_Painter obj_Painter;
 	public Color[] value_Colors;
 	public float delayTime;
 	public float refreshDelayTime;

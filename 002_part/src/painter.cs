@@ -482,20 +482,20 @@ public class painter : MonoBehaviour{
 /// Serializable, so its fields show and save in the Inspector when held as a component field.
 /// </summary>
 [System.Serializable]
-public class LineTool2
+public class LineTool
 {
 	public float width = 1;
 }
 
 [System.Serializable]
-public class EraserTool2
+public class EraserTool
 {
 	public float width = 1;
 	public float hardness = 1;
 }
 
 [System.Serializable]
-public class BrushTool2
+public class BrushTool
 {
 	public float width = 1;
 	public float hardness;

@@ -30,9 +30,9 @@ public class painter_e203_w3 : MonoBehaviour
     public Color[] drawColors;
     public Color resetColor = Color.white;
 
-    public LineTool_e203_w3 lineTool;
-    public BrushTool_e203_w3 brush;
-    public EraserTool_e203_w3 eraser;
+    public LineTool_e203_w2 lineTool;
+    public BrushTool_e203_w2 brush;
+    public EraserTool_e203_w2 eraser;
 
     public bool RefleshMode = true; // 모드 구분. 클릭 마스킹 or Refresh : 투명제거 방식.
 

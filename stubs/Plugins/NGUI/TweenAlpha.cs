@@ -6,22 +6,30 @@ public class TweenAlpha : UITweener
 	public float from = 1f;
 	public float to = 1f;
 
+	/// <summary>The alpha of the object's widget or panel (else of the first widget below it).</summary>
 	public float value
 	{
 		get
 		{
-			UIWidget widget = GetComponent<UIWidget>();
-			if (widget != null) return widget.alpha;
+			UIWidget widget = Widget();
 			UIPanel panel = GetComponent<UIPanel>();
-			return panel != null ? panel.alpha : 1f;
+			if (panel != null && GetComponent<UIWidget>() == null) return panel.alpha;
+			return widget != null ? widget.alpha : 1f;
 		}
 		set
 		{
-			UIWidget widget = GetComponent<UIWidget>();
-			if (widget != null) widget.alpha = value;
 			UIPanel panel = GetComponent<UIPanel>();
 			if (panel != null) panel.alpha = value;
+			UIWidget widget = GetComponent<UIWidget>();
+			if (widget == null && panel == null) widget = Widget();
+			if (widget != null) widget.alpha = value;
 		}
+	}
+
+	UIWidget Widget()
+	{
+		UIWidget widget = GetComponent<UIWidget>();
+		return widget != null ? widget : GetComponentInChildren<UIWidget>();
 	}
 
 	protected override void Sample(float factor)

@@ -32,7 +32,6 @@ public class UIStretch : MonoBehaviour
 		}
 		widget.width = w;
 		widget.height = h;
-		widget.MarkAsChanged();
 		if (widget.autoResizeBoxCollider)
 		{
 			widget.ResizeCollider();

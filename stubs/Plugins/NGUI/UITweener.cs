@@ -16,11 +16,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor;
 	float mDirection = 1f;
 
-	public float tweenFactor
-	{
-		get { return mFactor; }
-	}
-
 	void OnEnable()
 	{
 		if (style == Style.Once && mFactor >= 1f)

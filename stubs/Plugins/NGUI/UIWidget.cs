@@ -17,9 +17,6 @@ public class UIWidget : MonoBehaviour
 	public Pivot pivot = Pivot.Center;
 	public bool autoResizeBoxCollider;
 
-	/// <summary>Counts the changes made through MarkAsChanged, so a host can tell a redraw was asked for.</summary>
-	public int changeCount;
-
 	public float alpha
 	{
 		get { return color.a; }
@@ -34,11 +31,6 @@ public class UIWidget : MonoBehaviour
 	public Vector2 localSize
 	{
 		get { return new Vector2(width, height); }
-	}
-
-	public void MarkAsChanged()
-	{
-		changeCount++;
 	}
 
 	/// <summary>Fits the object's BoxCollider to the widget's size and pivot.</summary>

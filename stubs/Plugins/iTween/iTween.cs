@@ -197,11 +197,6 @@ public class iTween : MonoBehaviour
 		Launch(target, args, "scale", "add");
 	}
 
-	public static void RotateTo(GameObject target, Vector3 rotation, float time)
-	{
-		RotateTo(target, Hash("rotation", rotation, "time", time));
-	}
-
 	public static void RotateTo(GameObject target, Hashtable args)
 	{
 		Launch(target, args, "rotate", "to");
@@ -215,11 +210,6 @@ public class iTween : MonoBehaviour
 	public static void RotateAdd(GameObject target, Hashtable args)
 	{
 		Launch(target, args, "rotate", "add");
-	}
-
-	public static void ShakePosition(GameObject target, Vector3 amount, float time)
-	{
-		ShakePosition(target, Hash("amount", amount, "time", time));
 	}
 
 	public static void ShakePosition(GameObject target, Hashtable args)

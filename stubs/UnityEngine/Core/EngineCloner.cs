@@ -157,7 +157,7 @@ namespace UnityEngine
 
 		static bool IsSerialized(FieldInfo f)
 		{
-			if (f.IsInitOnly || f.IsNotSerialized)
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
 				return false;
 			if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
 				return false;

@@ -1,0 +1,7 @@
+/*
+ * The tool painter paints with.
+ */
+public enum ToolPaint
+{
+	Brush
+}
