@@ -174,6 +174,13 @@ namespace UnityEngine
 			foreach (AnimationState s in states) { s.playing = false; s.time = 0f; }
 		}
 
+		public void Stop(string name)
+		{
+			Sync();
+			AnimationState s = Find(name);
+			if (s != null) { s.playing = false; s.time = 0f; }
+		}
+
 		public void Rewind(string name)
 		{
 			Sync();
