@@ -80,7 +80,22 @@ namespace UnityEngine
 		public static string version { get { return "1.0"; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static bool runInBackground { get; set; }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.Korean; } }
+		/// <summary>The device language: env UNITY_SYSTEM_LANGUAGE (a SystemLanguage name), else the machine's UI culture.</summary>
+		public static SystemLanguage systemLanguage
+		{
+			get
+			{
+				SystemLanguage lang;
+				string env = Environment.GetEnvironmentVariable("UNITY_SYSTEM_LANGUAGE");
+				if (!string.IsNullOrEmpty(env) && Enum.TryParse(env, true, out lang))
+					return lang;
+				string culture = System.Globalization.CultureInfo.CurrentUICulture.EnglishName;
+				foreach (string name in Enum.GetNames(typeof(SystemLanguage)))
+					if (culture.StartsWith(name, StringComparison.OrdinalIgnoreCase))
+						return (SystemLanguage)Enum.Parse(typeof(SystemLanguage), name);
+				return SystemLanguage.English;
+			}
+		}
 
 		/// <summary>Env UNITY_REACHABILITY (a NetworkReachability name), default ReachableViaLocalAreaNetwork.</summary>
 		public static NetworkReachability internetReachability
@@ -124,7 +139,18 @@ namespace UnityEngine
 
 		public static string persistentDataPath { get { return Folder("persistent"); } }
 		public static string temporaryCachePath { get { return Folder("cache"); } }
-		public static string dataPath { get { return Folder("data"); } }
+		/// <summary>The app package's own files (what an APK holds): env UNITY_APP_PATH, else the platform part's Resources folder.</summary>
+		public static string dataPath
+		{
+			get
+			{
+				string app = Environment.GetEnvironmentVariable("UNITY_APP_PATH");
+				if (!string.IsNullOrEmpty(app))
+					return app.Replace('\\', '/');
+				string[] roots = Resources.Roots;
+				return roots.Length > 0 ? roots[0].Replace('\\', '/') : Folder("data");
+			}
+		}
 		public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
 	}
 

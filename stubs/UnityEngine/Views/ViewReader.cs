@@ -79,12 +79,9 @@ namespace UnityEngine
 		static GameObject BuildObject(XmlElement e, Transform parent, string defaultName, List<KeyValuePair<XmlElement, Component>> pending, string source)
 		{
 			string name = e.HasAttribute("name") ? e.GetAttribute("name") : defaultName;
-			GameObject go = (object)parent == null ? GameObject.CreateAsset(name) : new GameObject(name, true);
+			GameObject go = GameObject.CreateAsset(name);
 			if ((object)parent != null)
-			{
-				go.m_Transform.m_Parent = parent;
-				parent.m_Children.Add(go.m_Transform);
-			}
+				go.transform.SetParent(parent, false);
 			if (e.HasAttribute("layer")) go.layer = int.Parse(e.GetAttribute("layer"), Inv);
 			if (e.HasAttribute("tag")) go.tag = e.GetAttribute("tag");
 			if (e.HasAttribute("pos")) go.m_Transform.m_LocalPosition = (Vector3)Parse(e.GetAttribute("pos"), typeof(Vector3));
