@@ -52,8 +52,10 @@ namespace Program.Tests.Platform
 			}
 		}
 
+		/// <summary>Also ends the offline mode that a failed request may have started, so later tests start online.</summary>
 		public void Dispose()
 		{
+			SystemGlobal.offlineMode = false;
 			Environment.SetEnvironmentVariable("UNITY_WWW_BASE", null);
 			listener.Close();
 		}

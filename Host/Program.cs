@@ -1,0 +1,476 @@
+// The start: does what the Unity player does for these scripts and no more. It builds the objects the scenes and the
+// PritevioPlatform prefab hold (scenes are not written), runs the stand-in's player loop, and reads commands from a
+// file and stdin so that a person can drive the app (see README, "Start").
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+static class Host
+{
+	// The objects of each scene, as host commands: the classes the scene and the PritevioPlatform prefab hold, and for
+	// a scene loaded by name the root objects its code looks up. Every scene also has its camera.
+	static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
+	{
+		["OBBEVO_SplashScene"] = @"
+new PritevioPlatform PritevioPlatform,ProgressIndicatorController
+new PritevioPlatform/AppManager AppManager,LocalSessionController,ActionLogController,EncryptionSolveController,PlatformDateTime,ObbevoPreference
+new PritevioPlatform/ContentResourceController ContentResourceController,MyDownLoadContent,CutSceneManager
+new PritevioPlatform/ApiRequestController ApiRequestController
+new PritevioPlatform/AccountManager AccountManager,AccountController,PointManager
+new PritevioPlatform/AccountManager/ProfileManager ProfileManager,ProfileController,PlayHistoryManager,PlayHistoryOffline,RecommendPlayEpisode
+new PritevioPlatform/SceneManager SceneManager,ScenePageController,SceneController
+new PritevioPlatform/PopupManager PopupManager,PopupController,PopupPageController,UsefulAlertPopup
+new PritevioPlatform/RalnerelPopupManager RalnerelPopupManager
+new PritevioPlatform/LocalizeManager LocalizeManager
+new PritevioPlatform/TableDataManager TableDataManager
+new PritevioPlatform/QuickPopupManager QuickPopupManager
+new PritevioPlatform/QuickPopupManager/PopupPromoObj PopupPromo
+new PritevioPlatform/QuickPopupManager/QuickJoinObj QuickJoin
+new PritevioPlatform/QuickPopupManager/QuickLoginObj QuickLogin
+new PritevioPlatform/QuickPopupManager/RewardPromoObj PopupEventTicket
+new PritevioPlatform/QuickPopupManager/MemberJoin PopupMember
+new PritevioPlatform/QuickPopupManager/PopupNextPlay PopupNextPlay
+new PritevioPlatform/QuickPopupManager/UsageAgreement UsageAgreement
+new PritevioPlatform/QuickPopupManager/reissuePassword QuickReissuePassword
+new PritevioPlatform/QuickPopupManager/UsageAgreementPushAllow UsageAgreementPushAllow
+active PritevioPlatform/QuickPopupManager/PopupPromoObj false
+active PritevioPlatform/QuickPopupManager/QuickJoinObj false
+active PritevioPlatform/QuickPopupManager/QuickLoginObj false
+active PritevioPlatform/QuickPopupManager/RewardPromoObj false
+active PritevioPlatform/QuickPopupManager/MemberJoin false
+active PritevioPlatform/QuickPopupManager/PopupNextPlay false
+active PritevioPlatform/QuickPopupManager/UsageAgreement false
+active PritevioPlatform/QuickPopupManager/reissuePassword false
+active PritevioPlatform/QuickPopupManager/UsageAgreementPushAllow false
+new PritevioPlatform/QuestsController QuestsController,QuestModel
+new PritevioPlatform/PageSelector PageSelector,ReportPageHistoryController
+new PritevioPlatform/ReportManager ReportManager,ReportController
+new PritevioPlatform/CheckOpenPromotionNotice CheckOpenPromotionNotice
+new PritevioPlatform/FlowController FlowController,OptionalXmlFlow,AppPushAgreeFlow
+new PritevioPlatform/CouponManager CouponManager
+new PritevioPlatform/BuyManager BuyManager,BuyHistoryController,BuyProductController
+new PritevioPlatform/PermissionManager PermissionManager,PermissionController
+new PritevioPlatform/UIRoot UIRoot
+new PritevioPlatform/UIRoot/UICamera Camera,UICamera,PlatformUiCamera,TouchEffect
+set PritevioPlatform/UIRoot/UICamera PlatformUiCamera.typeGlobalValue true
+new OBBEVOSplashScene OBBEVOSplashSceneMain,PatchBundleResourceLoader
+",
+		["Obbevo_Main_Scene"] = @"
+new Linker Linker
+new PlatformMainSceneController MainSceneStart
+new MainController MainController
+new MainBackground MainBackground
+new HeartActionController HeartActionController
+new StrongActionController StrongActionController
+new header_hud HeaderController
+new PromotionController PromotionController
+",
+		["OBBEVO_DownLoadScene"] = @"
+new DownLoadScene DownLoadScene
+",
+	};
+
+	const string SceneCamera = "new MainCamera Camera\nset MainCamera GameObject.tag MainCamera\n";
+	const float StepSeconds = 0.5f; // game time run after each command
+	const int BlankDepth = 2; // blank objects get their own unset references filled this many levels down
+
+	static readonly List<GameObject> made = new List<GameObject>(); // objects the host made (found even when inactive)
+	static readonly List<GameObject> pending = new List<GameObject>(); // made, inactive until the next played command
+	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+
+	static int Main(string[] args)
+	{
+		AppDomain.CurrentDomain.Load("Assembly-CSharp"); // the scripts, so that components are found by class name
+		EngineLoop.SceneLoader = BuildScene;
+		EngineLoop.Levels.Add("OBBEVO_SplashScene");
+		Application.LoadLevel(0);
+		EngineLoop.Tick();
+		if (args.Length > 0)
+			foreach (string line in File.ReadAllLines(args[0]))
+				if (!Command(line))
+					return 0;
+		string input;
+		while ((input = System.Console.ReadLine()) != null)
+			if (!Command(input))
+				break;
+		return 0;
+	}
+
+	static void BuildScene(string name)
+	{
+		string text;
+		Scenes.TryGetValue(name, out text);
+		foreach (string line in (SceneCamera + text).Split('\n'))
+			Command(line, false);
+		Activate();
+	}
+
+	/// <summary>Runs one command line; false when the host should stop.</summary>
+	static bool Command(string line, bool echo = true)
+	{
+		List<string> a = Tokens(line);
+		if (a.Count == 0 || a[0].StartsWith("#"))
+			return true;
+		if (echo && System.Console.IsInputRedirected)
+			System.Console.WriteLine("> " + line.Trim());
+		string cmd = a[0];
+		bool editor = cmd == "new" || cmd == "set" || cmd == "active";
+		if (!editor)
+			Activate();
+		try
+		{
+			switch (cmd)
+			{
+				case "screen": Screen(a.Count > 1 ? Find(a[1]) : null); break;
+				case "click": Click(Find(a[1])); break;
+				case "tap": Input.Tap(new Vector2(float.Parse(a[1], Inv), float.Parse(a[2], Inv))); break;
+				case "type": TypeText(Find(a[1]), string.Join(" ", a.GetRange(2, a.Count - 2))); break;
+				case "key":
+					KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+					Input.SetKey(k, true);
+					Input.SetKey(k, false);
+					break;
+				case "wait": EngineLoop.Run(float.Parse(a[1], Inv)); break;
+				case "send": Send(Find(a[1]), a[2], a.Count > 3 ? a[3] : null); break;
+				case "load": Application.LoadLevel(a[1]); break;
+				case "new": New(a[1], a[2]); break;
+				case "set": Set(Find(a[1]), a[2], a[3]); break;
+				case "active": SetActive(Find(a[1]), bool.Parse(a[2])); break;
+				case "prefs": Prefs(); break;
+				case "quit": return false;
+				default: System.Console.WriteLine("commands: screen [object] | click <object> | tap <x> <y> | type <object> <text> | key <KeyCode> | wait <seconds> | send <object> <method> [arg] | load <scene> | new <path> <Component>[,...] | set <object> <Component>.<field> <value> | active <object> <bool> | prefs | quit"); return true;
+			}
+		}
+		catch (Exception e)
+		{
+			System.Console.WriteLine("! " + line.Trim() + ": " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
+		}
+		if (!editor && cmd != "wait")
+			EngineLoop.Run(StepSeconds);
+		return !EngineLoop.QuitRequested;
+	}
+
+	/// <summary>Words of a line; "double quotes" keep spaces.</summary>
+	static List<string> Tokens(string line)
+	{
+		List<string> list = new List<string>();
+		int i = 0;
+		while (i < line.Length)
+		{
+			if (char.IsWhiteSpace(line[i])) { i++; continue; }
+			int end;
+			if (line[i] == '"')
+			{
+				end = line.IndexOf('"', i + 1);
+				if (end < 0) end = line.Length;
+				list.Add(line.Substring(i + 1, end - i - 1));
+				i = end + 1;
+				continue;
+			}
+			end = i;
+			while (end < line.Length && !char.IsWhiteSpace(line[end])) end++;
+			list.Add(line.Substring(i, end - i));
+			i = end;
+		}
+		return list;
+	}
+
+	// ---- objects ----
+
+	static List<GameObject> Roots()
+	{
+		List<GameObject> roots = new List<GameObject>();
+		foreach (GameObject go in Object.FindObjectsOfType<GameObject>())
+			if (go.transform.parent == null)
+				roots.Add(go);
+		made.RemoveAll(go => go == null);
+		foreach (GameObject go in made)
+			if (go.transform.parent == null && !roots.Contains(go))
+				roots.Add(go);
+		return roots;
+	}
+
+	static void Walk(Transform t, string path, List<KeyValuePair<GameObject, string>> list)
+	{
+		list.Add(new KeyValuePair<GameObject, string>(t.gameObject, path));
+		for (int i = 0; i < t.childCount; i++)
+			Walk(t.GetChild(i), path + "/" + t.GetChild(i).name, list);
+	}
+
+	/// <summary>An object by path from its root ("A/B/C") or by name, active ones first.</summary>
+	static GameObject Find(string spec)
+	{
+		List<KeyValuePair<GameObject, string>> all = new List<KeyValuePair<GameObject, string>>();
+		foreach (GameObject root in Roots())
+			Walk(root.transform, root.name, all);
+		GameObject found = null;
+		foreach (KeyValuePair<GameObject, string> p in all)
+			if (p.Value == spec || p.Key.name == spec)
+			{
+				if (p.Key.activeInHierarchy)
+					return p.Key;
+				if (found == null)
+					found = p.Key;
+			}
+		if (found == null)
+			throw new ArgumentException("no object '" + spec + "'");
+		return found;
+	}
+
+	static void Screen(GameObject only)
+	{
+		foreach (GameObject root in only != null ? new List<GameObject> { only } : Roots())
+			if (root.activeInHierarchy)
+				Print(root.transform, "");
+	}
+
+	static void Print(Transform t, string indent)
+	{
+		List<string> names = new List<string>();
+		string text = "";
+		foreach (Component c in t.GetComponents<Component>())
+		{
+			if (c is Transform)
+				continue;
+			Behaviour b = c as Behaviour;
+			names.Add(b != null && !b.enabled ? "(" + c.GetType().Name + ")" : c.GetType().Name);
+			UILabel label = c as UILabel;
+			if (label != null && label.enabled)
+				text += " \"" + label.text + "\"";
+		}
+		System.Console.WriteLine(indent + t.name + " [" + string.Join(", ", names) + "]" + text);
+		for (int i = 0; i < t.childCount; i++)
+			if (t.GetChild(i).gameObject.activeSelf)
+				Print(t.GetChild(i), indent + "  ");
+	}
+
+	// ---- the editor's part ----
+
+	static void New(string path, string components)
+	{
+		int slash = path.LastIndexOf('/');
+		GameObject parent = slash < 0 ? null : Find(path.Substring(0, slash));
+		GameObject go = new GameObject(path.Substring(slash + 1));
+		if (parent == null || parent.activeInHierarchy)
+		{
+			go.SetActive(false);
+			pending.Add(go);
+		}
+		if (parent != null)
+			go.transform.SetParent(parent.transform, false);
+		made.Add(go);
+		foreach (string c in components.Split(','))
+			if (go.AddComponent(c) == null)
+				System.Console.WriteLine("! no component " + c);
+	}
+
+	static void SetActive(GameObject go, bool value)
+	{
+		if (pending.Remove(go))
+			Fill(go, 0);
+		go.SetActive(value);
+	}
+
+	/// <summary>Wakes the objects made since the last played command, their unset references filled first.</summary>
+	static void Activate()
+	{
+		GameObject[] list = pending.ToArray();
+		pending.Clear();
+		foreach (GameObject go in list)
+			Fill(go, 0);
+		foreach (GameObject go in list)
+			if (go != null)
+				go.SetActive(true);
+	}
+
+	static void Set(GameObject go, string member, string value)
+	{
+		int dot = member.IndexOf('.');
+		object target = member.Substring(0, dot) == "GameObject" ? go : (object)go.GetComponent(member.Substring(0, dot));
+		if (target == null)
+			throw new ArgumentException(go.name + " has no " + member.Substring(0, dot));
+		string name = member.Substring(dot + 1);
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (f != null)
+			{
+				f.SetValue(target, Value(value, f.FieldType));
+				return;
+			}
+			PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (p != null && p.CanWrite)
+			{
+				p.SetValue(target, Value(value, p.PropertyType));
+				return;
+			}
+		}
+		throw new ArgumentException(target.GetType().Name + " has no field " + name);
+	}
+
+	/// <summary>A value of a type from its text: number, bool, enum, string, "x,y,z" vectors and colours,
+	/// @object (or its component), res:path (a Resources asset), items separated by ';' for arrays and lists.</summary>
+	static object Value(string s, Type type)
+	{
+		if (s == "null")
+			return null;
+		Type element = type.IsArray ? type.GetElementType()
+			: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+		if (element != null)
+		{
+			string[] items = s.Length == 0 ? new string[0] : s.Split(';');
+			IList list = type.IsArray ? Array.CreateInstance(element, items.Length) : (IList)Activator.CreateInstance(type);
+			for (int i = 0; i < items.Length; i++)
+				if (type.IsArray) list[i] = Value(items[i], element); else list.Add(Value(items[i], element));
+			return list;
+		}
+		if (s.StartsWith("@") || s.StartsWith("res:"))
+		{
+			bool component = typeof(Component).IsAssignableFrom(type);
+			Object o = s.StartsWith("@") ? Find(s.Substring(1)) : Resources.Load(s.Substring(4), component ? typeof(GameObject) : type);
+			return component && o is GameObject ? ((GameObject)o).GetComponent(type) : o;
+		}
+		if (type == typeof(string) || type == typeof(object)) return s;
+		if (type == typeof(bool)) return bool.Parse(s);
+		if (type.IsEnum) return Enum.Parse(type, s, true);
+		if (type.IsPrimitive) return Convert.ChangeType(s, type, Inv);
+		float[] v = Array.ConvertAll(s.Split(','), x => float.Parse(x, Inv));
+		float At(int i, float d) { return i < v.Length ? v[i] : d; }
+		if (type == typeof(Vector2)) return new Vector2(At(0, 0), At(1, 0));
+		if (type == typeof(Vector3)) return new Vector3(At(0, 0), At(1, 0), At(2, 0));
+		if (type == typeof(Vector4)) return new Vector4(At(0, 0), At(1, 0), At(2, 0), At(3, 0));
+		if (type == typeof(Color)) return new Color(At(0, 0), At(1, 0), At(2, 0), At(3, 1));
+		throw new FormatException("'" + s + "' for " + type.Name);
+	}
+
+	/// <summary>What loading a scene gives the fields of host-made objects: a null serialized string, array, list or
+	/// serializable class comes out empty; an unset object reference gets a blank object (a same-named child for a
+	/// GameObject, the component of the field's type found in the object or its children, else one on a blank child).</summary>
+	static void Fill(GameObject go, int depth)
+	{
+		if (go == null)
+			return;
+		List<Transform> children = new List<Transform>();
+		for (int i = 0; i < go.transform.childCount; i++)
+			children.Add(go.transform.GetChild(i));
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.GetValue(mb) == null && Serialized(f))
+						f.SetValue(mb, Blank(go, f, depth));
+		foreach (Transform c in children)
+			Fill(c.gameObject, depth);
+	}
+
+	static bool Serialized(FieldInfo f)
+	{
+		return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized
+			&& !typeof(Delegate).IsAssignableFrom(f.FieldType);
+	}
+
+	static object Blank(GameObject owner, FieldInfo f, int depth)
+	{
+		Type t = f.FieldType;
+		if (t == typeof(string))
+			return "";
+		if (t.IsArray)
+			return Array.CreateInstance(t.GetElementType(), 0);
+		if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+			return Activator.CreateInstance(t);
+		if (!typeof(Object).IsAssignableFrom(t))
+			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null
+				? Activator.CreateInstance(t) : null;
+		if (depth >= BlankDepth || t.IsAbstract)
+			return null;
+		if (t == typeof(GameObject) || t == typeof(Transform))
+		{
+			Transform named = owner.transform.Find(f.Name);
+			GameObject g = named != null ? named.gameObject : Child(owner, f.Name);
+			return t == typeof(GameObject) ? (object)g : g.transform;
+		}
+		if (typeof(Component).IsAssignableFrom(t))
+		{
+			Component near = owner.GetComponentInChildren(t, true);
+			if (near != null)
+				return near;
+			GameObject g = Child(owner, f.Name);
+			Component c = g.AddComponent(t);
+			Fill(g, depth + 1);
+			return c;
+		}
+		return t.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(t) : null;
+	}
+
+	static GameObject Child(GameObject owner, string name)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.SetParent(owner.transform, false);
+		return g;
+	}
+
+	// ---- playing ----
+
+	static void Click(GameObject go)
+	{
+		if (Has(go, "OnMouseDown") || Has(go, "OnMouseUpAsButton") || Has(go, "OnMouseUp"))
+		{
+			if (!Has(go, "OnClick") && !Has(go, "OnPress"))
+			{
+				Collider col = go.GetComponent<Collider>();
+				Vector3 s = Camera.main.WorldToScreenPoint(col != null ? col.bounds.center : go.transform.position);
+				Input.Tap(new Vector2(s.x, s.y));
+				return;
+			}
+		}
+		UICamera.Notify(go, "OnPress", true);
+		UICamera.Notify(go, "OnPress", false);
+		UICamera.Notify(go, "OnClick", null);
+	}
+
+	static bool Has(GameObject go, string method)
+	{
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			if (mb.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+				return true;
+		return false;
+	}
+
+	static void TypeText(GameObject go, string text)
+	{
+		UIInput input = go.GetComponentInChildren<UIInput>();
+		if (input == null)
+			throw new ArgumentException(go.name + " has no UIInput");
+		input.value = text;
+		input.Submit();
+	}
+
+	static void Send(GameObject go, string method, string arg)
+	{
+		if (arg == null)
+		{
+			go.SendMessage(method, SendMessageOptions.DontRequireReceiver);
+			return;
+		}
+		Type type = typeof(string);
+		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
+			foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (m.Name == method && m.GetParameters().Length == 1)
+					type = m.GetParameters()[0].ParameterType;
+		go.SendMessage(method, Value(arg, type), SendMessageOptions.DontRequireReceiver);
+	}
+
+	static void Prefs()
+	{
+		string path = Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS");
+		if (string.IsNullOrEmpty(path))
+			path = Path.Combine(Application.persistentDataPath, "playerprefs.txt");
+		if (File.Exists(path))
+			foreach (string line in File.ReadAllLines(path))
+				System.Console.WriteLine(line.Replace('\t', ' '));
+	}
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs01to22
+{
+	/// <summary>Job 3: the Cb mini-game manager, its game item and check items.</summary>
+	[Collection("engine")]
+	public class CbMiniGameTests : EngineTest
+	{
+		GameObject shelf = new GameObject("Shelf"), prize = new GameObject("Prize");
+		CbMiniGameMgr mgr;
+		GameItem_Main item;
+
+		GameObject[] MultiAnswerGame(int answers)
+		{
+			Build.MainCamera();
+			GameObject mgrObject = Build.Tagged("MiniGameMgr", "MiniGameMgr");
+			mgr = mgrObject.AddComponent<CbMiniGameMgr>();
+			GameObject[] checks = new GameObject[answers];
+			for (int i = 0; i < answers; i++)
+			{
+				checks[i] = Build.Box("Check" + i, new Vector3(-2f + 4f * i, 0f, 0f));
+				checks[i].AddComponent<CbCheckItem03>();
+			}
+			GameObject itemObject = new GameObject("GameItem");
+			item = itemObject.AddComponent<GameItem_Main>();
+			item.bMultiAnswerMode = true;
+			item.checkItems.AddRange(checks);
+			item.endActionItem = Build.Hider("EndItem", 0f, shelf);
+			mgr.miniGameItems.Add(itemObject);
+			mgr.successInteractionItem = Build.Hider("SuccessItem", 0f, prize);
+			EngineLoop.Run(0.5f);
+			return checks;
+		}
+
+		[Fact]
+		public void TappingEveryAnswerPlaysTheEndActionThenTheManagersSuccessAndEndsTheGame()
+		{
+			GameObject[] checks = MultiAnswerGame(2);
+			System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
+
+			Build.Tap(checks[0]);
+			Assert.Equal(1, item.CurrentCount);
+			EngineLoop.Run(2.5f);
+			Assert.True(false, "flags0 " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep + item.gameObject.activeSelf);
+			Assert.True(shelf.activeSelf);
+
+			Build.Tap(checks[1]);
+			Assert.Equal(2, item.CurrentCount);
+			Assert.False(checks[0].activeSelf);
+			Assert.True(item.bSuccessStep && item.bEndAction, "flags " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep);
+			EngineLoop.Run(0.6f);
+			Assert.True(item.bSuccessStep && item.bEndAction, "flags2 " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep);
+			EngineLoop.Run(1.2f);
+			Assert.True(false, "flags3 " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep + item.gameObject.activeSelf);
+			Assert.False(shelf.activeSelf);
+			Assert.True(prize.activeSelf);
+
+			EngineLoop.Run(1f);
+			Assert.False(prize.activeSelf);
+			Assert.True(mgr.gameObject.activeSelf);
+			EngineLoop.Run(1.2f);
+			Assert.False(mgr.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void ASecondTapRightAfterAnAnswerIsDroppedUntilTheNextCountDelay()
+		{
+			GameObject[] checks = MultiAnswerGame(2);
+
+			Build.Tap(checks[0]);
+			Build.Tap(checks[1]);
+			Assert.Equal(1, item.CurrentCount);
+
+			EngineLoop.Run(0.6f);
+			Build.Tap(checks[1]);
+			Assert.Equal(2, item.CurrentCount);
+		}
+	}
+}

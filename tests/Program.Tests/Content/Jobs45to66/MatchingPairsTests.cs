@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs45to66
+{
+	// Job 48: tap matching pairs (110c1).
+	[Collection("engine")]
+	public class MatchingPairsTests : EngineTest
+	{
+		[Fact]
+		public void TappingOneSideOfEachPairMatchesBothAndEndsWithTheSuccessAction()
+		{
+			Camera cam = Scene.Cam();
+			GameObject cat = Scene.Box("Cat", -3f, 2f), dog = Scene.Box("Dog", 3f, 2f);
+			GameObject catShadow = Scene.Box("CatShadow", -3f, -2f), dogShadow = Scene.Box("DogShadow", 3f, -2f);
+			GameObject marker;
+			gameManager_110c1 game = new GameObject("Game").AddComponent<gameManager_110c1>();
+			game.cam = cam;
+			game.col = new GameObject[] { cat, dog, catShadow, dogShadow };
+			game.touchGuide = Scene.Objs("Guide", 2, true);
+			game.StartAction = game.FailAction = Scene.Obj("Sounds");
+			game.SuccessAction = Scene.Action("Success", out marker);
+			game.waitDialog = Scene.Obj("Wait", false);
+			game.touchEff = Scene.Obj("TouchEff", false);
+			game.checkEff = Scene.Obj("CheckEff", false);
+			game.parentObject = Scene.Obj("Effects");
+			game.touchSE = game.gamebgm = Scene.Sound();
+			game.waitTime = 10f;
+			EngineLoop.RunFrames(1);
+			game.SendMessage("ClickEnable");
+
+			Scene.Tap(cam, cat);
+			Assert.False(catShadow.collider.enabled);
+			Assert.False(game.touchGuide[0].activeSelf);
+			Assert.True(dog.collider.enabled);
+
+			Scene.Tap(cam, dogShadow);
+			Assert.False(dog.collider.enabled);
+			Assert.False(game.touchGuide[1].activeSelf);
+			EngineLoop.Run(0.6f);
+			Assert.False(marker.activeSelf);
+		}
+	}
+}
