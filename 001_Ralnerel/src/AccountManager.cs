@@ -119,7 +119,8 @@ public class AccountManager : MonoBehaviour
 	{
 		LogoutAccountOnlyData();
 
-		Messenger.Broadcast("OnLogout");
+		Messenger.Broadcast(PEvent.ON_LOGOUT);
+		Messenger.Broadcast(GUIEvent.LOG_OUT);
 
 		SystemGlobal.firstMainLanding = true;
 		Application.LoadLevel("OBBEVO_SplashScene");

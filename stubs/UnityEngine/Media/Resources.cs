@@ -128,7 +128,7 @@ namespace UnityEngine
 				}
 				else
 				{
-					string repo = FindRepoRoot(AppContext.BaseDirectory) ?? FindRepoRoot(Directory.GetCurrentDirectory());
+					string repo = FindRepoRoot(AppContext.BaseDirectory) ?? FindRepoRoot(Directory.GetCurrentDirectory()) ?? FindRepoRoot(BuiltRepoRoot());
 					if (repo != null)
 					{
 						list.Add(Path.Combine(repo, "001_Ralnerel", "Resources"));
@@ -138,6 +138,14 @@ namespace UnityEngine
 				roots = list.ToArray();
 				return roots;
 			}
+		}
+
+		/// <summary>The repo folder this stand-in was built from (assembly metadata "RepoRoot").</summary>
+		static string BuiltRepoRoot()
+		{
+			foreach (System.Reflection.AssemblyMetadataAttribute a in typeof(Resources).Assembly.GetCustomAttributes(typeof(System.Reflection.AssemblyMetadataAttribute), false))
+				if (a.Key == "RepoRoot") return a.Value;
+			return null;
 		}
 
 		static string FindRepoRoot(string start)

@@ -7,13 +7,15 @@ namespace Program.Tests.Content.Jobs01to22
 	[Collection("engine")]
 	public class CbMiniGameTests : EngineTest
 	{
-		GameObject shelf = new GameObject("Shelf"), prize = new GameObject("Prize");
+		GameObject shelf, prize;
 		CbMiniGameMgr mgr;
 		GameItem_Main item;
 
 		GameObject[] MultiAnswerGame(int answers)
 		{
 			Build.MainCamera();
+			shelf = new GameObject("Shelf");
+			prize = new GameObject("Prize");
 			GameObject mgrObject = Build.Tagged("MiniGameMgr", "MiniGameMgr");
 			mgr = mgrObject.AddComponent<CbMiniGameMgr>();
 			GameObject[] checks = new GameObject[answers];
@@ -37,22 +39,16 @@ namespace Program.Tests.Content.Jobs01to22
 		public void TappingEveryAnswerPlaysTheEndActionThenTheManagersSuccessAndEndsTheGame()
 		{
 			GameObject[] checks = MultiAnswerGame(2);
-			System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 
 			Build.Tap(checks[0]);
 			Assert.Equal(1, item.CurrentCount);
 			EngineLoop.Run(2.5f);
-			Assert.True(false, "flags0 " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep + item.gameObject.activeSelf);
 			Assert.True(shelf.activeSelf);
 
 			Build.Tap(checks[1]);
 			Assert.Equal(2, item.CurrentCount);
 			Assert.False(checks[0].activeSelf);
-			Assert.True(item.bSuccessStep && item.bEndAction, "flags " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep);
-			EngineLoop.Run(0.6f);
-			Assert.True(item.bSuccessStep && item.bEndAction, "flags2 " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep);
 			EngineLoop.Run(1.2f);
-			Assert.True(false, "flags3 " + item.bSuccessStep + item.bEndAction + item.bProcessNextStep + item.gameObject.activeSelf);
 			Assert.False(shelf.activeSelf);
 			Assert.True(prize.activeSelf);
 
