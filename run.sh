@@ -15,5 +15,6 @@ for i in $(seq 1 300); do
 	kill -0 $server 2>/dev/null || { cat .run/server.log; exit 1; }
 	sleep 0.5
 done
+grep -q "listening on" .run/server.log || { echo "server did not start, see .run/server.log"; exit 1; }
 UNITY_WWW_BASE=http://127.0.0.1:$port UNITY_PLAYERPREFS=$PWD/.run/playerprefs.txt UNITY_DATA_PATH=$PWD/.run/data \
 	dotnet run --project Host -- ${file:+"$file"}

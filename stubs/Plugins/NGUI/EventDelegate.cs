@@ -12,6 +12,8 @@ public class EventDelegate
 
 	public MonoBehaviour target;
 	public string methodName;
+	/// <summary>The objects set up for the method's parameters, in order (a view sets them, as the editor does).</summary>
+	public UnityEngine.Object[] parameters;
 
 	Callback callback;
 
@@ -30,7 +32,7 @@ public class EventDelegate
 		this.methodName = methodName;
 	}
 
-	/// <summary>Calls the callback, or the named method on the target (its parameters get default values).</summary>
+	/// <summary>Calls the callback, or the named method on the target with the parameters set up (else default values).</summary>
 	public bool Execute()
 	{
 		if (callback != null)
@@ -48,12 +50,15 @@ public class EventDelegate
 			Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName);
 			return false;
 		}
-		ParameterInfo[] parameters = method.GetParameters();
-		object[] values = new object[parameters.Length];
-		for (int i = 0; i < parameters.Length; i++)
+		ParameterInfo[] infos = method.GetParameters();
+		object[] values = new object[infos.Length];
+		for (int i = 0; i < infos.Length; i++)
 		{
-			Type type = parameters[i].ParameterType;
-			values[i] = parameters[i].HasDefaultValue ? parameters[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
+			Type type = infos[i].ParameterType;
+			if (parameters != null && i < parameters.Length && type.IsInstanceOfType(parameters[i]))
+				values[i] = parameters[i];
+			else
+				values[i] = infos[i].HasDefaultValue ? infos[i].DefaultValue : (type.IsValueType ? Activator.CreateInstance(type) : null);
 		}
 		try
 		{

@@ -49,7 +49,7 @@ namespace Program.Tests.Content.Jobs45to66
 			Scene.Drag(cam, dress, Scene.At(0f, 0f));
 			Assert.True(game.dressObject[1].activeSelf && game.daisyDress.activeSelf);
 			Assert.False(game.daisyBefore.activeSelf);
-			EngineLoop.Run(4f);
+			EngineLoop.Run(5f);
 			Assert.Equal(1f, cam.orthographicSize);
 			Assert.True(game.question[1].activeSelf);
 

@@ -40,6 +40,21 @@ namespace Program.Tests.Content.Jobs67to88
 			return scenes;
 		}
 
+		/// <summary>An action item that switches itself off when ActionStart reaches it (a project receiver).</summary>
+		public static GameObject Reactor(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.AddComponent<DisableObjectForSendDelay>().time_delay = 0f;
+			return go;
+		}
+
+		public static Transform Point(string name, Vector3 position)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.position = position;
+			return go.transform;
+		}
+
 		public static AudioSource Sound(string name)
 		{
 			return new GameObject(name).AddComponent<AudioSource>();

@@ -1,0 +1,61 @@
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs01to22
+{
+	/// <summary>Jobs 7 and 8: tap-a-target triggers and idle hints.</summary>
+	[Collection("engine")]
+	public class TapAndHintTests : EngineTest
+	{
+		[Fact]
+		public void TappingTheWaitedObjectHidesItAndPlaysTheSuccessItemWhileIdlenessPlaysTheWaitItem()
+		{
+			GameObject balloon = Build.Box("Balloon", new Vector3(2f, 0f, 0f));
+			GameObject hintTarget = new GameObject("HintTarget");
+			GameObject successTarget = new GameObject("SuccessTarget");
+			WaitTouchController wait = new GameObject("WaitTouch").AddComponent<WaitTouchController>();
+			wait.cam = Build.MainCamera();
+			wait.waitTouch = balloon;
+			wait.waitDelayTime = 5f;
+			wait.waitActionItem = Build.Hider("WaitItem", 0f, hintTarget);
+			wait.successActionItem = Build.Hider("SuccessItem", 0f, successTarget);
+			EngineLoop.Run(0.5f);
+			Assert.False(hintTarget.activeSelf);
+			hintTarget.SetActive(true);
+
+			Build.Tap(balloon);
+			EngineLoop.RunFrames(1);
+			Assert.False(balloon.activeSelf);
+			Assert.False(successTarget.activeSelf);
+			EngineLoop.Run(4.5f);
+			Assert.True(hintTarget.activeSelf);
+			EngineLoop.Run(1f);
+			Assert.False(hintTarget.activeSelf);
+		}
+
+		[Fact]
+		public void WaitingDialogsComeInTurnEveryWaitTimeUntilStopped()
+		{
+			GameObject[] dialogs = { new GameObject("Wait0"), new GameObject("Wait1") };
+			foreach (GameObject d in dialogs)
+				d.SetActive(false);
+			WaitingMessage waiting = new GameObject("Waiting").AddComponent<WaitingMessage>();
+			waiting.dialog = dialogs;
+			waiting.isRandom = false;
+			waiting.waitTime = 2f;
+			EngineLoop.RunFrames(1);
+
+			waiting.SendMessage("WaitingStart");
+			EngineLoop.Run(2.1f);
+			Assert.True(dialogs[0].activeSelf);
+			Assert.False(dialogs[1].activeSelf);
+			EngineLoop.Run(2f);
+			Assert.True(dialogs[1].activeSelf);
+
+			dialogs[0].SetActive(false);
+			waiting.SendMessage("WaitingStop");
+			EngineLoop.Run(3f);
+			Assert.False(dialogs[0].activeSelf);
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs67to88
+{
+	// Job 69: E301 tennis (G1).
+	[Collection("engine")]
+	public class E301TennisTests : EngineTest
+	{
+		static GameObject Player(string name, float z, float facing)
+		{
+			GameObject p = new GameObject(name);
+			p.transform.position = new Vector3(0, 0, z);
+			p.AddComponent<CharacterController>();
+			p.AddComponent<Animator>();
+			return p;
+		}
+
+		static Transform Form(float z, float facing)
+		{
+			GameObject f = new GameObject("Form");
+			f.transform.position = new Vector3(0, 0, z);
+			f.transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, facing));
+			return f.transform;
+		}
+
+		[Fact]
+		public void TappingAtTheServeSwingsTheServersRacketAndHitsTheBallOverTheNet()
+		{
+			Camera cam = Scene.Cam();
+			TennisGameCon_E301_G1 game = new GameObject("Tennis").AddComponent<TennisGameCon_E301_G1>();
+			game.gameCam = game.courtCam = cam;
+			game.startScene = Scene.Cut("Start");
+			game.players = new GameObject[] { Player("Rival", 10, -1), Player("Me", -10, 1) };
+			game.playerDummys = new GameObject[] { new GameObject("Dummy0"), new GameObject("Dummy1") };
+			game.tennisCourtServeForms = new Transform[] { Form(10, -1), Form(-10, 1) };
+			game.tennisCourtMidForms = new Transform[] { Form(5, -1), Form(-5, 1) };
+			game.tennisCourtForm = Form(0, 1);
+			game.tennisBall = new GameObject("Ball");
+			game.tennisBall.AddComponent<Rigidbody>();
+			game.tennisBall.AddComponent<SphereCollider>().radius = 0.1f;
+			game.tennisNet = Scene.Box("Net", Vector3.zero);
+			game.tennisCourt = new GameObject[] { Scene.Box("CourtRival", new Vector3(0, -1, 5)), Scene.Box("CourtMe", new Vector3(0, -1, -5)) };
+			game.tennisBallBouncePosSign = Scene.Cut("BounceSign");
+			game.serveInduceEff = Scene.Cut("ServeInduce");
+			game.tennisBallAppearEff = Scene.Cut("AppearEff");
+			game.hitEffs = Scene.Cuts("HitEff", 2);
+			game.rivalPlayerSwingScenes = Scene.Cuts("RivalSwing", 3);
+			game.myPlayerSwingScenes = Scene.Cuts("MySwing", 3);
+			game.hitSound = game.bounceSound = game.activateTouchSound = game.scoreChangeSound = Scene.Sound("Sound");
+			game.gameGravity = new Vector3(0, -9.81f, 0);
+			game.serveForceScalar = new Vector3(0, 4, 12);
+			EngineLoop.RunFrames(1);
+			Assert.True(game.startScene.activeSelf);
+
+			Scene.End(game.startScene);
+			game.SendMessage("ReadyGame");
+			Assert.True(game.serveInduceEff.activeSelf);
+			Scene.Tap(cam, game.tennisNet);
+			Assert.False(game.serveInduceEff.activeSelf);
+			Assert.True(game.rivalPlayerSwingScenes[2].activeSelf);	// the serve swing scene
+
+			game.players[0].GetComponent<Animator>().Play("Action");	// what the swing scene plays
+			EngineLoop.Run(0.7f);
+			Assert.True(game.tennisBallBouncePosSign.activeSelf);
+			Assert.True(game.tennisBall.rigidbody.velocity.z < 0);	// towards my side
+			Assert.True(game.tennisBallBouncePosSign.transform.position.z < 0);
+		}
+	}
+}
