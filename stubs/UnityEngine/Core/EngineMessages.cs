@@ -126,11 +126,22 @@ namespace UnityEngine
 				s_Lifecycle[type] = methods;
 			}
 			MethodInfo method = methods[index];
-			if (method == null)
-				return;
-			object r = Call(mb, method, null);
-			if (index == StartIndex && r is IEnumerator)
-				EngineCoroutines.Start(mb, (IEnumerator)r, null);
+			if (method != null)
+			{
+				object r = Call(mb, method, null);
+				if (index == StartIndex && r is IEnumerator)
+					EngineCoroutines.Start(mb, (IEnumerator)r, null);
+			}
+			// UnityScript's Main (the script's top-level code) runs right after Start, as a coroutine when it yields.
+			if (index == StartIndex)
+				foreach (MethodInfo m in Candidates(type, "Main"))
+					if (m.GetParameters().Length == 0)
+					{
+						object main = Call(mb, m, null);
+						if (main is IEnumerator)
+							EngineCoroutines.Start(mb, (IEnumerator)main, null);
+						break;
+					}
 		}
 
 		internal static void CallIfPresent(object target, string name)

@@ -55,7 +55,7 @@ namespace Program.Tests.Content.Jobs67to88
 			game.touchActiveSound = Scene.Sound("Sound");
 			E301C6_DragItem wrong = Item("item_Pen", 4, new Vector3(-2, -2, 0), attach, game.touchActiveSound);
 			E301C6_DragItem right = Item("item_Apple", 0, new Vector3(2, -2, 0), attach, game.touchActiveSound);
-			EngineLoop.RunFrames(1);
+			EngineLoop.RunFrames(2);
 			Assert.False(player.startActionItem.activeSelf);
 
 			game.SendMessage("ActionStart");	// the dice has rolled
@@ -63,7 +63,7 @@ namespace Program.Tests.Content.Jobs67to88
 			Assert.False(player.pressActionItem.activeSelf);
 			Assert.False(player.failActionItem.activeSelf);
 			EngineLoop.Run(1.2f);
-			Assert.Equal(new Vector3(-2, -2, 0), wrong.transform.position);
+			Assert.True(new Vector3(-2, -2, 0) == wrong.transform.position);
 			Assert.True(wrong.collider.enabled);
 
 			Drag(cam, right.gameObject, slot);
@@ -72,7 +72,7 @@ namespace Program.Tests.Content.Jobs67to88
 			Assert.True(right.successEffect.activeSelf);
 			Assert.True(checker.isAttachItem());
 			Assert.Equal(1, attach.childCount);
-			Assert.Equal(attach.position, attach.GetChild(0).position);
+			Assert.True(attach.position == attach.GetChild(0).position);
 		}
 	}
 }

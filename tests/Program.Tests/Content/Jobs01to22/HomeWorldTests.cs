@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs01to22
+{
+	/// <summary>Job 20: the home world, where taps on collection objects play their cutscenes.</summary>
+	[Collection("engine")]
+	public class HomeWorldTests : EngineTest
+	{
+		static GameObject Cutscene(string name, float beats)
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			go.AddComponent<CutsceneMgr>().endTime = beats;
+			return go;
+		}
+
+		[Fact]
+		public void TappingACollectionPlaysItsCutsceneAndOthersWaitUntilItHasEnded()
+		{
+			Controller_HomeWorld home = new GameObject("HomeWorld").AddComponent<Controller_HomeWorld>();
+			home.cam = Build.MainCamera();
+			home.sound_ButtionClick = home.gameObject.AddComponent<AudioSource>();
+			GameObject doll = Build.Box("Doll", new Vector3(-2f, 0f, 0f)), ball = Build.Box("Ball", new Vector3(2f, 0f, 0f));
+			home.btn_Collections = new List<Transform> { doll.transform, ball.transform };
+			home.cutscenes_Collection = new[] { Cutscene("DollScene", 2f), Cutscene("BallScene", 2f) };
+			home.btn_GoToStar = Build.Box("StarButton", new Vector3(0f, 3f, 0f)).transform;
+			home.cutscene_ZoomInStar = Cutscene("ZoomInStar", 1f);
+			EngineLoop.RunFrames(1);
+
+			Build.Tap(doll);
+			Assert.True(home.cutscenes_Collection[0].activeSelf);
+			Build.Tap(ball);
+			Assert.False(home.cutscenes_Collection[1].activeSelf);
+
+			EngineLoop.Run(2.1f);
+			Assert.False(home.cutscenes_Collection[0].activeSelf);
+			Build.Tap(ball);
+			Assert.True(home.cutscenes_Collection[1].activeSelf);
+
+			Build.Tap(home.btn_GoToStar.gameObject);
+			Assert.True(home.cutscene_ZoomInStar.activeSelf);
+		}
+	}
+}
