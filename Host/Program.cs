@@ -369,7 +369,7 @@ new DownLoadScene DownLoadScene
 
 	static bool Serialized(FieldInfo f)
 	{
-		return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsNotSerialized
+		return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
 			&& !typeof(Delegate).IsAssignableFrom(f.FieldType);
 	}
 

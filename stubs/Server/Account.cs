@@ -24,7 +24,8 @@ namespace Server
 		public List<string> checkinDone = new List<string>();
 		public DateTime lastCheckin = DateTime.MinValue;
 
-		public HashSet<string> registeredCoupons = new HashSet<string>();
+		/// <summary>Coupon code -> when the account registered it.</summary>
+		public Dictionary<string, DateTime> registeredCoupons = new Dictionary<string, DateTime>();
 		public Dictionary<string, DateTime> usedCoupons = new Dictionary<string, DateTime>();
 
 		/// <summary>Guest accounts are made by the client with an e-mail "<device id><n>@guest.com".</summary>

@@ -1103,7 +1103,8 @@ namespace Server
 			JsonArray list = new JsonArray();
 			foreach (ServerData.Coupon c in data.coupons)
 			{
-				bool held = a.registeredCoupons.Contains(c.code) || (c.holder == "all" && !a.IsGuest);
+				DateTime registered;
+				bool held = a.registeredCoupons.TryGetValue(c.code, out registered) || (c.holder == "all" && !a.IsGuest);
 				if (!held || a.usedCoupons.ContainsKey(c.code) || !CouponValid(c, now))
 					continue;
 				list.Add(new JsonObject
@@ -1115,7 +1116,7 @@ namespace Server
 					["special_skin_code"] = c.special,
 					["start_date"] = Date(c.start),
 					["end_date"] = Date(c.end),
-					["reg_date"] = Date(c.start),
+					["reg_date"] = Date(registered != DateTime.MinValue ? registered : c.start),
 					["coupon_code"] = c.code
 				});
 			}
@@ -1163,7 +1164,9 @@ namespace Server
 				return Res(COUPON_EXPIRED);
 			if (a.usedCoupons.ContainsKey(c.code))
 				return Res(COUPON_USED);
-			bool added = a.registeredCoupons.Add(c.code);
+			bool added = !a.registeredCoupons.ContainsKey(c.code);
+			if (added)
+				a.registeredCoupons[c.code] = DateTime.Now;
 			JsonObject r = Res(OK);
 			r["success"] = added ? "y" : "n";
 			r["MSG"] = added ? "" : "already registered";

@@ -1,0 +1,52 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs23to44
+{
+	// Job 44: finger painting into Texture2D pixels (painter, Drawing).
+	[Collection("engine")]
+	public class PainterTests : ContentTest
+	{
+		static GameObject At(float x, float y)
+		{
+			GameObject go = new GameObject("Point");
+			go.transform.position = new Vector3(x, y, 0f);
+			return go;
+		}
+
+		[Fact]
+		public void AFingerStrokePaintsThePixelsUnderItInThePickedColourAndNoOthers()
+		{
+			Camera cam = Scene.Cam();
+			GameObject plane = new GameObject("PaintPlane");
+			plane.transform.localScale = new Vector3(8f, 8f, 0.1f);
+			plane.AddComponent<MeshCollider>();
+			plane.AddComponent<MeshRenderer>();
+			Texture2D baseTex = new Texture2D(64, 64);
+			baseTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray());
+			painter paint = cam.gameObject.AddComponent<painter>();
+			paint.baseTex = baseTex;
+			paint.obj_PaintPlane = plane;
+			paint.obj_LinkPaintPlanes = new GameObject[0];
+			paint.drawColors = new Color[] { Color.red, Color.blue };
+			paint.brush = new BrushTool { width = 4f, hardness = 1f };
+			paint.eraser = new EraserTool();
+			paint.textures = new Texture2D[1];
+			paint.bStart = true;
+			EngineLoop.RunFrames(1);
+			Texture2D shown = (Texture2D)plane.renderer.material.mainTexture;
+			Assert.NotSame(baseTex, shown);
+
+			// Across the middle of the plane: from pixel x 16 to 48 on row 32 of the 64x64 picture.
+			Scene.Drag(cam, At(-2f, 0f), At(-1f, 0f), At(1f, 0f), At(2f, 0f));
+			Assert.Equal(Color.blue, shown.GetPixel(32, 32));
+			Assert.Equal(Color.blue, shown.GetPixel(24, 33));
+			Assert.Equal(Color.blue, shown.GetPixel(47, 31));
+			Assert.Equal(Color.white, shown.GetPixel(32, 40));
+			Assert.Equal(Color.white, shown.GetPixel(56, 32));
+			Assert.Equal(Color.white, shown.GetPixel(8, 8));
+			Assert.Equal(Color.white, baseTex.GetPixel(32, 32));
+		}
+	}
+}

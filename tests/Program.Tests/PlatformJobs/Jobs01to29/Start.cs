@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using Program.Tests.Platform;
+using UnityEngine;
+
+namespace Program.Tests.PlatformJobs.Jobs01to29
+{
+	/// <summary>The splash scene as the app starts it: the persistent PritevioPlatform with the managers the start-up,
+	/// account, profile, shop and licence jobs look up, the quick popups from their views, the global UI camera and,
+	/// when asked, the splash root (OBBEVOSplashSceneMain + PatchBundleResourceLoader).</summary>
+	static class Start
+	{
+		public static GameObject Platform(bool splash = false)
+		{
+			SystemGlobal.offlineMode = false;
+			PlayerPrefs.SetString("RalnerelServiceLanguage", "en");
+			PlayerPrefs.SetString("RalnerelServiceCountry", "us");
+			GameObject root = new GameObject("PritevioPlatform");
+			root.SetActive(false);
+
+			GameObject app = Child(root, "AppManager", typeof(AppManager), typeof(LocalSessionController), typeof(PlatformDateTime));
+			GameObject offlineTemplate = new GameObject("OfflineModeController");
+			offlineTemplate.SetActive(false);
+			offlineTemplate.AddComponent<OfflineModeController>();
+			Child(root, "ApiRequestController", typeof(ApiRequestController)).GetComponent<ApiRequestController>().offlineControllerPref = offlineTemplate;
+			offlineTemplate.transform.parent = root.transform;
+
+			GameObject account = Child(root, "AccountManager", typeof(AccountManager), typeof(AccountController), typeof(PointManager));
+			Child(account, "ProfileManager", typeof(ProfileManager), typeof(ProfileController), typeof(PlayHistoryManager));
+			Child(root, "PopupManager", typeof(PopupManager), typeof(PopupController), typeof(PopupPageController), typeof(UsefulAlertPopup));
+			Child(root, "LocalizeManager", typeof(LocalizeManager));
+			Child(root, "TableDataManager", typeof(TableDataManager));
+			QuickPopupManager quick = Child(root, "QuickPopupManager", typeof(QuickPopupManager)).GetComponent<QuickPopupManager>();
+			quick.UsageAgreement = View(quick.gameObject, "Prefabs/QuickPopup/UsageAgreement");
+			quick.UsageAgreementPushAllow = View(quick.gameObject, "Prefabs/QuickPopup/UsageAgreementPushAllow");
+			Child(root, "FlowController", typeof(FlowController), typeof(OptionalXmlFlow), typeof(AppPushAgreeFlow));
+			Child(root, "BuyManager", typeof(BuyManager), typeof(BuyHistoryController), typeof(BuyProductController));
+			Child(root, "PermissionManager", typeof(PermissionManager), typeof(PermissionController));
+			GameObject uiCamera = Child(root, "UICamera", typeof(Camera), typeof(UICamera), typeof(PlatformUiCamera));
+			uiCamera.GetComponent<PlatformUiCamera>().typeGlobalValue = true;
+
+			root.AddComponent<PritevioPlatform>();
+			root.SetActive(true);
+			if (splash)
+				new GameObject("OBBEVOSplashScene").AddComponent<PatchBundleResourceLoader>().gameObject.AddComponent<OBBEVOSplashSceneMain>();
+			EngineLoop.RunFrames(1);
+			return root;
+		}
+
+		static GameObject Child(GameObject parent, string name, params Type[] components)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = parent.transform;
+			foreach (Type c in components)
+				go.AddComponent(c);
+			return go;
+		}
+
+		static GameObject View(GameObject parent, string path)
+		{
+			GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
+			go.SetActive(false);
+			go.transform.parent = parent.transform;
+			return go;
+		}
+
+		public static void Click(GameObject go)
+		{
+			UICamera.Notify(go, "OnPress", true);
+			UICamera.Notify(go, "OnPress", false);
+			UICamera.Notify(go, "OnClick", null);
+		}
+
+		public static AlertPopup Alert()
+		{
+			return (AlertPopup)UnityEngine.Object.FindObjectOfType(typeof(AlertPopup));
+		}
+	}
+
+	/// <summary>A TestBackend that also keeps every request it got (path and form), in order.</summary>
+	sealed class Server : IDisposable
+	{
+		readonly TestBackend backend;
+		readonly List<KeyValuePair<string, Dictionary<string, string>>> requests = new List<KeyValuePair<string, Dictionary<string, string>>>();
+
+		public Server(Func<string, Dictionary<string, string>, string> answer)
+		{
+			backend = new TestBackend((path, form) =>
+			{
+				lock (requests)
+					requests.Add(new KeyValuePair<string, Dictionary<string, string>>(path, form));
+				return answer(path, form);
+			});
+		}
+
+		public List<string> Paths
+		{
+			get { lock (requests) return requests.ConvertAll(r => r.Key); }
+		}
+
+		/// <summary>The form of the last request to that path (null when there was none).</summary>
+		public Dictionary<string, string> Form(string path)
+		{
+			lock (requests)
+				return requests.FindLast(r => r.Key == path).Value;
+		}
+
+		public void Dispose()
+		{
+			backend.Dispose();
+		}
+	}
+}
