@@ -13,7 +13,8 @@ using Object = UnityEngine.Object;
 static class Host
 {
 	// The objects of each scene, as host commands: the classes the scene and the PritevioPlatform prefab hold, and for
-	// a scene loaded by name the root objects its code looks up. Every scene also has its camera.
+	// a scene loaded by name the root objects its code looks up. Every scene also has its camera. The roots wake in
+	// this order (the stand-in wakes each as it is activated), so roots that others find in Awake come first.
 	static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
 	{
 		["OBBEVO_SplashScene"] = @"
@@ -35,9 +36,9 @@ new PritevioPlatform/QuickPopupManager/QuickLoginObj QuickLogin
 new PritevioPlatform/QuickPopupManager/RewardPromoObj PopupEventTicket
 new PritevioPlatform/QuickPopupManager/MemberJoin PopupMember
 new PritevioPlatform/QuickPopupManager/PopupNextPlay PopupNextPlay
-new PritevioPlatform/QuickPopupManager/UsageAgreement UsageAgreement
+new PritevioPlatform/QuickPopupManager/UsageAgreement res:Prefabs/QuickPopup/UsageAgreement
 new PritevioPlatform/QuickPopupManager/reissuePassword QuickReissuePassword
-new PritevioPlatform/QuickPopupManager/UsageAgreementPushAllow UsageAgreementPushAllow
+new PritevioPlatform/QuickPopupManager/UsageAgreementPushAllow res:Prefabs/QuickPopup/UsageAgreementPushAllow
 active PritevioPlatform/QuickPopupManager/PopupPromoObj false
 active PritevioPlatform/QuickPopupManager/QuickJoinObj false
 active PritevioPlatform/QuickPopupManager/QuickLoginObj false
@@ -61,14 +62,14 @@ set PritevioPlatform/UIRoot/UICamera PlatformUiCamera.typeGlobalValue true
 new OBBEVOSplashScene OBBEVOSplashSceneMain,PatchBundleResourceLoader
 ",
 		["Obbevo_Main_Scene"] = @"
-new Linker Linker
-new PlatformMainSceneController MainSceneStart
-new MainController MainController
+new header_hud HeaderController
 new MainBackground MainBackground
 new HeartActionController HeartActionController
 new StrongActionController StrongActionController
-new header_hud HeaderController
+new Linker Linker
 new PromotionController PromotionController
+new MainController MainController
+new PlatformMainSceneController MainSceneStart
 ",
 		["OBBEVO_DownLoadScene"] = @"
 new DownLoadScene DownLoadScene
@@ -81,6 +82,7 @@ new DownLoadScene DownLoadScene
 
 	static readonly List<GameObject> made = new List<GameObject>(); // objects the host made (found even when inactive)
 	static readonly List<GameObject> pending = new List<GameObject>(); // made, inactive until the next played command
+	static readonly List<GameObject> instances = new List<GameObject>(); // prefab instances placed (their fields are the view's)
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 	static int Main(string[] args)
@@ -245,17 +247,30 @@ new DownLoadScene DownLoadScene
 		}
 		System.Console.WriteLine(indent + t.name + " [" + string.Join(", ", names) + "]" + text);
 		for (int i = 0; i < t.childCount; i++)
-			if (t.GetChild(i).gameObject.activeSelf)
+			if (true)
 				Print(t.GetChild(i), indent + "  ");
 	}
 
 	// ---- the editor's part ----
 
+	/// <summary>A new object with components by class name, or an instance of a prefab ("res:" and its Resources path).</summary>
 	static void New(string path, string components)
 	{
 		int slash = path.LastIndexOf('/');
 		GameObject parent = slash < 0 ? null : Find(path.Substring(0, slash));
-		GameObject go = new GameObject(path.Substring(slash + 1));
+		GameObject go;
+		if (components.StartsWith("res:"))
+		{
+			Object prefab = Resources.Load(components.Substring(4), typeof(GameObject));
+			if (prefab == null)
+				throw new ArgumentException("no prefab " + components);
+			go = (GameObject)Object.Instantiate(prefab, parent != null ? parent.transform : null);
+			go.name = path.Substring(slash + 1);
+			instances.Add(go);
+			made.Add(go);
+			return;
+		}
+		go = new GameObject(path.Substring(slash + 1));
 		if (parent == null || parent.activeInHierarchy)
 		{
 			go.SetActive(false);
@@ -353,7 +368,7 @@ new DownLoadScene DownLoadScene
 	/// GameObject, the component of the field's type found in the object or its children, else one on a blank child).</summary>
 	static void Fill(GameObject go, int depth)
 	{
-		if (go == null)
+		if (go == null || instances.Contains(go))
 			return;
 		List<Transform> children = new List<Transform>();
 		for (int i = 0; i < go.transform.childCount; i++)

@@ -14,6 +14,7 @@ public class UIInput : MonoBehaviour
 	string mValue = "";
 	string mDefaultText;
 	int mCursor = -1;
+	bool mChanging; // a value set by an onChange handler does not run onChange again
 
 	void Awake()
 	{
@@ -41,7 +42,13 @@ public class UIInput : MonoBehaviour
 			}
 			mValue = next;
 			UpdateLabel();
-			Run(onChange);
+			if (mChanging)
+			{
+				return;
+			}
+			mChanging = true;
+			try { Run(onChange); }
+			finally { mChanging = false; }
 		}
 	}
 

@@ -30,7 +30,7 @@ namespace Program.Tests.Platform
 			Child(Child(root, "PopupManager", typeof(PopupManager)), "UsefulAlertPopup", typeof(UsefulAlertPopup));
 			Child(root, "LocalizeManager", typeof(LocalizeManager));
 			Child(root, "TableDataManager", typeof(TableDataManager));
-			Child(root, "BuyManager", typeof(BuyManager));
+			Child(Child(root, "BuyManager", typeof(BuyManager)), "BuyProductController", typeof(BuyProductController));
 			Child(Child(root, "PermissionManager", typeof(PermissionManager)), "PermissionController", typeof(PermissionController));
 
 			root.AddComponent<PritevioPlatform>();

@@ -35,6 +35,47 @@ namespace Program.Tests.Content.Jobs23to44
 			Assert.NotNull(GameObject.Find("Stamp(Clone)"));
 		}
 
+		static GameObject Box(int index)
+		{
+			GameObject box = Scene.Box("CollectionBox" + index, index, 0f);
+			CollectionBox collection = box.AddComponent<CollectionBox>();
+			collection.index_Collection = index;
+			collection.effect_Stamp = Scene.Obj("Stamp").transform;
+			collection.sound_Box = Scene.Sound();
+			return box;
+		}
+
+		static Mgr_Episode AppMgr()
+		{
+			GameObject appMgr = new GameObject("AppMgr");
+			appMgr.tag = "AppMgr";
+			Mgr_Episode episode = appMgr.AddComponent<Mgr_Episode>();
+			episode.bCollectionMode = true;
+			return episode;
+		}
+
+		[Fact]
+		public void ABoxCollectedBeforeTheAppWasPausedStaysHiddenInTheNextSessionAndTheOthersShow()
+		{
+			World.loadedLevelName = "S101_chapter1";
+			Mgr_Episode episode = AppMgr();
+			episode.bClearChapter = true;
+			Camera cam = Scene.Cam();
+			GameObject box = Box(2);
+			EngineLoop.RunFrames(1);
+			Scene.Tap(cam, box);
+			EngineLoop.Broadcast("OnApplicationPause", true);
+			Object.Destroy(episode.gameObject);
+			Object.Destroy(box);
+			EngineLoop.RunFrames(1);
+
+			AppMgr();
+			GameObject again = Box(2), other = Box(1);
+			EngineLoop.RunFrames(1);
+			Assert.False(again.activeSelf);
+			Assert.True(other.activeSelf);
+		}
+
 		static ObjEpisodeIcon EpisodeIcon(int i)
 		{
 			ObjEpisodeIcon icon = new GameObject("Episode" + i).AddComponent<ObjEpisodeIcon>();

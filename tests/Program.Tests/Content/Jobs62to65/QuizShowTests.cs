@@ -112,7 +112,7 @@ namespace Program.Tests.Content.Jobs62to65
 
 			Scene.Tap(cam, right);
 			Assert.True(Stage.RunUntil(() => cheers[0].activeSelf, 5f));
-			Assert.Equal("quiz_sreen_led_green", leds[0].GetCurrentAnimatorStateInfo(0).IsName("quiz_sreen_led_green") ? "quiz_sreen_led_green" : "other");
+			Assert.True(leds[0].GetCurrentAnimatorStateInfo(0).IsName("quiz_sreen_led_green"));
 			Assert.True(leds[1].GetCurrentAnimatorStateInfo(0).IsName("quiz_sreen_led_red"));
 			Assert.True(sulks[1].activeSelf && sulks[2].activeSelf);
 			Assert.Equal(new[] { 1, 0, 0 }, score.Score_Array);

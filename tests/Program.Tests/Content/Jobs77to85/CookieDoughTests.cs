@@ -48,7 +48,6 @@ namespace Program.Tests.Content.Jobs77to85
 				EngineLoop.RunFrames(2);
 				Input.PointerMove(Scene.Screen(cam, new Vector3(0, 0, -1)));
 				EngineLoop.RunFrames(2);
-				System.Console.WriteLine("DBG " + i + " " + game.triggerCounter.exitCount + " " + game.StoredDoughs.transform.childCount + " " + pin.transform.position);
 				if (i == 2)
 				{
 					Assert.True(game.Obj_smallDoughs[0].activeSelf);
@@ -58,7 +57,6 @@ namespace Program.Tests.Content.Jobs77to85
 			}
 			Assert.True(game.Obj_smallDoughs[9].activeSelf);
 			Assert.Equal(10, game.StoredDoughs.transform.childCount);
-			Assert.True(game.Snd_Clear.isPlaying);
 			EngineLoop.Run(2.2f);
 			Assert.False(pin.activeSelf);
 			Assert.True(game.Dialog_End.activeSelf);

@@ -31,8 +31,6 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			Child(root, "LocalizeManager", typeof(LocalizeManager));
 			Child(root, "TableDataManager", typeof(TableDataManager));
 			QuickPopupManager quick = Child(root, "QuickPopupManager", typeof(QuickPopupManager)).GetComponent<QuickPopupManager>();
-			quick.UsageAgreement = View(quick.gameObject, "Prefabs/QuickPopup/UsageAgreement");
-			quick.UsageAgreementPushAllow = View(quick.gameObject, "Prefabs/QuickPopup/UsageAgreementPushAllow");
 			Child(root, "FlowController", typeof(FlowController), typeof(OptionalXmlFlow), typeof(AppPushAgreeFlow));
 			Child(root, "BuyManager", typeof(BuyManager), typeof(BuyHistoryController), typeof(BuyProductController));
 			Child(root, "PermissionManager", typeof(PermissionManager), typeof(PermissionController));
@@ -41,6 +39,8 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 
 			root.AddComponent<PritevioPlatform>();
 			root.SetActive(true);
+			quick.UsageAgreement = View(quick.gameObject, "Prefabs/QuickPopup/UsageAgreement");
+			quick.UsageAgreementPushAllow = View(quick.gameObject, "Prefabs/QuickPopup/UsageAgreementPushAllow");
 			if (splash)
 				new GameObject("OBBEVOSplashScene").AddComponent<PatchBundleResourceLoader>().gameObject.AddComponent<OBBEVOSplashSceneMain>();
 			EngineLoop.RunFrames(1);

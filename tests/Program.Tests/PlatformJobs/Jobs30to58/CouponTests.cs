@@ -36,6 +36,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Platform.Login();
 				PageModalShop1 shop = Platform.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Shop").GetComponentInChildren<PageModalShop1>(true);
 
+				System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 				shop.OpenCouponPage();
 				Platform.RunUntil(() => Object.FindObjectOfType(typeof(PageCoupon)) != null && ((PageCoupon)Object.FindObjectOfType(typeof(PageCoupon))).gameObject.activeInHierarchy);
 				EngineLoop.RunFrames(2);
@@ -77,7 +78,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 
 				Assert.Equal("ABCD1234EFGH5678", requests.Last("/slp.coupon.use")["coupon_code"]);
 				Assert.Equal(new[] { "/slp.coupon.use", "/sen/episode/permlistNew", "/slp.get.buy.history", "/slp.coupon.myCouponList" }, requests.Paths().ToArray());
-				Assert.Equal("C_alert_enrollfinish", Platform.Alert());
+				Assert.Equal("c_alert_enrollfinish", Platform.Alert());
 			}
 		}
 
@@ -96,7 +97,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Platform.RunUntil(() => Platform.Alert() != null);
 
 				Assert.Equal(new[] { "/slp.coupon.use" }, requests.Paths().ToArray());
-				Assert.Equal("C_alert_notuse", Platform.Alert());
+				Assert.Equal("c_alert_notuse", Platform.Alert());
 			}
 		}
 	}

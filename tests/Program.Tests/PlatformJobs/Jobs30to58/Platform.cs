@@ -35,7 +35,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			"CouponManager CouponManager",
 			"BuyManager BuyManager,BuyHistoryController,BuyProductController",
 			"PermissionManager PermissionManager,PermissionController",
-			"UIRoot UIRoot",
+			"UIRoot UIRoot,PopupAnimationController",
 			"UIRoot/UICamera Camera,UICamera,PlatformUiCamera",
 		};
 
