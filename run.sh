@@ -16,6 +16,6 @@ for i in $(seq 1 300); do
 	sleep 0.5
 done
 grep -q "listening on" .run/server.log || { echo "server did not start, see .run/server.log"; exit 1; }
-dotnet build Host/Host.csproj -nologo -v q -clp:ErrorsOnly
+dotnet build Host/Host.csproj -nologo -v q -clp:"ErrorsOnly;NoSummary"
 UNITY_WWW_BASE=http://127.0.0.1:$port UNITY_PLAYERPREFS=$PWD/.run/playerprefs.txt UNITY_DATA_PATH=$PWD/.run/data \
 	dotnet run --no-build --project Host -- ${file:+"$file"}

@@ -78,7 +78,7 @@ new DownLoadScene DownLoadScene
 
 	const string SceneCamera = "new MainCamera Camera\nset MainCamera GameObject.tag MainCamera\n";
 	const float StepSeconds = 0.5f; // game time run after each command
-	const int BlankDepth = 2; // blank objects get their own unset references filled this many levels down
+	const int BlankDepth = 1; // blanks get no blanks of their own (only empty strings, arrays, lists)
 
 	static readonly List<GameObject> made = new List<GameObject>(); // objects the host made (found even when inactive)
 	static readonly List<GameObject> pending = new List<GameObject>(); // made, inactive until the next played command
@@ -247,7 +247,7 @@ new DownLoadScene DownLoadScene
 		}
 		System.Console.WriteLine(indent + t.name + " [" + string.Join(", ", names) + "]" + text);
 		for (int i = 0; i < t.childCount; i++)
-			if (true)
+			if (t.GetChild(i).gameObject.activeSelf)
 				Print(t.GetChild(i), indent + "  ");
 	}
 
@@ -365,7 +365,8 @@ new DownLoadScene DownLoadScene
 
 	/// <summary>What loading a scene gives the fields of host-made objects: a null serialized string, array, list or
 	/// serializable class comes out empty; an unset object reference gets a blank object (a same-named child for a
-	/// GameObject, the component of the field's type found in the object or its children, else one on a blank child).</summary>
+	/// GameObject, the component of the field's type found in the object or its children, else a disabled one on a
+	/// blank child).</summary>
 	static void Fill(GameObject go, int depth)
 	{
 		if (go == null || instances.Contains(go))
@@ -415,6 +416,8 @@ new DownLoadScene DownLoadScene
 				return near;
 			GameObject g = Child(owner, f.Name);
 			Component c = g.AddComponent(t);
+			if (c is Behaviour)
+				((Behaviour)c).enabled = false; // there to be called, not to run on its own
 			Fill(g, depth + 1);
 			return c;
 		}

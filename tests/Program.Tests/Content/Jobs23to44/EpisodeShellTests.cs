@@ -11,17 +11,10 @@ namespace Program.Tests.Content.Jobs23to44
 		public void TappingTheHiddenBoxOfAClearedChapterCollectsItAndTheBoxGoes()
 		{
 			World.loadedLevelName = "S101_chapter1";
-			GameObject appMgr = new GameObject("AppMgr");
-			appMgr.tag = "AppMgr";
-			Mgr_Episode episode = appMgr.AddComponent<Mgr_Episode>();
-			episode.bCollectionMode = true;
+			Mgr_Episode episode = AppMgr();
 			episode.bClearChapter = true;
 			Camera cam = Scene.Cam();
-			GameObject box = Scene.Box("CollectionBox", 1f, 0f);
-			CollectionBox collection = box.AddComponent<CollectionBox>();
-			collection.index_Collection = 2;
-			collection.effect_Stamp = Scene.Obj("Stamp").transform;
-			collection.sound_Box = Scene.Sound();
+			GameObject box = Box(2);
 			EngineLoop.RunFrames(1);
 			Assert.True(box.activeSelf);
 

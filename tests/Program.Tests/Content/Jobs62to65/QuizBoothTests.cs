@@ -130,5 +130,28 @@ namespace Program.Tests.Content.Jobs62to65
 			Assert.Equal(0, PlayerPrefs.GetInt("userWin"));
 			Assert.Equal(1, PlayerPrefs.GetInt("bennyWin") + PlayerPrefs.GetInt("ticoWin"));
 		}
+
+		[Fact]
+		public void TheResultPopupShowsTheTotalsAndItsKidsButtonAsksToConfirm()
+		{
+			GameObject window = Scene.Obj("QuizResult", false);
+			EngQuizResultCon popup = window.AddComponent<EngQuizResultCon>();
+			popup.scoreTotalLabel = new GameObject("Score").AddComponent<UILabel>();
+			popup.getMedalTotalCntLabel = new GameObject("Medals").AddComponent<UILabel>();
+			for (int i = 0; i < 3; i++)
+				popup.categoryScoreLabelArr[i] = new GameObject("Category" + i).AddComponent<UILabel>();
+			popup.confirmGoToKidswattsPopup = Scene.Obj("Confirm", false);
+			GameObject kids = Stage.Child(window, "KidsButton");
+			kids.AddComponent<UIButton>().onClick.Add(new EventDelegate(popup, "OnClickKidsWattsButton"));
+
+			window.SetActive(true);
+			EngineLoop.RunFrames(2);
+			Assert.Equal("0", popup.scoreTotalLabel.text);
+			Assert.Equal("0", popup.getMedalTotalCntLabel.text);
+			Assert.Equal("0%", popup.categoryScoreLabelArr[2].text);
+
+			UICamera.Notify(kids, "OnClick", null);
+			Assert.True(popup.confirmGoToKidswattsPopup.activeSelf);
+		}
 	}
 }

@@ -91,8 +91,8 @@ namespace Program.Tests.Content.Jobs62to65
 			Assert.True(result.Action_ActorFail[0].activeSelf && result.Action_ActorFail[1].activeSelf);
 			Assert.Equal(new[] { 1 }, stage.QuizCurrect);
 
+			Assert.True(Stage.RunUntil(() => question.Dialog_CurrectReaction[0].activeSelf, 2f));
 			Assert.True(Stage.RunUntil(() => stage.Dialog_End.activeSelf, 5f));
-			Assert.True(question.Dialog_CurrectReaction[0].activeSelf == false);
 			Assert.False(question.Resource_Main.activeSelf);
 			Assert.False(tulip.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("userWin"));

@@ -71,6 +71,34 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			UICamera.Notify(go, "OnClick", null);
 		}
 
+		/// <summary>A screen of the app from its view, shown in the scene.</summary>
+		public static GameObject Screen(string path)
+		{
+			GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
+			EngineLoop.RunFrames(1);
+			return go;
+		}
+
+		/// <summary>Types into the UIInput of the named child and submits it.</summary>
+		public static void Type(GameObject screen, string input, string text)
+		{
+			UIInput field = screen.transform.Find(input).GetComponent<UIInput>();
+			field.value = text;
+			field.Submit();
+		}
+
+		public static void Click(GameObject screen, string button)
+		{
+			Click(screen.transform.Find(button).gameObject);
+		}
+
+		/// <summary>Runs the loop until the flag is set (at most 30 seconds of frames).</summary>
+		public static void RunUntil(Func<bool> done)
+		{
+			for (int i = 0; i < 900 && !done(); i++)
+				EngineLoop.RunFrames(1);
+		}
+
 		public static AlertPopup Alert()
 		{
 			return (AlertPopup)UnityEngine.Object.FindObjectOfType(typeof(AlertPopup));

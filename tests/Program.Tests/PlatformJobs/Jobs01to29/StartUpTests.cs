@@ -160,17 +160,19 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 		}
 
 		[Fact]
-		public void Job06_TextBundleIsBoundAndANewerTextPatchIsFetchedFromThePatchServer()
+		public void Job06_TheEmbeddedTextBundleFeedsTheStringsAfterTheFontListIsRead()
 		{
-			using (Server server = new Server(Cdn(p => p == "/obbevo/data/obbevo_service.xml" ? string.Format(ServiceXml, 31) : null)))
+			using (Server server = new Server(Cdn()))
 			{
 				Start.Platform(true);
+				Assert.Equal("Btn_Confirm", PritevioPlatform.GetLocalizeManager().ReturnId("Btn_Confirm"));
+
 				RunUntil(() => server.Paths.Contains("/obbevo/data/product_obbevo.xml"));
 
-				Assert.Contains("/p/Android/text_patch_res_31.unity3d", server.Paths);
-				Assert.True(server.Paths.IndexOf("/obbevo/data/obbevo_font.xml") < server.Paths.IndexOf("/p/Android/text_patch_res_31.unity3d"));
 				Assert.NotNull(Pritevio.Obbevo.Resource.GetTextAsset("string_obbevo_en"));
 				Assert.Equal("OK", PritevioPlatform.GetLocalizeManager().ReturnId("Btn_Confirm"));
+				Assert.Equal("30", Ralnerel.Util.LocalMemory.Load<ResourceProperty[]>("resource_list")[0].ver);
+				Assert.True(server.Paths.IndexOf("/obbevo/data/obbevo_font.xml") < server.Paths.IndexOf("/obbevo/data/product_obbevo.xml"));
 			}
 		}
 

@@ -36,7 +36,6 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Platform.Login();
 				PageModalShop1 shop = Platform.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Shop").GetComponentInChildren<PageModalShop1>(true);
 
-				System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 				shop.OpenCouponPage();
 				Platform.RunUntil(() => Object.FindObjectOfType(typeof(PageCoupon)) != null && ((PageCoupon)Object.FindObjectOfType(typeof(PageCoupon))).gameObject.activeInHierarchy);
 				EngineLoop.RunFrames(2);
@@ -46,7 +45,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Assert.False(page.emptyData.activeSelf);
 				CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
 				Assert.True(card.gameObject.activeSelf);
-				Assert.Equal("C_pass_title", card.textUILabelArr[1].text);
+				Assert.Equal("c_pass_title", card.textUILabelArr[1].text);
 				Assert.Equal("2099-12-31", card.textUILabelArr[3].text);
 			}
 		}

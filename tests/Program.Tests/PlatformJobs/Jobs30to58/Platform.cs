@@ -61,6 +61,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			Set(manager, "ralnerelToastController", ral.Find("Toast").GetComponent<RalnerelToastController>());
 			Set(manager, "ralnerelAlertController", ral.Find("Alert").GetComponent<RalnerelAlertController>());
 			root.transform.Find("UIRoot/UICamera").GetComponent<PlatformUiCamera>().typeGlobalValue = true;
+			Wire(root);
 			root.AddComponent<PritevioPlatform>();
 			root.SetActive(true);
 			EngineLoop.RunFrames(1);
@@ -101,6 +102,19 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			Environment.SetEnvironmentVariable("UNITY_REACHABILITY", "NotReachable");
 			try { PritevioPlatform.GetTableData().Parsing(); }
 			finally { Environment.SetEnvironmentVariable("UNITY_REACHABILITY", null); }
+		}
+
+		/// <summary>What the scene wires: an unset component reference of a manager points at the one on its own object or below.</summary>
+		static void Wire(GameObject root)
+		{
+			foreach (MonoBehaviour mb in root.GetComponentsInChildren<MonoBehaviour>(true))
+				foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+					if (typeof(Component).IsAssignableFrom(f.FieldType) && f.GetValue(mb) == null)
+					{
+						Component near = mb.GetComponentInChildren(f.FieldType, true);
+						if (near != null)
+							f.SetValue(mb, near);
+					}
 		}
 
 		static void Set(object target, string field, object value)
