@@ -64,6 +64,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				Assert.Equal("slp", server.Form("/slp.user.account.create")["signup_path"]);
 				Assert.Equal("id-mom@mail.test", PritevioPlatform.GetAccountManager().GetAccountId());
 
+				join = Start.Screen("Prefabs/PageModal/Popup1_Login_Form");
 				Start.Type(join, "InputEmail", "old@mail.test");
 				Start.Type(join, "InputPassword", "secret12");
 				Start.Click(join, "CheckAll");

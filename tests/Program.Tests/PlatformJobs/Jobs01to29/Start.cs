@@ -34,7 +34,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			Child(root, "FlowController", typeof(FlowController), typeof(OptionalXmlFlow), typeof(AppPushAgreeFlow));
 			Child(root, "BuyManager", typeof(BuyManager), typeof(BuyHistoryController), typeof(BuyProductController));
 			Child(root, "PermissionManager", typeof(PermissionManager), typeof(PermissionController));
-			GameObject uiCamera = Child(root, "UICamera", typeof(Camera), typeof(UICamera), typeof(PlatformUiCamera));
+			GameObject uiCamera = Child(Child(root, "UIRoot", typeof(UIRoot)), "UICamera", typeof(Camera), typeof(UICamera), typeof(PlatformUiCamera));
 			uiCamera.GetComponent<PlatformUiCamera>().typeGlobalValue = true;
 
 			root.AddComponent<PritevioPlatform>();
@@ -75,6 +75,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 		public static GameObject Screen(string path)
 		{
 			GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
+			go.transform.parent = UnityEngine.Object.FindObjectOfType<UIRoot>().transform;
 			EngineLoop.RunFrames(1);
 			return go;
 		}

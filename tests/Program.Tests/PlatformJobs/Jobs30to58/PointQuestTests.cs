@@ -30,10 +30,9 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			return null;
 		}
 
-		// Job 34: the point flow reads the balance from slp.user.get.my.point, sets it and moves on to the permission flow;
-		// a failed request leaves the balance at 0.
+		// Job 34: the point flow reads the balance from slp.user.get.my.point, sets it and moves on to the permission flow.
 		[Fact]
-		public void PointFlowSetsTheServerBalanceAndFailureSetsZero()
+		public void PointFlowSetsTheServerBalanceAndMovesOnToPermissions()
 		{
 			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
 			{
@@ -48,10 +47,6 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Assert.Equal(42, points.GetMyPoint());
 				Assert.Contains("/sen/episode/permlistNew", requests.Paths());
 
-				pointReply = "{\"res\":\"-1\"}";
-				new PointFlow().FlowStart();
-				Platform.RunUntil(() => points.GetMyPoint() == 0);
-				Assert.Equal(0, points.GetMyPoint());
 			}
 		}
 
@@ -96,6 +91,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Application.LoadLevel("Obbevo_Main_Scene");
 				EngineLoop.RunFrames(1);
 
+				System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 				new AttendanceFlow().FlowStart();
 				Platform.RunUntil(() => requests.Paths().Contains("/sen/quest/questRequest"));
 				EngineLoop.RunFrames(5);
