@@ -89,7 +89,7 @@ namespace Program.Tests.Content.Jobs77to85
 			cannon.SetBallObj(ball.ToString());
 			cannon.SetTarget(target.ToString());
 			cannon.ShotBall();
-			EngineLoop.Run(1f);
+			for (int k = 0; k < 30; k++) { EngineLoop.RunFrames(1); GameObject c = GameObject.Find("Ball_" + Letters[ball] + "(Clone)"); System.Console.WriteLine("DBG " + (c == null ? "gone" : c.transform.position + " " + c.tag + " " + c.activeSelf)); }
 			Assert.Null(GameObject.Find("Ball_" + Letters[ball] + "(Clone)"));	// it burst on the bubble
 		}
 	}

@@ -93,6 +93,27 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			return bundle;
 		}
 
+		/// <summary>Loads the main scene with the promotion controller (and its two views) that every page modal looks up.</summary>
+		public static void MainScene()
+		{
+			Application.LoadLevel("Obbevo_Main_Scene");
+			EngineLoop.RunFrames(1);
+			GameObject go = new GameObject("PromotionController");
+			go.SetActive(false);
+			PromotionController promotion = go.AddComponent<PromotionController>();
+			promotion.popupPromotion = View<PopupPromotion>("Popup_Promotion", go);
+			promotion.popupPromotionNotice = View<PopupPromotionNotice>("Popup_PromotionNotice", go);
+			go.SetActive(true);
+			EngineLoop.RunFrames(1);
+		}
+
+		static T View<T>(string name, GameObject parent) where T : Component
+		{
+			GameObject view = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Popup/" + name));
+			view.transform.parent = parent.transform;
+			return view.GetComponent<T>();
+		}
+
 		/// <summary>The built-in text bundle bound as the splash does it, and the tables parsed from it (offline: the local product table).</summary>
 		public static void Tables()
 		{

@@ -8,8 +8,6 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 	public class PointQuestTests : EngineTest
 	{
 		readonly Requests requests = new Requests();
-		string pointReply = "{\"res\":\"0\",\"account_id\":\"acc7\",\"POINT\":\"42\"}";
-		string questCode = "0";
 
 		static string QuestList()
 		{
@@ -23,9 +21,9 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 		{
 			switch (path)
 			{
-				case "/slp.user.get.my.point": return pointReply;
+				case "/slp.user.get.my.point": return "{\"res\":\"0\",\"account_id\":\"acc7\",\"POINT\":\"42\"}";
 				case "/sen/quest/questRequestList": return QuestList();
-				case "/sen/quest/questRequest": return "{\"res\":\"0\",\"QUEST_ID\":\"" + form["quest_id"] + "\",\"ACCOUNT_POINT\":\"50\",\"CODE\":\"" + questCode + "\"}";
+				case "/sen/quest/questRequest": return "{\"res\":\"0\",\"QUEST_ID\":\"" + form["quest_id"] + "\",\"ACCOUNT_POINT\":\"50\",\"CODE\":\"0\"}";
 			}
 			return null;
 		}
@@ -87,11 +85,10 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Platform.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_ModalAttendance");
 				QuestsController quests = PritevioPlatform.GetQuestsController();
 				quests.RequestQuestsList();
+				quests.questModel.onQuestsCallback = quests.RefreshQuestList; // the quest flow's list, without the flows after it
 				Platform.RunUntil(() => quests.GetAttendanceQuestsList().Count > 0);
-				Application.LoadLevel("Obbevo_Main_Scene");
-				EngineLoop.RunFrames(1);
+				Platform.MainScene();
 
-				System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 				new AttendanceFlow().FlowStart();
 				Platform.RunUntil(() => requests.Paths().Contains("/sen/quest/questRequest"));
 				EngineLoop.RunFrames(5);
