@@ -7,7 +7,7 @@ file=${1:+$(realpath "$1")}
 cd "$(dirname "$0")"
 port=${PORT:-5080}
 mkdir -p .run
-setsid dotnet run --project stubs/Server -- "$port" > .run/server.log 2>&1 &
+setsid dotnet run --project stubs/Server -- "$port" .run/server > .run/server.log 2>&1 &
 server=$!
 trap 'kill -- -$server 2>/dev/null || true' EXIT
 for i in $(seq 1 300); do

@@ -1,4 +1,4 @@
-// Stand-in for the app's backend: the API paths the client's request classes post to, each answered from the request and the state kept in memory.
+// Stand-in for the app's backend: the API paths the client's request classes post to, each answered from the request and the state kept in memory (and in a folder, if given).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -52,10 +52,16 @@ namespace Server
 		readonly Dictionary<string, Account> accountsByEmail = new Dictionary<string, Account>(StringComparer.OrdinalIgnoreCase);
 		int nextAccountId = 100001;
 		int nextProfileId = 500001;
+		/// <summary>Where the state is kept between runs (null: in memory only), and its JSON as last saved.</summary>
+		readonly string stateFolder;
+		string savedState;
 
-		public Backend(ServerData data)
+		public Backend(ServerData data, string stateFolder)
 		{
 			this.data = data;
+			this.stateFolder = stateFolder;
+			if (stateFolder != null)
+				LoadState();
 
 			handlers["sen/app/ver"] = VersionCheck;
 			handlers["slp.user.account.chk.signup.path"] = SignupPathCheck;
@@ -98,7 +104,43 @@ namespace Server
 		public string Handle(string path, FormData form, string host)
 		{
 			JsonObject reply = handlers[path](form, host);
+			if (stateFolder != null)
+				SaveState();
 			return reply.ToJsonString(JsonOptions);
+		}
+
+		void LoadState()
+		{
+			State s = State.Load(stateFolder);
+			if (s == null)
+				return;
+			nextAccountId = s.nextAccountId;
+			nextProfileId = s.nextProfileId;
+			foreach (Account a in s.accounts)
+			{
+				accountsById[a.id] = a;
+				// An e-mail names its active account; of seceded ones only, the latest.
+				Account other;
+				if (!accountsByEmail.TryGetValue(a.email, out other) || other.seceded)
+					accountsByEmail[a.email] = a;
+			}
+			savedState = StateNow().ToJson();
+		}
+
+		State StateNow()
+		{
+			return new State { nextAccountId = nextAccountId, nextProfileId = nextProfileId, accounts = new List<Account>(accountsById.Values) };
+		}
+
+		/// <summary>Saves the state when the request changed it.</summary>
+		void SaveState()
+		{
+			State s = StateNow();
+			string json = s.ToJson();
+			if (json == savedState)
+				return;
+			s.Save(stateFolder, json);
+			savedState = json;
 		}
 
 		public static string ResOf(string json)

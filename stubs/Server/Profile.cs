@@ -1,6 +1,7 @@
 // Stand-in for the app's backend: a child profile of an account, with its photo and the plays stored for it.
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Serialization;
 
 namespace Server
 {
@@ -14,6 +15,7 @@ namespace Server
 		public string hidden = "0";
 
 		/// <summary>The uploaded PNG, null until one arrives; the version goes into its address so a new photo gets a new one.</summary>
+		[JsonIgnore]
 		public byte[] image;
 		public int imageVersion;
 

@@ -16,7 +16,7 @@ namespace Server
 			int port;
 			if (args.Length < 1 || !int.TryParse(args[0], out port) || port < 0 || port > 65535)
 			{
-				Console.Error.WriteLine("usage: Server <port>   (0 picks a free port)");
+				Console.Error.WriteLine("usage: Server <port> [stateFolder]   (0 picks a free port; without a state folder the state is kept in memory only)");
 				return 2;
 			}
 			if (port == 0)
@@ -28,7 +28,10 @@ namespace Server
 			}
 
 			ServerData data = ServerData.Load(DataFolder());
-			Backend backend = new Backend(data);
+			string stateFolder = args.Length > 1 ? Path.GetFullPath(args[1]) : null;
+			Backend backend = new Backend(data, stateFolder);
+			if (stateFolder != null)
+				Console.WriteLine("state in " + stateFolder);
 
 			HttpListener listener = new HttpListener();
 			string address = "http://127.0.0.1:" + port + "/";

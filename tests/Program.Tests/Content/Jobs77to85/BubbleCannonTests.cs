@@ -38,7 +38,7 @@ namespace Program.Tests.Content.Jobs77to85
 				b.DialogManager = dialogs.gameObject;
 				b.strColliderObjName = Letters[i];
 				bubbles.BubbleObjs[i] = bubble;
-				GameObject ball = Scene.Box("Ball_" + Letters[i], Vector3.zero);
+				GameObject ball = Scene.Box("Shot_" + Letters[i], Vector3.zero);
 				ball.tag = "CollisionBox";
 				ball.AddComponent<Rigidbody>().isKinematic = true;
 				ball.AddComponent<e211_W4_Ball>().Eff_Fail = Scene.Hidden("FailBurst");
@@ -89,8 +89,8 @@ namespace Program.Tests.Content.Jobs77to85
 			cannon.SetBallObj(ball.ToString());
 			cannon.SetTarget(target.ToString());
 			cannon.ShotBall();
-			for (int k = 0; k < 30; k++) { EngineLoop.RunFrames(1); GameObject c = GameObject.Find("Ball_" + Letters[ball] + "(Clone)"); System.Console.WriteLine("DBG " + (c == null ? "gone" : c.transform.position + " " + c.tag + " " + c.activeSelf)); }
-			Assert.Null(GameObject.Find("Ball_" + Letters[ball] + "(Clone)"));	// it burst on the bubble
+			EngineLoop.Run(1f);
+			Assert.Null(GameObject.Find("Shot_" + Letters[ball] + "(Clone)"));	// it burst on the bubble
 		}
 	}
 }

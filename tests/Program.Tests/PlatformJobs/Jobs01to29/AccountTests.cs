@@ -142,9 +142,8 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				Start.Click(leave, "CheckAgree");
 				Start.Click(leave, "BtnLeave");
 				Start.RunUntil(() => Start.Alert() != null);
-				Start.Click(Start.Alert().gameObject, "RightButton");
-				Start.RunUntil(() => server.Paths.Count > 0 && Start.Alert() != null);
-				EngineLoop.RunFrames(5);
+				Start.Click(Start.Alert().gameObject, "CenterButton");
+				Start.RunUntil(() => Start.Alert() != null && Start.Alert().singleBodyTextLabel.text == "Alert_withraw_finished");
 
 				Assert.Equal("none", server.Form("/slp.user.account.secession")["reason"]);
 				Assert.Equal("acc7", server.Form("/slp.user.account.secession")["account_id"]);

@@ -98,6 +98,7 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 		{
 			Application.LoadLevel("Obbevo_Main_Scene");
 			EngineLoop.RunFrames(1);
+			new GameObject("Linker").AddComponent<Linker>();
 			GameObject go = new GameObject("PromotionController");
 			go.SetActive(false);
 			PromotionController promotion = go.AddComponent<PromotionController>();
