@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
-using Program.Tests.Platform;
-using Platform = Program.Tests.PlatformJobs.Jobs30to58.Platform;
+using TestBackend = Program.Tests.Platform.TestBackend;
+using Splash = Program.Tests.PlatformJobs.Jobs30to58.Platform;
 using Requests = Program.Tests.PlatformJobs.Jobs30to58.Requests;
 
 namespace Program.Tests.Content.Job18
@@ -27,9 +27,9 @@ namespace Program.Tests.Content.Job18
 		/// QuickPopupManager holds (inactive, as in the splash scene); then the child plays e101 for the given seconds.</summary>
 		PopupNextPlay PlayFirstEpisode(float seconds)
 		{
-			Platform.Build();
-			Platform.Tables();
-			Platform.Login();
+			Splash.Build();
+			Splash.Tables();
+			Splash.Login();
 			GameObject view = new GameObject("PopupNextPlay");
 			view.SetActive(false);
 			view.transform.parent = PritevioPlatform.GetQuickPopupManager().transform;
@@ -45,7 +45,7 @@ namespace Program.Tests.Content.Job18
 
 			ApiResultData permission = null;
 			PritevioPlatform.PermissionManager.PermissionController.RequestPermission(r => permission = r);
-			Platform.RunUntil(() => permission != null);
+			Splash.RunUntil(() => permission != null);
 
 			PritevioPlatform.GetAppManager().SetEpId("e101");
 			PritevioPlatform.GetStopWatchTimer().StartIntervalUpdate();
@@ -74,7 +74,7 @@ namespace Program.Tests.Content.Job18
 				PopupNextPlay popup = PlayFirstEpisode(150.5f);
 
 				EndScene();
-				Platform.RunUntil(() => requests.Paths().Contains("/sen/action/log"));
+				Splash.RunUntil(() => requests.Paths().Contains("/sen/action/log"));
 
 				Assert.True(PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetLocalPlayHistoryData("e101"));
 				Assert.Contains("e101", PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetRecommendPlayEpisode().GetRecommendData().clearEpIdList);

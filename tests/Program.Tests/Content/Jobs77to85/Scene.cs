@@ -42,6 +42,14 @@ namespace Program.Tests.Content.Jobs77to85
 			return list;
 		}
 
+		/// <summary>An action item that switches itself off when ActionStart reaches it (a project receiver).</summary>
+		public static GameObject Reactor(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.AddComponent<DisableObjectForSendDelay>().time_delay = 0f;
+			return go;
+		}
+
 		public static Transform Point(string name, Vector3 position)
 		{
 			GameObject go = new GameObject(name);

@@ -162,8 +162,8 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			info.GetComponent<PopupLoginInfo>().RefreshView();
 
 			Assert.Equal("mom@mail.test", info.transform.Find("Id").GetComponent<UILabel>().text);
-			Assert.True(info.transform.Find("Google").gameObject.activeSelf);
-			Assert.False(info.transform.Find("Slp").gameObject.activeSelf);
+			Assert.True(info.transform.Find("Id/Google").gameObject.activeSelf);
+			Assert.False(info.transform.Find("Id/Slp").gameObject.activeSelf);
 
 			Start.Click(info, "BtnLogout");
 			EngineLoop.RunFrames(3);
