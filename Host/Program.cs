@@ -13,8 +13,8 @@ using Object = UnityEngine.Object;
 static class Host
 {
 	// The objects of each scene, as host commands: the classes the scene and the PritevioPlatform prefab hold, and for
-	// a scene loaded by name the root objects its code looks up. Every scene also has its camera. The roots wake in
-	// this order (the stand-in wakes each as it is activated), so roots that others find in Awake come first.
+	// a scene loaded by name the root objects its code looks up (views placed with "res:"). Every scene also has its
+	// camera. All roots are active before the first Awake, as when Unity loads a scene; they wake in this order.
 	static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
 	{
 		["OBBEVO_SplashScene"] = @"
@@ -56,25 +56,62 @@ new PritevioPlatform/FlowController FlowController,OptionalXmlFlow,AppPushAgreeF
 new PritevioPlatform/CouponManager CouponManager
 new PritevioPlatform/BuyManager BuyManager,BuyHistoryController,BuyProductController
 new PritevioPlatform/PermissionManager PermissionManager,PermissionController
-new PritevioPlatform/UIRoot UIRoot
+new PritevioPlatform/UIRoot UIRoot,PopupAnimationController
 new PritevioPlatform/UIRoot/UICamera Camera,UICamera,PlatformUiCamera,TouchEffect
 set PritevioPlatform/UIRoot/UICamera PlatformUiCamera.typeGlobalValue true
 new OBBEVOSplashScene OBBEVOSplashSceneMain,PatchBundleResourceLoader
 ",
 		["Obbevo_Main_Scene"] = @"
-new header_hud HeaderController
-new MainBackground MainBackground
-new HeartActionController HeartActionController
-new StrongActionController StrongActionController
-new Linker Linker
-new PromotionController PromotionController
-new MainController MainController
+new header_hud res:Scenes/Obbevo_Main_Scene/header_hud
+new MainBackground res:Scenes/Obbevo_Main_Scene/MainBackground
+new HeartActionController res:Scenes/Obbevo_Main_Scene/HeartActionController
+new StrongActionController res:Scenes/Obbevo_Main_Scene/StrongActionController
+new Linker res:Scenes/Obbevo_Main_Scene/Linker
+new PromotionController res:Scenes/Obbevo_Main_Scene/PromotionController
+new MainController res:Scenes/Obbevo_Main_Scene/MainController
+new PopupUI res:Scenes/Obbevo_Main_Scene/PopupUI
+" + Views("PopupUI/Popup", "Popup", "Popup0_Change_Password", "Popup0_KidsLock", "Popup0_Leave", "Popup1_LearningObjective_Step",
+		"Popup2_LearningObjective_Ep", "PopupCommingSoon", "Popup_AttendanceGift", "Popup_LeadPayment", "Popup_LearningObjective",
+		"Popup_LoginInfo", "Popup_PromoJoin", "Popup_TargetStepPage", "Popup_WebViewEventPopup", "Toast_InputBox_Gender",
+		"Toast_InputBox_StudyTime", "Toast_Input_ProfileBirthSelectScroll")
+	+ Views("PopupUI/Toast", "Toast", "Popup0 ToastMessagePopup", "Popup1 ToastMessageUserEmailPopup", "Popup3 ToastGatekeeper")
+	+ Views("PopupUI/PageModal", "PageModal", "PageModal_AppPushAgree", "PageModal_Mission", "PageModal_ModalAttendance",
+		"PageModal_Option", "PageModal_Parent", "PageModal_Profile_Select", "PageModal_Shop", "Popup0_Login_EmailLogin_Form",
+		"Popup0_Login_Main", "Popup0_Login_MemberJoin", "Popup0_Login_MemberLogin", "Popup0_Profile_Child_Create",
+		"Popup0_Profile_Child_Modify", "Popup1_Login_Form")
+	+ Cells("MainController/LevelViewController/LevelView{0}/ScrollView/Wrap/Step{1}", 6, 4, "StepCell")
+	+ Cells("MainController/LevelViewController/EpisodeViewController/Episode{1}", 1, 4, "EpisodeCell") + @"
+set EpisodeViewController EpisodeViewController.episodeViewArray @Episode0;@Episode1;@Episode2;@Episode3
 new PlatformMainSceneController MainSceneStart
 ",
 		["OBBEVO_DownLoadScene"] = @"
 new DownLoadScene DownLoadScene
 ",
 	};
+
+	/// <summary>Table lines that place the views of Resources/Prefabs/&lt;folder&gt; under a popup bundle, named as the code
+	/// asks for them (a file name has '_' for a space).</summary>
+	static string Views(string bundle, string folder, params string[] names)
+	{
+		string lines = "";
+		foreach (string name in names)
+			lines += "new \"" + bundle + "/" + name + "\" res:Prefabs/" + folder + "/" + name.Replace(' ', '_') + "\n";
+		return lines;
+	}
+
+	/// <summary>Table lines that place a cell view at each path (format: {0} the view, {1} the cell) and aim its button at
+	/// MainController, as the scene overrides its cell instances.</summary>
+	static string Cells(string path, int views, int cells, string view)
+	{
+		string lines = "";
+		for (int v = 0; v < views; v++)
+			for (int c = 0; c < cells; c++)
+			{
+				string at = string.Format(path, v, c);
+				lines += "new " + at + " res:Scenes/Obbevo_Main_Scene/" + view + "\nset " + at + " UIButton.onClick.0.target @MainController\n";
+			}
+		return lines;
+	}
 
 	const string SceneCamera = "new MainCamera Camera\nset MainCamera GameObject.tag MainCamera\n";
 	const float StepSeconds = 0.5f; // game time run after each command
@@ -261,10 +298,18 @@ new DownLoadScene DownLoadScene
 		GameObject go;
 		if (components.StartsWith("res:"))
 		{
-			Object prefab = Resources.Load(components.Substring(4), typeof(GameObject));
+			GameObject prefab = (GameObject)Resources.Load(components.Substring(4), typeof(GameObject));
 			if (prefab == null)
 				throw new ArgumentException("no prefab " + components);
+			bool wakes = prefab.activeSelf && (parent == null || parent.activeInHierarchy);
+			if (wakes)
+				prefab.SetActive(false); // the copy waits, inactive, for the next played command
 			go = (GameObject)Object.Instantiate(prefab, parent != null ? parent.transform : null);
+			if (wakes)
+			{
+				prefab.SetActive(true);
+				pending.Add(go);
+			}
 			go.name = path.Substring(slash + 1);
 			instances.Add(go);
 			made.Add(go);
@@ -291,25 +336,33 @@ new DownLoadScene DownLoadScene
 		go.SetActive(value);
 	}
 
-	/// <summary>Wakes the objects made since the last played command, their unset references filled first.</summary>
+	/// <summary>Wakes the objects made since the last played command, their unset references filled first: all become
+	/// active before any wakes, as when a scene loads.</summary>
 	static void Activate()
 	{
 		GameObject[] list = pending.ToArray();
 		pending.Clear();
 		foreach (GameObject go in list)
 			Fill(go, 0);
-		foreach (GameObject go in list)
-			if (go != null)
-				go.SetActive(true);
+		EngineLoop.EnterScene(list);
 	}
 
+	/// <summary>Sets a member of a component ("Comp.field"), or one further in by field names and list indexes
+	/// ("UIButton.onClick.0.target").</summary>
 	static void Set(GameObject go, string member, string value)
 	{
-		int dot = member.IndexOf('.');
-		object target = member.Substring(0, dot) == "GameObject" ? go : (object)go.GetComponent(member.Substring(0, dot));
+		string[] path = member.Split('.');
+		object target = path[0] == "GameObject" ? go : (object)go.GetComponent(path[0]);
 		if (target == null)
-			throw new ArgumentException(go.name + " has no " + member.Substring(0, dot));
-		string name = member.Substring(dot + 1);
+			throw new ArgumentException(go.name + " has no " + path[0]);
+		for (int i = 1; i < path.Length - 1; i++)
+		{
+			int index;
+			target = target is IList && int.TryParse(path[i], out index) ? ((IList)target)[index] : Member(target, path[i]);
+			if (target == null)
+				throw new ArgumentException(member + ": " + path[i] + " is null");
+		}
+		string name = path[path.Length - 1];
 		for (Type t = target.GetType(); t != null; t = t.BaseType)
 		{
 			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
@@ -324,6 +377,20 @@ new DownLoadScene DownLoadScene
 				p.SetValue(target, Value(value, p.PropertyType));
 				return;
 			}
+		}
+		throw new ArgumentException(target.GetType().Name + " has no field " + name);
+	}
+
+	static object Member(object target, string name)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (f != null)
+				return f.GetValue(target);
+			PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			if (p != null && p.CanRead)
+				return p.GetValue(target);
 		}
 		throw new ArgumentException(target.GetType().Name + " has no field " + name);
 	}

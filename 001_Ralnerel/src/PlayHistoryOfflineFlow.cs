@@ -112,7 +112,7 @@ public class PlayHistoryOfflineFlow : IPlatformFlow
 				string output = sr.ReadToEnd();		
 				sr.Close();
 
-				string decryptingValue = Security.Decrypting(output, "PLAYHISTORY_KEY_PLACEHOLDER");
+				string decryptingValue = Security.Decrypting(output, "PLAY_HISTORY_ENCRYPTION_KEY");
 				Debug.Log("decryptingValue : "+decryptingValue);
 
 				string resultHistoryText = TranslationNodeJs(decryptingValue);

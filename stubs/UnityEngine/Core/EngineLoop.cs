@@ -327,6 +327,18 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Stand-in API for the host: a loaded scene's roots (inactive until now) all become active first, then
+		/// each wakes in turn (Awake/OnEnable), as Unity does when a scene loads, so every Awake finds the others.</summary>
+		public static void EnterScene(GameObject[] roots)
+		{
+			foreach (GameObject go in roots)
+				if ((object)go != null && !go.m_Destroyed)
+					go.m_ActiveSelf = true;
+			foreach (GameObject go in roots)
+				if ((object)go != null && !go.m_Destroyed)
+					EnterScene(go);
+		}
+
 		static void RunStarts()
 		{
 			// Start runs for behaviours that are enabled on active objects, once, before their first Update

@@ -63,10 +63,10 @@ namespace Program.Tests.Server
 			ApiResultData listed = null;
 			permission.RequestPermission(r => listed = r);
 			PlatformFixture.RunUntil(() => listed != null);
-			Assert.False(permission.IsEpisodePermission("e102"));
+			Assert.False(permission.IsEpisodePermission("e101_w2"));
 
 			ApiResultData bought = null;
-			PritevioPlatform.BuyManager.BuyProductController.BuySingleEpisode("e102", "POINT", "none", r => bought = r);
+			PritevioPlatform.BuyManager.BuyProductController.BuySingleEpisode("e101_w2", "POINT", "none", r => bought = r);
 			PlatformFixture.RunUntil(() => bought != null);
 			Assert.True(bought.Success());
 
@@ -74,8 +74,8 @@ namespace Program.Tests.Server
 			permission.RequestPermission(r => listed = r);
 			PlatformFixture.RunUntil(() => listed != null);
 			Assert.Equal(before - 5, PritevioPlatform.GetAccountManager().GetPointManager().GetMyPoint());
-			Assert.True(permission.IsEpisodePermission("e102"));
-			Assert.False(permission.IsEpisodePermission("e103"));
+			Assert.True(permission.IsEpisodePermission("e101_w2"));
+			Assert.False(permission.IsEpisodePermission("e101_w3"));
 		}
 	}
 }

@@ -11,20 +11,20 @@ namespace Program.Tests.Content.Job18
 	public class EpisodeEndTests : EngineTest
 	{
 		readonly Requests requests = new Requests();
-		string available = "y"; // whether the permission reply opens e102
+		string available = "y"; // whether the permission reply opens e101_w2
 
 		string Reply(string path, System.Collections.Generic.Dictionary<string, string> form)
 		{
 			if (path == "/sen/episode/permlistNew")
-				return "{\"res\":\"0\",\"local_date\":\"2024-03-01 10:00:00\",\"level\":[{\"level_id\":\"1\",\"total_episodeCount\":\"3\",\"available_episodeCount\":\"1\","
-					+ "\"step\":[{\"step_id\":\"e1s1\",\"total_episodeCount\":\"3\",\"available_episodeCount\":\"1\",\"episode\":["
-					+ "{\"level_id\":\"1\",\"step_id\":\"e1s1\",\"episode_id\":\"e101\",\"use\":\"y\",\"type\":\"free\",\"available\":\"y\"},"
-					+ "{\"level_id\":\"1\",\"step_id\":\"e1s1\",\"episode_id\":\"e102\",\"use\":\"y\",\"type\":\"point\",\"available\":\"" + available + "\"}]}]}]}";
+				return "{\"res\":\"0\",\"local_date\":\"2024-03-01 10:00:00\",\"level\":[{\"level_id\":\"1\",\"total_episodeCount\":\"4\",\"available_episodeCount\":\"1\","
+					+ "\"step\":[{\"step_id\":\"e1s1\",\"total_episodeCount\":\"4\",\"available_episodeCount\":\"1\",\"episode\":["
+					+ "{\"level_id\":\"1\",\"step_id\":\"e1s1\",\"episode_id\":\"e101_w1\",\"use\":\"y\",\"type\":\"free\",\"available\":\"y\"},"
+					+ "{\"level_id\":\"1\",\"step_id\":\"e1s1\",\"episode_id\":\"e101_w2\",\"use\":\"y\",\"type\":\"point\",\"available\":\"" + available + "\"}]}]}]}";
 			return "{\"res\":\"0\"}";
 		}
 
 		/// <summary>The platform with its tables, a logged-in child, the permission list, and the next-episode popup the
-		/// QuickPopupManager holds (inactive, as in the splash scene); then the child plays e101 for the given seconds.</summary>
+		/// QuickPopupManager holds (inactive, as in the splash scene); then the child plays e101_w1 for the given seconds.</summary>
 		PopupNextPlay PlayFirstEpisode(float seconds)
 		{
 			Splash.Build();
@@ -47,7 +47,7 @@ namespace Program.Tests.Content.Job18
 			PritevioPlatform.PermissionManager.PermissionController.RequestPermission(r => permission = r);
 			Splash.RunUntil(() => permission != null);
 
-			PritevioPlatform.GetAppManager().SetEpId("e101");
+			PritevioPlatform.GetAppManager().SetEpId("e101_w1");
 			PritevioPlatform.GetStopWatchTimer().StartIntervalUpdate();
 			EngineLoop.Run(seconds);
 			return popup;
@@ -76,17 +76,17 @@ namespace Program.Tests.Content.Job18
 				EndScene();
 				Splash.RunUntil(() => requests.Paths().Contains("/sen/action/log"));
 
-				Assert.True(PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetLocalPlayHistoryData("e101"));
-				Assert.Contains("e101", PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetRecommendPlayEpisode().GetRecommendData().clearEpIdList);
+				Assert.True(PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetLocalPlayHistoryData("e101_w1"));
+				Assert.Contains("e101_w1", PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetRecommendPlayEpisode().GetRecommendData().clearEpIdList);
 				Assert.Equal(1, PlayerPrefs.GetInt("Lv1EpisodePlayOnce"));
 				var log = requests.Last("/sen/action/log");
 				Assert.Equal("ep_end", log["action_type"]);
-				Assert.Equal("e101", log["ep_id"]);
+				Assert.Equal("e101_w1", log["ep_id"]);
 				Assert.Equal("2.5", log["p_time"]);
 				Assert.True(popup.gameObject.activeSelf);
 				Assert.True(popup.playButton.activeSelf);
 				Assert.False(popup.pointButton.activeSelf);
-				Assert.Equal("e102 My Colors", popup.epTitle.text);
+				Assert.Equal("e101_w2 My Colors", popup.epTitle.text);
 				Assert.NotEqual("Obbevo_Main_Scene", Application.loadedLevelName);
 			}
 		}

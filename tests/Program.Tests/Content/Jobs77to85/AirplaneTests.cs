@@ -26,6 +26,7 @@ namespace Program.Tests.Content.Jobs77to85
 			Camera cam = Scene.Cam(Vector3.zero);
 			GameObject plane = Scene.Box("AirPlane", new Vector3(-3, 0, 10));
 			plane.tag = "CollisionBox";
+			plane.GetComponent<BoxCollider>().isTrigger = true;
 			plane.AddComponent<Rigidbody>().isKinematic = true;
 			GameObject items = new GameObject("Items");
 			GameObject obstacle = Item("Cloud", false, items.transform);

@@ -58,11 +58,11 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				PritevioPlatform.GetAccountManager().GetPointManager().SetPoint(10);
 
 				ApiResultData result = null;
-				PritevioPlatform.BuyManager.BuyProductController.BuySingleEpisode("e102", "POINT", "none", r => result = r);
+				PritevioPlatform.BuyManager.BuyProductController.BuySingleEpisode("e101_w2", "POINT", "none", r => result = r);
 				Start.RunUntil(() => result != null);
 
 				Dictionary<string, string> form = server.Form("/sen/buy/buyProduct");
-				Assert.Equal("pass_1day_episode_e102", form["product_id"]);
+				Assert.Equal("pass_1day_episode_e101_w2", form["product_id"]);
 				Assert.Equal("POINT", form["pay_method"]);
 				Assert.Equal("none", form["reciept"]);
 				Assert.Equal("p1", form["profile_id"]);
@@ -70,27 +70,42 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			}
 		}
 
-		[Fact]
-		public void Job28_ALifetimePassInTheBuyHistoryMakesASuperUserAndAnEmptyHistoryDoesNot()
+		static string Product(string id, int period)
 		{
-			string history = "{\"res\":\"0\",\"buy_list\":[]}";
+			return "<product id=\"" + id + "\" type=\"0\" os=\"android\"><use>true</use><title>t</title><period>" + period + "</period><period_type>all</period_type>"
+				+ "<using_unit>day</using_unit><level>1</level><level_id>1</level_id><episode_id>null</episode_id><pay_payment>CASH</pay_payment><pay_cash>1</pay_cash>"
+				+ "<point>0</point><event_date><start>2015-01-01</start><end>2099-12-31</end></event_date></product>";
+		}
+
+		static string Bought(string id, string date)
+		{
+			return "{\"app_id\":\"1000000001\",\"product_id\":\"" + id + "\",\"pay_method\":\"CASH\",\"reg_date\":\"" + date + "\",\"goods_type\":\"pass\",\"period\":\"0\",\"period_type\":\"all\"}";
+		}
+
+		[Fact]
+		public void Job28_OnlyALifetimePassOrAPassStillInItsPeriodCountsAsHeld()
+		{
+			string history = "{\"res\":\"0\",\"buy_list\":[" + Bought("pass_1month_all", "2020-01-01 10:00:00") + "]}";
 			using (Server server = new Server((path, form) => path == "/slp.user.account.get.info" ? Info : path == "/slp.get.buy.history" ? history : null))
 			{
 				LoggedInWithTwoProfiles();
+				PritevioPlatform.GetTableData().GetProductDataController().Parsing("<root><products>" + Product("pass_1month_all", 31) + Product("pass_lifetime", 10000) + "</products></root>");
+				BuyHistoryController buyHistory = PritevioPlatform.BuyManager.BuyHistoryController;
 				ApiResultData result = null;
-				PritevioPlatform.BuyManager.BuyHistoryController.RequestBuyHistory(r => result = r);
+				buyHistory.RequestBuyHistory(r => result = r);
 				Start.RunUntil(() => result != null);
-				Assert.False(PritevioPlatform.BuyManager.BuyHistoryController.IsSuperUser());
+				Assert.False(buyHistory.IsHaveProduct("pass_1month_all"));
+				Assert.False(buyHistory.IsSuperUser());
+				Assert.True(buyHistory.IsHaveOncePurchase());
 
-				history = "{\"res\":\"0\",\"buy_list\":[{\"app_id\":\"1000000001\",\"product_id\":\"pass_lifetime\",\"pay_method\":\"CASH\",\"reg_date\":\"2024-01-01 10:00:00\","
-					+ "\"goods_type\":\"pass\",\"period\":\"10000\",\"period_type\":\"all\",\"using_unit\":\"day\"}]}";
+				history = "{\"res\":\"0\",\"buy_list\":[" + Bought("pass_1month_all", System.DateTime.Now.AddDays(-2).ToString("yyyy-MM-dd HH:mm:ss")) + "," + Bought("pass_lifetime", "2020-01-01 10:00:00") + "]}";
 				result = null;
-				PritevioPlatform.BuyManager.BuyHistoryController.RequestBuyHistory(r => result = r);
+				buyHistory.RequestBuyHistory(r => result = r);
 				Start.RunUntil(() => result != null);
 
 				Assert.Equal("acc7", server.Form("/slp.get.buy.history")["account_id"]);
-				Assert.True(PritevioPlatform.BuyManager.BuyHistoryController.IsSuperUser());
-				Assert.True(PritevioPlatform.BuyManager.BuyHistoryController.IsHaveProduct("pass_lifetime"));
+				Assert.True(buyHistory.IsHaveProduct("pass_1month_all"));
+				Assert.True(buyHistory.IsSuperUser());
 			}
 		}
 
@@ -99,7 +114,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 		{
 			const string permissions = "{\"res\":\"0\",\"local_date\":\"2024-03-01 10:00:00\",\"level\":[{\"level_id\":\"1\",\"total_episodeCount\":\"1\",\"available_episodeCount\":\"1\","
 				+ "\"step\":[{\"step_id\":\"1\",\"total_episodeCount\":\"1\",\"available_episodeCount\":\"1\",\"episode\":["
-				+ "{\"level_id\":\"1\",\"step_id\":\"1\",\"episode_id\":\"e101\",\"use\":\"y\",\"type\":\"free\",\"available\":\"y\"}]}]}]}";
+				+ "{\"level_id\":\"1\",\"step_id\":\"1\",\"episode_id\":\"e101_w1\",\"use\":\"y\",\"type\":\"free\",\"available\":\"y\"}]}]}]}";
 			using (Server server = new Server((path, form) => path == "/slp.user.account.get.info" ? Info
 				: path == "/sen/episode/permlistNew" ? permissions : path == "/slp.get.buy.history" ? "{\"res\":\"0\",\"buy_list\":[]}" : null))
 			{
@@ -111,7 +126,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				Assert.Equal(new[] { "/slp.user.account.get.info", "/sen/episode/permlistNew", "/slp.get.buy.history" }, server.Paths.GetRange(0, 3).ToArray());
 				Assert.Equal("p1", server.Form("/sen/episode/permlistNew")["profile_id"]);
 				Assert.Equal("tok7", server.Form("/sen/episode/permlistNew")["account_access_token"]);
-				Assert.True(PritevioPlatform.PermissionManager.PermissionController.IsEpisodePermission("e101"));
+				Assert.True(PritevioPlatform.PermissionManager.PermissionController.IsEpisodePermission("e101_w1"));
 				Assert.Equal("2024-03-01 10:00:00", PritevioPlatform.GetAppManager().GetLocalSessionController().GetPlayerPrefsLastServertDate());
 			}
 		}

@@ -44,12 +44,6 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			};
 		}
 
-		static void RunUntil(Func<bool> done)
-		{
-			for (int i = 0; i < 900 && !done(); i++)
-				EngineLoop.RunFrames(1);
-		}
-
 		static bool Shown(string quickPopup)
 		{
 			GameObject go = GameObject.Find(quickPopup);
@@ -68,7 +62,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				ApiResultData first = null, second = null;
 				PritevioPlatform.PostRequest(new ApiRequestPointInfo(r => first = r));
 				PritevioPlatform.PostRequest(new ApiRequestVersionCheck(r => second = r));
-				RunUntil(() => second != null);
+				Start.RunUntil(() => second != null);
 
 				Assert.True(first.Success());
 				Assert.Equal(new[] { "/slp.user.get.my.point", "/sen/app/ver" }, server.Paths.ToArray());
@@ -89,7 +83,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				Start.Platform(true);
 				PritevioPlatform.GetAccountManager().SetAccountLoginPlayerPref("kid@mail.test", "pw", "slp", "acc7", "tok7");
 
-				RunUntil(() => Application.loadedLevelName == "Obbevo_Main_Scene");
+				Start.RunUntil(() => Application.loadedLevelName == "Obbevo_Main_Scene");
 
 				Assert.Equal("Obbevo_Main_Scene", Application.loadedLevelName);
 				Assert.Equal(new[] { "/obbevo/data/obbevo_service_status.xml", "/sen/app/ver", "/obbevo/data/obbevo_service.xml",
@@ -106,7 +100,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			using (Server server = new Server(Cdn(p => p == "/obbevo/data/obbevo_service_status.xml" ? status : null)))
 			{
 				Start.Platform(true);
-				RunUntil(() => Start.Alert() != null);
+				Start.RunUntil(() => Start.Alert() != null);
 				EngineLoop.RunFrames(30);
 
 				AlertPopup alert = Start.Alert();
@@ -124,7 +118,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			using (Server server = new Server(Cdn()))
 			{
 				Start.Platform(true);
-				RunUntil(() => server.Paths.Contains("/obbevo/data/obbevo_service.xml"));
+				Start.RunUntil(() => server.Paths.Contains("/obbevo/data/obbevo_service.xml"));
 
 				Assert.Equal("2.6.3", server.Form("/sen/app/ver")["c_ver"]);
 				Assert.Equal("2024-03-01 10:00:00", PritevioPlatform.GetAppManager().GetLocalSessionController().GetPlayerPrefsLastServertDate());
@@ -137,7 +131,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			using (Server server = new Server(Cdn()))
 			{
 				Start.Platform(true);
-				RunUntil(() => server.Paths.Contains("/obbevo/data/obbevo_font.xml"));
+				Start.RunUntil(() => server.Paths.Contains("/obbevo/data/obbevo_font.xml"));
 
 				Assert.Equal("http://patch.content.example/p", OBBEVOServiceClient.Patch.url);
 				Assert.Equal(7, OBBEVOServiceClient.GetSingleEpisodePointCost());
@@ -151,7 +145,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			using (Server server = new Server(Cdn(p => p == "/obbevo/data/obbevo_service.xml" ? "503" : null)))
 			{
 				Start.Platform(true);
-				RunUntil(() => Start.Alert() != null);
+				Start.RunUntil(() => Start.Alert() != null);
 
 				Assert.Equal("alert_network_firstconnect", Start.Alert().singleBodyTextLabel.text);
 				EngineLoop.RunFrames(30);
@@ -167,7 +161,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				Start.Platform(true);
 				Assert.Equal("Btn_Confirm", PritevioPlatform.GetLocalizeManager().ReturnId("Btn_Confirm"));
 
-				RunUntil(() => server.Paths.Contains("/obbevo/data/product_obbevo.xml"));
+				Start.RunUntil(() => server.Paths.Contains("/obbevo/data/product_obbevo.xml"));
 
 				Assert.NotNull(Pritevio.Obbevo.Resource.GetTextAsset("string_obbevo_en"));
 				Assert.Equal("OK", PritevioPlatform.GetLocalizeManager().ReturnId("Btn_Confirm"));
@@ -187,14 +181,14 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				using (Server server = new Server(Cdn()))
 				{
 					Start.Platform(true);
-					RunUntil(() => prepared == 1);
+					Start.RunUntil(() => prepared == 1);
 					Assert.Equal(9, PritevioPlatform.GetTableData().GetProductDataController().GetSingleEpisodePointCost());
 					Assert.True(PritevioPlatform.GetTableData().GetApiOptionDataController().ApiOptionDataTable.ContainsKey("/sen/quest/questRequestList"));
 				}
 				using (Server server = new Server((path, form) => null))
 				{
 					PritevioPlatform.GetTableData().Parsing();
-					RunUntil(() => prepared == 2);
+					Start.RunUntil(() => prepared == 2);
 					Assert.Equal(5, PritevioPlatform.GetTableData().GetProductDataController().GetSingleEpisodePointCost());
 				}
 			}
@@ -214,7 +208,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				PlayerPrefs.SetString("RalnerelServiceLanguage", "kr");
 
 				PritevioPlatform.GetFlowController().NextFlow(FlowName.defaultName);
-				RunUntil(() => Shown("UsageAgreement(Clone)"));
+				Start.RunUntil(() => Shown("UsageAgreement(Clone)"));
 
 				Assert.Equal(new[] { "/obbevo/data/ralnerel_event_popup.xml", "/obbevo/data/obbevo_eventlist.xml",
 					"/PLATFORM/data/couponString/coupon_string_obbevo_kr.xml", "/PLATFORM/data/couponString/coupon_string_obbevo_en.xml" },
@@ -242,7 +236,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				RecentAccount("mom@mail.test", "secret1");
 
 				new LoginCheckFlow().FlowStart();
-				RunUntil(() => server.Paths.Contains("/slp.user.account.get.info"));
+				Start.RunUntil(() => server.Paths.Contains("/slp.user.account.get.info"));
 
 				Assert.Equal("mom@mail.test", server.Form("/slp.user.account.chk.signup.path")["email"]);
 				Assert.Equal("secret1", server.Form("/slp.user.account.login")["password"]);
@@ -256,7 +250,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				RecentAccount("mom@mail.test", "secret1");
 
 				new LoginCheckFlow().FlowStart();
-				RunUntil(() => Shown("UsageAgreement(Clone)"));
+				Start.RunUntil(() => Shown("UsageAgreement(Clone)"));
 
 				Assert.True(Shown("UsageAgreement(Clone)"));
 				Assert.Equal("", Ralnerel.RalnerelApplicationContext.GetConext().GetAccountManager().GetRecentlyUsedAccount().id);
@@ -278,7 +272,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				PritevioPlatform.GetAccountManager().SetAccountLoginPlayerPref("kid@mail.test", "pw7", "slp", "acc7", "stale");
 
 				new AccountInfoFlow().FlowStart();
-				RunUntil(() => Application.loadedLevelName == "Obbevo_Main_Scene");
+				Start.RunUntil(() => Application.loadedLevelName == "Obbevo_Main_Scene");
 
 				Assert.Equal(new[] { "/slp.user.account.get.info", "/slp.user.account.chk.signup.path", "/slp.user.account.login", "/slp.user.account.get.info" },
 					server.Paths.ToArray());

@@ -84,8 +84,8 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Platform.Login();
 				Platform.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_ModalAttendance");
 				QuestsController quests = PritevioPlatform.GetQuestsController();
-				quests.RequestQuestsList();
 				quests.questModel.onQuestsCallback = quests.RefreshQuestList; // the quest flow's list, without the flows after it
+				quests.questModel.RequestQuestsList();
 				Platform.RunUntil(() => quests.GetAttendanceQuestsList().Count > 0);
 				Platform.MainScene();
 
