@@ -62,25 +62,26 @@ set PritevioPlatform/UIRoot/UICamera PlatformUiCamera.typeGlobalValue true
 new OBBEVOSplashScene OBBEVOSplashSceneMain,PatchBundleResourceLoader
 ",
 		["Obbevo_Main_Scene"] = @"
-new header_hud res:Scenes/Obbevo_Main_Scene/header_hud
-new MainBackground res:Scenes/Obbevo_Main_Scene/MainBackground
-new HeartActionController res:Scenes/Obbevo_Main_Scene/HeartActionController
-new StrongActionController res:Scenes/Obbevo_Main_Scene/StrongActionController
 new Linker res:Scenes/Obbevo_Main_Scene/Linker
-new PromotionController res:Scenes/Obbevo_Main_Scene/PromotionController
-new MainController res:Scenes/Obbevo_Main_Scene/MainController
-new PopupUI res:Scenes/Obbevo_Main_Scene/PopupUI
-" + Views("PopupUI/Popup", "Popup", "Popup0_Change_Password", "Popup0_KidsLock", "Popup0_Leave", "Popup1_LearningObjective_Step",
+new UIRoot UIRoot
+new UIRoot/MainBackground res:Scenes/Obbevo_Main_Scene/MainBackground
+new UIRoot/header_hud res:Scenes/Obbevo_Main_Scene/header_hud
+new UIRoot/HeartActionController res:Scenes/Obbevo_Main_Scene/HeartActionController
+new UIRoot/StrongActionController res:Scenes/Obbevo_Main_Scene/StrongActionController
+new UIRoot/PromotionController res:Scenes/Obbevo_Main_Scene/PromotionController
+new UIRoot/MainController res:Scenes/Obbevo_Main_Scene/MainController
+new UIRoot/PopupUI res:Scenes/Obbevo_Main_Scene/PopupUI
+" + Views("UIRoot/PopupUI/Popup", "Popup", "Popup0_Change_Password", "Popup0_KidsLock", "Popup0_Leave", "Popup1_LearningObjective_Step",
 		"Popup2_LearningObjective_Ep", "PopupCommingSoon", "Popup_AttendanceGift", "Popup_LeadPayment", "Popup_LearningObjective",
 		"Popup_LoginInfo", "Popup_PromoJoin", "Popup_TargetStepPage", "Popup_WebViewEventPopup", "Toast_InputBox_Gender",
 		"Toast_InputBox_StudyTime", "Toast_Input_ProfileBirthSelectScroll")
-	+ Views("PopupUI/Toast", "Toast", "Popup0 ToastMessagePopup", "Popup1 ToastMessageUserEmailPopup", "Popup3 ToastGatekeeper")
-	+ Views("PopupUI/PageModal", "PageModal", "PageModal_AppPushAgree", "PageModal_Mission", "PageModal_ModalAttendance",
+	+ Views("UIRoot/PopupUI/Toast", "Toast", "Popup0 ToastMessagePopup", "Popup1 ToastMessageUserEmailPopup", "Popup3 ToastGatekeeper")
+	+ Views("UIRoot/PopupUI/PageModal", "PageModal", "PageModal_AppPushAgree", "PageModal_Mission", "PageModal_ModalAttendance",
 		"PageModal_Option", "PageModal_Parent", "PageModal_Profile_Select", "PageModal_Shop", "Popup0_Login_EmailLogin_Form",
 		"Popup0_Login_Main", "Popup0_Login_MemberJoin", "Popup0_Login_MemberLogin", "Popup0_Profile_Child_Create",
 		"Popup0_Profile_Child_Modify", "Popup1_Login_Form")
-	+ Cells("MainController/LevelViewController/LevelView{0}/ScrollView/Wrap/Step{1}", 6, 4, "StepCell")
-	+ Cells("MainController/LevelViewController/EpisodeViewController/Episode{1}", 1, 4, "EpisodeCell") + @"
+	+ Cells("UIRoot/MainController/LevelViewController/LevelView{0}/ScrollView/Wrap/Step{1}", 6, 4, "StepCell")
+	+ Cells("UIRoot/MainController/LevelViewController/EpisodeViewController/Episode{1}", 1, 4, "EpisodeCell") + @"
 set EpisodeViewController EpisodeViewController.episodeViewArray @Episode0;@Episode1;@Episode2;@Episode3
 new PlatformMainSceneController MainSceneStart
 ",

@@ -50,9 +50,11 @@ namespace Program.Tests.Content.Jobs77to85
 			return go;
 		}
 
-		public static Transform Point(string name, Vector3 position)
+		public static Transform Point(string name, Vector3 position, Transform parent = null)
 		{
 			GameObject go = new GameObject(name);
+			if (parent != null)
+				go.transform.parent = parent;
 			go.transform.position = position;
 			return go.transform;
 		}
