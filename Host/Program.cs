@@ -242,15 +242,19 @@ new DownLoadScene DownLoadScene
 			Walk(t.GetChild(i), path + "/" + t.GetChild(i).name, list);
 	}
 
-	/// <summary>An object by path from its root ("A/B/C") or by name, active ones first.</summary>
+	/// <summary>An object by path from its root ("A/B/C"), else by the end of its path or its name ("B/C", "C"), active
+	/// ones first.</summary>
 	static GameObject Find(string spec)
 	{
 		List<KeyValuePair<GameObject, string>> all = new List<KeyValuePair<GameObject, string>>();
 		foreach (GameObject root in Roots())
 			Walk(root.transform, root.name, all);
+		foreach (KeyValuePair<GameObject, string> p in all)
+			if (p.Value == spec)
+				return p.Key;
 		GameObject found = null;
 		foreach (KeyValuePair<GameObject, string> p in all)
-			if (p.Value == spec || p.Key.name == spec)
+			if (p.Value.EndsWith("/" + spec))
 			{
 				if (p.Key.activeInHierarchy)
 					return p.Key;
@@ -282,6 +286,9 @@ new DownLoadScene DownLoadScene
 			UILabel label = c as UILabel;
 			if (label != null && label.enabled)
 				text += " \"" + label.text + "\"";
+			UITexture texture = c as UITexture;
+			if (texture != null && texture.enabled && texture.mainTexture != null)
+				text += " <" + texture.mainTexture.name + ">";
 		}
 		System.Console.WriteLine(indent + t.name + " [" + string.Join(", ", names) + "]" + text);
 		for (int i = 0; i < t.childCount; i++)

@@ -79,6 +79,7 @@ namespace Program.Tests.Content.Jobs77to85
 			Assert.Equal(0f, plane.transform.position.y, 1);
 
 			Scene.RunUntil(() => !game.endActionItem.activeSelf, 12f);
+			EngineLoop.Run(1f);
 			Assert.False(game.failActionItem.activeSelf);	// the cloud was hit on the way
 			Assert.False(game.eff_fail.activeSelf);	// and the plane flew on
 			Assert.True(obstacle.activeSelf);

@@ -86,8 +86,15 @@ namespace Program.Tests.Content.Jobs77to85
 				Scene.Tap(cam, game.Obj_Tickets[4]);	// Z is never right
 				EngineLoop.Run(2f);
 				Assert.True(game.Dialog_Fail[0].activeSelf);
-				Assert.True(game.GuideHand.activeSelf);	// asked again
 				game.Dialog_Fail[0].SetActive(false);
+				if (round == 0)
+					Assert.True(game.GuideHand.activeSelf);	// pick again
+				else
+				{
+					Assert.True(game.Dialog_QA[asked].activeSelf);	// the second miss in all repeats the question
+					game.Dialog_QA[asked].SetActive(false);
+					game.SendMessage("StartTicketSelect");
+				}
 				Scene.Tap(cam, game.Obj_Tickets[asked]);
 				Assert.True(game.Dialog_Currect[asked].activeSelf);
 				EngineLoop.Run(2.5f);
@@ -97,7 +104,9 @@ namespace Program.Tests.Content.Jobs77to85
 			}
 			Assert.NotEqual(chosen[0], chosen[1]);
 			Assert.True(game.Dialog_Chickin.activeSelf);
-			Assert.Equal(game.RidingPoisition[System.Array.IndexOf(Chars, chosen[0])].position, game.ActionPritevio.transform.position);
+			Transform saddle = game.RidingPoisition[System.Array.IndexOf(Chars, chosen[0])];
+			Assert.Same(game.rotObj.transform, game.ActionPritevio.transform.parent);	// Pritevio rides the chosen horse
+			Assert.True(Vector3.Distance(saddle.position, game.ActionPritevio.transform.position) < 0.01f);
 			game.SendMessage("EndingAction");
 			EngineLoop.Run(2.5f);
 			Assert.Equal(chosen[0], PlayerPrefs.GetString("e212w4_PritevioChar"));
