@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Program.Tests.PlatformJobs.Jobs01to29;
+using Server = Program.Tests.PlatformJobs.Jobs01to29.Server;
 using UnityEngine;
 using Xunit;
 

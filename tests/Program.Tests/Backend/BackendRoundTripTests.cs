@@ -3,7 +3,7 @@ using Program.Tests.Platform;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Server
+namespace Program.Tests.Backend
 {
 	/// <summary>The project's own request classes against the running backend stand-in.</summary>
 	[Collection("engine")]

@@ -3,7 +3,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace Program.Tests.Server
+namespace Program.Tests.Backend
 {
 	/// <summary>The backend stand-in, started once for the test run on a free 127.0.0.1 port; every WWW request goes there.</summary>
 	static class RunningServer
