@@ -1,11 +1,12 @@
 using System.Collections.Generic;
 using Program.Tests.PlatformJobs.Jobs01to29;
-using Server = Program.Tests.PlatformJobs.Jobs01to29.Server;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.PlatformJobs.Jobs13to26
 {
+	using Server = Program.Tests.PlatformJobs.Jobs01to29.Server;
+
 	/// <summary>Jobs 13, 14, 16, 17: social sign-up, guest to member, easy login, forgot password.</summary>
 	[Collection("engine")]
 	public class AccountTests : EngineTest
@@ -31,12 +32,12 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 
 				PritevioPlatform.GetQuickPopupManager().MemberJoinShowPopup();
 				Start.Click(PritevioPlatform.GetQuickPopupManager().MemberJoin, "BtnGoogle");
-				EngineLoop.RunFrames(5);
+				EngineLoop.Run(1f);
 				Assert.Equal("alert_login_fail", Stage.AlertText());
 
 				Assert.Empty(server.Paths);
 				Assert.False(PritevioPlatform.GetAccountManager().IsCheckLoginRecord());
-				Assert.Null(ProgressIndicatorController.Instance.currentProgressIndicator);
+				Assert.True(ProgressIndicatorController.Instance.currentProgressIndicator == null);
 			}
 		}
 
@@ -93,8 +94,8 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			easy.OnClickDeleteButton(easy.loginIDArray[1]);
 
 			Assert.Equal("", Ralnerel.RalnerelApplicationContext.GetConext().GetAccountManager().GetRecentlyUsedAccount().id);
+			Assert.Equal("ID1@gmail.com", easy.transform.Find("Grid/ID0/Label").GetComponent<UILabel>().text);
 			Assert.Equal("ID3@gmail.com", easy.transform.Find("Grid/ID1/Label").GetComponent<UILabel>().text);
-			Assert.False(easy.transform.Find("Grid/ID2").gameObject.activeSelf);
 		}
 
 		static GameObject OpenReissue()

@@ -1,0 +1,71 @@
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.Content.Jobs77to85
+{
+	// Job 84 g1: bike ride, mic-driven puddles (e212 W2 g1).
+	[Collection("engine")]
+	public class MicPuddleTests : EngineTest
+	{
+		[Fact]
+		public void ShoutingAtThePuddleRidesThroughCleanAndSilenceSplashesTheBike()
+		{
+			GameObject bike = Scene.Box("Bike", Vector3.zero);
+			bike.GetComponent<BoxCollider>().isTrigger = true;
+			bike.AddComponent<Rigidbody>().isKinematic = true;
+			GameController_e212w2g1 game = bike.AddComponent<GameController_e212w2g1>();
+			game.background = new GameObject("Road").AddComponent<LoopBackgrounds>();
+			game.background.targetBackground = new[] { new GameObject("Road0"), new GameObject("Road1") };
+			game.background.direction = "none";
+			game.background.speed = 10f;
+			game.slowSpeed = 2f;
+			game.Obj_Dirty = Scene.Point("Dirty", new Vector3(0, 0, 20)).gameObject;
+			Scene.Box("dirty02_Game", new Vector3(0, 0, 20), game.Obj_Dirty.transform);
+			game.Obj_Dirty.SetActive(false);
+			game.Pos_EventLine = Scene.Point("EventLine", new Vector3(0, 0, 8));
+			game.CutScene_MicModule = Scene.Hidden("CutScene_Mic");
+			MicComponent mic = game.CutScene_MicModule.AddComponent<MicComponent>();
+			game.maxGameCount = 2;
+			game.Eff_Dirty = Scene.Hidden("Eff_Dirty");
+			game.Eff_Speed = new GameObject("Eff_Speed").AddComponent<ParticleSystem>();
+			game.Eff_Currect = Scene.Hidden("Eff_Clean");
+			game.Dialog_Success = Scene.Hidden("Dialog_Success");
+			game.Dialog_Fail = Scene.Hiddens("Dialog_Fail", 1);
+			game.Dialog_Wait = Scene.Hidden("Dialog_Wait");
+			game.Dialog_End = Scene.Hidden("Dialog_End");
+			game.Snd_Painting = Scene.Sound("Snd_Painting");
+			game.Snd_Riding = game.Snd_Wind = Scene.Sound("Snd_Ride");
+			EngineLoop.RunFrames(1);
+			game.SendMessage("Active_Game");	// the start dialog's last step
+			try
+			{
+				foreach (bool shout in new[] { true, false })
+				{
+					MicDevice.Level = shout ? 0.6f : 0f;
+					Scene.RunUntil(() => game.CutScene_MicModule.activeSelf, 3f);
+					EngineLoop.RunFrames(3);	// the child's turn at the mic
+					Assert.Equal(shout, mic.isSounded);
+					game.SendMessage(mic.isSounded ? "Success" : "Fail");	// what the mic cutscene reports
+					game.CutScene_MicModule.SetActive(false);
+					Assert.Equal(shout, game.Dialog_Success.activeSelf);
+					Assert.Equal(shout ? 2f : 10f, game.background.speed);	// slowing down only for a clean ride
+					Scene.RunUntil(() => game.Snd_Painting.isPlaying, 6f);
+					Assert.Equal(shout ? 0.4f : 0.8f, game.Snd_Painting.volume);
+					Assert.Equal(!shout, game.Eff_Dirty.activeSelf);
+					Assert.Equal(!shout, game.Dialog_Fail[0].activeSelf);
+					EngineLoop.Run(1.5f);
+					Assert.Equal(10f, game.background.speed);
+					Assert.Equal(shout, GameObject.Find("Eff_Clean(Clone)") != null);
+					EngineLoop.Run(4f);	// on to the next puddle, or the end
+					game.Dialog_Success.SetActive(false);
+					game.Snd_Painting.Stop();
+				}
+				Assert.True(game.Dialog_End.activeSelf);
+			}
+			finally
+			{
+				MicDevice.Level = 0f;
+			}
+		}
+	}
+}
