@@ -178,12 +178,12 @@ new DownLoadScene DownLoadScene
 				case "wait": EngineLoop.Run(float.Parse(a[1], Inv)); break;
 				case "send": Send(Find(a[1]), a[2], a.Count > 3 ? a[3] : null); break;
 				case "load": Application.LoadLevel(a[1]); break;
-				case "new": New(a[1], a[2]); break;
+				case "new": New(a[1], a.Count > 2 ? a[2] : ""); break;
 				case "set": Set(Find(a[1]), a[2], a[3]); break;
 				case "active": SetActive(Find(a[1]), bool.Parse(a[2])); break;
 				case "prefs": Prefs(); break;
 				case "quit": return false;
-				default: System.Console.WriteLine("commands: screen [object] | click <object> | tap <x> <y> | type <object> <text> | key <KeyCode> | wait <seconds> | send <object> <method> [arg] | load <scene> | new <path> <Component>[,...] | set <object> <Component>.<field> <value> | active <object> <bool> | prefs | quit"); return true;
+				default: System.Console.WriteLine("commands: screen [object] | click <object> | tap <x> <y> | type <object> <text> | key <KeyCode> | wait <seconds> | send <object> <method> [arg] | load <scene> | new <path> [<Component>,...] | set <object> <Component>.<field> <value> | active <object> <bool> | prefs | quit"); return true;
 			}
 		}
 		catch (Exception e)
@@ -332,7 +332,7 @@ new DownLoadScene DownLoadScene
 		if (parent != null)
 			go.transform.SetParent(parent.transform, false);
 		made.Add(go);
-		foreach (string c in components.Split(','))
+		foreach (string c in components.Split(',', StringSplitOptions.RemoveEmptyEntries))
 			if (go.AddComponent(c) == null)
 				System.Console.WriteLine("! no component " + c);
 	}

@@ -41,25 +41,28 @@ namespace Program.Tests.Content.Jobs77to85
 			{
 				foreach (bool shout in new[] { true, false })
 				{
-					MicDevice.Level = shout ? 0.6f : 0f;
-					Scene.RunUntil(() => game.CutScene_MicModule.activeSelf, 3f);
-					EngineLoop.RunFrames(3);	// the child's turn at the mic
+					Scene.RunUntil(() => game.CutScene_MicModule.activeSelf);	// a puddle reaches the event line
+					MicDevice.Level = shout ? 0.6f : 0f;	// the child's turn at the mic
+					EngineLoop.RunFrames(3);
+					MicDevice.Level = 0f;
 					Assert.Equal(shout, mic.isSounded);
 					game.SendMessage(mic.isSounded ? "Success" : "Fail");	// what the mic cutscene reports
 					game.CutScene_MicModule.SetActive(false);
 					Assert.Equal(shout, game.Dialog_Success.activeSelf);
 					Assert.Equal(shout ? 2f : 10f, game.background.speed);	// slowing down only for a clean ride
-					Scene.RunUntil(() => game.Snd_Painting.isPlaying, 6f);
+					Scene.RunUntil(() => game.Snd_Painting.volume != 1f, 6f);	// the puddle reaches the bike
 					Assert.Equal(shout ? 0.4f : 0.8f, game.Snd_Painting.volume);
 					Assert.Equal(!shout, game.Eff_Dirty.activeSelf);
 					Assert.Equal(!shout, game.Dialog_Fail[0].activeSelf);
 					EngineLoop.Run(1.5f);
 					Assert.Equal(10f, game.background.speed);
-					Assert.Equal(shout, GameObject.Find("Eff_Clean(Clone)") != null);
-					EngineLoop.Run(4f);	// on to the next puddle, or the end
+					GameObject clean = GameObject.Find("Eff_Clean(Clone)");
+					Assert.Equal(shout, clean != null);
+					Object.Destroy(clean);
 					game.Dialog_Success.SetActive(false);
-					game.Snd_Painting.Stop();
+					game.Snd_Painting.volume = 1f;
 				}
+				EngineLoop.Run(4f);
 				Assert.True(game.Dialog_End.activeSelf);
 			}
 			finally

@@ -33,7 +33,9 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 		/// returns the profile page, opened as the header does.</summary>
 		static GameObject ProfilePage()
 		{
+			System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 			Stage.Platform();
+			Stage.MainScene();
 			Stage.Manager<QuestsController>("questsController");
 			Stage.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Profile_Select", "Popup0_Profile_Child_Create", "Popup0_Profile_Child_Modify");
 			Stage.Bundle(TypePopupBundleSetup.Popup, "Popup", "Toast_Input_ProfileBirthSelectScroll", "Toast_InputBox_Gender");
@@ -42,7 +44,9 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			ApiResultData info = null;
 			PritevioPlatform.GetAccountManager().GetProfileManager().ProfileDataSetup(r => info = r);
 			Start.RunUntil(() => info != null);
-			return PageModalController.Show("PageModal_Profile_Select", PageModalController.PageFlag.OverTop).gameObject;
+			GameObject page = PageModalController.Show("PageModal_Profile_Select", PageModalController.PageFlag.OverTop).gameObject;
+			EngineLoop.Run(1f);
+			return page;
 		}
 
 		static GameObject Screen(string name)
@@ -83,9 +87,11 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Assert.True(create.activeInHierarchy);
 
 				Fill(create, "Zoe");
+				System.Console.WriteLine("DBG0 active=" + create.activeInHierarchy + " self=" + create.activeSelf + " birth=" + create.transform.Find("BtnBirth/Label").GetComponent<UILabel>().text + " gender=" + create.transform.Find("BtnGender/Label").GetComponent<UILabel>().text + " btn=" + create.transform.Find("BtnComplete").GetComponent<UIButton>().enabled);
 				Start.Click(create, "BtnComplete");
 				Start.RunUntil(() => !create.activeInHierarchy);
 
+				System.Console.WriteLine("DBG21 " + string.Join(",", server.Paths) + " alert=" + Stage.AlertText());
 				Dictionary<string, string> form = server.Form("/slp.user.account.profile.add");
 				Assert.Equal("Zoe", form["pf_name"]);
 				Assert.Equal("2000-01-01", form["pf_birthday"]);
@@ -114,9 +120,11 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Stage.AlertButton("CenterButton");
 
 				Fill(create, "Zoe");
+				System.Console.WriteLine("DBG0 active=" + create.activeInHierarchy + " self=" + create.activeSelf + " birth=" + create.transform.Find("BtnBirth/Label").GetComponent<UILabel>().text + " gender=" + create.transform.Find("BtnGender/Label").GetComponent<UILabel>().text + " btn=" + create.transform.Find("BtnComplete").GetComponent<UIButton>().enabled);
 				Start.Click(create, "BtnComplete");
 				Start.RunUntil(() => !create.activeInHierarchy);
 
+				System.Console.WriteLine("DBG21b " + string.Join(",", server.Paths) + " access=" + PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayerPrefsProfileAccess());
 				Assert.DoesNotContain("/slp.user.account.profile.add", server.Paths);
 				Assert.Equal("g1", server.Form("/slp.user.account.profile.edit")["pf_id"]);
 				Assert.Equal("Zoe", server.Form("/slp.user.account.profile.edit")["name"]);
@@ -156,6 +164,7 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Stage.AlertButton("RightButton");
 				Start.RunUntil(() => !modify.activeInHierarchy);
 
+				System.Console.WriteLine("DBG22 " + string.Join(",", server.Paths) + " alert=" + Stage.AlertText());
 				Assert.Equal("p2", server.Form("/slp.user.account.profile.delete")["pf_id"]);
 				Assert.Equal(1, PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount());
 				Assert.Equal("Mia", PritevioPlatform.GetAccountManager().GetProfileManager().GetSelectedProfile().name);

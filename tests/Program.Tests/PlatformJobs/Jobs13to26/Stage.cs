@@ -80,6 +80,22 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 		}
 
+		/// <summary>Loads the main scene with its root objects the page modals look up: the linker and the promotion
+		/// controller with its two views.</summary>
+		public static void MainScene()
+		{
+			Application.LoadLevel("Obbevo_Main_Scene");
+			EngineLoop.RunFrames(1);
+			new GameObject("Linker").AddComponent<Linker>();
+			GameObject go = new GameObject("PromotionController");
+			go.SetActive(false);
+			PromotionController promotion = go.AddComponent<PromotionController>();
+			promotion.popupPromotion = View(go, "Prefabs/Popup/Popup_Promotion").GetComponent<PopupPromotion>();
+			promotion.popupPromotionNotice = View(go, "Prefabs/Popup/Popup_PromotionNotice").GetComponent<PopupPromotionNotice>();
+			go.SetActive(true);
+			EngineLoop.RunFrames(1);
+		}
+
 		/// <summary>The built-in text bundle bound as the splash does it, and the tables parsed from it offline (local product table).</summary>
 		public static void Tables()
 		{
