@@ -33,10 +33,10 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 		/// returns the profile page, opened as the header does.</summary>
 		static GameObject ProfilePage()
 		{
-			System.Environment.SetEnvironmentVariable("UNITY_LOG", "1");
 			Stage.Platform();
 			Stage.MainScene();
-			Stage.Manager<QuestsController>("questsController");
+			QuestsController quests = Stage.Manager<QuestsController>("questsController");
+			quests.questModel = quests.gameObject.AddComponent<QuestModel>();
 			Stage.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Profile_Select", "Popup0_Profile_Child_Create", "Popup0_Profile_Child_Modify");
 			Stage.Bundle(TypePopupBundleSetup.Popup, "Popup", "Toast_Input_ProfileBirthSelectScroll", "Toast_InputBox_Gender");
 			Stage.Bundle(TypePopupBundleSetup.Toast, "Toast", "Popup0 ToastMessagePopup");
@@ -62,6 +62,7 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 		/// <summary>Fills the name, the birth date (the picker's first date, 2000-01-01) and the gender (female).</summary>
 		static void Fill(GameObject form, string name)
 		{
+			EngineLoop.RunFrames(1);
 			Start.Type(form, "InputName", name);
 			Start.Click(form, "BtnBirth");
 			EngineLoop.Run(0.5f);
@@ -87,11 +88,9 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Assert.True(create.activeInHierarchy);
 
 				Fill(create, "Zoe");
-				System.Console.WriteLine("DBG0 active=" + create.activeInHierarchy + " self=" + create.activeSelf + " birth=" + create.transform.Find("BtnBirth/Label").GetComponent<UILabel>().text + " gender=" + create.transform.Find("BtnGender/Label").GetComponent<UILabel>().text + " btn=" + create.transform.Find("BtnComplete").GetComponent<UIButton>().enabled);
 				Start.Click(create, "BtnComplete");
 				Start.RunUntil(() => !create.activeInHierarchy);
 
-				System.Console.WriteLine("DBG21 " + string.Join(",", server.Paths) + " alert=" + Stage.AlertText());
 				Dictionary<string, string> form = server.Form("/slp.user.account.profile.add");
 				Assert.Equal("Zoe", form["pf_name"]);
 				Assert.Equal("2000-01-01", form["pf_birthday"]);
@@ -103,12 +102,12 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			}
 		}
 
-		// The first profile of a new account is the default guest profile: it is renamed (edit) rather than a second added.
-		// A name already in use is refused before any request.
+		// A new account lists a hidden entry and the default guest profile (second, "guest", 2015-01-01): its first profile
+		// renames the guest profile (edit) rather than adding a second. A name already in use is refused before any request.
 		[Fact]
 		public void Job21_TheFirstProfileRenamesTheGuestProfileAndATakenNameIsRefused()
 		{
-			using (Server server = new Server((path, form) => Answer(path, form, "[{\"pf_id\":\"g1\",\"name\":\"guest\",\"birthday\":\"2015-01-01\",\"gender\":\"m\"}]")))
+			using (Server server = new Server((path, form) => Answer(path, form, "[{\"pf_id\":\"h0\",\"name\":\"main\",\"hidden\":\"1\"},{\"pf_id\":\"g1\",\"name\":\"guest\",\"birthday\":\"2015-01-01\"}]")))
 			{
 				GameObject page = ProfilePage();
 				Start.Click(page, "Cells/Cell1");
@@ -120,11 +119,9 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Stage.AlertButton("CenterButton");
 
 				Fill(create, "Zoe");
-				System.Console.WriteLine("DBG0 active=" + create.activeInHierarchy + " self=" + create.activeSelf + " birth=" + create.transform.Find("BtnBirth/Label").GetComponent<UILabel>().text + " gender=" + create.transform.Find("BtnGender/Label").GetComponent<UILabel>().text + " btn=" + create.transform.Find("BtnComplete").GetComponent<UIButton>().enabled);
 				Start.Click(create, "BtnComplete");
 				Start.RunUntil(() => !create.activeInHierarchy);
 
-				System.Console.WriteLine("DBG21b " + string.Join(",", server.Paths) + " access=" + PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayerPrefsProfileAccess());
 				Assert.DoesNotContain("/slp.user.account.profile.add", server.Paths);
 				Assert.Equal("g1", server.Form("/slp.user.account.profile.edit")["pf_id"]);
 				Assert.Equal("Zoe", server.Form("/slp.user.account.profile.edit")["name"]);
@@ -164,7 +161,6 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Stage.AlertButton("RightButton");
 				Start.RunUntil(() => !modify.activeInHierarchy);
 
-				System.Console.WriteLine("DBG22 " + string.Join(",", server.Paths) + " alert=" + Stage.AlertText());
 				Assert.Equal("p2", server.Form("/slp.user.account.profile.delete")["pf_id"]);
 				Assert.Equal(1, PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount());
 				Assert.Equal("Mia", PritevioPlatform.GetAccountManager().GetProfileManager().GetSelectedProfile().name);

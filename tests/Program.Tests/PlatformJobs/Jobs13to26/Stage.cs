@@ -17,6 +17,7 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			PageModalController.Clear();
 			GameObject root = Start.Platform();
 			root.AddComponent<ProgressIndicatorController>();
+			Object.FindObjectOfType<UIRoot>().gameObject.AddComponent<PopupAnimationController>();
 			QuickPopupManager quick = PritevioPlatform.GetQuickPopupManager();
 			quick.MemberJoin = View(quick.gameObject, "Prefabs/QuickPopup/MemberJoin");
 			quick.reissuePassword = View(quick.gameObject, "Prefabs/QuickPopup/ReissuePassword");
@@ -80,12 +81,13 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 		}
 
-		/// <summary>Loads the main scene with its root objects the page modals look up: the linker and the promotion
-		/// controller with its two views.</summary>
+		/// <summary>Loads the main scene with what the page modals look up: the platform's promotion-notice check, and the
+		/// scene's linker and promotion controller with its two views.</summary>
 		public static void MainScene()
 		{
 			Application.LoadLevel("Obbevo_Main_Scene");
 			EngineLoop.RunFrames(1);
+			Manager<CheckOpenPromotionNotice>("checkOpenPromotionNotice");
 			new GameObject("Linker").AddComponent<Linker>();
 			GameObject go = new GameObject("PromotionController");
 			go.SetActive(false);

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Platform = Program.Tests.PlatformJobs.Jobs30to58.Platform;
 using Object = UnityEngine.Object;
 
 namespace Program.Tests.PlatformJobs.MainScene
 {
+	using Platform = Program.Tests.PlatformJobs.Jobs30to58.Platform;
+
 	/// <summary>Tests that load the main scene: the scene loader this stage sets is dropped after each test.</summary>
 	public abstract class MainSceneTest : EngineTest, IDisposable
 	{
@@ -44,7 +45,7 @@ namespace Program.Tests.PlatformJobs.MainScene
 			quick.PopupNextPlay = new GameObject("PopupNextPlay");
 			quick.PopupNextPlay.SetActive(false);
 			quick.PopupNextPlay.transform.parent = quick.transform;
-			quick.PopupNextPlay.AddComponent<PopupNextPlay>();
+			Blanks(quick.PopupNextPlay.AddComponent<PopupNextPlay>());
 			GameObject iMenu = new GameObject("iMenuObj");
 			iMenu.transform.parent = PritevioPlatform.GetContentResourceController().transform;
 			PritevioPlatform.GetContentResourceController().iMenuObj = iMenu;
@@ -113,6 +114,18 @@ namespace Program.Tests.PlatformJobs.MainScene
 				prefab.SetActive(true);
 			go.name = name ?? path.Substring(path.LastIndexOf('/') + 1);
 			return go;
+		}
+
+		/// <summary>As the Host fills a made object: each unset view field gets a blank child holding that component.</summary>
+		static void Blanks(MonoBehaviour mb)
+		{
+			foreach (System.Reflection.FieldInfo f in mb.GetType().GetFields())
+				if (f.GetValue(mb) == null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+				{
+					GameObject child = new GameObject(f.Name);
+					child.transform.parent = mb.transform;
+					f.SetValue(mb, f.FieldType == typeof(GameObject) ? (object)child : child.AddComponent(f.FieldType));
+				}
 		}
 
 		static void Views(Transform bundle, string folder, string[] names)
