@@ -43,7 +43,8 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 		}
 
 		// After the parental gate the pass goes to the Google store, which answers unpaid: the spinner goes, and nothing
-		// is bought on the server nor any permission asked for.
+		// is bought on the server nor any permission asked for. GoogleBilling.Init has no caller in the project (the
+		// store's events are bound by it), so the test binds them as the app's start would have to.
 		[Fact]
 		public void Job25_APassBoughtThroughTheGateEndsUnpaidWithoutAPurchaseOnTheServer()
 		{
@@ -56,8 +57,9 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 				Assert.True(gate.gameObject.activeInHierarchy);
 
 				Start.Click(gate.objColorArray[gate.nColorIndex]);
-				EngineLoop.Run(3.5f);
-				Assert.NotNull(GameObject.Find("GoogleIABManager"));
+				Start.RunUntil(() => ProgressIndicatorController.Instance.currentProgressIndicator != null);
+				Assert.False(gate.gameObject.activeInHierarchy);
+				Assert.NotNull(ProgressIndicatorController.Instance.currentProgressIndicator);
 				EngineLoop.Run(1f);
 
 				Assert.True(ProgressIndicatorController.Instance.currentProgressIndicator == null);

@@ -78,6 +78,31 @@ namespace Program.Tests.PlatformJobs.MainScene
 			}
 		}
 
+		// Job 57: the user log counts each episode download and each play of an episode already downloaded (a
+		// downloaded step plays without the download scene).
+		[Fact]
+		public void UserLogCountsDownloadsAndPlays()
+		{
+			using (new TestBackend(requests.Recording(Reply)))
+			{
+				MainController main = Home();
+				ContentResourceController content = PritevioPlatform.GetContentResourceController();
+				content.EpisodeDownLoad("e1s1", "e101_w1");
+				Platform.RunUntil(() => PlayerPrefs.GetInt("DownloadAssetBundlee1s1") == 1 && PlayerPrefs.HasKey("DownloadStepIdList"));
+				Assert.Equal(1, PlayerPrefs.GetInt("userlog.episode_download"));
+
+				Stage.Land();
+				main = (MainController)Object.FindObjectOfType(typeof(MainController));
+				OpenFirstStepOfLevelOne(main);
+				Platform.Click(At(main, "LevelViewController/EpisodeViewController/Episode0"));
+				EngineLoop.RunFrames(2);
+
+				Assert.Equal(1, PlayerPrefs.GetInt("userlog.episode_play"));
+				Assert.Equal(1, PlayerPrefs.GetInt("userlog.episode_download"));
+				Assert.NotEqual("OBBEVO_DownLoadScene", Application.loadedLevelName);
+			}
+		}
+
 		// Licence check (play permission): without a pass and without enough points the episode neither downloads nor
 		// plays; the lead-to-payment popup opens instead.
 		[Fact]

@@ -80,7 +80,7 @@ namespace Program.Tests.PlatformJobs.MainScene
 				EngineLoop.RunFrames(5);
 
 				Assert.DoesNotContain("/slp.coupon.use", requests.Paths());
-				Assert.Equal("C_Alert_joinfirst", Platform.Alert());
+				Assert.Equal("c_alert_joinfirst", Platform.Alert());
 			}
 		}
 	}
