@@ -34,10 +34,10 @@ new PritevioPlatform/QuickPopupManager/PopupPromoObj PopupPromo
 new PritevioPlatform/QuickPopupManager/QuickJoinObj QuickJoin
 new PritevioPlatform/QuickPopupManager/QuickLoginObj QuickLogin
 new PritevioPlatform/QuickPopupManager/RewardPromoObj PopupEventTicket
-new PritevioPlatform/QuickPopupManager/MemberJoin PopupMember
+new PritevioPlatform/QuickPopupManager/MemberJoin res:Prefabs/QuickPopup/MemberJoin
 new PritevioPlatform/QuickPopupManager/PopupNextPlay PopupNextPlay
 new PritevioPlatform/QuickPopupManager/UsageAgreement res:Prefabs/QuickPopup/UsageAgreement
-new PritevioPlatform/QuickPopupManager/reissuePassword QuickReissuePassword
+new PritevioPlatform/QuickPopupManager/reissuePassword res:Prefabs/QuickPopup/ReissuePassword
 new PritevioPlatform/QuickPopupManager/UsageAgreementPushAllow res:Prefabs/QuickPopup/UsageAgreementPushAllow
 active PritevioPlatform/QuickPopupManager/PopupPromoObj false
 active PritevioPlatform/QuickPopupManager/QuickJoinObj false

@@ -86,6 +86,7 @@ public class PritevioPlatform : MonoBehaviour
 	private void InitBilling()
 	{
 		Ralnerel.Billing.GoogleBilling.GetProvider().BindingPurchaseRequester(new PlatformPurchaseRequestProxy());
+		Ralnerel.Billing.GoogleBilling.Init();
 	}
 
 	private void AddMgrEpisode()

@@ -1,11 +1,10 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
+using System.Diagnostics;
 
 namespace Program.Tests.Backend
 {
-	/// <summary>The backend stand-in, started once for the test run on a free 127.0.0.1 port; every WWW request goes there.</summary>
+	/// <summary>The backend stand-in, started once for the test run as its own process on a free 127.0.0.1 port; every WWW
+	/// request goes there.</summary>
 	static class RunningServer
 	{
 		static string address;
@@ -14,34 +13,24 @@ namespace Program.Tests.Backend
 		{
 			if (address == null)
 			{
-				TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-				probe.Start();
-				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-				probe.Stop();
-				Thread thread = new Thread(() => global::Server.Program.Main(new[] { port.ToString() }));
-				thread.IsBackground = true;
-				thread.Start();
-				for (int i = 0; i < 100 && !Accepts(port); i++)
-					Thread.Sleep(50);
-				address = "http://127.0.0.1:" + port;
+				ProcessStartInfo start = new ProcessStartInfo("dotnet");
+				start.ArgumentList.Add(typeof(global::Server.Program).Assembly.Location);
+				start.ArgumentList.Add("0");
+				start.RedirectStandardOutput = true;
+				start.UseShellExecute = false;
+				Process server = Process.Start(start);
+				AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
+				string line;
+				while ((line = server.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on "))
+				{
+				}
+				if (line == null)
+					throw new InvalidOperationException("the backend stand-in did not start");
+				address = line.Substring("listening on ".Length).TrimEnd('/');
+				server.OutputDataReceived += (s, e) => { };
+				server.BeginOutputReadLine();
 			}
 			Environment.SetEnvironmentVariable("UNITY_WWW_BASE", address);
-		}
-
-		static bool Accepts(int port)
-		{
-			try
-			{
-				using (TcpClient client = new TcpClient())
-				{
-					client.Connect(IPAddress.Loopback, port);
-					return true;
-				}
-			}
-			catch (SocketException)
-			{
-				return false;
-			}
 		}
 	}
 }
