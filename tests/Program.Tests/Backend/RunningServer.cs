@@ -27,8 +27,7 @@ namespace Program.Tests.Backend
 				if (line == null)
 					throw new InvalidOperationException("the backend stand-in did not start");
 				address = line.Substring("listening on ".Length).TrimEnd('/');
-				server.OutputDataReceived += (s, e) => { };
-				server.BeginOutputReadLine();
+				new System.Threading.Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
 			}
 			Environment.SetEnvironmentVariable("UNITY_WWW_BASE", address);
 		}

@@ -33,7 +33,7 @@ namespace Program.Tests.Content.Jobs01to22
 		public void ASuccessItemIgnoresTheFailSignalAndSendsItsMessageOnlyOnSuccess()
 		{
 			GameObject door = new GameObject("Door");
-			GameObject hider = Build.Hider("Hider", 0f, door);
+			GameObject hider = Scene.Hider("Hider", 0f, door);
 			GameObject action = new GameObject("SendAction");
 			CbActionItem_SendMessage send = action.AddComponent<CbActionItem_SendMessage>();
 			send.obj_Target = hider;
@@ -66,7 +66,7 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void SuccessCountInsideTheConditionsPicksTheManagersNextActionItem()
 		{
-			CbMiniGameMgr mgr = Build.Tagged("MiniGameMgr", "MiniGameMgr").AddComponent<CbMiniGameMgr>();
+			CbMiniGameMgr mgr = Scene.Tagged("MiniGameMgr", "MiniGameMgr").AddComponent<CbMiniGameMgr>();
 			GameObject action = new GameObject("NextIndex");
 			CbActionItem_SetNextGameActionItemIndex next = action.AddComponent<CbActionItem_SetNextGameActionItemIndex>();
 			next.condition_OverSuccessCount = 2;

@@ -51,10 +51,10 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void AZoneSwitchesGravityOffForTheActorEnteringIt()
 		{
-			GameObject pritevio = Build.Box("Pritevio", new Vector3(-5f, 0f, 0f));
+			GameObject pritevio = Scene.Box("Pritevio", new Vector3(-5f, 0f, 0f));
 			ActorChar actor = pritevio.AddComponent<ActorChar>();
 			pritevio.AddComponent<Rigidbody>().useGravity = true;
-			GameObject zone = Build.Box("Zone", new Vector3(5f, 0f, 0f));
+			GameObject zone = Scene.Box("Zone", new Vector3(5f, 0f, 0f));
 			zone.GetComponent<BoxCollider>().isTrigger = true;
 			zone.AddComponent<setGravity>().UseGravity = false;
 			EngineLoop.RunFrames(1);

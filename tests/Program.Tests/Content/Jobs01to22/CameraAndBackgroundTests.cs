@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void TheCameraFollowsTheWalkingActorAtItsOwnHeightWhileFollowIsOn()
 		{
-			Camera cam = Build.MainCamera();
+			Camera cam = Scene.Cam(new Vector3(0f, 0f, -10f));
 			cam.transform.position = new Vector3(0f, 3f, -10f);
 			ActorChar actor = new GameObject("Pritevio").AddComponent<ActorChar>();
 			FollowTarget_Camera follow = cam.gameObject.AddComponent<FollowTarget_Camera>();

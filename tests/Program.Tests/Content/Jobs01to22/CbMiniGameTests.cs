@@ -13,24 +13,24 @@ namespace Program.Tests.Content.Jobs01to22
 
 		GameObject[] MultiAnswerGame(int answers)
 		{
-			Build.MainCamera();
+			Scene.Cam(new Vector3(0f, 0f, -10f));
 			shelf = new GameObject("Shelf");
 			prize = new GameObject("Prize");
-			GameObject mgrObject = Build.Tagged("MiniGameMgr", "MiniGameMgr");
+			GameObject mgrObject = Scene.Tagged("MiniGameMgr", "MiniGameMgr");
 			mgr = mgrObject.AddComponent<CbMiniGameMgr>();
 			GameObject[] checks = new GameObject[answers];
 			for (int i = 0; i < answers; i++)
 			{
-				checks[i] = Build.Box("Check" + i, new Vector3(-2f + 4f * i, 0f, 0f));
+				checks[i] = Scene.Box("Check" + i, new Vector3(-2f + 4f * i, 0f, 0f));
 				checks[i].AddComponent<CbCheckItem03>();
 			}
 			GameObject itemObject = new GameObject("GameItem");
 			item = itemObject.AddComponent<GameItem_Main>();
 			item.bMultiAnswerMode = true;
 			item.checkItems.AddRange(checks);
-			item.endActionItem = Build.Hider("EndItem", 0f, shelf);
+			item.endActionItem = Scene.Hider("EndItem", 0f, shelf);
 			mgr.miniGameItems.Add(itemObject);
-			mgr.successInteractionItem = Build.Hider("SuccessItem", 0f, prize);
+			mgr.successInteractionItem = Scene.Hider("SuccessItem", 0f, prize);
 			EngineLoop.Run(0.5f);
 			return checks;
 		}
@@ -40,12 +40,12 @@ namespace Program.Tests.Content.Jobs01to22
 		{
 			GameObject[] checks = MultiAnswerGame(2);
 
-			Build.Tap(checks[0]);
+			Scene.Tap(checks[0]);
 			Assert.Equal(1, item.CurrentCount);
 			EngineLoop.Run(2.5f);
 			Assert.True(shelf.activeSelf);
 
-			Build.Tap(checks[1]);
+			Scene.Tap(checks[1]);
 			Assert.Equal(2, item.CurrentCount);
 			Assert.False(checks[0].activeSelf);
 			EngineLoop.Run(1.2f);
@@ -64,12 +64,12 @@ namespace Program.Tests.Content.Jobs01to22
 		{
 			GameObject[] checks = MultiAnswerGame(2);
 
-			Build.Tap(checks[0]);
-			Build.Tap(checks[1]);
+			Scene.Tap(checks[0]);
+			Scene.Tap(checks[1]);
 			Assert.Equal(1, item.CurrentCount);
 
 			EngineLoop.Run(0.6f);
-			Build.Tap(checks[1]);
+			Scene.Tap(checks[1]);
 			Assert.Equal(2, item.CurrentCount);
 		}
 	}

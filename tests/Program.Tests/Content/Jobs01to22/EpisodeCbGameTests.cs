@@ -10,18 +10,18 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void DraggingTheItemIntoItsBoxAnswersTheGameAndPlaysTheSuccessItem()
 		{
-			Build.MainCamera();
-			CbMiniGameMgr mgr = Build.Tagged("MiniGameMgr", "MiniGameMgr").AddComponent<CbMiniGameMgr>();
-			GameObject toy = Build.Box("Toy", new Vector3(-5f, 0f, 0f));
+			Scene.Cam(new Vector3(0f, 0f, -10f));
+			CbMiniGameMgr mgr = Scene.Tagged("MiniGameMgr", "MiniGameMgr").AddComponent<CbMiniGameMgr>();
+			GameObject toy = Scene.Box("Toy", new Vector3(-5f, 0f, 0f));
 			toy.AddComponent<Rigidbody>().useGravity = false;
-			GameObject box = Build.Box("ToyBox", new Vector3(3f, 0f, 0f));
+			GameObject box = Scene.Box("ToyBox", new Vector3(3f, 0f, 0f));
 			box.GetComponent<BoxCollider>().isTrigger = true;
 			box.AddComponent<CbCheckItem_101c1>().dragItem = toy;
 			GameObject cheer = new GameObject("Cheer");
 			GameObject itemObject = new GameObject("GameItem");
 			CbGameItem_Main_101c1 item = itemObject.AddComponent<CbGameItem_Main_101c1>();
 			item.checkItems.Add(box);
-			item.success_InteractionItems.Add(Build.Hider("SuccessItem", 0f, cheer));
+			item.success_InteractionItems.Add(Scene.Hider("SuccessItem", 0f, cheer));
 			mgr.miniGameItems.Add(itemObject);
 			EngineLoop.Run(0.5f);
 			Assert.True(box.activeSelf);

@@ -19,19 +19,19 @@ namespace Program.Tests.Content.Jobs01to22
 		{
 			World.selectedEpisodeName = "episode1";
 			World.selectedEnglishEpisodeName = "episode1_eng";
-			Build.MainCamera();
+			Scene.Cam(new Vector3(0f, 0f, -10f));
 			Controller_IntroSystem intro = new GameObject("Intro").AddComponent<Controller_IntroSystem>();
 			intro.obj_LevelCutscenes = new[] { Off("Level1"), Off("Level2") };
 			intro.cutscene_FirstStratLevel01 = Off("FirstStart1");
 			intro.cutscenes_EndLevel01 = new[] { Off("EndStory"), Off("EndEnglish") };
-			GameObject box = Build.Box("EpisodeCheckBox", new Vector3(-2f, 0f, 0f));
+			GameObject box = Scene.Box("EpisodeCheckBox", new Vector3(-2f, 0f, 0f));
 			intro.checkbox_Episode = new[] { box, Off("Box2") };
 			EngineLoop.RunFrames(1);
 			Assert.True(intro.obj_LevelCutscenes[0].activeSelf);
 			Assert.True(intro.cutscene_FirstStratLevel01.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("FirstIntro"));
 
-			Build.Tap(box);
+			Scene.Tap(box);
 			Assert.True(intro.cutscenes_EndLevel01[0].activeSelf);
 			Assert.False(intro.cutscenes_EndLevel01[1].activeSelf);
 			Assert.False(box.activeSelf);

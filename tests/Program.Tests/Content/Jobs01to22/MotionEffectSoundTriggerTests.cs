@@ -79,15 +79,15 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void ThePlayerEnteringTheZoneSendsTheMessageShowsTheEffectAndLeavingHidesIt()
 		{
-			GameObject runner = Build.Box("Runner", new Vector3(-5f, 0f, 0f));
+			GameObject runner = Scene.Box("Runner", new Vector3(-5f, 0f, 0f));
 			runner.AddComponent<Rigidbody>().useGravity = false;
 			GameObject bridge = new GameObject("Bridge");
-			GameObject zone = Build.Box("Zone", Vector3.zero);
+			GameObject zone = Scene.Box("Zone", Vector3.zero);
 			zone.GetComponent<BoxCollider>().isTrigger = true;
 			onTriggerEnter_sendmessage relay = zone.AddComponent<onTriggerEnter_sendmessage>();
 			relay.targetObj = runner;
 			relay.stringMessage = "ActionStart";
-			relay.sendMessageObj = Build.Hider("BridgeHider", 0f, bridge);
+			relay.sendMessageObj = Scene.Hider("BridgeHider", 0f, bridge);
 			relay.eff = new GameObject("Eff");
 			relay.eff.SetActive(false);
 			EngineLoop.RunFrames(2);

@@ -17,8 +17,8 @@ namespace Program.Tests.Content.Jobs01to22
 			count.countMax = 3;
 			count.numberObject = numbers;
 			count.isCountDescending = false;
-			count.countSound = Build.Hider("CountSound", 0f);
-			count.endActionItem = Build.Hider("EndItem", 0f, afterCount);
+			count.countSound = Scene.Hider("CountSound", 0f);
+			count.endActionItem = Scene.Hider("EndItem", 0f, afterCount);
 			EngineLoop.RunFrames(1);
 
 			counter.SendMessage("ActionStart");
@@ -44,7 +44,7 @@ namespace Program.Tests.Content.Jobs01to22
 			GameObject waiter = new GameObject("Waiter");
 			simpleWaitingAction wait = waiter.AddComponent<simpleWaitingAction>();
 			wait.waitingTime = 2f;
-			wait.waitingActionItem = Build.Hider("WaitItem", 0f, hint);
+			wait.waitingActionItem = Scene.Hider("WaitItem", 0f, hint);
 
 			EngineLoop.Run(1.5f);
 			Assert.True(hint.activeSelf);

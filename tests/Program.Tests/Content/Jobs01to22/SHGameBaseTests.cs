@@ -21,12 +21,12 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void AWrongTapPlaysAFailSceneAndTheAskedCharacterItsSuccessScene()
 		{
-			Camera cam = Build.MainCamera();
+			Camera cam = Scene.Cam(new Vector3(0f, 0f, -10f));
 			CharSeekGameCon_E301_C5 game = new GameObject("Game").AddComponent<CharSeekGameCon_E301_C5>();
 			game.gameCam = cam;
 			game.startScene = Hidden("Start", 1)[0];
 			game.induceEff = Hidden("Induce", 1)[0];
-			game.touchAreas = new[] { Build.Box("Father", new Vector3(-3f, 0f, 0f)), Build.Box("Cat", new Vector3(3f, 0f, 0f)) };
+			game.touchAreas = new[] { Scene.Box("Father", new Vector3(-3f, 0f, 0f)), Scene.Box("Cat", new Vector3(3f, 0f, 0f)) };
 			game.charIndexes = new[] { 1, 1 };
 			game.successEffs = Hidden("Eff", 2);
 			game.successEffs[1].AddComponent<ParticleSystem>().duration = 1f;
@@ -38,17 +38,17 @@ namespace Program.Tests.Content.Jobs01to22
 			EngineLoop.RunFrames(1);
 			Assert.True(game.startScene.activeSelf);
 
-			Build.Tap(game.touchAreas[1]);
+			Scene.Tap(game.touchAreas[1]);
 			Assert.False(game.successEffs[1].activeSelf);
 
 			game.SendMessage("BeginGamePlay");
 			Assert.True(game.induceEff.activeSelf);
-			Build.Tap(game.touchAreas[0]);
+			Scene.Tap(game.touchAreas[0]);
 			Assert.True(game.failScenes[1].activeSelf);
 			Assert.False(game.induceEff.activeSelf);
 
 			game.SendMessage("BeginGamePlay");
-			Build.Tap(game.touchAreas[1]);
+			Scene.Tap(game.touchAreas[1]);
 			Assert.True(game.successEffs[1].activeSelf);
 			EngineLoop.Run(1.1f);
 			Assert.True(game.successScenes[1].activeSelf);
@@ -58,7 +58,7 @@ namespace Program.Tests.Content.Jobs01to22
 		public void AnIdleChildSeesTheWaitSceneOfTheAskedCharacterAfterWaitTime()
 		{
 			CharSeekGameCon_E301_C5 game = new GameObject("Game").AddComponent<CharSeekGameCon_E301_C5>();
-			game.gameCam = Build.MainCamera();
+			game.gameCam = Scene.Cam(new Vector3(0f, 0f, -10f));
 			game.startScene = Hidden("Start", 1)[0];
 			game.induceEff = Hidden("Induce", 1)[0];
 			game.charIndexes = new[] { 0 };

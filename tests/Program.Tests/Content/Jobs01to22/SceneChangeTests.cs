@@ -9,7 +9,7 @@ namespace Program.Tests.Content.Jobs01to22
 	{
 		static SceneChange AppMgr()
 		{
-			GameObject app = Build.Tagged("AppMgr", "AppMgr");
+			GameObject app = Scene.Tagged("AppMgr", "AppMgr");
 			Object.DontDestroyOnLoad(app);
 			SceneChange change = app.AddComponent<SceneChange>();
 			change.mgr_Episode = app.AddComponent<Mgr_Episode>();

@@ -12,11 +12,11 @@ namespace Program.Tests.Content.Jobs01to22
 		public void HoldingAFingerOnTheSkyDrawsTheStarsToItAndTappingTheRightEdgePansTheCamera()
 		{
 			Controller_StarWorld world = new GameObject("StarWorld").AddComponent<Controller_StarWorld>();
-			world.cam = Build.MainCamera();
-			GameObject sky = Build.Box("Sky", new Vector3(0f, 0f, 5f));
+			world.cam = Scene.Cam(new Vector3(0f, 0f, -10f));
+			GameObject sky = Scene.Box("Sky", new Vector3(0f, 0f, 5f));
 			sky.transform.localScale = new Vector3(30f, 30f, 0.1f);
 			world.plane_Background = sky.transform;
-			world.checkBox_Right = Build.Box("RightEdge", new Vector3(4f, 0f, 0f)).transform;
+			world.checkBox_Right = Scene.Box("RightEdge", new Vector3(4f, 0f, 0f)).transform;
 			GameObject star = new GameObject("Star");
 			star.transform.position = new Vector3(-3f, 2f, -3f);
 			world.stars = new List<GameObject> { star };
@@ -31,7 +31,7 @@ namespace Program.Tests.Content.Jobs01to22
 			Input.PointerUp();
 			EngineLoop.RunFrames(2);
 
-			Build.Tap(world.checkBox_Right.gameObject);
+			Scene.Tap(world.checkBox_Right.gameObject);
 			EngineLoop.Run(1f);
 			Assert.True(world.cam.transform.position == new Vector3(1f, 0f, -10f));
 		}

@@ -10,20 +10,20 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void TappingTheWaitedObjectHidesItAndPlaysTheSuccessItemWhileIdlenessPlaysTheWaitItem()
 		{
-			GameObject balloon = Build.Box("Balloon", new Vector3(2f, 0f, 0f));
+			GameObject balloon = Scene.Box("Balloon", new Vector3(2f, 0f, 0f));
 			GameObject hintTarget = new GameObject("HintTarget");
 			GameObject successTarget = new GameObject("SuccessTarget");
 			WaitTouchController wait = new GameObject("WaitTouch").AddComponent<WaitTouchController>();
-			wait.cam = Build.MainCamera();
+			wait.cam = Scene.Cam(new Vector3(0f, 0f, -10f));
 			wait.waitTouch = balloon;
 			wait.waitDelayTime = 5f;
-			wait.waitActionItem = Build.Hider("WaitItem", 0f, hintTarget);
-			wait.successActionItem = Build.Hider("SuccessItem", 0f, successTarget);
+			wait.waitActionItem = Scene.Hider("WaitItem", 0f, hintTarget);
+			wait.successActionItem = Scene.Hider("SuccessItem", 0f, successTarget);
 			EngineLoop.Run(0.5f);
 			Assert.False(hintTarget.activeSelf);
 			hintTarget.SetActive(true);
 
-			Build.Tap(balloon);
+			Scene.Tap(balloon);
 			EngineLoop.RunFrames(1);
 			Assert.False(balloon.activeSelf);
 			Assert.False(successTarget.activeSelf);

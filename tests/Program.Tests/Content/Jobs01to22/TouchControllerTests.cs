@@ -10,8 +10,8 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void ADraggedShellFollowsTheFingerAndGoesBackWhenDroppedOutsideTheClam()
 		{
-			Camera cam = Build.MainCamera();
-			GameObject shell = Build.Box("Shell", new Vector3(-3f, 0f, 0f));
+			Camera cam = Scene.Cam(new Vector3(0f, 0f, -10f));
+			GameObject shell = Scene.Box("Shell", new Vector3(-3f, 0f, 0f));
 			shell.tag = "UFO";
 			Card_lv1_Review_3rd_C1 card = shell.AddComponent<Card_lv1_Review_3rd_C1>();
 			card.moveSpeed = 0.5f;

@@ -13,7 +13,7 @@ namespace Program.Tests.Content.Jobs23to44
 			World.loadedLevelName = "S101_chapter1";
 			Mgr_Episode episode = AppMgr();
 			episode.bClearChapter = true;
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject box = Box(2);
 			EngineLoop.RunFrames(1);
 			Assert.True(box.activeSelf);
@@ -53,7 +53,7 @@ namespace Program.Tests.Content.Jobs23to44
 			World.loadedLevelName = "S101_chapter1";
 			Mgr_Episode episode = AppMgr();
 			episode.bClearChapter = true;
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject box = Box(2);
 			EngineLoop.RunFrames(1);
 			Scene.Tap(cam, box);

@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void TheFriendsWalkToTheEndATapOnTheGroundJumpsAndTheNextSceneFollowsTheSong()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject ground = Scene.Box("BGPlane", 0f, 0f);
 			ground.transform.position = new Vector3(0f, 0f, 5f);
 			ground.transform.localScale = new Vector3(40f, 20f, 1f);
@@ -39,7 +39,7 @@ namespace Program.Tests.Content.Jobs23to44
 			Assert.Equal(game.pos_End.position, pritevio.transform.position);
 			Assert.True(game.sound_MoveSong.isPlaying);
 
-			Input.Tap(Scene.Point(cam, ground));
+			Input.Tap(Scene.Screen(cam, ground));
 			EngineLoop.RunFrames(6);
 			Assert.True(pritevio.transform.position.y > 0.3f);
 
@@ -61,7 +61,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void DiegoJumpsOntoTheTappedIceAndAPieceOutOfReachOnlyPlaysTheFailSound()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject first = Piece("piece00", -2f);
 			GameObject far = Piece("piece03", 2f, Piece("piece01", 4f));
 			GameObject mgr = new GameObject("GlacierGame");
@@ -142,7 +142,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void AfterTheGuidedHopsTheStoneThatContinuesThePatternLeadsToTheEndAndAWrongShapeShakes()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject stones = new GameObject("Stones");
 			s201C2_SteppingStoneObject[] path = new s201C2_SteppingStoneObject[4];
 			for (int i = 0; i < 4; i++)

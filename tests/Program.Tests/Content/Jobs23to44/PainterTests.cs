@@ -18,7 +18,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void AFingerStrokePaintsThePixelsUnderItInThePickedColourAndNoOthers()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject plane = new GameObject("PaintPlane");
 			plane.transform.localScale = new Vector3(8f, 8f, 0.1f);
 			plane.AddComponent<MeshCollider>();
@@ -39,7 +39,7 @@ namespace Program.Tests.Content.Jobs23to44
 			Assert.NotSame(baseTex, shown);
 
 			// Across the middle of the plane: from pixel x 16 to 48 on row 32 of the 64x64 picture.
-			Scene.Drag(cam, At(-2f, 0f), At(-1f, 0f), At(1f, 0f), At(2f, 0f));
+			Scene.DragSlowly(cam, At(-2f, 0f), At(-1f, 0f), At(1f, 0f), At(2f, 0f));
 			Assert.Equal(Color.blue, shown.GetPixel(32, 32));
 			Assert.Equal(Color.blue, shown.GetPixel(24, 33));
 			Assert.Equal(Color.blue, shown.GetPixel(47, 31));

@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void OnceTouchOpensTappingTheGuitarChoosesItAndSavesTheChoice()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject flute = Scene.Box("fluteIcon", -2f, 0f), guitar = Scene.Box("guitarIcon", 2f, 0f);
 			MessageSpy zoom = guitar.AddComponent<MessageSpy>();
 			GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
@@ -44,7 +44,7 @@ namespace Program.Tests.Content.Jobs23to44
 		public void TheLastPickedCharacterPlaysOnTappedNotesAndTheEndItemFollowsTheSong()
 		{
 			e205W2_GameIndexInfo.gameIndex = new int[] { e205W2_GameIndexInfo.YES_I_CAN, e205W2_GameIndexInfo.NO_I_CANT, e205W2_GameIndexInfo.YES_I_CAN };
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject note = Scene.Box("Note", 0f, 0f);
 			note.tag = "CollisionBox";
 			MessageSpy[] chars = new MessageSpy[3];
@@ -81,7 +81,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void TappingTheWrongCandidatePlaysTheFailItemAndAfterAPauseTheAnswerPlaysTheAction()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject answer = Scene.Box("Apple", -2f, 0f), wrong = Scene.Box("Stone", 2f, 0f);
 			GameObject rightMarker, failMarker;
 			GameObject go = Scene.Obj("PickGame", false);
@@ -113,7 +113,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void EachRoundTheRightItemPlaysItsSlotsActionAWrongOneItsFailureAndTheLastRoundEnds()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject answer = Scene.Box("Cake", 0f, 3f), cup = Scene.Box("Cup", 0f, -3f);
 			GameObject[] right = new GameObject[2], fail = new GameObject[2];
 			GameObject endMarker;
@@ -160,7 +160,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void StrokesOnThePlaneReactAndAfterEnoughOfThemTheMiddleActionPlaysThenTheNextSceneTrigger()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject plane = Scene.Box("DrawPlane", 0f, 0f);
 			plane.transform.localScale = new Vector3(6f, 4f, 1f);
 			GameObject left = Scene.Obj("Left"), rightPoint = Scene.Obj("Right");
@@ -182,13 +182,13 @@ namespace Program.Tests.Content.Jobs23to44
 			go.SetActive(true);
 			EngineLoop.RunFrames(1);
 
-			Scene.Drag(cam, left, rightPoint);
+			Scene.DragSlowly(cam, left, rightPoint);
 			EngineLoop.RunFrames(1);
 			Assert.False(reactionMarker.activeSelf);
 			EngineLoop.Run(1.2f);
 			Assert.True(middleMarker.activeSelf);
 
-			Scene.Drag(cam, rightPoint, left);
+			Scene.DragSlowly(cam, rightPoint, left);
 			EngineLoop.RunFrames(1);
 			Assert.False(middleMarker.activeSelf);
 
@@ -204,7 +204,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void AWrongMazeExitHidesItselfAndTheRightOneHidesAllAndPlaysTheEscape()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject exit = Scene.Box("Exit", -2f, 0f);
 			GameObject[] deadEnds = { Scene.Box("DeadEnd0", 0f, 0f), Scene.Box("DeadEnd1", 2f, 0f) };
 			GameObject[] fail = new GameObject[2];
@@ -243,7 +243,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void AWrongPickHidesItselfWithTheFailTalkAndTheRightOneEndsThePick()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			OXTouchTarget pie = Scene.Box("Pie", -2f, 0f).AddComponent<OXTouchTarget>();
 			OXTouchTarget[] wrong = { Scene.Box("Cup", 0f, 0f).AddComponent<OXTouchTarget>(), Scene.Box("Hat", 2f, 0f).AddComponent<OXTouchTarget>() };
 			OXTouchController game = new GameObject("OX").AddComponent<OXTouchController>();
@@ -269,7 +269,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void TappingATreeChoicePlantsThatTreeInTheHoleSoilCoversItAndTheLastHoleEndsTheGame()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject choice = Scene.Box("OakChoice", -3f, 2f);
 			GameObject hole = Scene.Obj("Hole");
 			hole.transform.position = new Vector3(1f, -1f, 0f);

@@ -19,7 +19,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void RubbingTheBroomOverTheDirtFadesItAndTheLastSpotEndsTheGame()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject broom = TriggerBox("Broom", -3f, 0f, true);
 			Drag_item_S202_C1 drag = broom.AddComponent<Drag_item_S202_C1>();
 			drag.cam = cam;
@@ -41,7 +41,7 @@ namespace Program.Tests.Content.Jobs23to44
 			dirt.gameController = game;
 			EngineLoop.RunFrames(1);
 
-			Scene.Drag(cam, broom, spot);
+			Scene.DragSlowly(cam, broom, spot);
 			Assert.True(Vector3.Distance(spot.transform.position, broom.transform.position) < 0.01f);
 			Assert.Equal(0.5f, dirt.dust[0].renderer.material.color.a, 3);
 			Assert.True(doneMarker.activeSelf);
@@ -78,7 +78,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void AfterTheTutorialAToyPutInTheBasketFailsAndInTheToyBoxSucceedsAndEndsTheGame()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject[] toys = { Scene.Box("Car", -3f, 2f), Scene.Box("Doll", -3f, 2f) };
 			toys[0].SetActive(false);
 			toys[1].SetActive(false);
@@ -165,7 +165,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void MovingPritevioUnderTheFallingAcornCatchesItAndTheLastCatchEndsTheGame()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject left = Scene.Box("LeftArrow", -4f, -4f), right = Scene.Box("RightArrow", 4f, -4f);
 			GameObject pritevio = Scene.Box("PRITEVIO", 0f, -2f);
 			Scene.Box("Floor", 0f, -6f).transform.localScale = new Vector3(20f, 1f, 1f);
@@ -218,7 +218,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void AWrongCookieDroppedOnTheBoxGoesBackAndTheRightOneStaysAndEndsTheGame()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject box = TriggerBox("CookieBox", 3f, 0f, false);
 			box.tag = "CollisionBox";
 			GameObject doneMarker, failMarker, endMarker;
@@ -240,12 +240,12 @@ namespace Program.Tests.Content.Jobs23to44
 			cookies[1].bFailItem = true;
 			EngineLoop.RunFrames(1);
 
-			Scene.Drag(cam, cookies[1].gameObject, box);
+			Scene.DragSlowly(cam, cookies[1].gameObject, box);
 			Assert.False(failMarker.activeSelf);
 			Assert.Equal(new Vector3(-3f, -1f, 0f), cookies[1].transform.position);
 			Assert.True(doneMarker.activeSelf);
 
-			Scene.Drag(cam, cookies[0].gameObject, box);
+			Scene.DragSlowly(cam, cookies[0].gameObject, box);
 			Assert.False(doneMarker.activeSelf);
 			Assert.False(endMarker.activeSelf);
 			Assert.Equal(new Vector3(3f, 0f, 0f), cookies[0].transform.position);
@@ -255,7 +255,7 @@ namespace Program.Tests.Content.Jobs23to44
 		[Fact]
 		public void TheGuideSunlightWaitsForItsTapWhichGrowsTheTreeAndEndsTheGame()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject growMarker, endMarker;
 			s203C3_controller_grow_tree game = new GameObject("TreeGame").AddComponent<s203C3_controller_grow_tree>();
 			GameObject sun = Scene.Box("Sun0", 1f, 1f);

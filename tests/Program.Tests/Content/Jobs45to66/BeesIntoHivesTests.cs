@@ -22,7 +22,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void ABeeDroppedOnAnotherHiveFliesBackAndOnItsOwnHiveIsWelcomed()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			Hive hiveA = MakeHive("A", -3f), hiveB = MakeHive("B", 3f);
 			Bee bee = Scene.Box("BeeA", 0f, -3f).AddComponent<Bee>();
 			bee.myChar = "A";

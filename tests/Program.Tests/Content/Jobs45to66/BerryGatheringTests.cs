@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void TappingABushRevealsABerryAndLobsItsFruitIntoTheBasket()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject basket = Scene.At(3f, -2f);
 			GameObject fruitHolder = Scene.Obj("FruitHolder");
 			GameObject bush = Scene.Box("Bush", -2f, 1f, "Player", fruitHolder);

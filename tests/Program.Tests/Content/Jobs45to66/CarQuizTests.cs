@@ -18,7 +18,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void TappingTheRightChoiceShowsTheAnswerAndTheChildsWinIsSaved()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			gameController_quiz_e101 quiz = new GameObject("Quiz").AddComponent<gameController_quiz_e101>();
 			quiz.mMgr = new GameObject("Main").AddComponent<mainManager_quiz_e101>();
 			quiz.mMgr.medalLength = 1;

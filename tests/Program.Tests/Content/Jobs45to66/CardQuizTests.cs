@@ -18,7 +18,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void TappingTheCardThatAnswersAddsAHeartAndTheSuccessCount()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameController_quiz111 game = new GameObject("Game").AddComponent<GameController_quiz111>();
 			QuestionManager_quiz111 questions = new GameObject("Questions").AddComponent<QuestionManager_quiz111>();
 			TimeManager_quiz111 timer = new GameObject("Timer").AddComponent<TimeManager_quiz111>();

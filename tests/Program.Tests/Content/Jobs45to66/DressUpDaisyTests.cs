@@ -19,7 +19,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void DraggingADressAndALaceOntoDaisySavesBothAndTheNextSceneWearsThem()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject[] stages = Scene.Objs("Stage", 2, true);
 			GameObject dress = Item("dress", 1, stages[0], 2f);
 			GameObject lace = Item("lace", 0, stages[1], -2f);

@@ -12,7 +12,7 @@ namespace Program.Tests.Content.Jobs45to66
 
 		BoxQuizCon_EngLevelTest_1B BuildBoxQuiz()
 		{
-			cam = Scene.Cam();
+			cam = Scene.OrthoCam();
 			apple = Scene.Box("Apple", -2f, 0f);
 			ball = Scene.Box("Ball", 2f, 0f);
 			EngLevelTestPlayerInfoCon info = new GameObject("PlayerInfo").AddComponent<EngLevelTestPlayerInfoCon>();

@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void TappingEachHiddenObjectFliesTheCameraToItAndTheLastFindPlaysTheEnding()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject ball = Scene.Box("Ball", -3f, 0f, "CollisionBox");
 			GameObject brush = Scene.Box("Brush", 3f, 1f, "CollisionBox");
 			Scene.Box("Wall", 0f, 0f).transform.position = new Vector3(0f, 0f, 5f);

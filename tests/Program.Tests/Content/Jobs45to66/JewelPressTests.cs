@@ -18,7 +18,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void PressingAJewelButtonStampsThatJewelOnTheHeadbandAndTheBeltBringsTheNext()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject belt = Scene.Obj("Belt");
 			belt.AddComponent<MoveController_128_c3>();
 			GameObject band = Scene.Obj("Headband0");

@@ -11,7 +11,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void TheAskedLetterDroppedOnAWrongNestReturnsAndOnTheAskedNestStaysThereAndTheNextIsAsked()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameController_215C2 game = new GameObject("Game").AddComponent<GameController_215C2>();
 			game.letterParent = Scene.Obj("Letters");
 			game.letter = new letter_215C2[3];

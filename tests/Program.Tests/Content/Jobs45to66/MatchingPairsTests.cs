@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void TappingOneSideOfEachPairMatchesBothAndEndsWithTheSuccessAction()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject cat = Scene.Box("Cat", -3f, 2f), dog = Scene.Box("Dog", 3f, 2f);
 			GameObject catShadow = Scene.Box("CatShadow", -3f, -2f), dogShadow = Scene.Box("DogShadow", 3f, -2f);
 			GameObject marker;

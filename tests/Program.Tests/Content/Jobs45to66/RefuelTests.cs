@@ -10,7 +10,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void LettingGoTooEarlyFailsAndHoldingTheFuelButtonLongEnoughFillsTheRobot()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject step0, step1, fail, end;
 			RefuelGameController fuel = Scene.Box("FuelButton", 0f, 0f).AddComponent<RefuelGameController>();
 			fuel.actionItem = new GameObject[] { Scene.Action("Step0", out step0), Scene.Action("Step1", out step1) };
@@ -25,7 +25,7 @@ namespace Program.Tests.Content.Jobs45to66
 			fuel.SetTotalCount(2);
 			fuel.ActionStart();
 
-			Input.PointerDown(Scene.Point(cam, fuel.gameObject));
+			Input.PointerDown(Scene.Screen(cam, fuel.gameObject));
 			EngineLoop.Run(0.3f);
 			Assert.True(fuel.pressIcon.activeSelf);
 			Input.PointerUp();
@@ -33,7 +33,7 @@ namespace Program.Tests.Content.Jobs45to66
 			Assert.False(fail.activeSelf);
 			Assert.True(step0.activeSelf);
 
-			Input.PointerDown(Scene.Point(cam, fuel.gameObject));
+			Input.PointerDown(Scene.Screen(cam, fuel.gameObject));
 			EngineLoop.Run(0.8f);
 			Assert.False(step0.activeSelf);
 			Assert.True(step1.activeSelf && end.activeSelf);

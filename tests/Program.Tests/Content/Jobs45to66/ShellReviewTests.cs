@@ -20,7 +20,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void OpeningTwoShellsWithTheAskedFoodSendsBothCardsToTheClam()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject shells = Scene.Obj("Shells");
 			Shell_lv1_Review_3rd_C1 pie1 = Shell(shells, -3f, "pie"), salad = Shell(shells, 0f, "salad"), pie2 = Shell(shells, 3f, "pie");
 			Clam_lv1_Review_3rd_C1 clam = new GameObject("Clam").AddComponent<Clam_lv1_Review_3rd_C1>();

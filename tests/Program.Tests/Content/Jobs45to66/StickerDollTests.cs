@@ -20,7 +20,7 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void AStickerInsideTheDollSticksOnAnOutsideOneReturnsAndCheckBringsTheNextStickers()
 		{
-			Camera cam = Scene.Cam();
+			Camera cam = Scene.OrthoCam();
 			GameObject[] stages = Scene.Objs("Stage", 2, true);
 			GameObject star = Sticker("Star", stages[0], 4f, -3f), heart = Sticker("Heart", stages[0], 2f, -3f);
 			GameObject moon = Sticker("Moon", stages[1], 9f, -3f);

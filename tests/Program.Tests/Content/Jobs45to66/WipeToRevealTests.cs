@@ -10,8 +10,8 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void RubbingTheSpongeOverEveryHiddenSpotPaintsItAndPlaysTheEndAction()
 		{
-			Camera cam = Scene.Cam();
-			Camera checkCam = Scene.Cam(100f, 0f, "Untagged");
+			Camera cam = Scene.OrthoCam();
+			Camera checkCam = Scene.OrthoCam(100f, 0f, "Untagged");
 			GameObject sponge = Scene.Box("Sponge", 0f, 0f, "MiniGameItem");
 			sponge.transform.localScale = new Vector3(6f, 1f, 1f);
 			sponge.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));

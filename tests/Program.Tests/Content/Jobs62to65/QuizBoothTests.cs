@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Program.Tests.Content.Jobs45to66;
 using UnityEngine;
 using Xunit;
 
@@ -16,16 +15,16 @@ namespace Program.Tests.Content.Jobs62to65
 
 		void BuildBooth()
 		{
-			cam = Scene.Cam();
+			cam = Scene.OrthoCam();
 			booth = new GameObject("QuizBooth").AddComponent<EngQuizMainCon>();
-			booth.quizBoothLEDArr = new GameObject[] { Stage.Led("BoothLed0").gameObject, Stage.Led("BoothLed1").gameObject, Stage.Led("BoothLed2").gameObject };
-			booth.quizScreenLED = Stage.Led("ScreenLed").gameObject;
+			booth.quizBoothLEDArr = new GameObject[] { Scene.Led("BoothLed0").gameObject, Scene.Led("BoothLed1").gameObject, Scene.Led("BoothLed2").gameObject };
+			booth.quizScreenLED = Scene.Led("ScreenLed").gameObject;
 			booth.digitNumArr = Scene.Objs("Digit", 6);
 			booth.quizBoothScreenArr = new GameObject[] { Scene.At(-3f, 3f), Scene.At(0f, 3f), Scene.At(3f, 3f) };
 			booth.buttonArr = new GameObject[3];
 			for (int i = 0; i < 3; i++)
-				Stage.Child(booth.buttonArr[i] = Scene.Obj("Booth" + i), "Button");
-			booth.sequenceAnnounceSceneArr = Stage.Cutscenes("Announce", 3);
+				Scene.Child(booth.buttonArr[i] = Scene.Obj("Booth" + i), "Button");
+			booth.sequenceAnnounceSceneArr = Scene.Cutscenes("Announce", 3);
 			booth.playerSuccessReactionArr = Scene.Objs("Yay", 3);
 			booth.playerFailReactionArr = Scene.Objs("Aww", 3);
 			booth.vocaQuizTypeArr = booth.sentenceQuizTypeArr = new GameObject[0];
@@ -33,21 +32,21 @@ namespace Program.Tests.Content.Jobs62to65
 			booth.whiteNoiseObj = Scene.Obj("WhiteNoise", false);
 			booth.questionMark = Scene.Obj("QuestionMark");
 			booth.transformStorage = Scene.Obj("Forms");
-			Stage.Child(booth.transformStorage, "ItemBackUpForm", 0f, 2f);
-			Stage.Child(booth.transformStorage, "ItemBackDownForm", 0f, -2f);
-			GameObject two = Stage.Child(booth.transformStorage, "TwoButtonForm");
-			Stage.Child(two, "ButtonForm01", -2f, -1f);
-			Stage.Child(two, "ButtonForm02", 2f, -1f);
+			Scene.Child(booth.transformStorage, "ItemBackUpForm", 0f, 2f);
+			Scene.Child(booth.transformStorage, "ItemBackDownForm", 0f, -2f);
+			GameObject two = Scene.Child(booth.transformStorage, "TwoButtonForm");
+			Scene.Child(two, "ButtonForm01", -2f, -1f);
+			Scene.Child(two, "ButtonForm02", 2f, -1f);
 			booth.soundStorage = Scene.Obj("Sounds");
 			foreach (string sound in new[] { "ButtonPressSound", "CorrectSound", "IncorrectSound", "ItemBackMoveSound", "NewQuizSound", "WhiteNoiseSound" })
-				Stage.Sound(sound, booth.soundStorage);
+				Scene.Sound(sound, booth.soundStorage);
 			booth.endScene = Scene.Obj("End", false);
 
 			EngQuizTypeCon phonics = new GameObject("Phonics").AddComponent<EngQuizTypeCon>();
 			phonics.indexList = new List<int>();
-			phonics.typeIntroScene = Stage.Cutscene("PhonicsIntro");
+			phonics.typeIntroScene = Scene.Cutscene("PhonicsIntro");
 			booth.phonicsQuizTypeArr = new GameObject[] { phonics.gameObject };
-			GameObject quizObj = Stage.Child(phonics.gameObject, "DogQuiz");
+			GameObject quizObj = Scene.Child(phonics.gameObject, "DogQuiz");
 			quizObj.SetActive(false);
 			quiz = quizObj.AddComponent<EngQuizProcessCon>();
 			quizObj.AddComponent<TwinkleMakeItem>().twinkleItems = new GameObject[0];
@@ -64,14 +63,14 @@ namespace Program.Tests.Content.Jobs62to65
 			quiz.showObjArr = new GameObject[0];
 			quiz.uiPlaceFormArr = new Transform[] { Scene.At(-2f, 0f).transform, Scene.At(2f, 0f).transform };
 			quiz.answerPlaceFormArr = new Transform[] { Scene.At(-2f, 2f).transform, Scene.At(2f, 2f).transform };
-			quiz.questionSceneArr = Stage.Cutscenes("WhichIsDog", 1);
-			quiz.successSceneArr = Stage.Cutscenes("Right", 1);
-			quiz.failSceneArr = Stage.Cutscenes("Wrong", 1);
-			quiz.correctUIExplainSceneArr = Stage.Cutscenes("ThisWordIsDog", 1);
-			quiz.correctAnswerExplainSceneArr = Stage.Cutscenes("ThisIsADog", 1);
+			quiz.questionSceneArr = Scene.Cutscenes("WhichIsDog", 1);
+			quiz.successSceneArr = Scene.Cutscenes("Right", 1);
+			quiz.failSceneArr = Scene.Cutscenes("Wrong", 1);
+			quiz.correctUIExplainSceneArr = Scene.Cutscenes("ThisWordIsDog", 1);
+			quiz.correctAnswerExplainSceneArr = Scene.Cutscenes("ThisIsADog", 1);
 
 			EngineLoop.RunFrames(1);
-			Assert.True(Stage.RunUntil(() => dogWord.activeSelf && catWord.activeSelf && dogPic.activeSelf));
+			Assert.True(Scene.RunUntil(() => dogWord.activeSelf && catWord.activeSelf && dogPic.activeSelf, 30f));
 			EngineLoop.Run(3f);
 		}
 
@@ -86,15 +85,15 @@ namespace Program.Tests.Content.Jobs62to65
 			place.movePosition = new Vector3(0f, 5f, 0f);
 
 			Scene.Tap(cam, dogWord);
-			Assert.True(Stage.RunUntil(() => booth.playerSuccessReactionArr[0].activeSelf, 2f));
+			Assert.True(Scene.RunUntil(() => booth.playerSuccessReactionArr[0].activeSelf, 2f));
 			Assert.True(booth.quizScreenLED.GetComponent<Animator>().GetBool("Action"));
 			Assert.True(booth.playerFailReactionArr[1].activeSelf && booth.playerFailReactionArr[2].activeSelf);
 			Assert.Equal(new[] { 1, 0, 0 }, booth.playerScoreArr);
-			Assert.True(Stage.RunUntil(() => quiz.successSceneArr[0].activeSelf, 2f));
+			Assert.True(Scene.RunUntil(() => quiz.successSceneArr[0].activeSelf, 2f));
 			EngineLoop.RunFrames(1);
 			Assert.True(penguin.transform.position == place.movePosition);
 
-			Assert.True(Stage.RunUntil(() => booth.endScene.activeSelf, 10f));
+			Assert.True(Scene.RunUntil(() => booth.endScene.activeSelf, 10f));
 			Assert.False(booth.gameObject.activeSelf);
 			Assert.False(dogWord.activeSelf);
 			Assert.False(booth.quizScreenLED.GetComponent<Animator>().GetBool("Action"));
@@ -117,15 +116,15 @@ namespace Program.Tests.Content.Jobs62to65
 			pictureHint.itemArr = arrows;
 
 			Scene.Tap(cam, catWord);
-			Assert.True(Stage.RunUntil(() => booth.playerFailReactionArr[0].activeSelf, 2f));
+			Assert.True(Scene.RunUntil(() => booth.playerFailReactionArr[0].activeSelf, 2f));
 			Assert.Equal(0, booth.playerScoreArr[0]);
 			Assert.Equal(1, booth.playerScoreArr[1] + booth.playerScoreArr[2]);
-			Assert.True(Stage.RunUntil(() => glows[1].activeSelf, 3f));
+			Assert.True(Scene.RunUntil(() => glows[1].activeSelf, 3f));
 			Assert.False(glows[0].activeSelf);
-			Assert.True(Stage.RunUntil(() => arrows[1].activeSelf, 2f));
+			Assert.True(Scene.RunUntil(() => arrows[1].activeSelf, 2f));
 			Assert.False(glows[1].activeSelf);
 
-			Assert.True(Stage.RunUntil(() => booth.endScene.activeSelf, 10f));
+			Assert.True(Scene.RunUntil(() => booth.endScene.activeSelf, 10f));
 			Assert.False(arrows[1].activeSelf);
 			Assert.Equal(0, PlayerPrefs.GetInt("userWin"));
 			Assert.Equal(1, PlayerPrefs.GetInt("bennyWin") + PlayerPrefs.GetInt("ticoWin"));
@@ -141,7 +140,7 @@ namespace Program.Tests.Content.Jobs62to65
 			for (int i = 0; i < 3; i++)
 				popup.categoryScoreLabelArr[i] = new GameObject("Category" + i).AddComponent<UILabel>();
 			popup.confirmGoToKidswattsPopup = Scene.Obj("Confirm", false);
-			GameObject kids = Stage.Child(window, "KidsButton");
+			GameObject kids = Scene.Child(window, "KidsButton");
 			kids.AddComponent<UIButton>().onClick.Add(new EventDelegate(popup, "OnClickKidsWattsButton"));
 
 			window.SetActive(true);

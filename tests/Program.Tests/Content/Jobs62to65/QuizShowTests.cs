@@ -1,4 +1,3 @@
-using Program.Tests.Content.Jobs45to66;
 using UnityEngine;
 using Xunit;
 
@@ -20,16 +19,16 @@ namespace Program.Tests.Content.Jobs62to65
 			GameObject go = Scene.Box(name, 0f, 0f, "TouchAble");
 			e103_Example example = go.AddComponent<e103_Example>();
 			example.Answer = answer;
-			example.CS_Correct = Stage.Cutscene(name + "Yes", manager.gameObject, message);
-			example.CS_wrong = Stage.Cutscene(name + "No", manager.gameObject, message);
-			example.BtnObj = Stage.Child(go, name + "Button");
+			example.CS_Correct = Scene.Cutscene(name + "Yes", manager.gameObject, message);
+			example.CS_wrong = Scene.Cutscene(name + "No", manager.gameObject, message);
+			example.BtnObj = Scene.Child(go, name + "Button");
 			example.ExampleImg = Scene.Obj(name + "Image");
 			return go;
 		}
 
 		void BuildShow()
 		{
-			cam = Scene.Cam();
+			cam = Scene.OrthoCam();
 			manager = new GameObject("QuizManager").AddComponent<e103_QuizManager>();
 			GameObject mgr = manager.gameObject;
 			right = Example("Apple", e103_Example.AnswerType.Correct, "SuccessQuiz");
@@ -38,24 +37,24 @@ namespace Program.Tests.Content.Jobs62to65
 			e103_Quiz quiz = new GameObject("Quiz").AddComponent<e103_Quiz>();
 			quiz.QuizID = 1031;
 			quiz.MedalID = 7;
-			quiz.Dialog_Quiz = dialogQuiz = Stage.Cutscene("WhatIsThis");
-			quiz.Dialog_Success_Array = Stage.Cutscenes("WellDone", 1);
-			quiz.Dialog_Fail_Array = Stage.Cutscenes("TooBad", 1);
+			quiz.Dialog_Quiz = dialogQuiz = Scene.Cutscene("WhatIsThis");
+			quiz.Dialog_Success_Array = Scene.Cutscenes("WellDone", 1);
+			quiz.Dialog_Fail_Array = Scene.Cutscenes("TooBad", 1);
 			quiz.ExampleImage = new GameObject[] { right, wrong };
 			e103_ImageSubject subject = new GameObject("Subject").AddComponent<e103_ImageSubject>();
 			subject.ImageSubject = Scene.Obj("SubjectImage");
-			subject.CS_QuizDirection = Stage.Cutscene("SubjectAsk");
-			subject.CS_AnswerDirection = Stage.Cutscene("SubjectAnswer");
+			subject.CS_QuizDirection = Scene.Cutscene("SubjectAsk");
+			subject.CS_AnswerDirection = Scene.Cutscene("SubjectAnswer");
 			quiz.QuizSubject = subject.gameObject;
 
 			e103_QuizBlock block = new GameObject("Block").AddComponent<e103_QuizBlock>();
 			block.Quiz_Array = new GameObject[] { quiz.gameObject };
-			block.Dialog_QuizAccount = Stage.Cutscene("BlockAccount");
+			block.Dialog_QuizAccount = Scene.Cutscene("BlockAccount");
 			e103_QuizCategory category = new GameObject("Category").AddComponent<e103_QuizCategory>();
 			category.QuizBlock_Array = new GameObject[] { block.gameObject };
 			manager.QuizListManager = new GameObject("QuizList").AddComponent<e103_QuizListManager>();
 			manager.QuizListManager.QuizCategory_Array = new GameObject[] { category.gameObject };
-			manager.Dialog_NextBlock_Array = Stage.Cutscenes("NextBlock", 1);
+			manager.Dialog_NextBlock_Array = Scene.Cutscenes("NextBlock", 1);
 			manager.ExampleImage = new GameObject[0];
 			manager.Noise = Scene.Obj("Noise", false);
 
@@ -65,7 +64,7 @@ namespace Program.Tests.Content.Jobs62to65
 			buttons.UIHidePosition = Scene.At(0f, -5f);
 			buttons.BtnPosition_Two_Array = new GameObject[] { Scene.At(-2f, 0f), Scene.At(2f, 0f) };
 			manager.ButtonController = buttons.gameObject;
-			manager.CS_ShowButton = Stage.Cutscene("ShowButtons", buttons.gameObject, "ShowButtons");
+			manager.CS_ShowButton = Scene.Cutscene("ShowButtons", buttons.gameObject, "ShowButtons");
 			manager.TouchManager = new GameObject("Touch").AddComponent<e103_TouchManager>().gameObject;
 			manager.TouchManager.GetComponent<e103_TouchManager>().TouchCamera = cam;
 			e103_TimeCounter counter = new GameObject("Counter").AddComponent<e103_TimeCounter>();
@@ -85,7 +84,7 @@ namespace Program.Tests.Content.Jobs62to65
 				player.CS_Wrong = sulks[i];
 				score.Player_Array[i] = player.gameObject;
 				e103_LedAction led = new GameObject("Led" + i).AddComponent<e103_LedAction>();
-				led.LedObj = (leds[i] = Stage.Led("LedLight" + i)).gameObject;
+				led.LedObj = (leds[i] = Scene.Led("LedLight" + i)).gameObject;
 				score.Led_Array[i] = led.gameObject;
 			}
 			score.AnswerPosition_Array = new GameObject[] { Scene.At(-3f, 3f), Scene.At(0f, 3f), Scene.At(3f, 3f) };
@@ -93,15 +92,15 @@ namespace Program.Tests.Content.Jobs62to65
 			score.MedalManager = new GameObject("Medals").AddComponent<medalManager_quiz_e101>();
 			score.MedalManager.actorWinCnt = new int[2];
 			manager.ScoreManager = score.gameObject;
-			manager.CS_SuccessQuiz = Stage.Cutscene("Hooray", mgr, "ShowAnswerDirection");
-			manager.CS_FailQuiz = Stage.Cutscene("Buzz", mgr, "ShowAnswerDirection");
+			manager.CS_SuccessQuiz = Scene.Cutscene("Hooray", mgr, "ShowAnswerDirection");
+			manager.CS_FailQuiz = Scene.Cutscene("Buzz", mgr, "ShowAnswerDirection");
 			manager.CS_ClearQuiz = Scene.Obj("Clear", false);
 			EngineLoop.RunFrames(1);
 
 			// The opening cutscene builds the quiz list and opens the first block.
 			mgr.SendMessage("SetUpQuizList");
 			mgr.SendMessage("NextQuizBlock");
-			Assert.True(Stage.RunUntil(() => manager.TouchManager.GetComponent<e103_TouchManager>().isTouchEnable));
+			Assert.True(Scene.RunUntil(() => manager.TouchManager.GetComponent<e103_TouchManager>().isTouchEnable, 30f));
 			Assert.True(subject.ImageSubject.activeSelf);
 		}
 
@@ -111,14 +110,14 @@ namespace Program.Tests.Content.Jobs62to65
 			BuildShow();
 
 			Scene.Tap(cam, right);
-			Assert.True(Stage.RunUntil(() => cheers[0].activeSelf, 5f));
+			Assert.True(Scene.RunUntil(() => cheers[0].activeSelf, 5f));
 			Assert.True(leds[0].GetCurrentAnimatorStateInfo(0).IsName("quiz_sreen_led_green"));
 			Assert.True(leds[1].GetCurrentAnimatorStateInfo(0).IsName("quiz_sreen_led_red"));
 			Assert.True(sulks[1].activeSelf && sulks[2].activeSelf);
 			Assert.Equal(new[] { 1, 0, 0 }, score.Score_Array);
 			Assert.Equal(1, score.MedalManager.userWinCnt);
 
-			Assert.True(Stage.RunUntil(() => manager.CS_ClearQuiz.activeSelf, 10f));
+			Assert.True(Scene.RunUntil(() => manager.CS_ClearQuiz.activeSelf, 10f));
 			Assert.True(manager.Quizs_List[0].Quizess[0].GetComponent<e103_Quiz>().isSolved);
 			Assert.Equal(new[] { 7 }, manager.MedalID_List.ToArray());
 			Assert.Equal(new[] { 1 }, manager.SolvedCount_List.ToArray());
@@ -131,14 +130,14 @@ namespace Program.Tests.Content.Jobs62to65
 
 			EngineLoop.Run(5.2f);
 			Assert.True(dialogQuiz.activeSelf);
-			Assert.True(Stage.RunUntil(() => digits[5].activeSelf, 7f));
+			Assert.True(Scene.RunUntil(() => digits[5].activeSelf, 7f));
 			Assert.False(manager.CS_FailQuiz.activeSelf);
 
-			Assert.True(Stage.RunUntil(() => sulks[0].activeSelf, 8f));
+			Assert.True(Scene.RunUntil(() => sulks[0].activeSelf, 8f));
 			Assert.False(cheers[0].activeSelf);
 			Assert.Equal(0, score.Score_Array[0]);
 			Assert.Equal(1, score.Score_Array[1] + score.Score_Array[2]);
-			Assert.True(Stage.RunUntil(() => manager.CS_ClearQuiz.activeSelf, 10f));
+			Assert.True(Scene.RunUntil(() => manager.CS_ClearQuiz.activeSelf, 10f));
 			Assert.Equal(new[] { 0 }, manager.SolvedCount_List.ToArray());
 		}
 	}

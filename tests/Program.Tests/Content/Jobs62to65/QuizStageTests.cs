@@ -1,4 +1,3 @@
-using Program.Tests.Content.Jobs45to66;
 using UnityEngine;
 using Xunit;
 
@@ -16,27 +15,27 @@ namespace Program.Tests.Content.Jobs62to65
 
 		void BuildStage()
 		{
-			cam = Scene.Cam();
+			cam = Scene.OrthoCam();
 			stage = new GameObject("Stage").AddComponent<EngQuiz_MainController>();
 			GameObject main = stage.gameObject;
 			stage.Cam_UI = cam;
 			stage.NoiseEff = Scene.Obj("Noise", false);
-			stage.Dialog_StartQuestion = Stage.Cutscene("LetsStart", main, "StartQuestion");
-			stage.Dialog_NextQuestion = Stage.Cutscene("NextOne", main, "StartQuestion");
-			stage.Dialog_LastQuestion = Stage.Cutscene("LastOne", main, "StartQuestion");
+			stage.Dialog_StartQuestion = Scene.Cutscene("LetsStart", main, "StartQuestion");
+			stage.Dialog_NextQuestion = Scene.Cutscene("NextOne", main, "StartQuestion");
+			stage.Dialog_LastQuestion = Scene.Cutscene("LastOne", main, "StartQuestion");
 			stage.Dialog_End = Scene.Obj("End", false);
 			stage.UI_Panal = Scene.Obj("Panel");
 			stage.Pos_Panal_Spawn = Scene.At(0f, 0f).transform;
 			stage.Pos_Panal_Hide = Scene.At(0f, -6f).transform;
 			stage.Pos_Button = new GameObject[3];
 			for (int i = 0; i < 3; i++)
-				stage.Pos_Button[i] = Stage.Child(Stage.Child(stage.UI_Panal, "Slot" + i), "Pos" + i, 2f * i - 2f, 0f);
+				stage.Pos_Button[i] = Scene.Child(Scene.Child(stage.UI_Panal, "Slot" + i), "Pos" + i, 2f * i - 2f, 0f);
 			stage.Obj_DigitNumbers = Scene.Objs("Digit", 6);
 			stage.waitMaxTime = 15;
 			stage.Obj_TimeOverMark = Scene.Obj("TimeOver");
 			stage.originScale_buttons = Vector3.one;
 			stage.BulkScale_buttons = new Vector3(1.2f, 1.2f, 1f);
-			stage.Snd_Currect = stage.Snd_InCurrect = stage.Snd_ButtonClick = stage.Snd_SwapQuiz = Stage.Sound("Sound");
+			stage.Snd_Currect = stage.Snd_InCurrect = stage.Snd_ButtonClick = stage.Snd_SwapQuiz = Scene.Sound("Sound");
 			stage.Snd_UIPop = stage.Snd_BulkAction = stage.Snd_TimeCount = stage.Snd_Currect;
 
 			question = new GameObject("WhichIsTulip").AddComponent<EngQuiz_Question>();
@@ -48,14 +47,14 @@ namespace Program.Tests.Content.Jobs62to65
 			tulip.SetActive(false);
 			question.Front_Objects = question.Base_Objects = new GameObject[0];
 			question.Dialog_StartAction = question.Dialog_EndAction = new GameObject[0];
-			question.Dialog_Currect = new GameObject[] { Stage.Cutscene("Great", main, "ReactionSelect") };
-			question.Dialog_CurrectReaction = new GameObject[] { Stage.Cutscene("Dance", main, "EndQuiz") };
-			question.Dialog_InCurrect = new GameObject[] { Stage.Cutscene("Oops", main, "ReactionSelect") };
-			question.Dialog_InCurrectReaction = new GameObject[] { Stage.Cutscene("Shrug", main, "EndQuiz") };
+			question.Dialog_Currect = new GameObject[] { Scene.Cutscene("Great", main, "ReactionSelect") };
+			question.Dialog_CurrectReaction = new GameObject[] { Scene.Cutscene("Dance", main, "EndQuiz") };
+			question.Dialog_InCurrect = new GameObject[] { Scene.Cutscene("Oops", main, "ReactionSelect") };
+			question.Dialog_InCurrectReaction = new GameObject[] { Scene.Cutscene("Shrug", main, "EndQuiz") };
 			EngQuiz_Selection selection = new GameObject("TulipSelection").AddComponent<EngQuiz_Selection>();
 			selection.index = 1;
-			selection.Dialog_Selection = Stage.Cutscene("PickTheTulip");
-			selection.Dialog_AnothorSelection = Stage.Cutscene("PickTheTulipAgain");
+			selection.Dialog_Selection = Scene.Cutscene("PickTheTulip");
+			selection.Dialog_AnothorSelection = Scene.Cutscene("PickTheTulipAgain");
 
 			EngQuiz_Categorize voca = new GameObject("Voca").AddComponent<EngQuiz_Categorize>();
 			voca.MedalIndex = 3;
@@ -65,8 +64,8 @@ namespace Program.Tests.Content.Jobs62to65
 			stage.Quiz_Pool.Categorys = new EngQuiz_Categorize[] { voca };
 
 			result = new GameObject("Result").AddComponent<EngQuiz_ResultManager>();
-			result.MainLED = Stage.Led("MainLed");
-			result.TableLEDs = new Animator[] { Stage.Led("ChildLed"), Stage.Led("BennyLed"), Stage.Led("TicoLed") };
+			result.MainLED = Scene.Led("MainLed");
+			result.TableLEDs = new Animator[] { Scene.Led("ChildLed"), Scene.Led("BennyLed"), Scene.Led("TicoLed") };
 			result.Action_ActorSuccess = Scene.Objs("ActorYes", 2);
 			result.Action_ActorFail = Scene.Objs("ActorNo", 2);
 			result.Pos_Buttons = new Transform[] { Scene.At(-3f, 3f).transform, Scene.At(0f, 3f).transform, Scene.At(3f, 3f).transform };
@@ -76,7 +75,7 @@ namespace Program.Tests.Content.Jobs62to65
 
 			EngineLoop.RunFrames(1);
 			Assert.True(stage.Dialog_StartQuestion.activeSelf);
-			Assert.True(Stage.RunUntil(() => selection.Dialog_Selection.activeSelf));
+			Assert.True(Scene.RunUntil(() => selection.Dialog_Selection.activeSelf, 30f));
 			Assert.True(question.Resource_Main.activeSelf && rose.activeSelf && tulip.activeSelf);
 		}
 
@@ -91,8 +90,8 @@ namespace Program.Tests.Content.Jobs62to65
 			Assert.True(result.Action_ActorFail[0].activeSelf && result.Action_ActorFail[1].activeSelf);
 			Assert.Equal(new[] { 1 }, stage.QuizCurrect);
 
-			Assert.True(Stage.RunUntil(() => question.Dialog_CurrectReaction[0].activeSelf, 2f));
-			Assert.True(Stage.RunUntil(() => stage.Dialog_End.activeSelf, 5f));
+			Assert.True(Scene.RunUntil(() => question.Dialog_CurrectReaction[0].activeSelf, 2f));
+			Assert.True(Scene.RunUntil(() => stage.Dialog_End.activeSelf, 5f));
 			Assert.False(question.Resource_Main.activeSelf);
 			Assert.False(tulip.activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("userWin"));
@@ -104,12 +103,12 @@ namespace Program.Tests.Content.Jobs62to65
 		{
 			BuildStage();
 
-			Assert.True(Stage.RunUntil(() => stage.Obj_DigitNumbers[5].activeSelf, 15f));
-			Assert.True(Stage.RunUntil(() => stage.Obj_DigitNumbers[0].activeSelf, 6f));
-			Assert.True(Stage.RunUntil(() => question.Dialog_InCurrect[0].activeSelf, 2f));
+			Assert.True(Scene.RunUntil(() => stage.Obj_DigitNumbers[5].activeSelf, 15f));
+			Assert.True(Scene.RunUntil(() => stage.Obj_DigitNumbers[0].activeSelf, 6f));
+			Assert.True(Scene.RunUntil(() => question.Dialog_InCurrect[0].activeSelf, 2f));
 			Assert.False(stage.Obj_DigitNumbers[0].activeSelf);
 
-			Assert.True(Stage.RunUntil(() => stage.Dialog_End.activeSelf, 5f));
+			Assert.True(Scene.RunUntil(() => stage.Dialog_End.activeSelf, 5f));
 			Assert.Equal(new[] { 0 }, stage.QuizCurrect);
 			Assert.Equal(0, PlayerPrefs.GetInt("userWin"));
 			Assert.Equal(1, PlayerPrefs.GetInt("bennyWin") + PlayerPrefs.GetInt("ticoWin"));

@@ -19,7 +19,7 @@ namespace Program.Tests.Content.Jobs67to88
 			game.touchSound = Scene.Sound("Touch");
 			game.checkItem = new GameObject[3];
 			game.successActionItem = new GameObject[3];
-			game.touchWaitEffect = Scene.Cuts("Guide", 3);
+			game.touchWaitEffect = Scene.Objs("Guide", 3);
 			for (int i = 0; i < 3; i++)
 			{
 				game.checkItem[i] = Scene.Box("Char" + i, new Vector3(i * 3 - 3, 0, 10));
@@ -35,7 +35,7 @@ namespace Program.Tests.Content.Jobs67to88
 			{
 				game.SendMessage("TouchEnable");	// the previous action's last step
 				Assert.True(game.touchWaitEffect[pick].activeSelf);
-				Scene.Tap(cam, game.checkItem[pick]);
+				Scene.Tap(cam, game.checkItem[pick], 3);
 				Assert.False(game.successActionItem[pick].activeSelf);
 				Assert.False(game.touchWaitEffect[pick].activeSelf);
 			}

@@ -15,12 +15,12 @@ namespace Program.Tests.Content.Jobs67to88
 			game.cam = cam;
 			game.dragPosition = Scene.Box("DragStart", new Vector3(-2, 0, 10));
 			game.dragPosEnd = Scene.Box("DragEnd", new Vector3(2, 0, 10));
-			game.dragFxObject = Scene.Cut("DragFx");
-			game.cartMoveAction = Scene.Cuts("CartMove", 4);
-			game.waitSound = Scene.Cuts("WaitSound", 2);
-			game.pushDragSound = Scene.Cut("PushSound");
-			game.guideReStart = Scene.Cut("Guide");
-			game.endAction = Scene.Cut("End");
+			game.dragFxObject = Scene.Obj("DragFx", false);
+			game.cartMoveAction = Scene.Objs("CartMove", 4);
+			game.waitSound = Scene.Objs("WaitSound", 2);
+			game.pushDragSound = Scene.Obj("PushSound", false);
+			game.guideReStart = Scene.Obj("Guide", false);
+			game.endAction = Scene.Obj("End", false);
 			game.waitActionDelay = 100f;
 			EngineLoop.RunFrames(1);
 

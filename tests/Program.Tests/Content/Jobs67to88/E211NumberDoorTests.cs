@@ -20,10 +20,10 @@ namespace Program.Tests.Content.Jobs67to88
 			game.failActionItem = Scene.Reactor("Fail");
 			game.waitActionItem = Scene.Reactor("Wait");
 			game.waitDelayTime = 100f;
-			game.guide = Scene.Cut("Guide");
-			game.waitObject = Scene.Cuts("WaitObject", 1);
-			game.rightScene = Scene.Cuts("RightScene", 3);
-			game.startScene = Scene.Cut("StartScene");
+			game.guide = Scene.Obj("Guide", false);
+			game.waitObject = Scene.Objs("WaitObject", 1);
+			game.rightScene = Scene.Objs("RightScene", 3);
+			game.startScene = Scene.Obj("StartScene", false);
 			game.tunnelObject = new GameObject[3];
 			for (int i = 0; i < 3; i++)
 			{
@@ -31,7 +31,7 @@ namespace Program.Tests.Content.Jobs67to88
 				door.tag = "MiniGameItem";
 				e211_w2_game2_DoorCon con = door.AddComponent<e211_w2_game2_DoorCon>();
 				con.trans_origin = Scene.Point("DoorOrigin" + i, door.transform.position);
-				con.doorNumber = Scene.Cuts("Number", 5);
+				con.doorNumber = Scene.Objs("Number", 5);
 				game.tunnelObject[i] = door;
 			}
 			EngineLoop.RunFrames(1);
@@ -41,10 +41,10 @@ namespace Program.Tests.Content.Jobs67to88
 			Assert.True(game.guide.activeSelf);
 			int right = Array.IndexOf(game.gameNumber, 1);
 			Assert.True(game.tunnelObject[right].GetComponent<e211_w2_game2_DoorCon>().doorNumber[0].activeSelf);
-			Scene.Tap(cam, game.tunnelObject[(right + 1) % 3]);
+			Scene.Tap(cam, game.tunnelObject[(right + 1) % 3], 3);
 			Assert.False(game.failActionItem.activeSelf);
 			Assert.True(game.successActionItem.activeSelf);
-			Scene.Tap(cam, game.tunnelObject[right]);
+			Scene.Tap(cam, game.tunnelObject[right], 3);
 			Assert.False(game.successActionItem.activeSelf);
 			Assert.True(game.rightScene[right].activeSelf);
 			Assert.False(game.guide.activeSelf);

@@ -35,7 +35,7 @@ namespace Program.Tests.Content.Jobs67to88
 			E301C8_BackgroundManager roadMag = road.AddComponent<E301C8_BackgroundManager>();
 			roadMag.background = new GameObject[] { new GameObject("Bg0"), new GameObject("Bg1") };
 			roadMag.car = car;
-			roadMag.carBoosterEffect = Scene.Cut("Booster");
+			roadMag.carBoosterEffect = Scene.Obj("Booster", false);
 			roadMag.carMoveXInterval = 2f;
 			roadMag.carSpeed = 5f;
 			roadMag.controller = controller;
@@ -55,7 +55,7 @@ namespace Program.Tests.Content.Jobs67to88
 			game.backgroundMag = road;
 			game.actionItemPlayer = player.gameObject;
 			game.gameItemCreator = checker.gameItemCreator;
-			game.touchEff = Scene.Cut("TouchEff");
+			game.touchEff = Scene.Obj("TouchEff", false);
 			game.touchEffSound = roadMag.carSideMoveSound;
 			E301C8_UIItem right = Letter("A", true, new Vector3(2, 0, 5));
 			E301C8_UIItem wrong = Letter("Q", false, new Vector3(2, 0, 12));
@@ -63,7 +63,7 @@ namespace Program.Tests.Content.Jobs67to88
 
 			road.SendMessage("ActionStart");
 			controller.SendMessage("ActionStart");
-			Scene.Tap(cam, game.button[1]);
+			Scene.Tap(cam, game.button[1], 3);
 			EngineLoop.Run(0.6f);
 			Assert.Equal(2f, car.transform.position.x, 3);
 			EngineLoop.Run(0.5f);

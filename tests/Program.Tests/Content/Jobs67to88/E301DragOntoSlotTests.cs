@@ -15,7 +15,7 @@ namespace Program.Tests.Content.Jobs67to88
 			E301C6_DragItem item = go.AddComponent<E301C6_DragItem>();
 			item.index = index;
 			item.attachTransform = item.parentTransform = new Transform[] { attach };
-			item.successEffect = Scene.Cut(name + "Effect");
+			item.successEffect = Scene.Obj(name + "Effect", false);
 			item.pressSound = item.successSound = item.failSound = sound;
 			return item;
 		}
@@ -46,12 +46,12 @@ namespace Program.Tests.Content.Jobs67to88
 			GameObject slot = Scene.Box("Slot", new Vector3(0, 3, 0.5f));
 			slot.tag = "TargetPoint";
 			E301C6_TriggerChecker checker = slot.AddComponent<E301C6_TriggerChecker>();
-			checker.boundaryEffect = Scene.Cut("Boundary");
+			checker.boundaryEffect = Scene.Obj("Boundary", false);
 			E301C6_GameController game = new GameObject("Game").AddComponent<E301C6_GameController>();
 			game.cam = cam;
 			game.actionItemPlayer = player.gameObject;
 			game.triggerChecker = new GameObject[] { slot };
-			game.dragInduceEff = Scene.Cut("DragInduce");
+			game.dragInduceEff = Scene.Obj("DragInduce", false);
 			game.touchActiveSound = Scene.Sound("Sound");
 			E301C6_DragItem wrong = Item("item_Pen", 4, new Vector3(-2, -2, 0), attach, game.touchActiveSound);
 			E301C6_DragItem right = Item("item_Apple", 0, new Vector3(2, -2, 0), attach, game.touchActiveSound);

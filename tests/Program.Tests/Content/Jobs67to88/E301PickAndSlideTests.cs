@@ -17,7 +17,7 @@ namespace Program.Tests.Content.Jobs67to88
 			ui.leftTransform = left;
 			ui.rightTransform = right;
 			ui.correctTransform = origin;
-			ui.successEffect = Scene.Cut(name + "Effect");
+			ui.successEffect = Scene.Obj(name + "Effect", false);
 			return ui;
 		}
 
@@ -35,17 +35,17 @@ namespace Program.Tests.Content.Jobs67to88
 			E301C202_ControllerSubGame sub = new GameObject("SubGame").AddComponent<E301C202_ControllerSubGame>();
 			sub.randomItemIndex = new GameObject("Random").AddComponent<E301C2_RandomItemIndex>();
 			sub.randomItemIndex.itemTotalCount = new int[] { 1, 1, 1, 1 };
-			sub.guideCutscene = Scene.Cuts("Guide", 1);
+			sub.guideCutscene = Scene.Objs("Guide", 1);
 			sub.ui01 = new GameObject[] { Choice("Right answer", true, left, right, origin).gameObject };
 			sub.ui02 = new GameObject[] { Choice("Wrong answer", false, left, right, origin).gameObject };
-			sub.guideEffect = Scene.Cuts("SubGuideEffect", 1);
-			sub.dimWall = Scene.Cut("DimWall");
+			sub.guideEffect = Scene.Objs("SubGuideEffect", 1);
+			sub.dimWall = Scene.Obj("DimWall", false);
 			sub.controller = game.gameObject;
 			sub.actionItemPlayer = player.gameObject;
 			game.cam = cam;
 			game.checkItem = new GameObject[] { Scene.Box("Item", new Vector3(0, 2, 10)) };
 			game.checkItem[0].tag = "CollisionBox";
-			game.guideEffect = Scene.Cuts("GuideEffect", 1);
+			game.guideEffect = Scene.Objs("GuideEffect", 1);
 			game.subGameController = sub.gameObject;
 			game.actionItemPlayer = player.gameObject;
 			game.pressSound = game.touchActiveSound = Scene.Sound("Sound");
@@ -53,7 +53,7 @@ namespace Program.Tests.Content.Jobs67to88
 
 			game.SendMessage("ActionStart");
 			Assert.True(game.guideEffect[0].activeSelf);
-			Scene.Tap(cam, game.checkItem[0]);
+			Scene.Tap(cam, game.checkItem[0], 3);
 			Assert.True(sub.guideCutscene[0].activeSelf);
 			Assert.True(sub.dimWall.activeSelf);
 			Assert.False(game.guideEffect[0].activeSelf);
@@ -64,10 +64,10 @@ namespace Program.Tests.Content.Jobs67to88
 			Scene.End(sub.guideCutscene[0]);
 			game.SendMessage("ActionStart");
 			Assert.True(sub.guideEffect[0].activeSelf);
-			Scene.Tap(cam, sub.ui02[0]);
+			Scene.Tap(cam, sub.ui02[0], 3);
 			Assert.False(player.failActionItem.activeSelf);
 			Assert.True(player.successActionItem.activeSelf);
-			Scene.Tap(cam, sub.ui01[0]);
+			Scene.Tap(cam, sub.ui01[0], 3);
 			Assert.False(player.successActionItem.activeSelf);
 			Assert.True(sub.ui01[0].GetComponent<E301C202_UICheckItem>().successEffect.activeSelf);
 			EngineLoop.Run(2.5f);

@@ -12,12 +12,12 @@ namespace Program.Tests.Content.Jobs67to88
 		{
 			T quiz = new GameObject("Quiz").AddComponent<T>();
 			quiz.gameCam = cam;
-			quiz.startScene = Scene.Cut("Start");
-			quiz.endScene = Scene.Cut("End");
-			quiz.waitScenes = Scene.Cuts("Wait", 2);
-			quiz.successScenes = Scene.Cuts("Success", 1);
-			quiz.failScenes = Scene.Cuts("Fail", 1);
-			quiz.successEff = Scene.Cut("SuccessEff");
+			quiz.startScene = Scene.Obj("Start", false);
+			quiz.endScene = Scene.Obj("End", false);
+			quiz.waitScenes = Scene.Objs("Wait", 2);
+			quiz.successScenes = Scene.Objs("Success", 1);
+			quiz.failScenes = Scene.Objs("Fail", 1);
+			quiz.successEff = Scene.Obj("SuccessEff", false);
 			info.questionNumArray = new int[] { 2, 1 };
 			info.playerScoreArray = new int[2];
 			info.scoreCategorys = new string[] { "Card", "Picture" };
@@ -41,7 +41,7 @@ namespace Program.Tests.Content.Jobs67to88
 			quiz.itemIndexes = new int[] { 0, 1 };
 			quiz.cardIndexes = new int[] { 0, 1 };
 			quiz.gamePlayNum = 2;
-			quiz.questionScenes = Scene.Cuts("Question", 2);
+			quiz.questionScenes = Scene.Objs("Question", 2);
 			quiz.itemTouchInduceEffs = new GameObject[0];
 			quiz.playerInfoCon = info;
 			quiz.cam2D = new GameObject("Cam2D").AddComponent<Camera>();
@@ -63,7 +63,7 @@ namespace Program.Tests.Content.Jobs67to88
 					foreach (Transform item in card.transform)
 						if (item.gameObject.activeSelf && (item.name == asked) == (round == 0))
 							pick = item.gameObject;
-				Scene.Tap(cam, pick);
+				Scene.Tap(cam, pick, 3);
 				GameObject reaction = round == 0 ? quiz.successScenes[0] : quiz.failScenes[0];
 				Assert.True(reaction.activeSelf);
 				Assert.Equal(1, info.playerScoreArray[0]);
@@ -89,11 +89,11 @@ namespace Program.Tests.Content.Jobs67to88
 				p.SetActive(false);
 			PictureQuizCon_E301_Quiz_01.PictureQuizResource round = new PictureQuizCon_E301_Quiz_01.PictureQuizResource();
 			round.picturesArray = new GameObjArray[] { pictures };
-			round.questionScenes = Scene.Cuts("Question", 1);
+			round.questionScenes = Scene.Objs("Question", 1);
 			round.correctIndexes = new int[] { 0 };
 			quiz.resources = new PictureQuizCon_E301_Quiz_01.PictureQuizResource[] { round };
 			quiz.gamePlayNum = 1;
-			quiz.endScenes = new GameObject[] { Scene.Cut("Passed"), Scene.Cut("Failed") };
+			quiz.endScenes = new GameObject[] { Scene.Obj("Passed", false), Scene.Obj("Failed", false) };
 			quiz.itemTouchInduceEffs = new GameObject[0];
 			quiz.playerInfoCon = info;
 			quiz.cam2D = new GameObject("Cam2D").AddComponent<Camera>();
@@ -105,7 +105,7 @@ namespace Program.Tests.Content.Jobs67to88
 			EngineLoop.Run(0.7f);
 			Scene.End(round.questionScenes[0]);
 
-			Scene.Tap(cam, pictures.gameObjArray[1]);
+			Scene.Tap(cam, pictures.gameObjArray[1], 3);
 			Scene.End(quiz.failScenes[0]);
 			EngineLoop.Run(0.7f);
 

@@ -50,7 +50,7 @@ namespace Program.Tests.Content.Jobs67to88
 			game.gameItemAttacher = new GameObject("Attacher");
 			game.textfield = text.gameObject;
 			game.shoppingcart = cart.gameObject;
-			game.cartMoveCutscene = Scene.Cut("CartMove");
+			game.cartMoveCutscene = Scene.Obj("CartMove", false);
 			game.randomItemIndex = random;
 			controller.SetActive(true);
 			EngineLoop.RunFrames(2);
@@ -59,12 +59,12 @@ namespace Program.Tests.Content.Jobs67to88
 			controller.SendMessage("ActionStart");	// the start action's last step
 			int asked = text.textfield.text == "Microwave" ? 0 : 1;
 			Assert.Equal(items[asked].name, text.textfield.text);
-			Scene.Tap(cam, items[1 - asked].gameObject);
+			Scene.Tap(cam, items[1 - asked].gameObject, 3);
 			Assert.False(player.failActionItem.activeSelf);
 			Assert.False(items[1 - asked].core.activeSelf);
 			Assert.True(player.successActionItem.activeSelf);
 
-			Scene.Tap(cam, items[asked].gameObject);
+			Scene.Tap(cam, items[asked].gameObject, 3);
 			Assert.False(player.successActionItem.activeSelf);
 			EngineLoop.Run(4f);
 			Assert.Equal(attach, items[asked].transform.parent);

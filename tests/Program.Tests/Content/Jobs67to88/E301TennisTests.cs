@@ -30,7 +30,7 @@ namespace Program.Tests.Content.Jobs67to88
 			Camera cam = Scene.Cam();
 			TennisGameCon_E301_G1 game = new GameObject("Tennis").AddComponent<TennisGameCon_E301_G1>();
 			game.gameCam = game.courtCam = cam;
-			game.startScene = Scene.Cut("Start");
+			game.startScene = Scene.Obj("Start", false);
 			game.players = new GameObject[] { Player("Rival", 10, -1), Player("Me", -10, 1) };
 			game.playerDummys = new GameObject[] { new GameObject("Dummy0"), new GameObject("Dummy1") };
 			game.tennisCourtServeForms = new Transform[] { Form(10, -1), Form(-10, 1) };
@@ -41,12 +41,12 @@ namespace Program.Tests.Content.Jobs67to88
 			game.tennisBall.AddComponent<SphereCollider>().radius = 0.1f;
 			game.tennisNet = Scene.Box("Net", Vector3.zero);
 			game.tennisCourt = new GameObject[] { Scene.Box("CourtRival", new Vector3(0, -1, 5)), Scene.Box("CourtMe", new Vector3(0, -1, -5)) };
-			game.tennisBallBouncePosSign = Scene.Cut("BounceSign");
-			game.serveInduceEff = Scene.Cut("ServeInduce");
-			game.tennisBallAppearEff = Scene.Cut("AppearEff");
-			game.hitEffs = Scene.Cuts("HitEff", 2);
-			game.rivalPlayerSwingScenes = Scene.Cuts("RivalSwing", 3);
-			game.myPlayerSwingScenes = Scene.Cuts("MySwing", 3);
+			game.tennisBallBouncePosSign = Scene.Obj("BounceSign", false);
+			game.serveInduceEff = Scene.Obj("ServeInduce", false);
+			game.tennisBallAppearEff = Scene.Obj("AppearEff", false);
+			game.hitEffs = Scene.Objs("HitEff", 2);
+			game.rivalPlayerSwingScenes = Scene.Objs("RivalSwing", 3);
+			game.myPlayerSwingScenes = Scene.Objs("MySwing", 3);
 			game.hitSound = game.bounceSound = game.activateTouchSound = game.scoreChangeSound = Scene.Sound("Sound");
 			game.gameGravity = new Vector3(0, -9.81f, 0);
 			game.serveForceScalar = new Vector3(0, 4, 12);
@@ -56,7 +56,7 @@ namespace Program.Tests.Content.Jobs67to88
 			Scene.End(game.startScene);
 			game.SendMessage("ReadyGame");
 			Assert.True(game.serveInduceEff.activeSelf);
-			Scene.Tap(cam, game.tennisNet);
+			Scene.Tap(cam, game.tennisNet, 3);
 			Assert.False(game.serveInduceEff.activeSelf);
 			Assert.True(game.rivalPlayerSwingScenes[2].activeSelf);	// the serve swing scene
 

@@ -29,22 +29,22 @@ namespace Program.Tests.Content.Jobs67to88
 			E301G2_CheckItem number = new GameObject("Number1").AddComponent<E301G2_CheckItem>();
 			number.checkItem = new GameObject[] { Scene.Box("Box", new Vector3(2, 0, 10), number.transform) };
 			number.checkItem[0].tag = "CollisionBox";
-			number.successEffect = Scene.Cuts("Effect", 1);
+			number.successEffect = Scene.Objs("Effect", 1);
 			Scene.Box("Board", new Vector3(-2, 0, 10), new GameObject("Background").transform);
 			E301G2_ControllerGame game = controller.AddComponent<E301G2_ControllerGame>();
 			game.cam = cam;
 			game.actionItemPlayer = player.gameObject;
 			game.timerSystem = timer.gameObject;
-			game.effectFail = Scene.Cut("FailEff");
+			game.effectFail = Scene.Obj("FailEff", false);
 			game.gameSuccessCount = 2;
 			EngineLoop.RunFrames(2);
 			Assert.False(player.startActionItem.activeSelf);
 			Assert.Equal("0:12", timer.textfield.text);
 
 			controller.SendMessage("ActionStart");
-			Scene.Tap(cam, GameObject.Find("Board"));
+			Scene.Tap(cam, GameObject.Find("Board"), 3);
 			Assert.NotNull(GameObject.Find("FailEff(Clone)"));
-			Scene.Tap(cam, number.checkItem[0]);
+			Scene.Tap(cam, number.checkItem[0], 3);
 			Assert.False(player.successActionItem.activeSelf);
 			Assert.True(number.successEffect[0].activeSelf);
 			Assert.False(number.checkItem[0].collider.enabled);

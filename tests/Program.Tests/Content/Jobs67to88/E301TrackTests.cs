@@ -13,7 +13,7 @@ namespace Program.Tests.Content.Jobs67to88
 			GameObject dice = new GameObject("Dice");
 			dice.transform.position = new Vector3(1, 0, 5);
 			DiceController_e_lv3 roll = dice.AddComponent<DiceController_e_lv3>();
-			roll.tailEff = Scene.Cut("Tail");
+			roll.tailEff = Scene.Obj("Tail", false);
 			roll.moveUp = Scene.Point("Up", new Vector3(1, 3, 5));
 			roll.gameCon = new GameObject("TrackCon");
 			roll.diceMoveTime = 1f;

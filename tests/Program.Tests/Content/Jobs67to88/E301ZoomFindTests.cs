@@ -13,7 +13,7 @@ namespace Program.Tests.Content.Jobs67to88
 			go.tag = "CollisionBox";
 			E301C7_GameItem item = go.AddComponent<E301C7_GameItem>();
 			item.bCorrect = correct;
-			item.successEff = Scene.Cut(name + "Eff");
+			item.successEff = Scene.Obj(name + "Eff", false);
 			item.animationTarget = go.AddComponent<Animation>();
 			item.animationName = "Pull";
 			item.animationDelayTime = 0.5f;
@@ -35,7 +35,7 @@ namespace Program.Tests.Content.Jobs67to88
 			game.gameCam = cam;
 			game.showCam = new GameObject("ShowCam").AddComponent<Camera>();
 			game.actionItemPlayer = player.gameObject;
-			game.touchInduceEff = Scene.Cut("TouchInduce");
+			game.touchInduceEff = Scene.Obj("TouchInduce", false);
 			game.camOriginForm = Scene.Point("Origin", Vector3.zero);
 			game.camZoomForms = new Transform[] { Scene.Point("Zoom0", new Vector3(2, 0, 7)) };
 			game.camMoveSound = Scene.Sound("CamMove");
@@ -46,10 +46,10 @@ namespace Program.Tests.Content.Jobs67to88
 
 			game.SendMessage("ActionStart");
 			Assert.True(game.touchInduceEff.activeSelf);
-			Scene.Tap(cam, wrong.gameObject);
+			Scene.Tap(cam, wrong.gameObject, 3);
 			Assert.False(player.failActionItem.activeSelf);
 			Assert.False(wrong.successEff.activeSelf);
-			Scene.Tap(cam, right.gameObject);
+			Scene.Tap(cam, right.gameObject, 3);
 			Assert.False(player.successActionItem.activeSelf);
 			Assert.True(right.successEff.activeSelf);
 			Assert.False(game.touchInduceEff.activeSelf);

@@ -13,11 +13,11 @@ namespace Program.Tests.Content.Jobs67to88
 			Camera cam = Scene.Cam();
 			TouchController_s105c1 game = new GameObject("Game").AddComponent<TouchController_s105c1>();
 			game.cam = cam;
-			game.Eff_EggEnables = Scene.Cuts("Egg", 5);
-			game.Eff_Numbers = Scene.Cuts("Number", 5);
-			game.Dialog_Numbers = Scene.Cuts("Dialog", 5);
-			game.GuideHand = Scene.Cut("Hand");
-			game.Dialog_complete = Scene.Cut("Complete");
+			game.Eff_EggEnables = Scene.Objs("Egg", 5);
+			game.Eff_Numbers = Scene.Objs("Number", 5);
+			game.Dialog_Numbers = Scene.Objs("Dialog", 5);
+			game.GuideHand = Scene.Obj("Hand", false);
+			game.Dialog_complete = Scene.Obj("Complete", false);
 			game.snd_preTouch = game.snd_touch = Scene.Sound("Sound");
 			GameObject[] eggs = new GameObject[5];
 			for (int i = 0; i < 5; i++)
@@ -25,10 +25,10 @@ namespace Program.Tests.Content.Jobs67to88
 			EngineLoop.Run(0.6f);
 			Assert.True(game.GuideHand.activeSelf);
 
-			Scene.Tap(cam, eggs[2]);
+			Scene.Tap(cam, eggs[2], 3);
 			Assert.True(game.Eff_EggEnables[2].activeSelf);
 			Assert.False(game.GuideHand.activeSelf);
-			Scene.Tap(cam, eggs[4]);	// locked while the count plays
+			Scene.Tap(cam, eggs[4], 3);	// locked while the count plays
 			Assert.False(game.Eff_EggEnables[4].activeSelf);
 			EngineLoop.Run(1.3f);
 			Assert.True(game.Dialog_Numbers[0].activeSelf);
@@ -38,7 +38,7 @@ namespace Program.Tests.Content.Jobs67to88
 
 			foreach (int egg in new int[] { 2, 0, 1, 3, 4 })
 			{
-				Scene.Tap(cam, eggs[egg]);
+				Scene.Tap(cam, eggs[egg], 3);
 				EngineLoop.Run(3f);
 			}
 			Assert.True(game.Dialog_Numbers[4].activeSelf);

@@ -14,7 +14,7 @@ namespace Program.Tests.Content.Jobs77to85
 			e211_w2_game3_ObjectCon con = go.AddComponent<e211_w2_game3_ObjectCon>();
 			con.isObject = balloon;
 			con.ui_null = new GameObject(name + "Empty");
-			con.ui_color = Scene.Hidden(name + "Coloured");
+			con.ui_color = Scene.Obj(name + "Coloured", false);
 			con.obstacleSound = new GameObject(name + "Sound");
 			con.tweenForAirplane = 0f;
 			return go;
@@ -53,13 +53,13 @@ namespace Program.Tests.Content.Jobs77to85
 			game.cam = cam;
 			game.airPlane = plane;
 			game.obstacleCreator = creator;
-			game.guide = Scene.Hidden("Guide");
+			game.guide = Scene.Obj("Guide", false);
 			game.touchSound = new GameObject("TouchSound");
 			game.successActionItem = new GameObject("Success");
 			game.failActionItem = Scene.Reactor("Fail");
 			game.endActionItem = Scene.Reactor("End");
-			game.eff_success = Scene.Hidden("SuccessEff");
-			game.eff_fail = Scene.Hidden("FailEff");
+			game.eff_success = Scene.Obj("SuccessEff", false);
+			game.eff_fail = Scene.Obj("FailEff", false);
 			game.waitDelayTime = 100f;
 			game.waitMapTime = 0.5f;
 			EngineLoop.RunFrames(1);

@@ -14,16 +14,16 @@ namespace Program.Tests.Content.Jobs77to85
 		{
 			Camera cam = Scene.Cam(Vector3.zero);
 			e211_W4_DialogManager dialogs = new GameObject("DialogManager").AddComponent<e211_W4_DialogManager>();
-			dialogs.CS_Fail = new[] { Scene.Hidden("CS_Fail") };
+			dialogs.CS_Fail = new[] { Scene.Obj("CS_Fail", false) };
 			e211_W4_BubbleManager bubbles = new GameObject("BubbleManager").AddComponent<e211_W4_BubbleManager>();
 			e211_W4_Cannon cannon = new GameObject("Cannon").AddComponent<e211_W4_Cannon>();
 			cannon.LoadedPoint = Scene.Point("Loaded", new Vector3(0, -3, 10)).gameObject;
 			cannon.BallMoveTime = 0.5f;
 			bubbles.BubbleObjs = new GameObject[2];
-			bubbles.CS_GuideBubbleNames = Scene.Hiddens("CS_GuideName", 2);
-			bubbles.CS_Alphabets = Scene.Hiddens("CS_Alphabet", 2);
-			bubbles.CS_Clear = Scene.Hidden("CS_Clear");
-			bubbles.TouchHandObjs = Scene.Hiddens("TouchHand", 2);
+			bubbles.CS_GuideBubbleNames = Scene.Objs("CS_GuideName", 2);
+			bubbles.CS_Alphabets = Scene.Objs("CS_Alphabet", 2);
+			bubbles.CS_Clear = Scene.Obj("CS_Clear", false);
+			bubbles.TouchHandObjs = Scene.Objs("TouchHand", 2);
 			cannon.BallObjs = new GameObject[2];
 			cannon.TargetObjs = bubbles.BubbleObjs;
 			e211_W4_Alphabet[] letters = new e211_W4_Alphabet[2];
@@ -33,21 +33,21 @@ namespace Program.Tests.Content.Jobs77to85
 				bubble.GetComponent<BoxCollider>().isTrigger = true;
 				e211_W4_Bubble b = bubble.AddComponent<e211_W4_Bubble>();
 				b.BubbleObj = new GameObject("BubbleSkin" + i);
-				b.FreeCharObj = Scene.Hidden("FreeChar" + i);
-				b.CS_Success = Scene.Hidden("CS_Success" + i);
+				b.FreeCharObj = Scene.Obj("FreeChar" + i, false);
+				b.CS_Success = Scene.Obj("CS_Success" + i, false);
 				b.DialogManager = dialogs.gameObject;
 				b.strColliderObjName = Letters[i];
 				bubbles.BubbleObjs[i] = bubble;
 				GameObject ball = Scene.Box("Shot_" + Letters[i], Vector3.zero);
 				ball.tag = "CollisionBox";
 				ball.AddComponent<Rigidbody>().isKinematic = true;
-				ball.AddComponent<e211_W4_Ball>().Eff_Fail = Scene.Hidden("FailBurst");
+				ball.AddComponent<e211_W4_Ball>().Eff_Fail = Scene.Obj("FailBurst", false);
 				ball.SetActive(false);
 				cannon.BallObjs[i] = ball;
 				GameObject letter = Scene.Box("Letter_" + Letters[i], new Vector3(i * 4 - 2, -3, 10));
 				letter.tag = "TouchAble";
 				letters[i] = letter.AddComponent<e211_W4_Alphabet>();
-				letters[i].CS_Select = Scene.Hidden("CS_Select" + i);
+				letters[i].CS_Select = Scene.Obj("CS_Select" + i, false);
 			}
 			e211_W4_GameManager game = new GameObject("GameManager").AddComponent<e211_W4_GameManager>();
 			game.TouchCamera = cam;
@@ -62,7 +62,7 @@ namespace Program.Tests.Content.Jobs77to85
 				bubbles.NextStep();
 				int asked = bubbles.CurrentIndex;
 				Assert.True(bubbles.CS_GuideBubbleNames[asked].activeSelf);
-				Scene.Tap(cam, letters[1 - asked].gameObject);	// the wrong letter
+				Scene.Tap(cam, letters[1 - asked].gameObject, 3);	// the wrong letter
 				Assert.True(letters[1 - asked].CS_Select.activeSelf);
 				Shoot(cannon, 1 - asked, asked);	// what the select cutscene does
 				Assert.True(dialogs.CS_Fail[0].activeSelf);
@@ -70,7 +70,7 @@ namespace Program.Tests.Content.Jobs77to85
 				Assert.True(bubbles.BubbleObjs[asked].GetComponent<e211_W4_Bubble>().BubbleObj.activeSelf);
 				dialogs.CS_Fail[0].SetActive(false);
 
-				Scene.Tap(cam, letters[asked].gameObject);
+				Scene.Tap(cam, letters[asked].gameObject, 3);
 				Shoot(cannon, asked, asked);
 				e211_W4_Bubble bubble = bubbles.BubbleObjs[asked].GetComponent<e211_W4_Bubble>();
 				Assert.False(dialogs.CS_Fail[0].activeSelf);

@@ -38,16 +38,16 @@ namespace Program.Tests.Content.Jobs77to85
 				game.Obj_Boxs[i].originScale = Vector3.one;
 				game.Pos_BoxOrigin[i] = Scene.Point("BoxSpot" + i, new Vector3(i * 3 - 6, 0, 4));
 			}
-			game.Large_BoxedChar = Scene.Hiddens("LargeInBox", 5);
-			game.Small_BoxedChar = Scene.Hiddens("SmallInBox", 5);
+			game.Large_BoxedChar = Scene.Objs("LargeInBox", 5);
+			game.Small_BoxedChar = Scene.Objs("SmallInBox", 5);
 			game.Eff_GuideHand = new GameObject("GuideHand");
 			game.Snd_Success = game.Snd_Fail = game.Snd_Select = game.Snd_Draging = game.Snd_DragEnd = game.Snd_Packing = Scene.Sound("Sound");
-			game.Dialog_Click = Scene.Hiddens("Dialog_Click", 5);
-			game.Dialog_EventEnd = Scene.Hiddens("Dialog_Packed", 5);
-			game.Dialog_Success = Scene.Hiddens("Dialog_Success", 3);
-			game.Dialog_Fail = Scene.Hiddens("Dialog_Fail", 3);
-			game.Dialog_Wait = Scene.Hiddens("Dialog_Wait", 3);
-			game.Dialog_End = Scene.Hidden("Dialog_End");
+			game.Dialog_Click = Scene.Objs("Dialog_Click", 5);
+			game.Dialog_EventEnd = Scene.Objs("Dialog_Packed", 5);
+			game.Dialog_Success = Scene.Objs("Dialog_Success", 3);
+			game.Dialog_Fail = Scene.Objs("Dialog_Fail", 3);
+			game.Dialog_Wait = Scene.Objs("Dialog_Wait", 3);
+			game.Dialog_End = Scene.Obj("Dialog_End", false);
 			game.waitTime = 100f;
 			game.zAxis = true;
 			EngineLoop.RunFrames(1);

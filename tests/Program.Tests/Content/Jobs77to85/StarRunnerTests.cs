@@ -27,7 +27,7 @@ namespace Program.Tests.Content.Jobs77to85
 			star.AddComponent<e211_W3_StarObj>();
 			star.SetActive(false);
 			starBox.CreateObjs = new[] { star };
-			starBox.Eff_Crashs = new[] { Scene.Hidden("Sparkle") };
+			starBox.Eff_Crashs = new[] { Scene.Obj("Sparkle", false) };
 			starBox.BusBlockObjs = new GameObject[0];
 			starBox.vDirection = Vector3.left;
 			starBox.Speed = 4f;
@@ -37,7 +37,7 @@ namespace Program.Tests.Content.Jobs77to85
 			e211_W3_GameManager game = new GameObject("GameManager").AddComponent<e211_W3_GameManager>();
 			game.PlayerObj = player;
 			game.StarControllBox = stars;
-			game.TouchHand = Scene.Hidden("TouchHand");
+			game.TouchHand = Scene.Obj("TouchHand", false);
 			game.TouchCamera = cam;
 			game.MoveSpeed = 5f;
 			EngineLoop.RunFrames(1);

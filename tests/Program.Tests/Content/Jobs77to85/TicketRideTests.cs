@@ -35,19 +35,19 @@ namespace Program.Tests.Content.Jobs77to85
 				game.Pos_Ticket[i] = Scene.Point("TicketSlot" + i, new Vector3(i * 2 - 4, -2, 10));
 				game.RidingPoisition[i] = Scene.Point("Saddle" + i, new Vector3(i, 1, 30), spinner.transform);
 			}
-			game.Dialog_QA = Scene.Hiddens("Dialog_QA", 5);
-			game.Dialog_Currect = Scene.Hiddens("Dialog_Right", 5);
-			game.Eff_Appear = Scene.Hiddens("Eff_Appear", 5);
-			game.Obj_CharIco = Scene.Hiddens("CharIcon", 5);
-			game.Obj_UnderLine = Scene.Hiddens("UnderLine", 5);
-			game.Obj_LEDOn = Scene.Hiddens("LED", 5);
-			game.Dialog_Fail = Scene.Hiddens("Dialog_Fail", 1);
-			game.Dialog_Wait = Scene.Hiddens("Dialog_Wait", 1);
-			game.Dialog_ending = Scene.Hiddens("Dialog_Ending", 1);
-			game.Dialog_GameStart = Scene.Hidden("Dialog_GameStart");
-			game.Dialog_Chickin = Scene.Hidden("Dialog_Chickin");
-			game.GuideHand = Scene.Hidden("GuideHand");
-			game.Eff_Currect = Scene.Hidden("Eff_Right");
+			game.Dialog_QA = Scene.Objs("Dialog_QA", 5);
+			game.Dialog_Currect = Scene.Objs("Dialog_Right", 5);
+			game.Eff_Appear = Scene.Objs("Eff_Appear", 5);
+			game.Obj_CharIco = Scene.Objs("CharIcon", 5);
+			game.Obj_UnderLine = Scene.Objs("UnderLine", 5);
+			game.Obj_LEDOn = Scene.Objs("LED", 5);
+			game.Dialog_Fail = Scene.Objs("Dialog_Fail", 1);
+			game.Dialog_Wait = Scene.Objs("Dialog_Wait", 1);
+			game.Dialog_ending = Scene.Objs("Dialog_Ending", 1);
+			game.Dialog_GameStart = Scene.Obj("Dialog_GameStart", false);
+			game.Dialog_Chickin = Scene.Obj("Dialog_Chickin", false);
+			game.GuideHand = Scene.Obj("GuideHand", false);
+			game.Eff_Currect = Scene.Obj("Eff_Right", false);
 			game.Obj_UIPanal = new GameObject("TicketPanel");
 			game.ActionCam = new GameObject("ActionCam");
 			game.ActionPritevio = new GameObject("Pritevio");
@@ -83,7 +83,7 @@ namespace Program.Tests.Content.Jobs77to85
 				game.SendMessage("StartTicketSelect");
 				Assert.True(game.GuideHand.activeSelf);
 
-				Scene.Tap(cam, game.Obj_Tickets[4]);	// Z is never right
+				Scene.Tap(cam, game.Obj_Tickets[4], 3);	// Z is never right
 				EngineLoop.Run(2f);
 				Assert.True(game.Dialog_Fail[0].activeSelf);
 				game.Dialog_Fail[0].SetActive(false);
@@ -95,7 +95,7 @@ namespace Program.Tests.Content.Jobs77to85
 					game.Dialog_QA[asked].SetActive(false);
 					game.SendMessage("StartTicketSelect");
 				}
-				Scene.Tap(cam, game.Obj_Tickets[asked]);
+				Scene.Tap(cam, game.Obj_Tickets[asked], 3);
 				Assert.True(game.Dialog_Currect[asked].activeSelf);
 				EngineLoop.Run(2.5f);
 				Assert.True(game.Obj_LEDOn[asked].activeSelf);

@@ -1,4 +1,4 @@
-namespace Program.Tests.Content.Jobs23to44
+namespace Program.Tests.Content
 {
 	/// <summary>An engine test that also starts from the app's first episode state (World statics kept across scenes).</summary>
 	public abstract class ContentTest : EngineTest
