@@ -15,12 +15,17 @@ static class Host
 	// The objects of each scene, as host commands: the classes the scene and the PritevioPlatform prefab hold, and for
 	// a scene loaded by name the root objects its code looks up (views placed with "res:"). Every scene also has its
 	// camera. All roots are active before the first Awake, as when Unity loads a scene; they wake in this order.
+	// An episode scene (episode_*, review_*) gets only its camera: its game is the content's (put together with new/set).
+	// The platform parts an episode uses are called before it loads, so they stay with the platform: the AppMgr object
+	// (Resources/Mgr_Episode, made by PritevioPlatform, found by tag), the option menu (ContentResourceController.iMenuObj)
+	// and EpisodeSceneChangeObserver.
 	static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
 	{
 		["OBBEVO_SplashScene"] = @"
 new PritevioPlatform PritevioPlatform,ProgressIndicatorController
 new PritevioPlatform/AppManager AppManager,LocalSessionController,ActionLogController,EncryptionSolveController,PlatformDateTime,ObbevoPreference
-new PritevioPlatform/ContentResourceController ContentResourceController,MyDownLoadContent,CutSceneManager
+new PritevioPlatform/ContentResourceController ContentResourceController,MyDownLoadContent,CutSceneManager,EpisodeSceneChangeObserver
+set PritevioPlatform/ContentResourceController ContentResourceController.pritevioAppManger null
 new PritevioPlatform/ApiRequestController ApiRequestController
 new PritevioPlatform/AccountManager AccountManager,AccountController,PointManager
 new PritevioPlatform/AccountManager/ProfileManager ProfileManager,ProfileController,PlayHistoryManager,PlayHistoryOffline,RecommendPlayEpisode
@@ -59,6 +64,9 @@ new PritevioPlatform/PermissionManager PermissionManager,PermissionController
 new PritevioPlatform/UIRoot UIRoot,PopupAnimationController
 new PritevioPlatform/UIRoot/UICamera Camera,UICamera,PlatformUiCamera,TouchEffect
 set PritevioPlatform/UIRoot/UICamera PlatformUiCamera.typeGlobalValue true
+new PritevioPlatform/UIRoot/EpisodeOption res:Scenes/OBBEVO_SplashScene/EpisodeOption
+active PritevioPlatform/UIRoot/EpisodeOption false
+set PritevioPlatform/ContentResourceController ContentResourceController.iMenuObj @PritevioPlatform/UIRoot/EpisodeOption
 new OBBEVOSplashScene OBBEVOSplashSceneMain,PatchBundleResourceLoader
 ",
 		["Obbevo_Main_Scene"] = @"
@@ -84,9 +92,10 @@ new UIRoot/PopupUI res:Scenes/Obbevo_Main_Scene/PopupUI
 	+ Cells("UIRoot/MainController/LevelViewController/EpisodeViewController/Episode{1}", 1, 4, "EpisodeCell") + @"
 set EpisodeViewController EpisodeViewController.episodeViewArray @Episode0;@Episode1;@Episode2;@Episode3
 new PlatformMainSceneController MainSceneStart
+new AppExitBackButton AppExitBackButton
 ",
 		["OBBEVO_DownLoadScene"] = @"
-new DownLoadScene DownLoadScene
+new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 ",
 	};
 
@@ -121,6 +130,7 @@ new DownLoadScene DownLoadScene
 	static readonly List<GameObject> made = new List<GameObject>(); // objects the host made (found even when inactive)
 	static readonly List<GameObject> pending = new List<GameObject>(); // made, inactive until the next played command
 	static readonly List<GameObject> instances = new List<GameObject>(); // prefab instances placed (their fields are the view's)
+	static readonly HashSet<(object, FieldInfo)> unset = new HashSet<(object, FieldInfo)>(); // set to null: left unset, not filled
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 	static int Main(string[] args)
@@ -356,7 +366,7 @@ new DownLoadScene DownLoadScene
 	}
 
 	/// <summary>Sets a member of a component ("Comp.field"), or one further in by field names and list indexes
-	/// ("UIButton.onClick.0.target").</summary>
+	/// ("UIButton.onClick.0.target"). A field set to null stays unset (not filled), for code that finds it itself.</summary>
 	static void Set(GameObject go, string member, string value)
 	{
 		string[] path = member.Split('.');
@@ -377,6 +387,8 @@ new DownLoadScene DownLoadScene
 			if (f != null)
 			{
 				f.SetValue(target, Value(value, f.FieldType));
+				if (value == "null")
+					unset.Add((target, f));
 				return;
 			}
 			PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
@@ -452,7 +464,7 @@ new DownLoadScene DownLoadScene
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
 			for (Type t = mb.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.GetValue(mb) == null && Serialized(f))
+					if (f.GetValue(mb) == null && Serialized(f) && !unset.Contains((mb, f)))
 						f.SetValue(mb, Blank(go, f, depth));
 		foreach (Transform c in children)
 			Fill(c.gameObject, depth);

@@ -39,6 +39,7 @@ public class ShopEventController {
 		}
 
 		List<EventData> eventDataList = PritevioPlatform.GetTableData().GetEventListDataController().GetEventDataList();
+		originBannerList.Clear();
 		
 		// 진행중인 이벤트 리스트.
 		for(int i=0; i<eventDataList.Count; i++) {

@@ -92,7 +92,8 @@ namespace Server
 			else if (data.TryGetBundle(name, out content))
 				type = "application/octet-stream";
 			else if (data.TryGetCdnFile(name, out content))
-				type = name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? "text/xml; charset=utf-8" : "application/octet-stream";
+				type = name.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? "text/xml; charset=utf-8"
+					: name.EndsWith(".png", StringComparison.OrdinalIgnoreCase) ? "image/png" : "application/octet-stream";
 			else
 			{
 				Console.WriteLine(ctx.Request.HttpMethod + " " + path + " -> 404");

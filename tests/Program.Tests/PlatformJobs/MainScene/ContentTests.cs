@@ -90,6 +90,8 @@ namespace Program.Tests.PlatformJobs.MainScene
 				content.EpisodeDownLoad("e1s1", "e101_w1");
 				Platform.RunUntil(() => PlayerPrefs.GetInt("DownloadAssetBundlee1s1") == 1 && PlayerPrefs.HasKey("DownloadStepIdList"));
 				Assert.Equal(1, PlayerPrefs.GetInt("userlog.episode_download"));
+				Platform.RunUntil(() => Application.loadedLevelName == "episode_e101_w1");
+				Assert.Equal("episode_e101_w1", Application.loadedLevelName); // the download goes on to the episode
 
 				Stage.Land();
 				main = (MainController)Object.FindObjectOfType(typeof(MainController));
