@@ -3,7 +3,8 @@
  * given speed in units per second. JumpTo flies it to a point on an arc of jumpHeight, taking
  * distance / speed seconds (at least minJumpTime); a walk that was under way goes on from where
  * the jump lands. Rotate sets the facing. LoopAction switches the Animator's looping action on
- * or off. The Animator, when there is one, gets Speed while walking and Jump during a jump.
+ * or off; the IdleLoopAction and PlayLoopAction messages switch it off or on and keep its type.
+ * The Animator, when there is one, gets Speed while walking and Jump during a jump.
  */
 using UnityEngine;
 using System.Collections;
@@ -118,5 +119,17 @@ public class ActorBase : MonoBehaviour
 
 		animator.SetFloat("LoopActionType", type);
 		animator.SetBool("LoopAction", bLoop);
+	}
+
+	public virtual void IdleLoopAction()
+	{
+		if(animator != null)
+			animator.SetBool("LoopAction", false);
+	}
+
+	public virtual void PlayLoopAction()
+	{
+		if(animator != null)
+			animator.SetBool("LoopAction", true);
 	}
 }
