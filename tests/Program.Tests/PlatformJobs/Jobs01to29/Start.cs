@@ -10,7 +10,9 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 	/// when asked, the splash root (OBBEVOSplashSceneMain + PatchBundleResourceLoader).</summary>
 	static class Start
 	{
-		public static GameObject Platform(bool splash = false)
+		/// <param name="children">Adds more of the splash tree under the platform object before it wakes, so that
+		/// PritevioPlatform.Awake finds them as it finds the rest.</param>
+		public static GameObject Platform(bool splash = false, Action<GameObject> children = null)
 		{
 			SystemGlobal.offlineMode = false;
 			PlayerPrefs.SetString("RalnerelServiceLanguage", "en");
@@ -36,6 +38,8 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			Child(root, "PermissionManager", typeof(PermissionManager), typeof(PermissionController));
 			GameObject uiCamera = Child(Child(root, "UIRoot", typeof(UIRoot)), "UICamera", typeof(Camera), typeof(UICamera), typeof(PlatformUiCamera));
 			uiCamera.GetComponent<PlatformUiCamera>().typeGlobalValue = true;
+			if (children != null)
+				children(root);
 
 			root.AddComponent<PritevioPlatform>();
 			root.SetActive(true);

@@ -84,7 +84,6 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 		public void Job16_EasyLoginListsItsIdsAndDeletingOneForgetsThatRecentAccount()
 		{
 			Stage.Platform();
-			Stage.RalnerelPopups();
 			EncryptedPlayerPrefs.SetString("RalnerelRecentlyUsedAccountId", "ID2@gmail.com");
 			PopupEasyLogin easy = (PopupEasyLogin)PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPopupController().Get("Popup_EasyLogin");
 			easy.ShowView();

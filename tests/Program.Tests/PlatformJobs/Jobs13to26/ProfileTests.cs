@@ -35,8 +35,6 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 		{
 			Stage.Platform();
 			Stage.MainScene();
-			QuestsController quests = Stage.Manager<QuestsController>("questsController");
-			quests.questModel = quests.gameObject.AddComponent<QuestModel>();
 			Stage.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Profile_Select", "Popup0_Profile_Child_Create", "Popup0_Profile_Child_Modify");
 			Stage.Bundle(TypePopupBundleSetup.Popup, "Popup", "Toast_Input_ProfileBirthSelectScroll", "Toast_InputBox_Gender");
 			Stage.Bundle(TypePopupBundleSetup.Toast, "Toast", "Popup0 ToastMessagePopup");

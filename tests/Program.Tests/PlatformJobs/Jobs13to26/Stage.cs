@@ -8,20 +8,41 @@ using Object = UnityEngine.Object;
 namespace Program.Tests.PlatformJobs.Jobs13to26
 {
 	/// <summary>The splash-scene platform of Jobs01to29.Start, plus what the sign-up, profile and shop jobs look up: the
+	/// Ralnerel popup manager, the quests controller and the promotion-notice check among the platform's managers, the
 	/// quick popups' member-join and password-reissue views, the old PopupManager's bundles of Prefabs/PageModal,
-	/// Prefabs/Popup and Prefabs/Toast views, the Ralnerel popup manager and the built-in tables.</summary>
+	/// Prefabs/Popup and Prefabs/Toast views and the built-in tables.</summary>
 	static class Stage
 	{
 		public static GameObject Platform()
 		{
 			PageModalController.Clear();
-			GameObject root = Start.Platform();
+			GameObject root = Start.Platform(false, Managers);
 			root.AddComponent<ProgressIndicatorController>();
-			Object.FindObjectOfType<UIRoot>().gameObject.AddComponent<PopupAnimationController>();
 			QuickPopupManager quick = PritevioPlatform.GetQuickPopupManager();
 			quick.MemberJoin = View(quick.gameObject, "Prefabs/QuickPopup/MemberJoin");
 			quick.reissuePassword = View(quick.gameObject, "Prefabs/QuickPopup/ReissuePassword");
 			return root;
+		}
+
+		/// <summary>The managers the Host's splash tree also holds, placed before the platform wakes so that its Awake (and
+		/// QuestsController's, for its model) finds them: the newer popup manager with its controllers on blank children
+		/// named as its serialized fields (as the scene fills them), the quests controller with its model, the
+		/// promotion-notice check, and the popup animation on the UI root.</summary>
+		static void Managers(GameObject root)
+		{
+			RalnerelPopupManager popups = Child(root, "RalnerelPopupManager").AddComponent<RalnerelPopupManager>();
+			foreach (FieldInfo f in typeof(RalnerelPopupManager).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+				if (f.IsDefined(typeof(SerializeField), false))
+				{
+					Behaviour controller = (Behaviour)Child(popups.gameObject, f.Name).AddComponent(f.FieldType);
+					controller.enabled = false;
+					f.SetValue(popups, controller);
+				}
+			GameObject quests = Child(root, "QuestsController");
+			quests.AddComponent<QuestsController>();
+			quests.AddComponent<QuestModel>();
+			Child(root, "CheckOpenPromotionNotice").AddComponent<CheckOpenPromotionNotice>();
+			root.transform.Find("UIRoot").gameObject.AddComponent<PopupAnimationController>();
 		}
 
 		static GameObject View(GameObject parent, string path)
@@ -53,22 +74,6 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			EngineLoop.RunFrames(1);
 		}
 
-		/// <summary>The newer popup manager with its popup and toast controllers, as PritevioPlatform.Awake finds it among its children.</summary>
-		public static void RalnerelPopups()
-		{
-			RalnerelPopupManager popups = Manager<RalnerelPopupManager>("ralnerelPopupManager");
-			Set(popups, "ralnerelPopupController", Child(popups.gameObject, "Popup").AddComponent<RalnerelPopupController>());
-			Set(popups, "ralnerelToastController", Child(popups.gameObject, "Toast").AddComponent<RalnerelToastController>());
-		}
-
-		/// <summary>A manager child of the platform object, known to PritevioPlatform's getter as Awake would have found it.</summary>
-		public static T Manager<T>(string staticField) where T : Component
-		{
-			T manager = Child(GameObject.Find("PritevioPlatform"), typeof(T).Name).AddComponent<T>();
-			typeof(PritevioPlatform).GetField(staticField, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, manager);
-			return manager;
-		}
-
 		static GameObject Child(GameObject parent, string name)
 		{
 			GameObject go = new GameObject(name);
@@ -76,18 +81,12 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			return go;
 		}
 
-		static void Set(object target, string field, object value)
-		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-		}
-
-		/// <summary>Loads the main scene with what the page modals look up: the platform's promotion-notice check, and the
-		/// scene's linker and promotion controller with its two views.</summary>
+		/// <summary>Loads the main scene with what the page modals look up: the scene's linker and promotion controller with
+		/// its two views.</summary>
 		public static void MainScene()
 		{
 			Application.LoadLevel("Obbevo_Main_Scene");
 			EngineLoop.RunFrames(1);
-			Manager<CheckOpenPromotionNotice>("checkOpenPromotionNotice");
 			new GameObject("Linker").AddComponent<Linker>();
 			GameObject go = new GameObject("PromotionController");
 			go.SetActive(false);
