@@ -22,7 +22,7 @@ static class Host
 	static readonly Dictionary<string, string> Scenes = new Dictionary<string, string>
 	{
 		["OBBEVO_SplashScene"] = @"
-new PritevioPlatform PritevioPlatform,ProgressIndicatorController
+new PritevioPlatform PritevioPlatform,ProgressIndicatorController,TapjoyLog
 new PritevioPlatform/AppManager AppManager,LocalSessionController,ActionLogController,EncryptionSolveController,PlatformDateTime,ObbevoPreference
 new PritevioPlatform/ContentResourceController ContentResourceController,MyDownLoadContent,CutSceneManager,EpisodeSceneChangeObserver
 set PritevioPlatform/ContentResourceController ContentResourceController.pritevioAppManger null
@@ -130,7 +130,10 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	static readonly List<GameObject> made = new List<GameObject>(); // objects the host made (found even when inactive)
 	static readonly List<GameObject> pending = new List<GameObject>(); // made, inactive until the next played command
 	static readonly List<GameObject> instances = new List<GameObject>(); // prefab instances placed (their fields are the view's)
+	static readonly HashSet<GameObject> bare = new HashSet<GameObject>(); // made by commands: unset references stay null
+	static Dictionary<string, GameObject> building; // the objects of the scene being built, by path
 	static readonly HashSet<(object, FieldInfo)> unset = new HashSet<(object, FieldInfo)>(); // set to null: left unset, not filled
+	static GameObject pressed; // the NGUI object held by down
 	static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
 	static int Main(string[] args)
@@ -155,8 +158,10 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	{
 		string text;
 		Scenes.TryGetValue(name, out text);
+		building = new Dictionary<string, GameObject>();
 		foreach (string line in (SceneCamera + text).Split('\n'))
 			Command(line, false);
+		building = null;
 		Activate();
 	}
 
@@ -179,6 +184,10 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 				case "screen": Screen(a.Count > 1 ? Find(a[1]) : null); break;
 				case "click": Click(Find(a[1])); break;
 				case "tap": Input.Tap(new Vector2(float.Parse(a[1], Inv), float.Parse(a[2], Inv))); break;
+				case "down": Down(a); break;
+				case "move": Move(Point(a, 1), a.Count > (Named(a, 1) ? 2 : 3) ? float.Parse(a[a.Count - 1], Inv) : StepSeconds); break;
+				case "up": Up(); break;
+				case "tilt": Input.SetAcceleration((Vector3)Value(a[1], typeof(Vector3))); break;
 				case "type": TypeText(Find(a[1]), string.Join(" ", a.GetRange(2, a.Count - 2))); break;
 				case "key":
 					KeyCode k = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
@@ -191,16 +200,17 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 				case "new": New(a[1], a.Count > 2 ? a[2] : ""); break;
 				case "set": Set(Find(a[1]), a[2], a[3]); break;
 				case "active": SetActive(Find(a[1]), bool.Parse(a[2])); break;
+				case "png": Png(Find(a[1]), a[2]); break;
 				case "prefs": Prefs(); break;
 				case "quit": return false;
-				default: System.Console.WriteLine("commands: screen [object] | click <object> | tap <x> <y> | type <object> <text> | key <KeyCode> | wait <seconds> | send <object> <method> [arg] | load <scene> | new <path> [<Component>,...] | set <object> <Component>.<field> <value> | active <object> <bool> | prefs | quit"); return true;
+				default: System.Console.WriteLine("commands: screen [object] | click <object> | tap <x> <y> | down <x> <y>|<object> | move <x> <y>|<object> [seconds] | up | tilt <x,y,z> | type <object> <text> | key <KeyCode> | wait <seconds> | send <object> <method> [arg] | load <scene> | new <path> [<Component>,...] | set <object> <Component>.<field> <value> | active <object> <bool> | png <object> <file> | prefs | quit"); return true;
 			}
 		}
 		catch (Exception e)
 		{
 			System.Console.WriteLine("! " + line.Trim() + ": " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
 		}
-		if (!editor && cmd != "wait")
+		if (!editor && cmd != "wait" && cmd != "move")
 			EngineLoop.Run(StepSeconds);
 		return !EngineLoop.QuitRequested;
 	}
@@ -256,6 +266,9 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	/// ones first.</summary>
 	static GameObject Find(string spec)
 	{
+		GameObject built;
+		if (building != null && building.TryGetValue(spec, out built))
+			return built;
 		List<KeyValuePair<GameObject, string>> all = new List<KeyValuePair<GameObject, string>>();
 		foreach (GameObject root in Roots())
 			Walk(root.transform, root.name, all);
@@ -296,6 +309,9 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 			UILabel label = c as UILabel;
 			if (label != null && label.enabled)
 				text += " \"" + label.text + "\"";
+			string state = c.EngineState();
+			if (state != null)
+				text += " (" + state + ")";
 			UITexture texture = c as UITexture;
 			if (texture != null && texture.enabled && texture.mainTexture != null)
 				text += " <" + texture.mainTexture.name + ">";
@@ -329,6 +345,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 				pending.Add(go);
 			}
 			go.name = path.Substring(slash + 1);
+			Made(path, go);
 			instances.Add(go);
 			made.Add(go);
 			return;
@@ -341,10 +358,19 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		}
 		if (parent != null)
 			go.transform.SetParent(parent.transform, false);
+		Made(path, go);
 		made.Add(go);
 		foreach (string c in components.Split(',', StringSplitOptions.RemoveEmptyEntries))
 			if (go.AddComponent(c) == null)
 				System.Console.WriteLine("! no component " + c);
+	}
+
+	static void Made(string path, GameObject go)
+	{
+		if (building != null)
+			building[path] = go;
+		else
+			bare.Add(go);
 	}
 
 	static void SetActive(GameObject go, bool value)
@@ -375,8 +401,17 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 			throw new ArgumentException(go.name + " has no " + path[0]);
 		for (int i = 1; i < path.Length - 1; i++)
 		{
-			int index;
-			target = target is IList && int.TryParse(path[i], out index) ? ((IList)target)[index] : Member(target, path[i]);
+			int index, next;
+			if (target is IList && int.TryParse(path[i], out index))
+			{
+				IList list = (IList)target;
+				Type element = list.GetType().IsArray ? list.GetType().GetElementType() : list.GetType().GetGenericArguments()[0];
+				if (list[index] == null && Creatable(element))
+					list[index] = Activator.CreateInstance(element);
+				target = list[index];
+			}
+			else
+				target = Member(target, path[i], int.TryParse(path[i + 1], out next) ? next + 1 : 0);
 			if (target == null)
 				throw new ArgumentException(member + ": " + path[i] + " is null");
 		}
@@ -401,13 +436,30 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		throw new ArgumentException(target.GetType().Name + " has no field " + name);
 	}
 
-	static object Member(object target, string name)
+	/// <summary>A member's value on the way to a field. As the editor does, a missing serializable class, list or array
+	/// is made, and a list or array grows to hold count items.</summary>
+	static object Member(object target, string name, int count)
 	{
 		for (Type t = target.GetType(); t != null; t = t.BaseType)
 		{
 			FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
 			if (f != null)
-				return f.GetValue(target);
+			{
+				object v = f.GetValue(target);
+				Type type = f.FieldType;
+				if (v == null && (Creatable(type) || type.IsArray || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)))
+					v = type.IsArray ? Array.CreateInstance(type.GetElementType(), 0) : Activator.CreateInstance(type);
+				if (v is Array && ((Array)v).Length < count)
+				{
+					Array grown = Array.CreateInstance(type.GetElementType(), count);
+					Array.Copy((Array)v, grown, ((Array)v).Length);
+					v = grown;
+				}
+				while (v is IList && !(v is Array) && ((IList)v).Count < count)
+					((IList)v).Add(null);
+				f.SetValue(target, v);
+				return v;
+			}
 			PropertyInfo p = t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
 			if (p != null && p.CanRead)
 				return p.GetValue(target);
@@ -458,6 +510,8 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	{
 		if (go == null || instances.Contains(go))
 			return;
+		if (bare.Remove(go))
+			depth = BlankDepth;
 		List<Transform> children = new List<Transform>();
 		for (int i = 0; i < go.transform.childCount; i++)
 			children.Add(go.transform.GetChild(i));
@@ -468,6 +522,12 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 						f.SetValue(mb, Blank(go, f, depth));
 		foreach (Transform c in children)
 			Fill(c.gameObject, depth);
+	}
+
+	/// <summary>A plain serializable class, whose items the editor makes.</summary>
+	static bool Creatable(Type t)
+	{
+		return t.IsClass && !t.IsAbstract && !typeof(Object).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null;
 	}
 
 	static bool Serialized(FieldInfo f)
@@ -486,8 +546,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 			return Activator.CreateInstance(t);
 		if (!typeof(Object).IsAssignableFrom(t))
-			return t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null
-				? Activator.CreateInstance(t) : null;
+			return Creatable(t) ? Activator.CreateInstance(t) : null;
 		if (depth >= BlankDepth || t.IsAbstract)
 			return null;
 		if (t == typeof(GameObject) || t == typeof(Transform))
@@ -526,15 +585,70 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		{
 			if (!Has(go, "OnClick") && !Has(go, "OnPress"))
 			{
-				Collider col = go.GetComponent<Collider>();
-				Vector3 s = Camera.main.WorldToScreenPoint(col != null ? col.bounds.center : go.transform.position);
-				Input.Tap(new Vector2(s.x, s.y));
+				Input.Tap(ScreenPoint(go));
 				return;
 			}
 		}
 		UICamera.Notify(go, "OnPress", true);
 		UICamera.Notify(go, "OnPress", false);
 		UICamera.Notify(go, "OnClick", null);
+	}
+
+	/// <summary>Where the main camera shows an object (its collider's centre, else its position).</summary>
+	static Vector2 ScreenPoint(GameObject go)
+	{
+		Collider col = go.GetComponent<Collider>();
+		return Camera.main.WorldToScreenPoint(col != null ? col.bounds.center : go.transform.position);
+	}
+
+	/// <summary>True when a[i] names an object rather than an x coordinate.</summary>
+	static bool Named(List<string> a, int i)
+	{
+		float x;
+		return !float.TryParse(a[i], NumberStyles.Float, Inv, out x);
+	}
+
+	/// <summary>A screen point from the words at a[i]: "x y", or an object's screen point.</summary>
+	static Vector2 Point(List<string> a, int i)
+	{
+		return Named(a, i) ? ScreenPoint(Find(a[i])) : new Vector2(float.Parse(a[i], Inv), float.Parse(a[i + 1], Inv));
+	}
+
+	/// <summary>Presses an NGUI object (OnPress) or the pointer at a point, held until up.</summary>
+	static void Down(List<string> a)
+	{
+		pressed = Named(a, 1) ? Find(a[1]) : null;
+		if (pressed != null && (Has(pressed, "OnPress") || Has(pressed, "OnClick")))
+			UICamera.Notify(pressed, "OnPress", true);
+		else
+		{
+			pressed = null;
+			Input.PointerDown(Point(a, 1));
+		}
+	}
+
+	static void Up()
+	{
+		if (pressed == null)
+		{
+			Input.PointerUp();
+			return;
+		}
+		UICamera.Notify(pressed, "OnPress", false);
+		UICamera.Notify(pressed, "OnClick", null);
+		pressed = null;
+	}
+
+	/// <summary>Moves the held pointer to a point in even steps, one a frame, over that much time.</summary>
+	static void Move(Vector2 to, float seconds)
+	{
+		Vector2 from = Input.mousePosition;
+		int frames = Math.Max(1, (int)Math.Round(seconds / EngineLoop.FrameTime));
+		for (int i = 1; i <= frames; i++)
+		{
+			Input.PointerMove(Vector2.Lerp(from, to, (float)i / frames));
+			EngineLoop.Tick();
+		}
 	}
 
 	static bool Has(GameObject go, string method)
@@ -567,6 +681,18 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 				if (m.Name == method && m.GetParameters().Length == 1)
 					type = m.GetParameters()[0].ParameterType;
 		go.SendMessage(method, Value(arg, type), SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>Writes the texture an object shows (its renderer's main texture or its UITexture) to a PNG file.</summary>
+	static void Png(GameObject go, string file)
+	{
+		Renderer r = go.GetComponent<Renderer>();
+		UITexture ui = go.GetComponent<UITexture>();
+		Texture2D tex = (r != null && r.sharedMaterial != null ? r.sharedMaterial.mainTexture : ui != null ? ui.mainTexture : null) as Texture2D;
+		if (tex == null)
+			throw new ArgumentException(go.name + " shows no Texture2D");
+		File.WriteAllBytes(file, tex.EncodeToPNG());
+		System.Console.WriteLine(file + ": " + tex.width + "x" + tex.height);
 	}
 
 	static void Prefs()

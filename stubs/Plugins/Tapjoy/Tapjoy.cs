@@ -1,4 +1,5 @@
-// Stand-in for the Tapjoy analytics SDK (namespace TapjoyUnity): connecting succeeds locally; events are kept and logged, never sent.
+// Stand-in for the Tapjoy analytics SDK (namespace TapjoyUnity): connecting succeeds locally, answered in the next frame as
+// the SDK answers; events are kept and logged, never sent.
 using System.Collections.Generic;
 
 namespace TapjoyUnity
@@ -26,7 +27,15 @@ namespace TapjoyUnity
 
 		public static void SetDebugEnabled(bool enable) { }
 
+		/// <summary>The answer comes in a later frame, from an object of the SDK's own.</summary>
 		public static void Connect(string sdkKey)
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject("TapjoyConnect");
+			UnityEngine.Object.DontDestroyOnLoad(go);
+			go.AddComponent<TapjoyConnectReply>();
+		}
+
+		internal static void Connected()
 		{
 			connected = true;
 			if (OnConnectSuccess != null) OnConnectSuccess();
@@ -66,6 +75,15 @@ namespace TapjoyUnity
 		{
 			TrackedEvents.Add(line);
 			UnityEngine.Debug.Log("Tapjoy (stand-in, not sent): " + line);
+		}
+	}
+
+	class TapjoyConnectReply : UnityEngine.MonoBehaviour
+	{
+		void Start()
+		{
+			Tapjoy.Connected();
+			Destroy(gameObject);
 		}
 	}
 }

@@ -47,6 +47,8 @@ namespace UnityEngine
 		internal virtual void OnEngineDestroy() { }
 		/// <summary>Called once a frame after Update for engine components that override it (enabled, active, in the scene).</summary>
 		internal virtual void OnEngineUpdate() { }
+		/// <summary>Stand-in (the host's screen): what the component plays now (sound, animation), or null.</summary>
+		internal virtual string EngineState() { return null; }
 
 		// ---- forwarding ----
 

@@ -188,6 +188,15 @@ namespace UnityEngine
 			if (s != null) s.time = 0f;
 		}
 
+		internal override string EngineState()
+		{
+			Sync();
+			List<string> shown = new List<string>();
+			foreach (AnimationState s in states)
+				if (s.playing) shown.Add(s.name);
+			return shown.Count > 0 ? "anim " + string.Join(" ", shown) : null;
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			Sync();

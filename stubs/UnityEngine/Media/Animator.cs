@@ -115,6 +115,17 @@ namespace UnityEngine
 			return new AnimatorStateInfo(l.layerName, l.stateName, l.normalizedTime);
 		}
 
+		internal override string EngineState()
+		{
+			Sync();
+			List<string> shown = new List<string>();
+			foreach (int layer in new SortedSet<int>(layers.Keys))
+				if (layers[layer].stateName.Length > 0) shown.Add(layers[layer].layerName + "." + layers[layer].stateName);
+			foreach (KeyValuePair<string, object> p in parameters)
+				shown.Add(p.Key + "=" + p.Value);
+			return shown.Count > 0 ? "anim " + string.Join(" ", shown) : null;
+		}
+
 		T Get<T>(string name)
 		{
 			object v;

@@ -60,6 +60,7 @@ namespace UnityEngine
 		float offset;        // clip position (seconds) at playStart
 		float pausedPosition;
 		float oneShotEnd = float.NegativeInfinity;
+		AudioClip oneShot;
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
@@ -166,6 +167,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
 			if (clip == null) return;
+			oneShot = clip;
 			oneShotEnd = Math.Max(oneShotEnd, Time.time + clip.length);
 		}
 
@@ -175,6 +177,12 @@ namespace UnityEngine
 			paused = false;
 			offset = 0f;
 			oneShotEnd = float.NegativeInfinity;
+		}
+
+		internal override string EngineState()
+		{
+			AudioClip c = Time.time < oneShotEnd ? oneShot : clip;
+			return isPlaying && c != null ? "sound " + c.name : null;
 		}
 
 		public void Pause()
