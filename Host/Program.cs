@@ -154,7 +154,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		return 0;
 	}
 
-	static void BuildScene(string name)
+	internal static void BuildScene(string name)
 	{
 		string text;
 		Scenes.TryGetValue(name, out text);
@@ -166,7 +166,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	}
 
 	/// <summary>Runs one command line; false when the host should stop.</summary>
-	static bool Command(string line, bool echo = true)
+	internal static bool Command(string line, bool echo = true)
 	{
 		List<string> a = Tokens(line);
 		if (a.Count == 0 || a[0].StartsWith("#"))
@@ -505,7 +505,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	/// <summary>What loading a scene gives the fields of host-made objects: a null serialized string, array, list or
 	/// serializable class comes out empty; an unset object reference gets a blank object (a same-named child for a
 	/// GameObject, the component of the field's type found in the object or its children, else a disabled one on a
-	/// blank child).</summary>
+	/// blank child), except on objects made by commands, where it stays null as in Unity.</summary>
 	static void Fill(GameObject go, int depth)
 	{
 		if (go == null || instances.Contains(go))
