@@ -196,6 +196,7 @@ public class OptionMenu : PageModalComponent
 				isPushOn = true;
 		}
 		PDebug.Log("pushAllowValue :"+isPushOn);
+		pushMessageSwitchButton.CallBackSelectButton = SelectPushMessage;
 		pushMessageSwitchButton.ChangeSwitchButton(isPushOn);
 	}
 	
