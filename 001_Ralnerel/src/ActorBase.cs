@@ -4,6 +4,7 @@
  * distance / speed seconds (at least minJumpTime); a walk that was under way goes on from where
  * the jump lands. Rotate sets the facing. LoopAction switches the Animator's looping action on
  * or off; the IdleLoopAction and PlayLoopAction messages switch it off or on and keep its type.
+ * The PlayAction message (a hit) starts the Animator's "PlayAction" state over.
  * The Animator, when there is one, gets Speed while walking and Jump during a jump.
  */
 using UnityEngine;
@@ -131,5 +132,11 @@ public class ActorBase : MonoBehaviour
 	{
 		if(animator != null)
 			animator.SetBool("LoopAction", true);
+	}
+
+	public virtual void PlayAction()
+	{
+		if(animator != null)
+			animator.Play("PlayAction", 0, 0f);
 	}
 }
