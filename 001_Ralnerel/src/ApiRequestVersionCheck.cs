@@ -35,6 +35,8 @@ public class ApiRequestVersionCheck : BaseApiRequest
         
         string forceUpdate = nodeJ["cur_force_update"].Value;
         resultVersionCheck.forceUpdate = forceUpdate;
+        OBBEVOServiceClient.latestVersion = ver;
+        OBBEVOServiceClient.forceUpdate = forceUpdate == "y";
         
         string updateUrl = nodeJ["update_url"].Value;
         resultVersionCheck.updateUrl = updateUrl;
