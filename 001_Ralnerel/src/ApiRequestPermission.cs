@@ -120,7 +120,8 @@ public class ApiRequestPermission : BaseApiRequest
 
             levelPermissionArray.Add(levelPermissionData);
 
-            PritevioPlatform.GetAppManager().GetLocalSessionController().SetPlayerPrefsLastServerDate(nodeJ["local_date"].Value);
+            if (resultData.res != "serverRequestFail")
+                PritevioPlatform.GetAppManager().GetLocalSessionController().SetPlayerPrefsLastServerDate(nodeJ["local_date"].Value);
 		}
         
 		PritevioPlatform.PermissionManager.SetPermissionData(levelPermissionArray);
