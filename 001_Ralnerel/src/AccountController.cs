@@ -64,6 +64,7 @@ public class AccountController : MonoBehaviour
 	}
 
 	// 로그인 성공 시 계정 정보를 저장 (ApiRequestAccountLogin 의 첫번째 콜백)
+	// 다른 계정으로 로그인하면 이전 계정 데이터를 지우고 account_info 흐름으로 새 계정을 불러온다
 	public void AccountLoginResultFunc(ApiResultData aRd)
 	{
 		AccountLoginResultData result = aRd as AccountLoginResultData;
@@ -71,7 +72,13 @@ public class AccountController : MonoBehaviour
 		if (result == null || result.Success() == false)
 			return;
 
-		PritevioPlatform.GetAccountManager().SetAccountLoginPlayerPref(result.email, result.password, result.signupPath, result.accountId, result.accessToken);
+		AccountManager am = PritevioPlatform.GetAccountManager();
+		bool otherAccount = am.IsCheckLoginRecord() && am.GetAccountId() != result.accountId;
+		if (otherAccount)
+			am.LogoutAccountOnlyData();
+		am.SetAccountLoginPlayerPref(result.email, result.password, result.signupPath, result.accountId, result.accessToken);
+		if (otherAccount)
+			PritevioPlatform.GetFlowController().NextFlow(FlowName.account_info);
 
 		if (result.clientTypeToastMessage)
 		{

@@ -112,6 +112,7 @@ public class AccountManager : MonoBehaviour
 		pointManager.ResetPritevioPlatform();
 		PritevioPlatform.BuyManager.InitBuyHistoryData();
 		PritevioPlatform.PermissionManager.SetPermissionData(new List<LevelPermissionData>());
+		SystemGlobal.firstMainLanding = true;
 	}
 
 	// 로그아웃 후 스플래시부터 다시 시작한다

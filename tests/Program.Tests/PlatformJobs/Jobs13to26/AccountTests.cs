@@ -13,7 +13,7 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 	{
 		static string Login(Dictionary<string, string> form)
 		{
-			return "{\"res\":\"0\",\"account_id\":\"acc9\",\"access_token\":\"tok9\",\"email\":\"" + form["email"] + "\",\"signUpPath\":\"" + form["signup_path"] + "\"}";
+			return "{\"res\":\"0\",\"account_id\":\"guest1\",\"access_token\":\"tok9\",\"email\":\"" + form["email"] + "\",\"signUpPath\":\"" + form["signup_path"] + "\"}";
 		}
 
 		// The sign-in services' stand-ins always answer a failed login: both sign-up screens then show the login-fail
@@ -48,7 +48,7 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			using (Server server = new Server((path, form) => path == "/slp.user.account.chk.signup.path" ? "{\"res\":\"0\",\"signup_path\":\"\"}"
 				: path == "/slp.user.account.new.email.pwd" ? "{\"res\":\"0\",\"account_id\":\"guest1\"}"
 				: path == "/slp.user.account.login" ? Login(form)
-				: path == "/slp.user.account.get.info" ? "{\"res\":\"0\",\"account_id\":\"acc9\",\"access_token\":\"tok9\",\"pf_list\":[{\"pf_id\":\"p1\",\"name\":\"guest\",\"birthday\":\"2015-01-01\"}]}"
+				: path == "/slp.user.account.get.info" ? "{\"res\":\"0\",\"account_id\":\"guest1\",\"access_token\":\"tok9\",\"pf_list\":[{\"pf_id\":\"p1\",\"name\":\"guest\",\"birthday\":\"2015-01-01\"}]}"
 				: null))
 			{
 				Stage.Platform();
