@@ -275,6 +275,7 @@ public class PatchBundleResourceLoader : MonoBehaviour
 				if (binder != null) {
 						binder.SetBundleResource (assetBundleDic);
 				}
+				PritevioPlatform.GetLocalizeManager().SetXML();
 				// Callback ...
 				if (onFinish != null) {
 						onFinish ();
@@ -282,8 +283,6 @@ public class PatchBundleResourceLoader : MonoBehaviour
 				if (onProgress != null) {
 						onProgress (100);
 				}
-				
-				PritevioPlatform.GetLocalizeManager().SetXML();
 		}
 
 		/**
