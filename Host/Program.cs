@@ -619,7 +619,10 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	{
 		pressed = Named(a, 1) ? Find(a[1]) : null;
 		if (pressed != null && (Has(pressed, "OnPress") || Has(pressed, "OnClick")))
+		{
+			Input.SetMousePosition(Point(a, 1));
 			UICamera.Notify(pressed, "OnPress", true);
+		}
 		else
 		{
 			pressed = null;
@@ -639,7 +642,8 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		pressed = null;
 	}
 
-	/// <summary>Moves the held pointer to a point in even steps, one a frame, over that much time.</summary>
+	/// <summary>Moves the held pointer to a point in even steps, one a frame, over that much time; a held NGUI object gets
+	/// OnDrag(delta) at each step.</summary>
 	static void Move(Vector2 to, float seconds)
 	{
 		Vector2 from = Input.mousePosition;
@@ -647,6 +651,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		for (int i = 1; i <= frames; i++)
 		{
 			Input.PointerMove(Vector2.Lerp(from, to, (float)i / frames));
+			UICamera.Notify(pressed, "OnDrag", (to - from) / frames);
 			EngineLoop.Tick();
 		}
 	}
