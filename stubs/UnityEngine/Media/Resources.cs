@@ -97,6 +97,7 @@ namespace UnityEngine
 		public static UnityEngine.Object Placeholder(Type wanted, string name)
 		{
 			if (wanted == typeof(Texture) || wanted == typeof(Texture2D)) return Texture2D.Blank(name, 8, 8);
+			if (wanted == typeof(RenderTexture)) return new RenderTexture(8, 8, 0) { name = name };
 			if (wanted == typeof(AudioClip)) return AudioClip.Blank(name);
 			if (wanted == typeof(Font)) return new Font(name);
 			if (wanted == typeof(Material)) return Material.Blank(name);

@@ -73,7 +73,7 @@ namespace Program.Tests.Backend
 			listed = null;
 			permission.RequestPermission(r => listed = r);
 			PlatformFixture.RunUntil(() => listed != null);
-			Assert.Equal(before - 5, PritevioPlatform.GetAccountManager().GetPointManager().GetMyPoint());
+			Assert.Equal(before - 10, PritevioPlatform.GetAccountManager().GetPointManager().GetMyPoint());
 			Assert.True(permission.IsEpisodePermission("e101_w2"));
 			Assert.False(permission.IsEpisodePermission("e101_w3"));
 		}

@@ -189,7 +189,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				{
 					PritevioPlatform.GetTableData().Parsing();
 					Start.RunUntil(() => prepared == 2);
-					Assert.Equal(5, PritevioPlatform.GetTableData().GetProductDataController().GetSingleEpisodePointCost());
+					Assert.Equal(10, PritevioPlatform.GetTableData().GetProductDataController().GetSingleEpisodePointCost());
 				}
 			}
 			finally
