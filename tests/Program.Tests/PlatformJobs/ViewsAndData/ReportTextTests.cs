@@ -5,7 +5,7 @@ namespace Program.Tests.PlatformJobs.ViewsAndData
 {
 	using Platform = Program.Tests.PlatformJobs.Jobs30to58.Platform;
 
-	/// <summary>Jobs 31, 37: the report menu reads its texts from the built-in text bundle, the counts filled in.</summary>
+	/// <summary>Job 37: the report menu reads its texts from the built-in text bundle, the counts filled in.</summary>
 	[Collection("engine")]
 	public class ReportTextTests : EngineTest
 	{
