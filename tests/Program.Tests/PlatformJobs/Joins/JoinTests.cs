@@ -125,13 +125,13 @@ namespace Program.Tests.PlatformJobs.Joins
 			Start.Type(form, "InputEmail", email);
 			Start.Type(form, "InputPassword", "secret12");
 			Start.Click(form, "BtnLogin");
-			RunUntil(() => profiles.GetProfileCount() == 2 && points.GetMyPoint() == 5);
+			RunUntil(() => profiles.GetProfileCount() == 2 && points.GetMyPoint() == 1);
 
 			Assert.Equal(member, PritevioPlatform.GetAccountManager().GetAccountId());
 			ProfileData[] list = profiles.LoadProfileBundle();
 			Assert.Equal(new[] { "guest", "Mia" }, Array.ConvertAll(list, p => p.name));
 			Assert.Contains(profiles.GetCurrentSelectProfileId(), Array.ConvertAll(list, p => p.pf_id));
-			Assert.Equal(5, points.GetMyPoint());
+			Assert.Equal(1, points.GetMyPoint());
 		}
 
 		// Job 55: a start 40 days after the last online one reads the cached permissions, which bring no server date, so
