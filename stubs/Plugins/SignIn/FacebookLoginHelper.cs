@@ -1,4 +1,5 @@
-// Stand-in for the Facebook sign-in plug-in: sign-in services are not rebuilt here, so every login answers failed.
+// Stand-in for the Facebook sign-in plug-in: sign-in services are not rebuilt here. A login answers signed in with the
+// e-mail named in SIGNIN_FACEBOOK_EMAIL and a uid made from it; unset, every login answers failed.
 using System;
 
 public static class FacebookLoginHelper
@@ -6,8 +7,10 @@ public static class FacebookLoginHelper
 	public static void Login(Action<FBLoginResult> onResult)
 	{
 		FBLoginResult result = new FBLoginResult();
-		result.success = false;
-		UnityEngine.Debug.Log("FacebookLoginHelper.Login (stand-in): no sign-in service, login failed");
+		result.email = Environment.GetEnvironmentVariable("SIGNIN_FACEBOOK_EMAIL");
+		result.success = !string.IsNullOrEmpty(result.email);
+		result.uid = result.success ? "facebook-" + result.email : null;
+		UnityEngine.Debug.Log("FacebookLoginHelper.Login (stand-in): " + (result.success ? "signed in as " + result.email : "no sign-in service, login failed"));
 		if (onResult != null) onResult(result);
 	}
 }

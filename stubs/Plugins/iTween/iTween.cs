@@ -409,6 +409,12 @@ public class iTween : MonoBehaviour
 
 	void Update()
 	{
+		if (args == null)
+		{
+			// A copy made by Instantiate has no arguments: it does not tween.
+			Dispose();
+			return;
+		}
 		if (stopped || isPaused)
 		{
 			return;

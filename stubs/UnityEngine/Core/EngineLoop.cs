@@ -64,7 +64,7 @@ namespace UnityEngine
 		// ---- frames ----
 
 		/// <summary>One frame: time, input, fixed steps (FixedUpdate, physics, WaitForFixedUpdate), Start, Update,
-		/// Invoke timers, coroutines, LateUpdate, end of frame, deferred Destroy, pending level load.</summary>
+		/// Invoke timers, coroutines, LateUpdate, OnGUI, end of frame, deferred Destroy, pending level load.</summary>
 		public static void Tick()
 		{
 			float step = Time.captureFramerate > 0 ? 1f / Time.captureFramerate : FrameTime;
@@ -103,6 +103,7 @@ namespace UnityEngine
 			RunInvokes();
 			EngineCoroutines.Resume(EngineCoroutines.WaitNextFrame);
 			CallOnBehaviours(EngineMessages.LateUpdateIndex);
+			CallOnBehaviours(EngineMessages.OnGUIIndex);
 			EngineCoroutines.Resume(EngineCoroutines.WaitEndOfFrame);
 			RunPendingDestroys();
 			RunPendingLoad();

@@ -10,8 +10,8 @@ namespace UnityEngine
 	internal static class EngineMessages
 	{
 		internal const int AwakeIndex = 0, OnEnableIndex = 1, StartIndex = 2, UpdateIndex = 3, LateUpdateIndex = 4,
-			FixedUpdateIndex = 5, OnDisableIndex = 6, OnDestroyIndex = 7;
-		static readonly string[] s_LifecycleNames = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "FixedUpdate", "OnDisable", "OnDestroy" };
+			FixedUpdateIndex = 5, OnDisableIndex = 6, OnDestroyIndex = 7, OnGUIIndex = 8;
+		static readonly string[] s_LifecycleNames = { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "FixedUpdate", "OnDisable", "OnDestroy", "OnGUI" };
 
 		static readonly Dictionary<Type, MethodInfo[]> s_Lifecycle = new Dictionary<Type, MethodInfo[]>();
 		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> s_ByName = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
@@ -66,7 +66,7 @@ namespace UnityEngine
 				foreach (MethodInfo m in cands)
 				{
 					ParameterInfo[] ps = m.GetParameters();
-					if (ps.Length == 1 && Accepts(ps[0].ParameterType, value))
+					if (ps.Length == 1 && Accepts(m, value))
 						return m;
 				}
 			foreach (MethodInfo m in cands)
@@ -77,11 +77,13 @@ namespace UnityEngine
 			return null;
 		}
 
-		static bool Accepts(Type t, object value)
+		static bool Accepts(MethodInfo m, object value)
 		{
+			Type t = m.GetParameters()[0].ParameterType;
 			if (value == null)
 				return !t.IsValueType || Nullable.GetUnderlyingType(t) != null;
-			return t.IsInstanceOfType(value);
+			// as reflection's invoke, primitives widen (int to float and the like)
+			return Type.DefaultBinder.SelectMethod(BindingFlags.Default, new MethodBase[] { m }, new[] { value.GetType() }, null) != null;
 		}
 
 		internal static object[] ArgsFor(MethodInfo m, object value)

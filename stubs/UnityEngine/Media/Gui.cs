@@ -61,7 +61,7 @@ namespace UnityEngine
 
 	public partial class GUIText { }
 
-	/// <summary>Draws nothing; buttons are never clicked.</summary>
+	/// <summary>Draws nothing; a button is clicked in the OnGUI pass of the frame mouse button 0 is released inside it.</summary>
 	public static partial class GUI
 	{
 		public static Color color { get; set; } = new Color(1f, 1f, 1f, 1f);
@@ -70,7 +70,11 @@ namespace UnityEngine
 
 		public static void Label(Rect position, string text, GUIStyle style) { }
 
-		public static bool Button(Rect position, string text) { return false; }
+		public static bool Button(Rect position, string text)
+		{
+			// GUI y runs down the screen
+			return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
+		}
 
 		public static void DrawTexture(Rect position, Texture image) { }
 	}

@@ -324,11 +324,13 @@ namespace UnityEngine
 		public bool isFrontFacing { get; internal set; }
 	}
 
-	/// <summary>No camera here: devices is empty and Play captures nothing.</summary>
+	/// <summary>No camera here: devices is empty and Play captures nothing, unless UNITY_WEBCAM_IMAGE names a picture
+	/// file: then one (front) camera is listed and Play delivers that picture as its frames.</summary>
 	public sealed partial class WebCamTexture
 	{
 		int requestedWidth, requestedHeight;
 		bool playing;
+		Texture2D frame;
 
 		public WebCamTexture() : this("", 0, 0, 0) { }
 
@@ -342,14 +344,19 @@ namespace UnityEngine
 			this.requestedFPS = requestedFPS;
 		}
 
-		public static WebCamDevice[] devices { get { return new WebCamDevice[0]; } }
+		static string Picture { get { return Environment.GetEnvironmentVariable("UNITY_WEBCAM_IMAGE"); } }
+
+		public static WebCamDevice[] devices
+		{
+			get { return System.IO.File.Exists(Picture) ? new[] { new WebCamDevice { name = "Camera", isFrontFacing = true } } : new WebCamDevice[0]; }
+		}
 
 		public string deviceName { get; set; }
 		float requestedFPS;
 
-		// Unity reports 16x16 until a camera delivers frames; none ever does here.
-		public override int width { get { return 16; } set { } }
-		public override int height { get { return 16; } set { } }
+		// Unity reports 16x16 until a camera delivers frames.
+		public override int width { get { return frame != null ? frame.width : 16; } set { } }
+		public override int height { get { return frame != null ? frame.height : 16; } set { } }
 
 		public bool isPlaying { get { return playing; } }
 		public int videoRotationAngle { get { return 0; } }
@@ -357,16 +364,22 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			Debug.LogError("WebCamTexture: no camera device '" + deviceName + "'");
-			playing = false;
+			playing = System.IO.File.Exists(Picture);
+			if (!playing)
+				Debug.LogError("WebCamTexture: no camera device '" + deviceName + "'");
+			else if (frame == null)
+			{
+				frame = new Texture2D(2, 2);
+				frame.LoadImage(System.IO.File.ReadAllBytes(Picture));
+			}
 		}
 
 		public void Pause() { playing = false; }
 
 		public void Stop() { playing = false; }
 
-		public Color[] GetPixels() { return new Color[width * height]; }
+		public Color[] GetPixels() { return GetPixels(0, 0, width, height); }
 
-		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) { return new Color[blockWidth * blockHeight]; }
+		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight) { return frame != null ? frame.GetPixels(x, y, blockWidth, blockHeight) : new Color[blockWidth * blockHeight]; }
 	}
 }
