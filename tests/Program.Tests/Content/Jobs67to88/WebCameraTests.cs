@@ -3,8 +3,8 @@ using Xunit;
 
 namespace Program.Tests.Content.Jobs67to88
 {
-	// Job 87: webcam mirror / photo. This setting has no camera device (WebCamTexture.devices is empty), so
-	// only the path without one is played: the display shows the placeholder picture in its own shape.
+	// Job 87: webcam mirror / photo. Without UNITY_WEBCAM_IMAGE there is no camera device (WebCamTexture.devices is
+	// empty): the display shows the placeholder picture in its own shape.
 	[Collection("engine")]
 	public class WebCameraTests : EngineTest
 	{

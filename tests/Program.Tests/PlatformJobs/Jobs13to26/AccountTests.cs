@@ -16,8 +16,8 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 			return "{\"res\":\"0\",\"account_id\":\"guest1\",\"access_token\":\"tok9\",\"email\":\"" + form["email"] + "\",\"signUpPath\":\"" + form["signup_path"] + "\"}";
 		}
 
-		// The sign-in services' stand-ins always answer a failed login: both sign-up screens then show the login-fail
-		// alert and ask the server nothing.
+		// With no sign-in e-mail set, the sign-in services' stand-ins answer a failed login: both sign-up screens then
+		// show the login-fail alert and ask the server nothing.
 		[Fact]
 		public void Job13_FacebookAndGoogleSignUpShowTheLoginFailAlertWhenTheSignInFails()
 		{
