@@ -29,26 +29,11 @@ namespace Program.Tests.HostCommands
 			Dispose();
 		}
 
-		/// <summary>Job 44's painter on a camera, over a white 64x64 plane of 8x8 units at z = 0; returns the plane.</summary>
+		/// <summary>Job 44's painter on a camera, over a white 64x64 plane (PainterTests); returns the plane.</summary>
 		static GameObject PaintPlane()
 		{
-			Camera cam = Scene.OrthoCam();
-			GameObject plane = new GameObject("PaintPlane");
-			plane.transform.localScale = new Vector3(8f, 8f, 0.1f);
-			plane.AddComponent<MeshCollider>();
-			plane.AddComponent<MeshRenderer>();
-			Texture2D baseTex = new Texture2D(64, 64);
-			baseTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray());
-			painter paint = cam.gameObject.AddComponent<painter>();
-			paint.baseTex = baseTex;
-			paint.obj_PaintPlane = plane;
-			paint.obj_LinkPaintPlanes = new GameObject[0];
-			paint.drawColors = new Color[] { Color.red, Color.blue };
-			paint.brush = new BrushTool { width = 4f, hardness = 1f };
-			paint.textures = new Texture2D[1];
-			paint.bStart = true;
-			EngineLoop.RunFrames(1);
-			return plane;
+			Texture2D baseTex;
+			return Content.Jobs23to44.PainterTests.PaintPlane(Scene.OrthoCam(), out baseTex);
 		}
 
 		/// <summary>Loads the splash scene as the Host builds it, against the backend stand-in, and lets it run.</summary>

@@ -25,13 +25,7 @@ namespace Program.Tests.StandIns
 			for (int i = 0; i < 4; i++)
 			{
 				string letter = "ABCD".Substring(i, 1);
-				Hive hive = game.hives[i] = Scene.Box("Hive" + letter, i * 3f - 4.5f, 2f).AddComponent<Hive>();
-				hive.myChar = letter;
-				hive.waitTime = 100f;
-				hive.ActionChild = Scene.Obj("Reaction" + letter);
-				hive.snd_action = Scene.Sound();
-				hive.Eff_right_01 = Scene.Obj("Heart" + letter, false);
-				hive.Eff_right_02 = Scene.Obj("Honey" + letter, false);
+				game.hives[i] = Content.Jobs45to66.BeesIntoHivesTests.MakeHive(letter, i * 3f - 4.5f);
 				Bee bee = bees[i] = Scene.Box("Bee" + letter, i * 3f - 4.5f, -3f).AddComponent<Bee>();
 				bee.myChar = letter;
 				bee.touchDialog = bee.dialog = bee.rightDialog = bee.Eff_Bee_Moving = Scene.Obj("BeeTalk" + letter, false);

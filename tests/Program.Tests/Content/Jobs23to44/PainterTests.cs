@@ -15,15 +15,14 @@ namespace Program.Tests.Content.Jobs23to44
 			return go;
 		}
 
-		[Fact]
-		public void AFingerStrokePaintsThePixelsUnderItInThePickedColourAndNoOthers()
+		/// <summary>Job 44's painter on the camera, over a white 64x64 plane of 8x8 units at z = 0; returns the plane.</summary>
+		internal static GameObject PaintPlane(Camera cam, out Texture2D baseTex)
 		{
-			Camera cam = Scene.OrthoCam();
 			GameObject plane = new GameObject("PaintPlane");
 			plane.transform.localScale = new Vector3(8f, 8f, 0.1f);
 			plane.AddComponent<MeshCollider>();
 			plane.AddComponent<MeshRenderer>();
-			Texture2D baseTex = new Texture2D(64, 64);
+			baseTex = new Texture2D(64, 64);
 			baseTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray());
 			painter paint = cam.gameObject.AddComponent<painter>();
 			paint.baseTex = baseTex;
@@ -35,6 +34,15 @@ namespace Program.Tests.Content.Jobs23to44
 			paint.textures = new Texture2D[1];
 			paint.bStart = true;
 			EngineLoop.RunFrames(1);
+			return plane;
+		}
+
+		[Fact]
+		public void AFingerStrokePaintsThePixelsUnderItInThePickedColourAndNoOthers()
+		{
+			Camera cam = Scene.OrthoCam();
+			Texture2D baseTex;
+			GameObject plane = PaintPlane(cam, out baseTex);
 			Texture2D shown = (Texture2D)plane.renderer.material.mainTexture;
 			Assert.NotSame(baseTex, shown);
 

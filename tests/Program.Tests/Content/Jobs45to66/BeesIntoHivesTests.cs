@@ -7,7 +7,7 @@ namespace Program.Tests.Content.Jobs45to66
 	[Collection("engine")]
 	public class BeesIntoHivesTests : EngineTest
 	{
-		static Hive MakeHive(string letter, float x)
+		internal static Hive MakeHive(string letter, float x)
 		{
 			Hive hive = Scene.Box("Hive" + letter, x, 2f).AddComponent<Hive>();
 			hive.myChar = letter;
