@@ -688,12 +688,19 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		go.SendMessage(method, Value(arg, type), SendMessageOptions.DontRequireReceiver);
 	}
 
-	/// <summary>Writes the texture an object shows (its renderer's main texture or its UITexture) to a PNG file.</summary>
+	/// <summary>Writes the texture an object shows (its renderer's main texture or its UITexture; a webcam's current frame) to a PNG file.</summary>
 	static void Png(GameObject go, string file)
 	{
 		Renderer r = go.GetComponent<Renderer>();
 		UITexture ui = go.GetComponent<UITexture>();
-		Texture2D tex = (r != null && r.sharedMaterial != null ? r.sharedMaterial.mainTexture : ui != null ? ui.mainTexture : null) as Texture2D;
+		Texture shown = r != null && r.sharedMaterial != null ? r.sharedMaterial.mainTexture : ui != null ? ui.mainTexture : null;
+		Texture2D tex = shown as Texture2D;
+		WebCamTexture cam = shown as WebCamTexture;
+		if (cam != null)
+		{
+			tex = new Texture2D(cam.width, cam.height);
+			tex.SetPixels(cam.GetPixels());
+		}
 		if (tex == null)
 			throw new ArgumentException(go.name + " shows no Texture2D");
 		File.WriteAllBytes(file, tex.EncodeToPNG());

@@ -220,7 +220,7 @@ public class ZDrag : MonoBehaviour
 				GameObject touchObject = GetTouchObject();
 				if(touchObject!=null) {
 					bool isSuccess = false;
-					if(touchObject.name.Equals("SmallBottom") || touchObject.name.Equals("sheep_small_t")) {
+					if(touchObject.name.Equals("SmallBottom") || touchObject.name.Equals("sheep_s_t")) {
 						if(curTarget.transform.name.Split('_')[1]=="small") {
 							
 							// Physics is restored so the sheep falls into the pen. The new name
@@ -234,7 +234,7 @@ public class ZDrag : MonoBehaviour
 							Dialog_SmallSuccess.SetActive (true);
 							isSuccess = true;
 						}
-					} else if(touchObject.name.Equals("BigBottom") || touchObject.name.Equals("sheep_big_t")) {
+					} else if(touchObject.name.Equals("BigBottom") || touchObject.name.Equals("sheep_b_t")) {
 						if(curTarget.transform.name.Split('_')[1]=="big") {
 							
 							curTarget.rigidbody.isKinematic = false;

@@ -7,19 +7,18 @@ namespace Program.Tests.Content.Jobs45to66
 	[Collection("engine")]
 	public class SheepSortingTests : EngineTest
 	{
-		[Fact]
-		public void ASmallSheepDraggedIntoTheSmallPenStaysAndABigOneIsSentBackToItsPlace()
+		static ZDrag Game(out Camera cam, out GameObject[] sheep)
 		{
 			GameObject camObj = new GameObject("Camera");
 			camObj.tag = "MainCamera";
 			camObj.transform.position = new Vector3(3f, 20f, -16f);
 			camObj.transform.rotation = Quaternion.Euler(90f, 0f, 0f);
-			Camera cam = camObj.AddComponent<Camera>();
+			cam = camObj.AddComponent<Camera>();
 			cam.orthographic = true;
 			cam.orthographicSize = 10f;
 
 			GameObject flock = Scene.Obj("0_sheeps");
-			GameObject[] sheep = new GameObject[6];
+			sheep = new GameObject[6];
 			Transform[] slots = new Transform[6];
 			for (int i = 0; i < 6; i++)
 			{
@@ -46,6 +45,15 @@ namespace Program.Tests.Content.Jobs45to66
 			game.Eff_Guide = game.Eff_HandGuide = Scene.Obj("Guide", false);
 			game.Snd_touchBegan = game.Snd_touchMove = game.Snd_touchRelease = Scene.Sound();
 			EngineLoop.RunFrames(1);
+			return game;
+		}
+
+		[Fact]
+		public void ASmallSheepDraggedIntoTheSmallPenStaysAndABigOneIsSentBackToItsPlace()
+		{
+			Camera cam;
+			GameObject[] sheep;
+			ZDrag game = Game(out cam, out sheep);
 			GameObject pen = Scene.At(9f, 0f);
 			pen.transform.position = new Vector3(9f, 0f, -16f);
 
@@ -61,6 +69,26 @@ namespace Program.Tests.Content.Jobs45to66
 			Assert.True(game.Dialog_SmallSuccess.activeSelf);
 			Assert.Equal("sheep_s_t", sheep[1].name);
 			Assert.True(sheep[1].rigidbody.useGravity);
+		}
+
+		[Fact]
+		public void ASmallSheepDroppedOnAPlacedSmallSheepStaysAndOnAPlacedBigSheepIsSentBack()
+		{
+			Camera cam;
+			GameObject[] sheep;
+			ZDrag game = Game(out cam, out sheep);
+			GameObject placedSmall = Scene.Box("sheep_s_t", new Vector3(9f, 0f, -16f));
+			GameObject placedBig = Scene.Box("sheep_b_t", new Vector3(11f, 0f, -16f));
+
+			Scene.Drag(cam, sheep[1], placedSmall);
+			Assert.True(game.Dialog_SmallSuccess.activeSelf);
+			Assert.Equal("sheep_s_t", sheep[1].name);
+
+			Vector3 home = sheep[2].transform.position;
+			Scene.Drag(cam, sheep[2], placedBig);
+			EngineLoop.Run(0.6f);
+			Assert.Equal(home.x, sheep[2].transform.position.x, 3);
+			Assert.Equal("sheep_small_2", sheep[2].name);
 		}
 	}
 }
