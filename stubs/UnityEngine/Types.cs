@@ -30,6 +30,7 @@ namespace UnityEngine
 	public partial class CapsuleCollider : Collider { }
 	public partial class CharacterController : Collider { }
 	public partial class Rigidbody : Component { }
+	public partial class PhysicMaterial : Object { }
 	public partial class Collision { }
 	public partial struct RaycastHit { }
 	public partial struct Touch { }

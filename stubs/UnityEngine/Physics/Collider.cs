@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders (world bounds and ray tests against their shapes in the transform's space).
+// Stand-in for the Unity engine: colliders (world bounds and ray tests against their shapes in the transform's space) and their physic material.
 using System;
 
 namespace UnityEngine
@@ -14,6 +14,40 @@ namespace UnityEngine
 		}
 
 		public bool isTrigger { get; set; }
+
+		PhysicMaterial m_Material;
+		bool m_OwnMaterial;
+
+		/// <summary>The physic material asset the scene gives the collider; null stands for the default one.</summary>
+		public PhysicMaterial sharedMaterial
+		{
+			get { return m_Material; }
+			set { m_Material = value; m_OwnMaterial = false; }
+		}
+
+		/// <summary>As in Unity: the collider's own copy of its material, made when first asked for (a default one when it has none).</summary>
+		public PhysicMaterial material
+		{
+			get
+			{
+				if (!m_OwnMaterial)
+				{
+					PhysicMaterial copy = new PhysicMaterial((m_Material != null ? m_Material.name : "Default") + " (Instance)");
+					if (m_Material != null)
+						copy.bounciness = m_Material.bounciness;
+					m_Material = copy;
+					m_OwnMaterial = true;
+				}
+				return m_Material;
+			}
+			set { m_Material = value; m_OwnMaterial = value != null; }
+		}
+
+		/// <summary>How much of the speed into a contact it gives back: 0 for the default material.</summary>
+		internal float Bounciness
+		{
+			get { return m_Material != null ? m_Material.bounciness : 0f; }
+		}
 
 		/// <summary>The Rigidbody on this object or the nearest parent.</summary>
 		public Rigidbody attachedRigidbody
@@ -62,6 +96,14 @@ namespace UnityEngine
 			LocalBox(out c, out s);
 			return PhysicsGeometry.RaycastLocalBox(transform, c, s, origin, dir, maxDistance, out hit);
 		}
+	}
+
+	public partial class PhysicMaterial
+	{
+		public PhysicMaterial() { }
+		public PhysicMaterial(string name) { this.name = name; }
+
+		public float bounciness { get; set; }
 	}
 
 	public partial class BoxCollider

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Physics (ray queries against collider shapes, simple rigidbody motion, trigger and collision messages from bound overlaps).
+// Stand-in for the Unity engine: Physics (ray queries against collider shapes, simple rigidbody motion, bodies kept out of solid colliders and bounced off them, trigger and collision messages from bound overlaps).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -226,6 +226,10 @@ namespace UnityEngine
 						continue;
 					if (!bounds[i].Intersects(bounds[j]))
 						continue;
+					if (!trigger && Bounce(a, bodies[i], bounds[i], b, bounds[j]))
+						bounds[i] = a.bounds;
+					else if (!trigger && Bounce(b, bodies[j], bounds[j], a, bounds[i]))
+						bounds[j] = b.bounds;
 					Pair p = new Pair { a = a, b = b, trigger = trigger };
 					current[p] = p;
 				}
@@ -264,6 +268,24 @@ namespace UnityEngine
 				Deliver(p.a, p.b, name, p.trigger);
 				Deliver(p.b, p.a, name, p.trigger);
 			}
+		}
+
+		// A non-kinematic body is pushed out of the other collider along the axis of least overlap (the contact normal),
+		// and the part of its velocity into that collider is turned back by the two materials' average bounciness.
+		static bool Bounce(Collider self, Rigidbody body, Bounds mine, Collider other, Bounds theirs)
+		{
+			if (body == null || body.isKinematic || self is CharacterController)
+				return false;
+			Vector3 d = mine.center - theirs.center;
+			Vector3 overlap = mine.extents + theirs.extents - new Vector3(Mathf.Abs(d.x), Mathf.Abs(d.y), Mathf.Abs(d.z));
+			int axis = overlap.x < overlap.y ? (overlap.x < overlap.z ? 0 : 2) : (overlap.y < overlap.z ? 1 : 2);
+			Vector3 normal = Vector3.zero;
+			normal[axis] = d[axis] >= 0f ? 1f : -1f;
+			body.transform.position += normal * overlap[axis];
+			float into = Vector3.Dot(body.velocity, normal);
+			if (into < 0f)
+				body.velocity -= normal * (into * (1f + (self.Bounciness + other.Bounciness) * 0.5f));
+			return true;
 		}
 
 		// A CharacterController with detectCollisions off takes no part in contacts.

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Rigidbody (velocity, gravity and drag integrated each fixed step; no collision response).
+// Stand-in for the Unity engine: Rigidbody (velocity, gravity and drag integrated each fixed step; Physics keeps it out of solid colliders and bounces it off them).
 using System;
 
 namespace UnityEngine

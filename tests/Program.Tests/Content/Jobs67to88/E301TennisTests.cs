@@ -24,10 +24,8 @@ namespace Program.Tests.Content.Jobs67to88
 			return f.transform;
 		}
 
-		[Fact]
-		public void TappingAtTheServeSwingsTheServersRacketAndHitsTheBallOverTheNet()
+		static TennisGameCon_E301_G1 Game(Camera cam)
 		{
-			Camera cam = Scene.Cam();
 			TennisGameCon_E301_G1 game = new GameObject("Tennis").AddComponent<TennisGameCon_E301_G1>();
 			game.gameCam = game.courtCam = cam;
 			game.startScene = Scene.Obj("Start", false);
@@ -50,6 +48,14 @@ namespace Program.Tests.Content.Jobs67to88
 			game.hitSound = game.bounceSound = game.activateTouchSound = game.scoreChangeSound = Scene.Sound("Sound");
 			game.gameGravity = new Vector3(0, -9.81f, 0);
 			game.serveForceScalar = new Vector3(0, 4, 12);
+			return game;
+		}
+
+		[Fact]
+		public void TappingAtTheServeSwingsTheServersRacketAndHitsTheBallOverTheNet()
+		{
+			Camera cam = Scene.Cam();
+			TennisGameCon_E301_G1 game = Game(cam);
 			EngineLoop.RunFrames(1);
 			Assert.True(game.startScene.activeSelf);
 
@@ -65,6 +71,40 @@ namespace Program.Tests.Content.Jobs67to88
 			Assert.True(game.tennisBallBouncePosSign.activeSelf);
 			Assert.True(game.tennisBall.rigidbody.velocity.z < 0);	// towards my side
 			Assert.True(game.tennisBallBouncePosSign.transform.position.z < 0);
+		}
+
+		[Fact]
+		public void MyServeThatBouncesThreeTimesOnTheRivalsSideWinsThePoint()
+		{
+			Camera cam = Scene.Cam();
+			TennisGameCon_E301_G1 game = Game(cam);
+			game.offencePlayerIndex = 1;
+			game.defencePlayerIndex = 0;
+			game.winScore = 1;
+			game.myPlayerScoreUIs = Scene.Objs("MyScore", 2);
+			game.myPlayerScoreUIs[0].SetActive(true);
+			game.rivalPlayerScoreUIs = Scene.Objs("RivalScore", 2);
+			game.scoreChangeEff = Scene.Obj("ScoreEff", false);
+			game.endScenes = Scene.Objs("End", 2);
+			game.tennisCourt[0].GetComponent<BoxCollider>().size = new Vector3(8, 1, 10);
+			game.tennisCourt[0].GetComponent<BoxCollider>().material.bounciness = 0.8f;
+			game.tennisBall.GetComponent<SphereCollider>().material.bounciness = 0.8f;
+			GameObject ground = Scene.Box("Ground", new Vector3(0, -1.5f, 0));
+			ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+			TennisBallCon_E301_G1 ball = game.tennisBall.AddComponent<TennisBallCon_E301_G1>();
+			ball.tennisGameCon = game;
+			ball.tennisCourts = game.tennisCourt;
+			ball.grounds = new GameObject[] { ground };
+			ball.tennisBallMoveEff = Scene.Obj("MoveEff", false);
+			EngineLoop.RunFrames(1);
+			Scene.End(game.startScene);
+			game.SendMessage("ReadyGame");
+			Scene.Tap(cam, game.tennisNet, 3);
+			game.players[1].GetComponent<Animator>().Play("Action");	// what my serve swing scene plays
+
+			Assert.True(Scene.RunUntil(() => game.endScenes[0].activeSelf, 8f));	// success: my point reached winScore
+			Assert.False(game.myPlayerScoreUIs[0].activeSelf);
+			Assert.True(game.myPlayerScoreUIs[1].activeSelf);
 		}
 	}
 }
