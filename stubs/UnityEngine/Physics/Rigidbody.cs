@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Rigidbody (velocity, gravity and drag integrated each fixed step; Physics keeps it out of solid colliders and bounces it off them).
+// Stand-in for the Unity engine: Rigidbody (velocity, gravity and drag integrated each fixed step, none for a kinematic body; Physics keeps it out of solid colliders and bounces it off them).
 using System;
 
 namespace UnityEngine
@@ -70,7 +70,7 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>One fixed step: a pending MovePosition, then gravity, drag and velocity for a non-kinematic body.</summary>
+		/// <summary>One fixed step: a pending MovePosition, then gravity, drag and velocity for a non-kinematic body (a kinematic one is stopped).</summary>
 		internal void Step(float dt)
 		{
 			Transform t = transform;
@@ -79,7 +79,13 @@ namespace UnityEngine
 				m_HasMove = false;
 				t.position = m_MoveTarget;
 			}
-			if (isKinematic || dt <= 0f)
+			if (isKinematic)
+			{
+				// A kinematic body has no velocity of its own: it starts at rest when it is made dynamic again.
+				m_Velocity = m_AngularVelocity = Vector3.zero;
+				return;
+			}
+			if (dt <= 0f)
 				return;
 			if (m_UseGravity)
 				m_Velocity += Physics.gravity * dt;
