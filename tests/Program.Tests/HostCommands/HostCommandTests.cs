@@ -29,11 +29,18 @@ namespace Program.Tests.HostCommands
 			Dispose();
 		}
 
-		/// <summary>Job 44's painter on a camera, over a white 64x64 plane (PainterTests); returns the plane.</summary>
-		static GameObject PaintPlane()
+		/// <summary>Job 44's painter on a camera, over a white 64x64 plane (PainterTests), and a stroke dragged across it
+		/// with down, move and up from (-x, 0) to (x, 0); returns the plane.</summary>
+		static GameObject PaintStroke(float x)
 		{
 			Texture2D baseTex;
-			return Content.Jobs23to44.PainterTests.PaintPlane(Scene.OrthoCam(), out baseTex);
+			GameObject plane = Content.Jobs23to44.PainterTests.PaintPlane(Scene.OrthoCam(), out baseTex);
+			Scene.At(-x, 0f).name = "From";
+			Scene.At(x, 0f).name = "To";
+			Host.Command("down From");
+			Host.Command("move To 0.5");
+			Host.Command("up");
+			return plane;
 		}
 
 		/// <summary>Loads the splash scene as the Host builds it, against the backend stand-in, and lets it run.</summary>
@@ -48,12 +55,7 @@ namespace Program.Tests.HostCommands
 		[Fact]
 		public void Job44_AStrokeDraggedWithDownMoveUpPaintsAlongItsWay()
 		{
-			GameObject plane = PaintPlane();
-			Scene.At(-2f, 0f).name = "From";
-			Scene.At(2f, 0f).name = "To";
-			Host.Command("down From");
-			Host.Command("move To 0.5");
-			Host.Command("up");
+			GameObject plane = PaintStroke(2f);
 			Texture2D shown = (Texture2D)plane.renderer.material.mainTexture;
 			Assert.Equal(Color.blue, shown.GetPixel(20, 32));
 			Assert.Equal(Color.blue, shown.GetPixel(32, 32));
@@ -148,12 +150,7 @@ namespace Program.Tests.HostCommands
 		[Fact]
 		public void Job44_PngWritesThePaintedTexture()
 		{
-			GameObject plane = PaintPlane();
-			Scene.At(-1f, 0f).name = "From";
-			Scene.At(1f, 0f).name = "To";
-			Host.Command("down From");
-			Host.Command("move To");
-			Host.Command("up");
+			PaintStroke(1f);
 			string file = Path.Combine(Application.persistentDataPath, "painted.png");
 			Host.Command("png PaintPlane " + file);
 			Texture2D saved = new Texture2D(2, 2);

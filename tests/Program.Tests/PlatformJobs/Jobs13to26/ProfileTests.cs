@@ -31,7 +31,7 @@ namespace Program.Tests.PlatformJobs.Jobs13to26
 
 		/// <summary>A logged-in account with its profiles loaded and the profile screens and pickers in their bundles;
 		/// returns the profile page, opened as the header does.</summary>
-		static GameObject ProfilePage()
+		internal static GameObject ProfilePage()
 		{
 			Stage.Platform();
 			Stage.MainScene();

@@ -1,11 +1,9 @@
-using Program.Tests.PlatformJobs.Jobs01to29;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.PlatformJobs.ViewsAndData
 {
 	using Server = Program.Tests.PlatformJobs.Jobs01to29.Server;
-	using Stage = Program.Tests.PlatformJobs.Jobs13to26.Stage;
 
 	/// <summary>Job 23: a profile without a photo shows the default picture shipped in Resources.</summary>
 	[Collection("engine")]
@@ -17,17 +15,7 @@ namespace Program.Tests.PlatformJobs.ViewsAndData
 			using (new Server((path, form) => path == "/slp.user.account.get.info"
 				? "{\"res\":\"0\",\"email\":\"kid@mail.test\",\"account_id\":\"acc7\",\"access_token\":\"tok7\",\"pf_list\":[{\"pf_id\":\"p1\",\"name\":\"Mia\",\"birthday\":\"2019-05-02\",\"gender\":\"f\"}]}" : null))
 			{
-				Stage.Platform();
-				Stage.MainScene();
-				Stage.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Profile_Select");
-				PritevioPlatform.GetAccountManager().SetAccountLoginPlayerPref("kid@mail.test", "pw", "slp", "acc7", "tok7");
-				ApiResultData info = null;
-				PritevioPlatform.GetAccountManager().GetProfileManager().ProfileDataSetup(r => info = r);
-				Start.RunUntil(() => info != null);
-
-				GameObject page = PageModalController.Show("PageModal_Profile_Select", PageModalController.PageFlag.OverTop).gameObject;
-				EngineLoop.Run(1f);
-
+				GameObject page = Jobs13to26.ProfileTests.ProfilePage();
 				Texture photo = page.transform.Find("Cells/Cell0/Profile/Photo").GetComponent<UITexture>().mainTexture;
 				Assert.Equal("profile_img01", photo.name);
 			}
