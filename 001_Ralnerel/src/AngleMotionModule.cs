@@ -48,7 +48,7 @@ public class AngleMotionModule : MonoBehaviour {
 		// Example: Angle (0,0,15) gives (0,0,-30), so after the first swing to +15 the target
 		// ping-pongs between +15 and -15.
 		Vector3 pingPongAngle = new Vector3(Angle.x*2*-1 , Angle.y*2*-1 , Angle.z*2*-1);
-		iTween.RotateAdd(Target , iTween.Hash("amount" , Angle , "time" , time , "easeType" , iTween.LoopType.pingPong));
+		iTween.RotateAdd(Target , iTween.Hash("amount" , Angle , "time" , time , "easeType" , easeType));
 		yield return new WaitForSeconds(time);
 		iTween.RotateAdd(Target , iTween.Hash("amount" , pingPongAngle , "time" , time , "easeType" , easeType , "loopType" , iTween.LoopType.pingPong));
 	}
@@ -62,11 +62,11 @@ public class AngleMotionModule : MonoBehaviour {
 	}
 	
 	void PauseAction(){
-		iTween.Pause(gameObject);
+		iTween.Pause(Target);
 	}
 	
 	void ResumeAction(){
-		iTween.Resume(gameObject);
+		iTween.Resume(Target);
 	}
 	
 	// Update is called once per frame
