@@ -75,6 +75,7 @@ public class ApiOptionDataController
 				if (float.TryParse (timeOutNode.InnerText, out urlTimeOut)) {
 					PDebug.TalrerenLog ("float.TryParse success : " + urlTimeOut);
 				} else {
+					urlTimeOut = 10.0f;
 					PDebug.TalrerenLog ("float.TryParse fail : " + urlTimeOut);
 				}
 			}
