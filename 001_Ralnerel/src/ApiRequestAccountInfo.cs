@@ -129,8 +129,8 @@ public class ApiRequestAccountInfo : BaseApiRequest
 
 		// The flag is only changed while it is still off, and it is only ever set to 1. Three or
 		// more profiles set it. With fewer, a second entry named guest with birthday 2015-01-01
-		// leaves it off and any other second entry sets it, so this branch reads index 1 and
-		// expects at least two entries.
+		// leaves it off and any other second entry sets it; fewer than two entries also leave it
+		// off.
 		if (!PritevioPlatform.GetAccountManager().GetProfileManager().ProfileAccess()) {
 			
 			//프로필이 게스트를 제외하고 2개 이상이면 
@@ -138,7 +138,7 @@ public class ApiRequestAccountInfo : BaseApiRequest
 			{
 				PritevioPlatform.GetAccountManager().GetProfileManager().SetPlayerPrefsProfileAccess(1);
 			}
-			else if(nodeJ["pf_list"][1]["name"].Value=="guest" && nodeJ["pf_list"][1]["birthday"].Value == "2015-01-01"){
+			else if(nodeJ["pf_list"].Count < 2 || (nodeJ["pf_list"][1]["name"].Value=="guest" && nodeJ["pf_list"][1]["birthday"].Value == "2015-01-01")){
 				PDebug.Log("profile access Guest check : default guest profile");
 
 			}
