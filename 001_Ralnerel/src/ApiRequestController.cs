@@ -90,6 +90,8 @@ public class ApiRequestController : MonoBehaviour {
 				
 				if (oData.retry_max_count >= 0) {
 					
+					www.Dispose ();
+					apiData.PlatformWWWObject.SetWWWData (new WWW (apiData.URL, apiData.WWWForm));
 					StartCoroutine (WaitForRequest (apiData));
 					
 					PDebug.TalrerenLog ("stop");

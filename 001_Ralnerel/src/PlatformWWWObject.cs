@@ -30,6 +30,7 @@ public class PlatformWWWObject  {
     public void SetWWWData(UnityEngine.WWW www)
 	{
         unityWWW  = www;
+		TimeOutError = false;
 	}
 
 
