@@ -147,7 +147,7 @@ public class ApiRequestPermission : BaseApiRequest
 
             if (index < txt.Length)
             {
-                if (index + TEXT_LENGTH <= txt.Length)
+                if (index + TEXT_LENGTH <= txt.Length && i < keyArr.Length - 1)
                 {
                     subStr = txt.Substring(index, TEXT_LENGTH);
                 }
