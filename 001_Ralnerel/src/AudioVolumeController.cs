@@ -37,7 +37,7 @@ public class AudioVolumeController : MonoBehaviour {
 	void Update () {
 		if (changingOut) {
 			if (Mathf.Abs (temp - volume) > 0.01f) {
-				temp += speed * Time.deltaTime;
+				temp = Mathf.MoveTowards (temp, volume, Mathf.Abs (speed) * Time.deltaTime);
 				audio.volume = temp;
 			} else {
 				audio.volume = volume;
@@ -47,7 +47,7 @@ public class AudioVolumeController : MonoBehaviour {
 		}
 		if (changingIn) {
 			if (Mathf.Abs (temp - originVolume) > 0.01f) {
-				temp += speed * Time.deltaTime;
+				temp = Mathf.MoveTowards (temp, originVolume, Mathf.Abs (speed) * Time.deltaTime);
 				audio.volume = temp;
 			} else {
 				audio.volume = originVolume;
