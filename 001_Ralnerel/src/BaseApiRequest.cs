@@ -8,7 +8,7 @@ public class BaseApiRequest : IApiData {
 
     string url;
 
-	Dictionary<string, string> postParameterDic;
+	Dictionary<string, string> postParameterDic = new Dictionary<string, string> ();
 
 	string totalLog;
 
