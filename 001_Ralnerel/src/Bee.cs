@@ -39,7 +39,7 @@ public class Bee : MonoBehaviour {
 		stime += Time.deltaTime;
 		if(stime>=10) stime = 0;
 
-		if(isThinkingStart){
+		if(isThinkingStart && testObj != null){
 			sThinkTime += Time.deltaTime;
 
 			if(sThinkTime >=1 && testObj.activeSelf == false && thinkSwith == false){
