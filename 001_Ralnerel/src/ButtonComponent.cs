@@ -110,7 +110,7 @@ public class ButtonComponent : EventView {
 		if(btnSprite != null && btnSprite.GetComponent<UISprite>()!=null){
 			btnSprite.GetComponent<UISprite>().color = enableColor;
 		}
-		return btnSprite.GetComponent<UISprite>();
+		return btnSprite != null ? btnSprite.GetComponent<UISprite>() : null;
 	}
 
 	public UISprite ButtonDisable(){
@@ -118,7 +118,7 @@ public class ButtonComponent : EventView {
 		if(btnSprite != null && btnSprite.GetComponent<UISprite>()!=null){
 			btnSprite.GetComponent<UISprite>().color = disableColor;
 		}
-		return btnSprite.GetComponent<UISprite>();
+		return btnSprite != null ? btnSprite.GetComponent<UISprite>() : null;
 	}
 	public void SetButtonColor(Color bColor){
 		if(btnSprite != null && btnSprite.GetComponent<UISprite>()!=null){
