@@ -121,7 +121,7 @@ public class CardQuizCon_EngLevelTest_2A : SHGameBase
 
     IEnumerator ProceedSuccess()
     {
-        if (i_gameState <= 3) // 예시 1~4는 첫 번째 구간 
+        if (i_gameState <= 4) // 예시 1~4는 첫 번째 구간 
         {
             playerInfoCon.PlusScoreAtIndex(0);
         }
