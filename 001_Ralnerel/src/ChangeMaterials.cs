@@ -24,7 +24,7 @@ public class ChangeMaterials : MonoBehaviour {
 
 	void ChangeMaterial()
 	{
-		for (int i = 0; i < changeObject.Length; i++) {
+		for (int i = 0; i < changeObject.Length && i < changeMaterial.Length; i++) {
 			if (changeObject[i] != null && changeMaterial[i] != null)
 			{
 				changeObject [i].renderer.material = changeMaterial [i];
