@@ -199,7 +199,10 @@ public class Controller_EpisodeMap : MonoBehaviour {
 			{
 				objOpenPaths[i].SetActive(false);
 				EpiodeIcons[i].SetLockIcon();						
-				evaluationIcons[i - 1].SetLockIcon();
+				if (evaluationIcons.Length != 0)
+				{
+					evaluationIcons[i - 1].SetLockIcon();
+				}
 			}
 			else
 			{
@@ -207,11 +210,11 @@ public class Controller_EpisodeMap : MonoBehaviour {
 			}
 		}
 
-		if (indexMaxEpisode == evaluationIcons.Length)
+		if (evaluationIcons.Length != 0 && indexMaxEpisode == evaluationIcons.Length)
 		{
 			evaluationIcons[evaluationIcons.Length - 1].ResetData();
 		}
-		else
+		else if (evaluationIcons.Length != 0)
 		{
 			evaluationIcons[evaluationIcons.Length - 1].SetLockIcon();
 		}
@@ -310,7 +313,10 @@ public class Controller_EpisodeMap : MonoBehaviour {
 			if (indexMaxEpisode < EpiodeIcons.Length)
 			{
 				EpiodeIcons[indexMaxEpisode].SetUnLockIcon();
-				evaluationIcons[indexMaxEpisode - 1].SetUnLockIcon();
+				if (evaluationIcons.Length != 0)
+				{
+					evaluationIcons[indexMaxEpisode - 1].SetUnLockIcon();
+				}
 			}
 			
 			if (indexMaxEpisode == evaluationIcons.Length)
