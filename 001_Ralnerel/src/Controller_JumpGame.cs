@@ -131,7 +131,7 @@ public class Controller_JumpGame : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (ui_Camera != null) {
-			if (Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0)) {
+			if (Input.GetKeyDown(KeyCode.Mouse0) && Input.GetMouseButtonDown(0)) {
 				if (bIsTutorial) return;
 
 				RaycastHit hit;
