@@ -191,9 +191,9 @@ public class Controller_JumpGame_105_C3 : MonoBehaviour {
 
 		if(ui_Camera != null)
 		{
-			// These checks are true on every frame the button is held, so holding it keeps
-			// triggering the tapped action.
-			if(Input.GetKey(KeyCode.Mouse0))
+			// These checks are true only on the frame the button goes down, so holding it
+			// triggers the tapped action once.
+			if(Input.GetKeyDown(KeyCode.Mouse0))
 			{
 				if(Input.GetMouseButton(0))
 				{
