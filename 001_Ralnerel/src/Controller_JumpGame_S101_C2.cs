@@ -31,10 +31,11 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {
 	public ActorChar[] actors;  //캐릭터들의 위치, 스피드 변수
 	public float speed_Pritevio = 1f; //도라 속도
 	/// <summary>
-	/// Shared by every follower in TimeCheck's loop, so with three or more members the close-range
-	/// check compares against the speed last set for the previous follower.
+	/// Shared by every follower in TimeCheck's loop; each pass loads that follower's own last speed
+	/// from speed_Actors before the checks.
 	/// </summary>
 	private float speed_Boots = 1f; //부츠군 속도
+	private float[] speed_Actors = new float[5];
 	
 	/// <summary>
 	/// Count of leading actors/pos_actors entries in play; every loop in the class stops here, and
@@ -179,6 +180,7 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {
             // Example: leader at x 5.0 and follower at x 3.5 give 1.5, which is in the 0.7–2.0
             // band, so the follower moves at twice speed_Pritevio.
             distance = pos_actors[i].position.x - pos_actors[i + 1].position.x;
+            speed_Boots = speed_Actors[i + 1];
 
             if (distance >= 2.0f)
             {
@@ -200,6 +202,7 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {
                     actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
                 }
             }
+            speed_Actors[i + 1] = speed_Boots;
             Debug.Log("actor i : " + actors[i + 1] + ", distance : " + distance + ", speed : " + speed_Boots);
         }
 		//설정된 도착지까지 도달 했을 경우
@@ -235,7 +238,7 @@ public class Controller_JumpGame_S101_C2 : MonoBehaviour {
 	void Update()
 	{
 		//⑨ 씬에 대한 기준 작업은 끝나 있고 터치를 탭하면 터치 지점이 어디인지 확인 해야 함
-		if(ui_Camera != null && Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0))
+		if(ui_Camera != null && Input.GetKeyDown(KeyCode.Mouse0) && Input.GetMouseButtonDown(0))
 		{
             //튜토리얼 손이 옮겨져 있는 중에 터치 불가
             if(bIsTutorial == true)
