@@ -35,10 +35,11 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 	
 	public float speed_Pritevio	= 1f;		//도라 스피드
 	/// <summary>
-	/// One speed shared by all followers; TimeCheck compares it with multiples of speed_Pritevio to see
-	/// whether a boost is in effect.
+	/// One speed value reused for all followers; boosted_Followers records, per follower, whether a
+	/// boost is in effect.
 	/// </summary>
 	private float speed_Boots = 1f;		//부츠 스피드
+	private bool[] boosted_Followers = new bool[5];
 
 	private float distance;
 	
@@ -149,17 +150,20 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
             if (distance >= 2f)
             {
                 speed_Boots = speed_Pritevio * 5f;
+                boosted_Followers[i + 1] = true;
                 actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
             }
             else if (distance < 2f && distance >= 0.7f)
             {
                 speed_Boots = speed_Pritevio * 2f;
+                boosted_Followers[i + 1] = true;
                 actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
             }
             else if (distance < 0.7f)
             {
-                if (speed_Boots == speed_Pritevio * 2f || speed_Boots == speed_Pritevio * 5f)
+                if (boosted_Followers[i + 1])
                 {
+                    boosted_Followers[i + 1] = false;
                     speed_Boots = speed_Pritevio;
                     actors[i + 1].MoveTo(pos_End.position, speed_Boots, null);
                 }
@@ -194,9 +198,9 @@ public class Controller_JumpGame_Sneck : MonoBehaviour {
 
 	void Update ()
 	{
-		// Held input counts, not just a fresh press, so JumpAction runs every frame the pointer
-		// stays on BGPlane; only the touch effect is throttled.
-		if( ui_Camera != null && Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0) )
+		// Only a fresh press counts, so JumpAction runs once per press on BGPlane; the touch
+		// effect is also throttled.
+		if( ui_Camera != null && Input.GetKeyDown(KeyCode.Mouse0) && Input.GetMouseButtonDown(0) )
 		{
 			//튜토리얼 중엔 터치 금지
 			if (bIsTutorial)
