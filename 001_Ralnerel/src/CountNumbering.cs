@@ -1,5 +1,5 @@
 /*
- * Shows a row of number objects one at a time, one per second, and plays a sound on each. It then
+ * Shows a row of number objects one at a time, waitTime seconds apart, and plays a sound on each. It then
  * starts a follow-up object. ActionStart sets the first and last indices for the chosen direction
  * and starts a coroutine. The coroutine shows only the current number, messages countSound and
  * steps the index. After the last number it hides them all and calls ShowEndScene.
@@ -52,13 +52,13 @@ public class CountNumbering : MonoBehaviour {
 			numberObject[curCount].SetActive(true);
 			countSound.SendMessage("ActionStart");
 			curCount--;
-			yield return new WaitForSeconds (1f);
+			yield return new WaitForSeconds (waitTime);
 		}
 		for (int i = 0; i < numberObject.Length; i++) numberObject[i].SetActive(false);
 		numberObject[curCount].SetActive(true);
 		countSound.SendMessage("ActionStart");
 		curCount -- ;
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSeconds (waitTime);
 		for (int i = 0; i < numberObject.Length; i++) numberObject[i].SetActive(false);
 		ShowEndScene ();
 	}
@@ -71,14 +71,14 @@ public class CountNumbering : MonoBehaviour {
 			numberObject[curCount].SetActive(true);
 			countSound.SendMessage("ActionStart");
 			curCount++;
-			yield return new WaitForSeconds (1f);
+			yield return new WaitForSeconds (waitTime);
 		}
 		Debug.Log("curCount : " + curCount);
 		for (int i = 0; i < numberObject.Length; i++) numberObject[i].SetActive(false);
 		numberObject[curCount].SetActive(true);
 		countSound.SendMessage("ActionStart");
 		curCount ++;
-		yield return new WaitForSeconds (1f);
+		yield return new WaitForSeconds (waitTime);
 		for (int i = 0; i < numberObject.Length; i++) numberObject[i].SetActive(false);
 		ShowEndScene ();
 	}
