@@ -54,7 +54,7 @@ public class CouponCardUI : MonoBehaviour {
         System.TimeSpan regSckedDiffDays = System.DateTime.Now.Subtract(regDate);
         int regTotalDays = (int)regSckedDiffDays.TotalDays;
 
-        if (regTotalDays < 15 && regTotalDays > 0) { textUILabelArr[4].text = "New"; return; }
+        if (regTotalDays < 15 && regTotalDays >= 0) { textUILabelArr[4].text = "New"; return; }
 
         System.DateTime endDate = new System.DateTime();
         System.DateTime.TryParse(couponCardData.endDate, out endDate);
