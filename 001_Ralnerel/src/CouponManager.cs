@@ -53,19 +53,20 @@ public class CouponManager : MonoBehaviour {
 			switch(skinImageType) {
 			case "pass":		// 임시가데이터 입장권 타입 파라미터 (1개)
 				if(!couponCardData.defaultType) {
-					if(couponCardData.couponUIData.listParm.Count != 0) {
+					if(couponCardData.couponUIData.listParm.Count >= 3) {
 						couponCardData.ticketImageTitle = couponCardData.couponUIData.listParm[1] ;
 						couponCardData.ticketImageType = couponCardData.couponUIData.listParm[2] ;
 					}
 				}
 				break ;
 			case "epall":		// 에피소드 전체 > string ID 파라미터 (1개)
-				if(couponCardData.couponUIData.listParm.Count != 0) {
+				if(couponCardData.couponUIData.listParm.Count >= 2) {
 					couponCardData.episodeAllBoxCenterTitleString = couponCardData.couponUIData.listParm[1] ;
 				}
 				break ;
 			case "ep":			// 에피소드 1개짜리	> 에피소드 ID 파라미터 (1개)
 				if(!couponCardData.defaultType) {
+					if(couponCardData.productData.episodeIdBundle.Length == 0) { continue ; }
 					couponCardData.epId = couponCardData.productData.episodeIdBundle[0] ;
 				}
 				break ;
@@ -96,7 +97,7 @@ public class CouponManager : MonoBehaviour {
 			case "steps":			// 스텝 2개짜리 > 스텝 ID 파라미터 (2개)
 				if(!couponCardData.defaultType) {
 					if(couponCardData.productData.episodeIdBundle.Length == 0) { continue ; }
-					int Length = couponCardData.productData.episodeIdBundle.Length / 4 ;
+					int Length = couponCardData.productData.episodeIdBundle.Length ;
 					couponCardData.stepIdBundle = new string[Length] ;
 					for(int j=0; j < Length; j++) {
 						couponCardData.stepIdBundle[j] = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepIdAtEpisodeId(couponCardData.productData.episodeIdBundle[j]) ;
@@ -105,7 +106,7 @@ public class CouponManager : MonoBehaviour {
 				break ;
 			case "obbevoLv":		// 에피소드 약국 대화 포인트 > string Id 파라미터 (1개)
 				if(!couponCardData.defaultType) {
-					if(couponCardData.couponUIData.listParm.Count != 0) {
+					if(couponCardData.couponUIData.listParm.Count >= 2) {
 						couponCardData.episodeAllBoxCenterTitleString = couponCardData.couponUIData.listParm[1] ;
 					}
 				}
