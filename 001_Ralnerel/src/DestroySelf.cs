@@ -12,6 +12,6 @@ public class DestroySelf : MonoBehaviour
 	IEnumerator AutoDistory()
 	{
 		yield return new WaitForSeconds(1.0f);
-		Destroy(this);
+		Destroy(gameObject);
 	}
 }
