@@ -36,7 +36,7 @@ public class DragGuideHand : MonoBehaviour
         {
             Destroy(CloneDrag.gameObject);
         }
-        StopCoroutine(Scheduler_Drag());
+        StopAllCoroutines();
         //드랙 가이드라인은 iTween을 실행시키기 때문에, 강제적으로 종료를 시켜야 할 경우 ->
         //원본 object transform 값을 강제로 변경 시켜줘야 하기 때문에 OnDisable에서
         //iTween을 중지시킨 다음 transform을 강재로 조작시켜줘야 한다.
