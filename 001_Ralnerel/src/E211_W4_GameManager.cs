@@ -137,6 +137,8 @@ public class e211_W4_GameManager : MonoBehaviour {
 
 			HitObj = null;
 
+			fWait_Time = 0f;
+
 			if(Physics.Raycast(ray, out hit, Mathf.Infinity) == true)
 			{
 				Debug.Log(hit.collider.gameObject.name);
