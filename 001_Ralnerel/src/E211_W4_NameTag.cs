@@ -84,11 +84,12 @@ public class e211_W4_NameTag : MonoBehaviour {
 		                                                  "time", MoveTime,
 		                                                  "easetype", HideEaseType,
 		                                                  "oncomplete", "HideComplete",
+		                                                  "oncompleteparams", NameTags[CurrentIndex],
 		                                                  "oncompletetarget", this.gameObject));
 	}
 
-	void HideComplete()
+	void HideComplete(GameObject tag)
 	{
-		NameTags[CurrentIndex].SetActive(false);
+		tag.SetActive(false);
 	}
 }
