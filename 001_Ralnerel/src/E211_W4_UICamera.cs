@@ -58,6 +58,7 @@ public class e211_W4_UICamera : MonoBehaviour {
 
 			isZoomIn = true;
 			isZoomOut = false;
+			CheckTime = 0f;
 			isZoomAction = true;
 		}
 	}
@@ -72,6 +73,7 @@ public class e211_W4_UICamera : MonoBehaviour {
 			
 			isZoomOut = true;
 			isZoomIn = false;
+			CheckTime = 0f;
 			isZoomAction = true;
 		}
 	}
