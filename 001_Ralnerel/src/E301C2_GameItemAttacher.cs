@@ -88,8 +88,6 @@ public class E301C2_GameItemAttacher : MonoBehaviour {
         int startIndex;
         int totalCount;
 
-        GameObject tempObj = new GameObject();
-
         while (true)
         {
             startIndex = 3 * count;
