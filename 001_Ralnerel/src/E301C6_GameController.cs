@@ -138,6 +138,8 @@ public class E301C6_GameController : MonoBehaviour {
 				actionItemPlayer.SendMessage ("SetFailStep", SendMessageOptions.DontRequireReceiver);
 
                 OnDragInduceEff();
+
+				actionItemPlayer.SendMessage ("TimerStart", SendMessageOptions.DontRequireReceiver);
             }
 		}
 	}
