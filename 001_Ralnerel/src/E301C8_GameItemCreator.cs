@@ -168,6 +168,7 @@ public class E301C8_GameItemCreator : MonoBehaviour
 					GameObject oldClone = this.clone[i];
 					this.clone[i] = newClone;
 					oldClone.SetActive(false);
+					Destroy(oldClone);
 				}
 			}
 		}
@@ -184,6 +185,8 @@ public class E301C8_GameItemCreator : MonoBehaviour
 		foreach(GameObject obj in clone)
 		{
 			obj.SetActive(false);
+			Destroy(obj);
 		}
+		clone.Clear();
 	}
 }
