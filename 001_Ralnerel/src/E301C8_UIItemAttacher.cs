@@ -31,7 +31,7 @@ public class E301C8_UIItemAttacher : MonoBehaviour
 
 	int GetRandomIndex(int index)
 	{
-		return Random.Range(index, index * 4);
+		return Random.Range(index * 4, index * 4 + 4);
 	}
 
 	void ResetAllData()
@@ -40,6 +40,8 @@ public class E301C8_UIItemAttacher : MonoBehaviour
 		{
 			trans.gameObject.SetActive(false);
 		}
+
+		successIndex = new int[attachTransform.Length];
 
 		for(int i = 0 ; i < successIndex.Length ; i++)
 		{
