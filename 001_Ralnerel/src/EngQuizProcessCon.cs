@@ -250,7 +250,7 @@ public class EngQuizProcessCon : MonoBehaviour {
 				}
 			}
 			
-			for(int i = 0; i < answerItemArr.Length; i++){
+			for(int i = 0; i < indexInfoArr.Length; i++){
 				if(indexInfoArr[i].answerItemIndex == correctAnswerItemIndex){
 					correctUIItem = uiItemArr[i];
 					correctUIItemIndex = i;
@@ -649,6 +649,10 @@ public class EngQuizProcessCon : MonoBehaviour {
 			for(int i = 0; i < indexInfoArr.Length; i++){
 				if(indexInfoArr[i].uiItemIndex != correctUIItemIndex)
 					wrongUIIndexList.Add(indexInfoArr[i].uiItemIndex);	
+			}
+			
+			for(int i = 1; i < engQuizMainCon.playerSelectUIIndexArr.Length; i++){
+				engQuizMainCon.playerSelectUIIndexArr[i] = wrongUIIndexList[Random.Range(0, wrongUIIndexList.Count)];
 			}
 			
 			if(userScore == maxScore){
