@@ -164,6 +164,10 @@ public class EngQuizResultCon : MonoBehaviour {
 				categoryList[i].transform.position = threeCategoryFormArr[i].position;
 				categoryList[i].SetActive(true);
 			}
+			else
+			{
+				categoryList[i].SetActive(true);
+			}
 		}
 
 		//2. 카테고리 표시를 해결한 이후에는 그냥 점수 계산식을 그대로 가져와서 글로벌 점수 표시하면 된다.
@@ -226,9 +230,11 @@ public class EngQuizResultCon : MonoBehaviour {
 
 		if (www.error != null)
 		{
+			www.Dispose();
 			callBackAction.Invoke();
 			yield break;
 		}
+		www.Dispose();
 
 		quizName = null;
 		medalIDList.Clear();
