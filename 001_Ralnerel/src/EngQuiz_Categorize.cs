@@ -60,7 +60,7 @@ public class EngQuiz_Categorize : MonoBehaviour {
 					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().myMedalIndex = MedalIndex;
 					// rndCnt keeps counting across groups, so the permutation is used up over all
 					// questions rather than restarting for each group.
-					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().mySelection = Selections[i].Obj[rndIndex[rndCnt]].GetComponent<EngQuiz_Selection>();
+					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().mySelection = Selections[i].Obj[rndIndex[rndCnt] % Selections[i].Obj.Length].GetComponent<EngQuiz_Selection>();
 					rndCnt++;
 				}else{
 					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().myCategory = CategoryIndex;
