@@ -602,6 +602,7 @@ public class EngQuiz_MainController : MonoBehaviour {
 
 	private void timerOver(){
 		Debug.Log("timerOver");
+		isTouchEnable = false;
 
 		for(int i=0; i<Obj_DigitNumbers.Length; i++){
 			Obj_DigitNumbers[i].SetActive(false);
