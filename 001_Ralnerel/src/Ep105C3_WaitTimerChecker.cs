@@ -35,6 +35,10 @@ public class Ep105C3_WaitTimerChecker : MonoBehaviour {
 
 	void TimerStart()
 	{
+		if(!bTimerStart)
+		{
+			TimerReset();
+		}
 		bTimerStart = true;
 	}
 
