@@ -187,6 +187,10 @@ public class EpisodeDownloadController : EpisodePlayController
 
                     if (cachedTable.ContainsKey(mStepId) == false)
                     {
+                        if (www != null)
+                        {
+                            www.Dispose();
+                        }
                         www = WWW.LoadFromCacheOrDownload(url, version);
                         cachedTable.Add(mStepId, 1);
                         Debug.Log("caching : " + mStepId);
@@ -275,7 +279,7 @@ public class EpisodeDownloadController : EpisodePlayController
         TapjoyLog.DownloadStart(mStepId);
 		progressCheck = 0;
 		
-		www = WWW.LoadFromCacheOrDownload(url, version);
+		this.www = www = WWW.LoadFromCacheOrDownload(url, version);
 		
 		Debug.Log ("DownloadAndCache : " + mSceneName);
         GASendLog.SendScreen("ep_download", mSceneName, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, false);
