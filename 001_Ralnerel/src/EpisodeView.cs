@@ -90,8 +90,8 @@ public class EpisodeView : MonoBehaviour
 			for( int i = 0; i < rData.clearEpIdList.Count ; i++)
 			{	
 				if ( ep_ID.Equals( rData.clearEpIdList[i] ) ) {
-					ProgressIconTypeChange( (episodeData.ep_type_value + 1) , false);
-					return;
+					playLearned = false;
+					break;
 				}
 			}
 			ProgressIconTypeChange( (episodeData.ep_type_value + 1) , playLearned);
