@@ -99,7 +99,7 @@ public class GameController2_e205_w4 : MonoBehaviour {
 	//배열 셔플링 함수
 	public void RandomSorting(int[] ary){   
 		for(int i=ary.Length-1; i> 0; i--){   
-			int ran_num=Random.Range(0,i);   
+			int ran_num=Random.Range(0,i+1);   
 			int temp=ary[i];
 			ary[i]=ary[ran_num];
 			ary[ran_num]=temp;
