@@ -138,7 +138,7 @@ public class GameController_128_c3_2 : MonoBehaviour {
 		//퇴장
 		sound_moveUI.SendMessage("ActionStart");
 		// Only the bar tween carries the callback, so GoNextGame fires once, after tweenTime.
-		ITweenMoveTo(ui_Bar, bar_in.position, tweenTime, 0, "GoNextGame", this.gameObject );
+		ITweenMoveTo(ui_Bar, bar_out.position, tweenTime, 0, "GoNextGame", this.gameObject );
 		ITweenMoveTo(machine, machine_out.position, tweenTime, 0 );
 	}
 
