@@ -437,7 +437,7 @@ public class GameController_e212w4g1 : MonoBehaviour {
 			intArr[i] = i;
 		}
 		for(int i=0; i < intArr.Length; i++){
-			int rndIndex = Random.Range(0, i);
+			int rndIndex = Random.Range(0, i + 1);
 			int temp = intArr[i];
 			intArr[i] = intArr[rndIndex];
 			intArr[rndIndex] = temp;
