@@ -201,9 +201,9 @@ public class GameController_e212w4g2 : MonoBehaviour {
 		//디폴트로 정한 캐릭터는 제외하여 배치하기 
 		for(int i = 0; i < charTable.Length; i++)
 		{
-			if(getIndexByName(charTable[i]) > 2)
+			if(getIndexByName(charTable[i]) > 2 || (getIndexByName(charTable[i]) < 0 && i > 2))
 			{
-				if(charTable[i] == string.Empty)
+				if(getIndexByName(charTable[i]) < 0)
 				{
 					Obj_Actors[i].transform.parent = Pos_Char[i].transform;
 					Obj_Actors[i].transform.position = Pos_Char[i].transform.position;
@@ -216,7 +216,7 @@ public class GameController_e212w4g2 : MonoBehaviour {
 			}
 			else 
 			{
-			if(charTable[i] == string.Empty)
+			if(getIndexByName(charTable[i]) < 0)
 				{
 					myCharTableIndex[i] = i;
 				}
@@ -246,7 +246,7 @@ public class GameController_e212w4g2 : MonoBehaviour {
 	int[] randVal = rndValGenerator(0, 3);
 	for(int i = 0; i < charTable.Length; i++)
 		{
-			if(getIndexByName(charTable[i]) > 2)
+			if(getIndexByName(charTable[i]) > 2 || (getIndexByName(charTable[i]) < 0 && i > 2))
 			{
 				if(i < 5)
 				{
@@ -254,8 +254,9 @@ public class GameController_e212w4g2 : MonoBehaviour {
 					Obj_UnderLine[i].SetActive(false);
 				}
 
-				Obj_Actors[getIndexByName(charTable[i])].transform.parent = Pos_Char[i].transform;
-				Obj_Actors[getIndexByName(charTable[i])].transform.position = Pos_Char[i].transform.position;
+				int actorIndex = getIndexByName(charTable[i]) < 0 ? i : getIndexByName(charTable[i]);
+				Obj_Actors[actorIndex].transform.parent = Pos_Char[i].transform;
+				Obj_Actors[actorIndex].transform.position = Pos_Char[i].transform.position;
 			}
 			else
 			{
@@ -321,7 +322,7 @@ public class GameController_e212w4g2 : MonoBehaviour {
 
 	int getIndexByName(string name)
 	{
-		int _index = 0;
+		int _index = -1;
 
 		switch(name)
 		{
@@ -364,7 +365,7 @@ public class GameController_e212w4g2 : MonoBehaviour {
 
 		for(int i=0; i<randVal.Length; i++)
 		{
-			int d = Random.Range(0, i);
+			int d = Random.Range(0, i + 1);
 
 			int temp = randVal[i];
 			randVal[i] = randVal[d];
