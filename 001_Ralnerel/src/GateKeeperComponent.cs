@@ -54,7 +54,7 @@ public class GateKeeperComponent : MonoBehaviour {
         if (!activeGateKeeper)
         {
             //문지기 기능 비활성화
-            targetUIEventTrigger.onClick.Add(eventDelegateBundle[0]); //UIEventTrigger에서 가저온 이벤트 체인을 넣어줌
+            targetUIEventTrigger.onClick.AddRange(eventDelegateBundle); //UIEventTrigger에서 가저온 이벤트 체인을 넣어줌
             EventDelegate.Execute(targetUIEventTrigger.onClick);
 
             targetUIEventTrigger.onClick.Clear(); //처리 후 초기화
@@ -108,7 +108,7 @@ public class GateKeeperComponent : MonoBehaviour {
 
     public void OnTargetEventOnClick()
     {
-        StartCoroutine(TargetEventOnClick());
+        StartCoroutine("TargetEventOnClick");
     }
 
     IEnumerator TargetEventOnClick()
@@ -118,7 +118,7 @@ public class GateKeeperComponent : MonoBehaviour {
             yield return null;
         }
 
-        targetUIEventTrigger.onClick.Add(eventDelegateBundle[0]); //UIEventTrigger에서 가저온 이벤트 체인을 넣어줌
+        targetUIEventTrigger.onClick.AddRange(eventDelegateBundle); //UIEventTrigger에서 가저온 이벤트 체인을 넣어줌
         EventDelegate.Execute(targetUIEventTrigger.onClick);
 
         //Gate가 본연의 일을 하고 제거된경우
