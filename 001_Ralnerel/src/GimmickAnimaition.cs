@@ -78,7 +78,7 @@ public class GimmickAnimaition : MonoBehaviour {
 	void GimmickAni(){
 
 		iTween.MoveTo(gameObject, 
-		              iTween.Hash("position", new Vector3(x + shakeX, y +shakeY, 0.0f),"islocal",true,  "speed",aniSpeed, "time", 0.5f, "easetype", easeTypeShake, 
+		              iTween.Hash("position", new Vector3(x + shakeX, y +shakeY, z),"islocal",true,  "speed",aniSpeed, "time", 0.5f, "easetype", easeTypeShake, 
 		              "oncompletetarget", gameObject, "oncomplete", "GimmickAniend"));
 	}
 
@@ -99,6 +99,6 @@ public class GimmickAnimaition : MonoBehaviour {
 
 	public void StopItweenAndCoroutine(){
 		StopCoroutine("WaitForGimmickEnd");
-		iTween.Stop();
+		iTween.Stop(gameObject);
 	}
 }
