@@ -26,7 +26,10 @@ public class GimmickClick : MonoBehaviour {
 	IEnumerator WaitForGimmickEnd(){
 		yield return new WaitForSeconds(3.0f);
 		iTween.Stop(gameObject);
-		iTween.MoveTo(gameObject, iTween.Hash("position", gameObject.GetComponent<GimmickAnimaition>().GetPosition(), "islocal",true,  "time", 1.4f, "easetype", iTween.EaseType.easeOutBack));
+		Vector3 currentLocalPos = transform.localPosition;
+		var returnPos = gameObject.GetComponent<GimmickAnimaition>().GetPosition();
+		transform.localPosition = currentLocalPos;
+		iTween.MoveTo(gameObject, iTween.Hash("position", returnPos, "islocal",true,  "time", 1.4f, "easetype", iTween.EaseType.easeOutBack));
 		iTween.ScaleTo(gameObject, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.0f , "easetype", iTween.EaseType.easeInCirc,"looptype", iTween.LoopType.none));
 		gimmickCon.GetComponent<GimmickController>().GameGimmick();
 		
@@ -34,7 +37,7 @@ public class GimmickClick : MonoBehaviour {
 
 	public void StopItweenAndCoroutine(){
 		StopCoroutine("WaitForGimmickEnd");
-		iTween.Stop();
+		iTween.Stop(gameObject);
 	}
 
 }
