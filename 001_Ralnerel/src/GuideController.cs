@@ -30,7 +30,7 @@ public class GuideController : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		StopCoroutine ("StartMoving");
+		StopAllCoroutines ();
 		StopCoroutine ("delayEndAnim");
 		iTween.Stop (animationObj);
 		particleEff.rndVelocity = new Vector3 (1, 1, 1);
@@ -61,7 +61,7 @@ public class GuideController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(loopType != iTween.LoopType.pingPong){
-			stime += Time.realtimeSinceStartup;
+			stime += Time.deltaTime;
 			if(stime >= 3){
 				stime = 0;
 				offset = Mathf.Abs(offset - 0.5f);
