@@ -38,13 +38,13 @@ public class GuideHand_Simple : MonoBehaviour
     void OnDisable()
     {
         GuideHand.transform.position = OriginPos;
-        StopCoroutine(Scheduler_ActionStart());
+        StopAllCoroutines();
     }
 
     void ActionStart()
     {
         Debug.Log("ACTIONstart");
-        StopCoroutine(Scheduler_ActionStart());
+        StopAllCoroutines();
         GuideHand.transform.position = OriginPos;
         GuideHand.renderer.sharedMaterial.SetTextureOffset("_MainTex", new Vector2(0.5f, 0));
         StartCoroutine(Scheduler_ActionStart());
