@@ -45,6 +45,7 @@ public class LightColorChanger : MonoBehaviour {
 	void ReturnStart()
 	{
 		t = 0;
+		curColor = targetLight.color;
 		changeColor = startColor;
 		bActionStart = true;
 	}
