@@ -91,7 +91,7 @@ public class MainButtonScrollController : MonoBehaviour {
 		ButtonActionChange();
 		if(lastGob == null){
 			
-			screenCon.OpenScreen(centerGob.GetComponent<MainSubjectButtonEvent>().subjectButtonNum);
+			screenCon.OpenScreen(centerObEventCon.subjectButtonNum);
 			
 			origin = centerGob.transform.localPosition;
 			centerGob.transform.localPosition = origin + new Vector3(0.0f, 35.0f, 0.0f);
@@ -120,7 +120,7 @@ public class MainButtonScrollController : MonoBehaviour {
 			lastGob.transform.localPosition = origin + new Vector3(0.0f, -35.0f, 0.0f);
 			
 			iTween.ScaleTo(lastGob.gameObject, iTween.Hash("scale", new Vector3(1.0f, 1.0f, 1.0f), "time", 0.5f, "easetype", iTween.EaseType.easeInOutCirc, "looptype", iTween.LoopType.none));
-			lastGobGobNum = lastGob.GetComponent<MainSubjectButtonEvent>().subjectButtonNum;
+			lastGobGobNum = lastGob.GetComponentInParent<MainSubjectButtonEvent>().subjectButtonNum;
 			if(lastGobGobNum < centerGobNum){
 				for(int i = 0; i < buttonNum; i++){
 					if(i <= lastGobGobNum){
