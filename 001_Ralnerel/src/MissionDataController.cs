@@ -59,7 +59,10 @@ public class MissionDataController
             }
             
 			if(missionDataTable.ContainsKey(missionData.quest_ID))
+			{
 				PDebug.Log("이미 가지고 있는 KEY : " + missionData.quest_ID);
+				continue;
+			}
 			
 			missionDataTable.Add(missionData.quest_ID, missionData);
 		}
