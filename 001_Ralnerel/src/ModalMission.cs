@@ -109,7 +109,7 @@ public class ModalMission : PageModalComponent
             currentMyPoint.text = startMyPoint.ToString();
             chancePoint.text = startChancePoint.ToString();
 
-            if (Time.fixedTime == time)
+            if (Time.fixedTime >= time)
             {
                 startMyPoint = resultPoint;
                 startChancePoint = chanceResultPoint;
