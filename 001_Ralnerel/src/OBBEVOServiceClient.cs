@@ -63,7 +63,7 @@ public class OBBEVOServiceClient
 
 			//Social Media - en
 			public static string fb_en =  "https://www.facebook.com/Sample.App/";
-			public static string insta_en =  " https://www.instagram.com/sample_app/";
+			public static string insta_en =  "https://www.instagram.com/sample_app/";
 		}
 
 	#endregion
