@@ -94,7 +94,7 @@ public class OBBEVOServiceDataParser
 
 												if (!string.IsNullOrEmpty (strForceCondition)) {
 														for (int j = 0; j < OBBEVOServiceClient.forceServiceStatusVers.Length; j++) {				
-															if (string.Compare ("2.6.3", OBBEVOServiceClient.forceServiceStatusVers [j]) >= 0) {
+															if (CompareVersion ("2.6.3", OBBEVOServiceClient.forceServiceStatusVers [j]) >= 0) {
 																		isServiceUse = bool.Parse (strForceCondition);
 																		OBBEVOServiceClient.contentServiceStatus [i - 1] = isServiceUse;
 
@@ -309,6 +309,23 @@ public class OBBEVOServiceDataParser
 				if (nodeSingleProduct != null && nodeAttrpoint != null) {					
 						int.TryParse (nodeAttrpoint.Value, out singlePoint);
 				}				
+		}
+
+		public static int CompareVersion (string a, string b)
+		{
+				string[] pa = a.Split ('.');
+				string[] pb = b.Split ('.');
+				int n = Math.Max (pa.Length, pb.Length);
+				for (int k = 0; k < n; k++) {
+						int va = 0, vb = 0;
+						if (k < pa.Length)
+								int.TryParse (pa [k], out va);
+						if (k < pb.Length)
+								int.TryParse (pb [k], out vb);
+						if (va != vb)
+								return va.CompareTo (vb);
+				}
+				return 0;
 		}
 
 		public void ParsingStoreURL (ref string ios, ref string android)
