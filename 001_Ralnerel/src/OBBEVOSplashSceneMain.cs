@@ -7,6 +7,7 @@ public class OBBEVOSplashSceneMain : MonoBehaviour
     private bool initPritevioPlatform;
 
 	private bool patchComplete = false;
+	private bool tableListenerAdded = false;
 
     private int resCount = 1;
     private int resIndex;
@@ -105,7 +106,7 @@ public class OBBEVOSplashSceneMain : MonoBehaviour
 
     private void OnDestroy()
     {
-        if (patchComplete)
+        if (tableListenerAdded)
         {
             Messenger.RemoveListener("OnTableDataPrepared", OnPritevioPlatformInitComplete);
         }
@@ -240,6 +241,7 @@ public class OBBEVOSplashSceneMain : MonoBehaviour
     {
 		TapjoyLog.ServiceFlow("Patch Finish");
         Messenger.AddListener("OnTableDataPrepared", OnPritevioPlatformInitComplete);
+        tableListenerAdded = true;
         PritevioPlatform.GetTableData().Parsing();
 
 		if(CheckPlayableVesion() == false)
