@@ -12,7 +12,7 @@ public class ObbevoPreference : MonoBehaviour
 	private void LoadPlayerPrefsLanguageSetting()
 	{
 		World.langIdx = GetVoiceLang();
-		World.langCaptionIdx = GetCaptionType();
+		World.langCaptionIdx = IsCaptionOn() ? GetCaptionType() : -1;
 		TapjoyLog.SetPushAllow(IsPushMessageOn());
 	}
 
