@@ -75,6 +75,9 @@ public class ObbevoSoundPlayer : MonoBehaviour {
 	
 		public static void PlaySoundEff (string clipName)
 		{
+				if (instance == null) {
+						return;
+				}
 				AudioClip clip = Resources.Load ("Sound/" + clipName) as AudioClip;
 				instance.eff.PlayOneShot (clip);
 		}
