@@ -175,7 +175,7 @@ public static class PageModalController
 			}
 			else
 			{
-				modalDepth -= 10;
+				modalDepth = Mathf.Max(DEFAULT_DEPTH, modalDepth - 10);
 			}
         }
 
