@@ -126,7 +126,13 @@ public class PageModalProfileMain : PageModalComponent
 				cell.ChangePlusButtonMode();
 			}
 		} // end for.
-        OnEditComplete();      
+        editContainer.SetActive(true);
+        completeContainer.SetActive(false);
+
+        for (int i=0; i < 3; ++i)
+        {
+            cells[i].ReleaseEditMode();
+        }
     }
 
     public void OnEdit()
