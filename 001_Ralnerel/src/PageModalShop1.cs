@@ -20,6 +20,7 @@ public class PageModalShop1 : PageModalComponent {
 	private ShopSkin shopSkin;
 	public GameObject couponButton;
 	private Texture2D mTexture;
+	private WWW mWww;
 
     public override void ShowPopup()
 	{
@@ -46,6 +47,11 @@ public class PageModalShop1 : PageModalComponent {
 		ObbevoSoundPlayer.PlaySoundEff("31_Modal_close");
 
 		StopAllCoroutines();
+		if (mWww != null)
+		{
+			mWww.Dispose();
+			mWww = null;
+		}
 		if (progressObj != null)
 		{
 			Destroy(progressObj);
@@ -254,6 +260,7 @@ public class PageModalShop1 : PageModalComponent {
 	{
 		mTexture = null;
 		WWW www = new WWW(data.shopBannerImgUrl);
+		mWww = www;
 
 		do {
 			yield return null;    
@@ -283,7 +290,16 @@ public class PageModalShop1 : PageModalComponent {
 			PDebug.Log("Not Found ServerImage");
 		}
 
+		if (progressObj != null)
+		{
+			Destroy(progressObj);
+		}
+
 		www.Dispose();
+		if (mWww == www)
+		{
+			mWww = null;
+		}
 	}
 
 	public void OnClickBanner()
