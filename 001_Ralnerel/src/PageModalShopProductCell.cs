@@ -55,7 +55,7 @@ public class PageModalShopProductCell : MonoBehaviour {
 			if (saleIcon != null) {
 				saleIcon.SetActive(true);
 				
-				if(shopData.isPromoSale) {
+				if(isPromotion && shopData.isPromoSale) {
 					SaleRate.text = shopData.promoSaleText;
 				}
 				else {
