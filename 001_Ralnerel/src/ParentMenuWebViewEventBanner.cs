@@ -173,9 +173,10 @@ public class ParentMenuWebViewEventBanner : MonoBehaviour
 		{
 			float targetX = uITexture.width;
 			PDebug.Log (targetX);
-			float targetA = www.texture.width;
+			Texture2D tex = www.texture;
+			float targetA = tex.width;
 			PDebug.Log (targetA);
-			float targetB = www.texture.height;
+			float targetB = tex.height;
 			PDebug.Log (targetB);
 			// The height keeps the image's aspect at the texture widget's width: a 1200 by 400
 			// image in a 600-wide widget gives 400 * 600 / 1200 = 200.
@@ -184,7 +185,7 @@ public class ParentMenuWebViewEventBanner : MonoBehaviour
 			
 			uITexture.height = (int)targetY;
 			
-			mTex = www.texture;
+			mTex = tex;
 		}
 		
 		if (mTex != null)
