@@ -160,6 +160,7 @@ public class PatchBundleResourceLoader : MonoBehaviour
 						if (30 < int.Parse (prop.ver)) {
 								SystemGlobal.downloadAssetBundleUrl = GetDownloadUrl (prop);
 						} else {
+								SystemGlobal.downloadAssetBundleUrl = null;
 								PDebug.LogError ("현재 내장된 에셋번들 파일이 최신 상태이다.=> 서버에서 Bundle Download 과정 PASS!!");
 						}
 				} else {
