@@ -4,6 +4,7 @@
  * server date in and reads CheckNewServerDate to skip its offline check.
  */
 using System;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -68,14 +69,13 @@ public class PlatformDateTime : MonoBehaviour
 
     public string ConvertDateTimeToEnglishFormat(DateTime date)
     {
-        // The ddd day name follows the current culture, so the text is English only under an
-        // English culture.
-        return date.ToString("MM/dd/yyyy (ddd)");
+        // The invariant culture keeps the ddd day name and the separators in English.
+        return date.ToString("MM/dd/yyyy (ddd)", CultureInfo.InvariantCulture);
     }
 
     public string ConvertDateTimeToEnglishFormat(string strDate)
     {
         DateTime convDate = DateTime.Parse(strDate);
-        return convDate.ToString("MM/dd/yyyy (ddd)");
+        return convDate.ToString("MM/dd/yyyy (ddd)", CultureInfo.InvariantCulture);
     }
 }
