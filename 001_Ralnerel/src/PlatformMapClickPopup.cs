@@ -30,7 +30,7 @@ public class PlatformMapClickPopup : MonoBehaviour
 		check = true;
 		
 		lockPopup.gameObject.SetActive(false);
-		StopCoroutine(MapPopup());
+		StopAllCoroutines();
 	}
 
 	void ClickPopup()
