@@ -132,6 +132,11 @@ public class PlayHistoryManager : MonoBehaviour {
 	{
 		string profileId = PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId();
 
+		if (bCombineLocalHistoryData && GetLocalPlayHistoryData(epId))
+		{
+			return true;
+		}
+
 		if (dictionaryPlayHistory.ContainsKey(profileId))
 		{
 			PlayHistoryData[] dataBundle;
