@@ -19,14 +19,20 @@ public class PlayHistoryOffline : MonoBehaviour {
 
 	public void AddHistory()
 	{
-		string oldHistoryData = ReadHistoryOrigin2();
-
 		string playedEpisodeId = PritevioPlatform.GetAppManager().GetEpId();
 		string userId = PritevioPlatform.GetAccountManager().GetAccountId();
 		string userProfileId = PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId();
 		string playTime = PritevioPlatform.GetStopWatchTimer().GetElapseTimeSec().ToString();
 
 		string filePath = path + userId + "_" + userProfileId + "_" + fileName;
+
+		string oldHistoryData = string.Empty;
+		if (File.Exists(filePath))
+		{
+			string originHistoryData = File.ReadAllText(filePath);
+			if (!string.IsNullOrEmpty(originHistoryData))
+				oldHistoryData = EncryptingAndDecrypting.Security.Decrypting(originHistoryData, "PLAY_HISTORY_ENCRYPTION_KEY");
+		}
 
 		FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write);
 		StreamWriter sw = new StreamWriter(fs, System.Text.Encoding.UTF8);
@@ -65,7 +71,7 @@ public class PlayHistoryOffline : MonoBehaviour {
 
         //마지막 사용 시간
         string endwatching = time.Year + "-" + month + "-" + day +" " + hour + ":" + minute + ":" + second;
-		System.DateTime lastday = time.AddMinutes(-5);
+		System.DateTime lastday = time.AddSeconds(-System.Convert.ToDouble(PritevioPlatform.GetStopWatchTimer().GetElapseTimeSec()));
 
         if (lastday.Month < 10)
             month = "0" + lastday.Month;
