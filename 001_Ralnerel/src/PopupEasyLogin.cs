@@ -83,7 +83,7 @@ public class PopupEasyLogin : RalnerelPopupUIView
 
 	public void AccountLoginResult(AccountLoginResultData pResult)
 	{
-		if(pResult.res == "0")
+		if(pResult != null && pResult.res == "0")
 		{
 			CloseView();
 		}
