@@ -340,7 +340,7 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 				if(couponCardData.stepIdBundle != null && couponCardData.stepIdBundle.Length > 0 && !string.IsNullOrEmpty(couponCardData.stepIdBundle[0]))
 				{
 					string goId = couponCardData.stepIdBundle[0];
-					int goLv = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepLevelAtEpisodeId(couponCardData.epIdBundle[0]);
+					int goLv = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepLevelAtEpisodeId(couponCardData.productData.episodeIdBundle[0]);
 					GoToPage(goLv, goId);
 				}
 			}
