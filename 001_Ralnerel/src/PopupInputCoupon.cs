@@ -136,7 +136,7 @@ public class PopupInputCoupon : RalnerelPopupUIView
 			return false;
 		}
 		
-		Regex rx = new Regex("^[0-9A-Z]{16}");
+		Regex rx = new Regex("^[0-9A-Z]{16}$");
 		return rx.IsMatch(number);
 	}
 
