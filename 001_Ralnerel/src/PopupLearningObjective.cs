@@ -48,7 +48,7 @@ public class PopupLearningObjective : PopupComponent
 				 break;			 
 		 case 3: GASendLog.SendScreen("home_level3_step_obj", "", step_ID, "","","","","",false);
 				 break;				 
-		 case 4: GASendLog.SendScreen("home_level1_step_obj", "", step_ID, "","","","","",false);
+		 case 4: GASendLog.SendScreen("home_level4_step_obj", "", step_ID, "","","","","",false);
 				 break;				 
 		 case 5: GASendLog.SendScreen("home_myep_step_obj", "", step_ID, "","","","","",false);
 				 break;				 
