@@ -90,9 +90,13 @@ public class PopupLoginInfo : PopupComponent
 		{
 			//UT, GA - Guset
 			lableID.text = "Plz Join";
+			labelTitle.text = PritevioPlatform.GetLocalizeManager().ReturnId("Page_guestinfo");
+			labelBody.text = PritevioPlatform.GetLocalizeManager().ReturnId("Loginfo__guest_msg");
 			imgSlp.SetActive(false);
 			imgGoogle.SetActive(false);
 			imgFaceBook.SetActive(false);
+			GuestButton.SetActive(true);
+			MemberButton.SetActive(false);
 		}
 	}	
 
