@@ -363,7 +363,7 @@ public class PopupProfileCreate : PageModalComponent
 
 		Messenger.Broadcast("OnProfileDataChange");
 
-		base.ClosePopup();
+		ClosePopup();
 	}
 
 	void EditResult(ApiResultData aRd)
