@@ -74,6 +74,7 @@ public class PopupProfileModify : PageModalComponent
 
     public override void ClosePopup()
     {
+        profileData.TransformBirth();
         base.ClosePopup();
         ObbevoSoundPlayer.PlaySoundEff("04_event_back");
     }
@@ -169,6 +170,7 @@ public class PopupProfileModify : PageModalComponent
     public void SelectCancelButton()
     {
         ObbevoSoundPlayer.PlaySoundEff("01_Button_touch_01");
+        profileData.TransformBirth();
         base.ClosePopup();
     }
 
@@ -257,6 +259,7 @@ public class PopupProfileModify : PageModalComponent
         }
         else
         {
+            profileData.TransformBirth();
             base.ClosePopup();
             PritevioPlatform.GetPopupManager().GetUsefulAlertPopup().NetworkErrorAlertPopup();
         }
