@@ -87,6 +87,7 @@ public class PopupPromotionNotice : MonoBehaviour, RALNERELPromotion
 	void CheckImagePool ()
 	{
 		if (string.IsNullOrEmpty (promotionNoticeData.imgId)) {
+			closeBtn.SetActive (true);
 			return;
 		}
 
