@@ -102,6 +102,9 @@ public class PopupWebViewEvent : PopupComponent
             if (eventPopupData.buttonEventBundle[1].actionType == "type_cancel")
             {
                 this.rBcancel = true;
+                string stringKey = eventPopupData.buttonEventBundle[1].stringId;
+                string stringId = PritevioPlatform.GetLocalizeManager().ReturnId(stringKey);
+                buttonTextUIlabelBundle[1].text = stringId;
                 SetButtonState(1, buttonGobBundle[1],
                     eventPopupData.buttonEventBundle[1].ParseColorStr(),
                     eventPopupData.buttonEventBundle[1].buttonSizeWidth,
@@ -284,7 +287,7 @@ public class PopupWebViewEvent : PopupComponent
             progressIndicatorObj.transform.parent = progressIndicatorRootParent.transform;
             progressIndicatorObj.transform.localScale = Vector3.one;
             webviewProgress = progressIndicatorObj.GetComponent<WebviewProgress>();
-            StartCoroutine(WebImageLoad(eventPopupData.GetButtonCount()));
+            StartCoroutine("WebImageLoad", eventPopupData.GetButtonCount());
         }
     }
 
@@ -341,6 +344,10 @@ public class PopupWebViewEvent : PopupComponent
 
         if (!string.IsNullOrEmpty(www.error))
         {
+            if (webviewProgress != null)
+            {
+                Destroy(webviewProgress.transform.gameObject);
+            }
             Invoke("WaitCloseView", 1.0f);
         }
 
