@@ -35,6 +35,7 @@ public class Pritevio1 : MonoBehaviour {
 			// Each later blink comes 0.5 to 5 seconds after the last; the first comes after one
 			// second.
 			delay = Random.Range(0.5f,5);
+			animation["fe_blink"].layer = 1;
 			animation.Play("fe_blink");
 		}
 	}
