@@ -40,6 +40,12 @@ public class ProfileImageController : MonoBehaviour
 	{
 		yield return www;
 
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			Debug.Log(www.error + " : " + url);
+			yield break;
+		}
+
 		Debug.Log("통신끝 : " + url);
 		Ralnerel.Util.ImageObjectPool.Add(url , www.texture);
 	}
