@@ -21,7 +21,7 @@ public class ProfileViewController : MonoBehaviour
 
     void Awake()
     {
-        Messenger.AddListener("OnProfileDataRefresh", OpenProfileList);
+        Messenger.AddListener("OnProfileDataRefresh", OnProfileDataRefresh);
     }
     void OnEnable()
     {
@@ -30,7 +30,14 @@ public class ProfileViewController : MonoBehaviour
 
     void OnDestroy()
     {
-        Messenger.RemoveListener("OnProfileDataRefresh", OpenProfileList);
+        Messenger.RemoveListener("OnProfileDataRefresh", OnProfileDataRefresh);
+    }
+
+    private void OnProfileDataRefresh()
+    {
+        for (int i = 0; i < profileBundle.Length; ++i)
+            if (profileBundle[i].activeSelf)
+                profileBundle[i].GetComponent<ProfileDataComponent>().RefreshView();
     }
 
     public void RefreshUI()
