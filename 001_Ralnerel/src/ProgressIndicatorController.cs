@@ -42,6 +42,7 @@ public class ProgressIndicatorController : MonoBehaviour {
 
     public void ShowProgressIndicator()
     {
+        StopCoroutine("WaitTick");
 
         if (instance != null)
         {
