@@ -105,6 +105,7 @@ public class PromotionController : MonoBehaviour
 		// 1. OBBEVO 고정
 		if (PritevioPlatform.GetTableData ().GetPromotionDataController ().IsOpenPromotionPopup ("1000000001") &&
 		    !PritevioPlatform.BuyManager.BuyHistoryController.IsSuperUser ()) {
+			promotionPopupData = PritevioPlatform.GetTableData ().GetPromotionDataController ().GetPromotionPopupData ("1000000001");
 			promotionNoticeData = PritevioPlatform.GetTableData ().GetPromotionDataController ().GetPromotionNoticeDataByPromotionId (promotionPopupData.promotionId);
 			instance.popupPromotionNotice.Setup (promotionNoticeData, false);
 			instance.popupPromotionNotice.Open ();
