@@ -278,7 +278,8 @@ public class PromotionDataController
 
             node.imgId = string.Format("{0}_{1}", rootChild.SelectSingleNode("image_url").Attributes.GetNamedItem("img_id").Value, strArg);
             string strImgUrl = GetImageURL(rootChild.SelectSingleNode("image_url").InnerText);
-            string imgType = strImgUrl.Substring(strImgUrl.LastIndexOf("_"));
+            int underscoreIndex = strImgUrl.LastIndexOf("_");
+            string imgType = underscoreIndex >= 0 ? strImgUrl.Substring(underscoreIndex) : string.Empty;
             if(imgType.Contains("notice") || imgType.Contains("popup"))
             {
                 int lastIndex = strImgUrl.LastIndexOf(".");
@@ -362,8 +363,11 @@ public class PromotionDataController
         {
             Debug.Log("Not Found Image. URL = "+imgURL);
             int urlIndex = imgURL.LastIndexOf(Ralnerel.RalnerelApplicationContext.GetConext().GetServiceEnvironments().language);
-            string editValue = imgURL.Remove(urlIndex);
-            imgURL = string.Format("{0}{1}.png", editValue, "en");
+            if(urlIndex >= 0)
+            {
+                string editValue = imgURL.Remove(urlIndex);
+                imgURL = string.Format("{0}{1}.png", editValue, "en");
+            }
             data.imgId = string.Format("{0}_en",data.imgId.Remove(data.imgId.LastIndexOf("_")));            
         }
         data.imageUrl = imgURL;
@@ -581,7 +585,7 @@ public class QuickPopupManager : MonoBehaviour
     {
         if(PopupPromoObj.activeSelf)
         {
-            RewardPromoObj.GetComponent<PopupEventTicket>().ClosePopup();    
+            PopupPromoObj.GetComponent<PopupPromo>().PopupClose();
             PopupPromoObj.SetActive(false);
         }
 
