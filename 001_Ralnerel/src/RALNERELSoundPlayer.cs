@@ -78,7 +78,7 @@ public class RALNERELSoundPlayer : MonoBehaviour {
 		
 		bgm = gameObject.AddComponent<AudioSource>();
 		
-		AudioClip bgmClip = Resources.Load("BGM_ILoveDance_MR" + BGMSOUND) as AudioClip;
+		AudioClip bgmClip = Resources.Load("Sound/" + BGMSOUND) as AudioClip;
 		
 		bgm.clip = bgmClip;
 		bgm.Stop();
