@@ -51,10 +51,10 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 	
 	private int loopCnt;
 	private bool isTouchEnable;
+	private bool isSuccessStarted;
 	
 	/// <summary>
-	/// Only the latest tap's effect and photon are kept, and MakeSunShine works on these two fields
-	/// whenever a flight ends.
+	/// The latest tap's effect; each flight hands its own photon and effect to LandPhoton when it ends.
 	/// </summary>
 	private GameObject tempPhotonTouchEff;
 	
@@ -99,7 +99,8 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 						hitObj.collider.enabled = false;
 						iTween.MoveTo(hitObj, iTween.Hash("position", photonDestinationPos,
 														  "oncompletetarget", gameObject,
-													  	  "oncomplete", "MakeSunShine"));
+													  	  "oncomplete", "LandPhoton",
+													  	  "oncompleteparams", new GameObject[] { hitObj, tempPhotonTouchEff }));
 						
 						// Its size doubles while it flies.
 						iTween.ScaleBy(hitObj, iTween.Hash("amount", Vector3.one * 2f));
@@ -126,7 +127,8 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 							hitObj.collider.enabled = false;
 							iTween.MoveTo(hitObj, iTween.Hash("position", photonDestinationPos,
 															  "oncompletetarget", gameObject,
-														  	  "oncomplete", "MakeSunShine"));
+														  	  "oncomplete", "LandPhoton",
+														  	  "oncompleteparams", new GameObject[] { hitObj, tempPhotonTouchEff }));
 							
 							iTween.ScaleBy(hitObj, iTween.Hash("amount", Vector3.one * 2f));
 							reactionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
@@ -277,14 +279,22 @@ public class RaiseTreeGameCon_S106_C2 : MonoBehaviour {
 		isTutorial = false;
 	}
 	
+	private void LandPhoton(GameObject[] pair)
+	{
+		hitObj = pair[0];
+		tempPhotonTouchEff = pair[1];
+		MakeSunShine();
+	}
+	
 	private void MakeSunShine()
 	{
 		tempPhotonTouchEff.SetActive(true);
 		hitObj.transform.parent = tempPhotonTouchEff.transform;
 		
-		// The success item starts when a flight lands while the count equals photonTouchNum.
-		if(photonTouchCnt == photonTouchNum)
+		// The success item starts once, when a flight lands while the count equals photonTouchNum.
+		if(photonTouchCnt == photonTouchNum && !isSuccessStarted)
 		{
+			isSuccessStarted = true;
 			photonSuccessActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 		}
 	}
