@@ -126,8 +126,13 @@ public class RalnerelButtonIdleAction : MonoBehaviour {
 			"scale",defaultScale,
 			"time", 0.3f,
 			"easetype",iTween.EaseType.easeInQuad,
-			"oncomplete","JellyUpAction",
+			"oncomplete","JellyRepeatAction",
 			"oncompletetarget",btnObj));
+	}
+
+	private void JellyRepeatAction(){
+		isAction = false;
+		JellyUpAction();
 	}
 
 	public void StopAction(){
