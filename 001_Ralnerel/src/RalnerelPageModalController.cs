@@ -87,7 +87,12 @@ public class RalnerelPageModalController: ViewController
 
     public void Close()
     {
-        Close(taskManager.GetTopPopup());
+        RalnerelPopupView top = taskManager.GetTopPopup();
+        if (top == null)
+        {
+            return;
+        }
+        Close(top);
         CheckGoogleLog();
     }
 
@@ -253,8 +258,7 @@ public class RalnerelPageModalController: ViewController
 
     /// <summary>
     /// Panels, inactive ones included, are sorted by their current depth, so their order inside the
-    /// view is kept. Because depth accumulates i, the steps grow: from a start of 1010, four panels
-    /// get 1010, 1011, 1013 and 1016.
+    /// view is kept. From a start of 1010, four panels get 1010, 1011, 1012 and 1013.
     /// </summary>
     private void ChangePanelDepth(RalnerelPopupView popup, int depth)
     {
@@ -268,8 +272,7 @@ public class RalnerelPageModalController: ViewController
 
         for (int i = 0; i < panels.Count; i++)
         {
-            depth = depth + i;
-            panels[i].depth = depth;
+            panels[i].depth = depth + i;
 
         }
     }
@@ -277,7 +280,7 @@ public class RalnerelPageModalController: ViewController
 
     protected virtual void ShowAction(GameObject obj)
     {
-        BlockInput(true);
+        StartCoroutine(BlockInput(true));
         // The view's panels receive the depth chosen by SetPanelDepth before any tween starts.
         ChangePanelDepth(obj.GetComponent<RalnerelPopupView>(), nCurrentDepth);
 
@@ -294,7 +297,7 @@ public class RalnerelPageModalController: ViewController
         iTween.Stop(obj);
         obj.transform.localPosition = Vector3.zero;
         iTween.MoveFrom(obj, iTween.Hash("y", obj.transform.position.y - height, "time", 0.4f, "islocal", true, "easetype", iTween.EaseType.easeOutExpo,
-                                         "oncompletetarget", this.gameObject, "oncomplete", "CompleteModalShowAction", "oncompleteparams", obj));
+                                         "oncompletetarget", this.gameObject, "oncomplete", "CompletePopupShowAction", "oncompleteparams", obj));
     }
 
     protected virtual void CompletePopupShowAction(GameObject obj)
