@@ -46,7 +46,9 @@ public class RalnerelPopupController : ViewController
 
 	public void Close()
 	{
-		RemovePopup(taskManager.GetTopPopup());
+		RalnerelPopupView top = taskManager.GetTopPopup();
+		if(top != null)
+			RemovePopup(top);
 		CheckGoogleLog();
 	}
 
@@ -178,8 +180,7 @@ public class RalnerelPopupController : ViewController
 
 		for(int i = 0 ; i < panelList.Count ; i ++)
 		{
-			depth += i;
-			panelList[i].depth = depth;
+			panelList[i].depth = depth + i;
 		}
 	}
 	protected virtual void ShowAction(GameObject obj)
