@@ -43,7 +43,9 @@ public class RalnerelToastController : ViewController
 
     public void Close()
     {
-        RemovePopup(taskManager.GetTopPopup());
+        RalnerelPopupView top = taskManager.GetTopPopup();
+        if (top != null)
+            RemovePopup(top);
     }
 
 	public void AllClose()
@@ -135,11 +137,11 @@ public class RalnerelToastController : ViewController
         int nCnt = taskManager.GetPopupCount();
         if (nCnt <= 1)
         {
-            nCurrentDepth = 60;
+            nCurrentDepth = 3000;
         }
         else
         {
-            nCurrentDepth = 60 + nCnt * 10;
+            nCurrentDepth = 3000 + nCnt * 10;
         }
     }
 
@@ -154,8 +156,7 @@ public class RalnerelToastController : ViewController
 
         for (int i = 0; i < panelList.Count; i++)
         {
-            depth += i;
-            panelList[i].depth = depth;
+            panelList[i].depth = depth + i;
         }
     }
 
