@@ -199,7 +199,7 @@ public class RemoveUnfitItemGameCon_E301_C4 : SHGameBase
 			float subtitleWidth = subtitleStyle.CalcSize(subtitle).x + subtitleStyle.fontSize * 0.5f;
 			float subtitleHeight = subtitleStyle.fontSize * 1.2f;
 			float subtitleLeft = gameCam.WorldToScreenPoint(hitObj.transform.position).x - subtitleWidth * 0.5f;
-			float subtitleTop = Screen.height - (gameCam.WorldToScreenPoint(hitObj.transform.position + (Vector3.back * 0.5f * hitObjSize.z)).y + subtitleHeight) * 0.5f;
+			float subtitleTop = Screen.height - gameCam.WorldToScreenPoint(hitObj.transform.position + (Vector3.back * 0.5f * hitObjSize.z)).y - subtitleHeight * 0.5f;
 			Rect subtitleRect = new Rect(subtitleLeft, subtitleTop, subtitleWidth, subtitleHeight);
 			GUI.Label(subtitleRect, hitObj.name, subtitleStyle);
 		}
