@@ -67,6 +67,7 @@ public class ReportCard : MonoBehaviour {
 		DateTime episodeEndDateTime = DateTime.Parse(DateTime.Parse(data.endDateTime).ToShortDateString());
 		TimeSpan diffenceTimeInfo = currentDateTime.Subtract(episodeEndDateTime);
 		
+		lastStudyDayValue = string.Empty;
 		if(diffenceTimeInfo.Days <= 15)
 		{
 			if(diffenceTimeInfo.Days == 0)
