@@ -108,6 +108,8 @@ public class ReportCardDetailPage : MonoBehaviour {
 		else
 		{
 			Debug.Log("15 day over");
+			lastStudyDayToday.gameObject.SetActive(false);
+			lastStudyDay.gameObject.SetActive(false);
 		}
 		
 		
@@ -181,6 +183,10 @@ public class ReportCardDetailPage : MonoBehaviour {
 		if(reprotDataWordBundle == null)
 		{
 			Debug.Log("funcName : SetWordCard() , reportData null");
+			for(int i =0; i < WordBoxBundle.Length;i++)
+			{
+				WordBoxBundle[i].SetActive(false);
+			}
 			return;
 		}
 		
@@ -205,6 +211,10 @@ public class ReportCardDetailPage : MonoBehaviour {
 		if(reprotDataSentenceBundle == null)
 		{
 			Debug.Log("funcName : SetSentenceCard() , reportData null");
+			for(int i =0; i < sentenceBoxBundle.Length;i++)
+			{
+				sentenceBoxBundle[i].SetActive(false);
+			}
 			return;
 		}
 		
