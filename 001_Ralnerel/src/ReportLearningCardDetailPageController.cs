@@ -13,7 +13,11 @@ public class ReportLearningCardDetailPageController : ReportPageComponent {
 	{
 		if(tempSaveReportData != null)
 		{
-			OnOpenDetailPage(tempSaveReportData);
+			menuScrollPage.SetActive(false);
+			detailPage.SetActive(true);
+
+			reportCardDetailPage.Refresh(tempSaveReportData);
+			reportCardDetailPage.Reposition();
 			
 			GASendLog.SendScreen("parent_eplist_detail", tempSaveReportData.episodeId,string.Empty,string.Empty,string.Empty,string.Empty,string.Empty,string.Empty);
 		}
