@@ -34,7 +34,8 @@ public class RotateActionComponent : MonoBehaviour {
 	}
 
 	public void StopAction(){
-		iTween.Stop(this.gameObject);
+		CancelInvoke();
+		iTween.Stop(targetObj);
 		targetObj.transform.Rotate(Vector3.zero);
 	}
 
@@ -43,7 +44,7 @@ public class RotateActionComponent : MonoBehaviour {
 			iTween.RotateBy(targetObj,iTween.Hash(
 				"amount", spinAxis,
 				"speed", moveSpeed,
-				"easetype",leftEaseType,
+				"easetype",rightEaseType,
 				"islocal",isLocal,
 				"oncomplete","RightDirection",
 				"oncompletetarget",gameObject
@@ -52,7 +53,7 @@ public class RotateActionComponent : MonoBehaviour {
 			iTween.RotateTo(targetObj,iTween.Hash(
 				"rotation",maxAxis,
 				"speed", moveSpeed,
-				"easetype",leftEaseType,
+				"easetype",rightEaseType,
 				"islocal",isLocal,
 				"oncomplete","LeftDirection",
 				"oncompletetarget",gameObject
