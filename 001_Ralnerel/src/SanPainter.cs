@@ -47,6 +47,8 @@ public class SanPainter : MonoBehaviour
 	void BrushInit()
 	{
 		brushUV_Col = null;
+		if (brushTexture == null)
+			return;
 		brushUV_Col = new Color[brushTexture.width * brushTexture.height];
     }
 
@@ -82,6 +84,11 @@ public class SanPainter : MonoBehaviour
 		if (brushTexture == null)
 		{
 			return;
+		}
+
+		if (brushUV_Col == null)
+		{
+			BrushInit();
 		}
 
 		if (DetectPaintableTex())
