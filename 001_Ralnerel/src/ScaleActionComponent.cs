@@ -41,7 +41,7 @@ public class ScaleActionComponent : MonoBehaviour {
 	}
 
 	public void StopAction(){
-		iTween.Stop(this.gameObject);
+		iTween.Stop(targetObj);
 	}
 
 	protected void MaxDirection() {
