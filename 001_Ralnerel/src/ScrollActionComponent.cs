@@ -36,6 +36,7 @@ public class ScrollActionComponent : MonoBehaviour {
 				}
 			}
 		}
+		StopCoroutine("ScrollCoroutine");
 		StartCoroutine("ScrollCoroutine");
 	}
 
