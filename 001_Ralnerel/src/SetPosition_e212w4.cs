@@ -152,7 +152,7 @@ public class SetPosition_e212w4 : MonoBehaviour {
 
 		for(int i = 0; i < charTable.Length; i++)
 		{
-			if(rndVal[i] != 5 && charTable[rndVal[i]] == null && rndVal[i] != getIndexByChar(prefPritevio) && rndVal[i] != getIndexByChar(prefBoots))
+			if(rndVal[i] != 5 && charTable[rndVal[i]] == null && (prefPritevio.Equals(string.Empty) || rndVal[i] != getIndexByChar(prefPritevio)) && (prefBoots.Equals(string.Empty) || rndVal[i] != getIndexByChar(prefBoots)))
 			{
 				charTable[rndVal[i]] = "Isa";
 				myCharTableIndex[0] = rndVal[i];
@@ -208,7 +208,7 @@ public class SetPosition_e212w4 : MonoBehaviour {
 
 		for(int i=0; i<randVal.Length; i++)
 		{
-			int d = Random.Range(0, i);
+			int d = Random.Range(0, i + 1);
 
 			int temp = randVal[i];
 			randVal[i] = randVal[d];
