@@ -49,7 +49,7 @@ public class SimpleTouchActivate : MonoBehaviour {
 	GameObject GetTouchObject(Vector3 position){
 		RaycastHit hit;
 		GameObject returnObject = null;
-		Camera _cam = Camera.main.camera;
+		Camera _cam = targetCam ? targetCam : Camera.main;
 						if (targetCam) {
 								_cam = targetCam;       
 						}
