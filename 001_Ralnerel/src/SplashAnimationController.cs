@@ -33,7 +33,6 @@ public class SplashAnimationController : MonoBehaviour {
     public void StartCharacterAnimation()
     {
         RALNERELSoundPlayer.PlaySoundEff(RALNERELSoundPlayer.SoundName.ON_SOUND_YEA);
-                RALNERELSoundPlayer.PlaySoundEff(RALNERELSoundPlayer.SoundName.ON_SOUND_YEA);
 
                 if (pritevio != null && boots != null)
                 {
