@@ -42,6 +42,7 @@ public class StepDataController
 			
 			if (stepDataTable.ContainsKey(data.step_id)) {
 				PDebug.Log("이미 가지고 있는 KEY : " + data.step_id);
+				continue;
 			}
 			
 			stepDataTable.Add(data.step_id, data);
