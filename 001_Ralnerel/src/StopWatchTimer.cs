@@ -69,6 +69,11 @@ public class StopWatchTimer : MonoBehaviour
 	
 	public void ResetAlarm()
 	{
+		if(alarmTable == null)
+		{
+			return;
+		}
+
 		foreach(KeyValuePair<float, Alarm> pair in alarmTable)
 		{
 			pair.Value.Dispose();
