@@ -1010,7 +1010,7 @@ public class EventListDataController
                 XmlNode xmlNode = xmlNodeList[count];
                 string runtimePlatform = xmlNode.Attributes.GetNamedItem("platform").Value.ToLower();
                 string appVersion = xmlNode.Attributes.GetNamedItem("version").Value;
-                if (!runtimePlatform.Equals(Ralnerel.RalnerelApplicationContext.GetConext().GetServiceEnvironments().runtimePlatform) || appVersion.CompareTo("2.6.3") > 0)
+                if (!runtimePlatform.Equals(Ralnerel.RalnerelApplicationContext.GetConext().GetServiceEnvironments().runtimePlatform) || new Version(appVersion).CompareTo(new Version("2.6.3")) > 0)
                 {
                     continue;
                 }
@@ -1090,7 +1090,7 @@ public class EventListDataController
 
     private IEnumerator DownloadBannerImage(MonoBehaviour mono, EventData eventData)
     {
-        serverTex = null;
+        Texture2D serverTex = null;
         WWW www = new WWW(eventData.shopBannerImgUrl);
         do
             yield return null;
