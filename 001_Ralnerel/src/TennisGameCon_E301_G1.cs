@@ -113,7 +113,7 @@ public class TennisGameCon_E301_G1 : SHGameBase
         iTween.Stop(tennisBallBouncePosSign);
 
         rivalPlayerHitBallCnt = 0;
-        rivalPlayerCanHitNum = Random.Range(rivalPlayerHitMinNum, rivalPlayerHitMinNum + 1);
+        rivalPlayerCanHitNum = Random.Range(rivalPlayerHitMinNum, rivalPlayerHitMaxNum + 1);
 
         tennisBall.rigidbody.useGravity = false;
         tennisBallBouncePosSign.SetActive(false);
