@@ -23,6 +23,10 @@ public class TestPlatformPlayButton : MonoBehaviour {
 	
 	}
 
+	void OnDestroy () {
+		PritevioPlatform.GetContentResourceController().OnDownLoadProgressEvent -= new EpisodeDownloadController.DelegateDownLoadProgress(ShowProgress);
+	}
+
     //에피소드플레이
 	public void OnPlayButton () {
 		PritevioPlatform.GetContentResourceController().EpisodePlay(epID, epNameStr);
