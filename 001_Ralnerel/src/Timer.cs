@@ -12,6 +12,7 @@ using System.Collections.Generic;
 public class Timer
 {
 	private List<TimerData> Timers;
+	private bool lastRunning;
 	
 	public Timer()
 	{
@@ -28,14 +29,16 @@ public class Timer
 		Timer.Name = name;
 		
 		Timers.Add(Timer);
+		lastRunning = true;
 	}
 
 	public void StopTimer()
 	{
-		if (Timers.Count == 0)
+		if (Timers.Count == 0 || !lastRunning)
 		{
 			return;
 		}
+		lastRunning = false;
 		
 		TimerData Timer = Timers[Timers.Count - 1];
 		
