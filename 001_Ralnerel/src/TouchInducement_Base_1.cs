@@ -86,7 +86,7 @@ public class TouchInducement_Base_1 : MonoBehaviour {
 				}
 				else if(isRandom){
 					int j;
-					j = Random.Range(0, touchObjectLength + 1);
+					j = Random.Range(0, touchObjectLength);
 					rightActionItem[j].SetActive(true);
 					lastCutscene = rightActionItem[j];
 				}
