@@ -208,7 +208,7 @@ public class TrackCon_EnglishLv03 : MonoBehaviour
 		actorCamZoomInPositions = new Vector3[trackPlanes.Length];
 		actorCamZoomInPositions[0] = actorCamZoomInTrans.position;
 		
-		float distance = Vector2.Distance(new Vector2(actorCamZoomInPositions[0].x, actorCamZoomInPositions[0].y), new Vector2(trackPlanes[0].transform.position.x, trackPlanes[0].transform.position.z));
+		float distance = Vector2.Distance(new Vector2(actorCamZoomInPositions[0].x, actorCamZoomInPositions[0].z), new Vector2(trackPlanes[0].transform.position.x, trackPlanes[0].transform.position.z));
 		Vector2 vec1 = new Vector2((trackPlanes[0].transform.position.x - trackCenter.position.x), (trackPlanes[0].transform.position.z - trackCenter.position.z)).normalized;
 		Vector2 vec2 = new Vector2((actorCamZoomInPositions[0].x - trackPlanes[0].transform.position.x), (actorCamZoomInPositions[0].z - trackPlanes[0].transform.position.z)).normalized;
 		float angle = Vector2.Angle(vec1, vec2) * Mathf.Sign(Vector3.Cross(new Vector3(vec1.x, 0, vec1.y), new Vector3(vec2.x, 0, vec2.y)).y);
@@ -426,20 +426,30 @@ public class TrackCon_EnglishLv03 : MonoBehaviour
 				nextTrackIndex = 0;
 			}
 
-			for (int j=0; j<actorPaths[i].Length; ++j)
+			for (int j=0; j<actorPaths.Length; ++j)
 			{
 
 			}
 
 			++trackIndex;
 		}
+		trackIndex = info.TrackIndex;
 
 		for (int i=0; i<diceNum; ++i)
 		{
+			if (trackIndex == trackPlanes.Length)
+			{
+				trackIndex = 0;
+			}
+			nextTrackIndex = trackIndex + 1;
+			if (nextTrackIndex == trackPlanes.Length)
+			{
+				nextTrackIndex = 0;
+			}
 			Vector3[] actorNextPositions = new Vector3[actors.Length];
 			for (int j=0; j<actorNextPositions.Length; ++j)
 			{
-				actorNextPositions[j] = actors[j].transform.parent.position + (trackPlanes[nextTrackIndex].transform.position - trackPlanes[i].transform.position);
+				actorNextPositions[j] = actors[j].transform.parent.position + (trackPlanes[nextTrackIndex].transform.position - trackPlanes[trackIndex].transform.position);
 			}
 
 			float angleRelTrack = Vector3.Angle(trackPlanes[trackIndex].transform.position - trackCenter.position, trackPlanes[nextTrackIndex].transform.position - trackCenter.position);
