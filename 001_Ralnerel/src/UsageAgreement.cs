@@ -134,6 +134,10 @@ public class UsageAgreement : MonoBehaviour {
             //이미 가입된 유저입니다.
             AccountLogin();
         }
+        else
+        {
+            ShowPopup();
+        }
     }
 
     void FuncCallbackdummy()
