@@ -177,6 +177,10 @@ public class UsageAgreementPushAllow : MonoBehaviour {
             //이미 가입된 유저입니다.
             AccountLogin();
         }
+        else
+        {
+            ShowPopup();
+        }
     }
 
     void FuncCallbackdummy()
