@@ -111,6 +111,7 @@ public class WebCameraObj : MonoBehaviour {
 		isWebCamPlaying = false;
 		if (webcamTexture != null) {
 			webcamTexture.Stop();			
+			Destroy(webcamTexture);
 		}
 		webcamTexture = null;
 	}
@@ -140,7 +141,7 @@ public class WebCameraObj : MonoBehaviour {
 				Yoffset = (int) ((dumyT2D.height - dumyTexH) * 0.5f);
 			}
 
-			if (DT != null) DT = null;
+			if (DT != null) { Destroy(DT); DT = null; }
 				
 			DT = new Texture2D(dumyTexW, dumyTexH, TextureFormat.ARGB32, true); 
 			DT.SetPixels(dumyT2D.GetPixels(Xoffset, Yoffset, dumyTexW, dumyTexH)); 
@@ -260,6 +261,7 @@ public class WebCameraObj : MonoBehaviour {
 				}
 			}
 			resultImg.Apply();
+			Destroy(tempImg);
 		}
 		
 		return resultImg;
