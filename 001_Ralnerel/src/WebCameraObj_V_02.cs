@@ -136,6 +136,7 @@ public class WebCameraObj_V_02 : MonoBehaviour {
 		isWebCamPlaying = false;
 		if (webcamTexture != null) {
 			webcamTexture.Stop();			
+			Destroy(webcamTexture);
 		}
 		webcamTexture = null;
 	}
@@ -161,6 +162,7 @@ public class WebCameraObj_V_02 : MonoBehaviour {
 			texWidth = (int) (tex.height * (baseScale.x / baseScale.y));
 			texHeight = tex.height;
 			Xoffset = (int) ((tex.width - texWidth) * 0.5f);
+			Yoffset = 0;
 			tillingX = ((baseScale.x / baseScale.y) / ((float)tex.width / tex.height)); 
 			OffsetX = (1-tillingX) * 0.5f;				
 		}
@@ -168,6 +170,7 @@ public class WebCameraObj_V_02 : MonoBehaviour {
 			texWidth =  tex.width;
 			texHeight = (int) (tex.width * (baseScale.y / baseScale.x));
 			Yoffset = (int) ((tex.height - texHeight) * 0.5f);
+			Xoffset = 0;
 			tillingY = (baseScale.y / baseScale.x) / ((float)tex.height / tex.width);
 			OffsetY = (1-tillingY) * 0.5f;
 		}
@@ -260,6 +263,7 @@ public class WebCameraObj_V_02 : MonoBehaviour {
 				}
 			}
 			resultImg.Apply();
+			Destroy(tempImg);
 		}
 		
 		return resultImg;
