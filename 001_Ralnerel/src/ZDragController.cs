@@ -72,9 +72,10 @@ public class ZDragController : MonoBehaviour
 					return;
 				}
 
-				// curTarget is assigned before this tag test, so an untagged hit is still passed
+				// An untagged hit clears curTarget, so it is not passed
 				// to touchRelease on mouse up.
 				if(!curTarget.tag.Equals("TouchAble")) {
+					curTarget = null;
 					return;
 				}
 
@@ -83,6 +84,10 @@ public class ZDragController : MonoBehaviour
 				if(DragModeEnable) {
 					StartCoroutine("DragObject");
 				}
+			}
+			else
+			{
+				emptyBegan();
 			}
 		}
 		
@@ -119,7 +124,7 @@ public class ZDragController : MonoBehaviour
 
 			// Each frame Lerp closes a fraction speed*deltaTime of the gap, for example 10 × 0.016
 			// ≈ 0.16 at 60 fps, so the object trails the pointer smoothly.
-			objTran.localPosition = Vector3.Lerp(objTran.localPosition,new Vector3(newPos.x,newPos.y,newPos.z),speed * Time.deltaTime);
+			objTran.position = Vector3.Lerp(objTran.position,new Vector3(newPos.x,newPos.y,newPos.z),speed * Time.deltaTime);
 
 
 
