@@ -16,6 +16,9 @@ public class ZigZagActionComponent : MonoBehaviour {
 	public string rightEaseType = "easeInOutQuad";
 
 	void Awake() {
+		if(targetObj == null){
+			return;
+		}
 		if(isLocal){
 			originPos = targetObj.transform.localPosition;
 		}else{
@@ -46,6 +49,8 @@ public class ZigZagActionComponent : MonoBehaviour {
 	}
 	
 	public void StopAction(){
+		CancelInvoke("RightMove");
+		CancelInvoke("LeftMove");
 		if(targetObj != null){
 			iTween.Stop(targetObj);
 			if(isLocal){
