@@ -37,10 +37,12 @@ public class controller_jumpGame_s105c1where : MonoBehaviour {
 	
 	public float speed_Pritevio = 1f;
 	/// <summary>
-	/// Shared by every follower in TimeCheck, so the speed chosen for one actor is what the next
-	/// actor's reset check compares against.
+	/// Shared by every follower in TimeCheck; each actor's own speed is kept in speeds_Actor for its
+	/// reset check.
 	/// </summary>
 	private float speed_Boots = 1f;
+	
+	private float[] speeds_Actor = new float[5];
 	
 	/// <summary>
 	/// Number of actors walking now; AddMembers raises it.
@@ -160,20 +162,23 @@ public class controller_jumpGame_s105c1where : MonoBehaviour {
 			if(distance >= 2f)
 			{
 				speed_Boots = speed_Pritevio * 5f;
+				speeds_Actor[i+1] = speed_Boots;
 				actors[i+1].MoveTo(pos_End.position, speed_Boots);
 			}
 			else if(distance < 2f && distance >= 0.7f)
 			{
 				speed_Boots = speed_Pritevio * 2f;
+				speeds_Actor[i+1] = speed_Boots;
 				actors[i+1].MoveTo(pos_End.position, speed_Boots);
 			}
 			else if(distance < 0.7f)
 			{
 				// Normal speed is restored only when the stored speed is a boosted one, so an
 				// actor already at normal speed isn't sent a new MoveTo on every pass.
-				if(speed_Boots == speed_Pritevio * 2f || speed_Boots == speed_Pritevio * 5f)
+				if(speeds_Actor[i+1] == speed_Pritevio * 2f || speeds_Actor[i+1] == speed_Pritevio * 5f)
 				{
 					speed_Boots = speed_Pritevio;
+					speeds_Actor[i+1] = speed_Boots;
 					actors[i+1].MoveTo(pos_End.position, speed_Boots);
 				}
 			}
@@ -206,9 +211,8 @@ public class controller_jumpGame_s105c1where : MonoBehaviour {
 	void Update () {
 		if(ui_Camera != null)
 		{
-			// This checks whether the button is held, not newly pressed, so JumpAction runs on
-			// every frame the button stays down.
-			if(Input.GetKey(KeyCode.Mouse0) && Input.GetMouseButton(0))
+			// This checks whether the button is newly pressed, so JumpAction runs once per tap.
+			if(Input.GetKeyDown(KeyCode.Mouse0) && Input.GetMouseButtonDown(0))
 			{
 				if(bIsTutorial)
 				{
