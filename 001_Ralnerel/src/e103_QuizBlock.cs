@@ -46,7 +46,7 @@ public class e103_QuizBlock : MonoBehaviour
 		{
 			for(int i = 0 ; i< Quiz_Array.Length ; i++)
 			{
-				if(Quiz_Array[i]!= null)
+				if(Quiz_Array[i]!= null && Quiz_Array[i].GetComponent<e103_QuizSelector>() != null)
 				{
 					Quiz_Array[i].GetComponent<e103_QuizSelector>().SetQuizIndex(RandomLst[i]);
 				}
