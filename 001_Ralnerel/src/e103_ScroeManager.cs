@@ -38,6 +38,10 @@ public class e103_ScroeManager : MonoBehaviour {
 	public void LastExampleImg(GameObject[] ExamList)
 	{
 		Example_List.Clear();
+		foreach(GameObject Img in AnswerImg_List)
+		{
+			if(Img != null) Destroy(Img);
+		}
 		AnswerImg_List.Clear();
 		
 		SetLast(ExamList);
@@ -77,7 +81,7 @@ public class e103_ScroeManager : MonoBehaviour {
 			Example_List.Insert(0,NotingObj);
 		}
 		
-		GameObject Answer = new GameObject();
+		GameObject Answer = null;
 		List<GameObject> OtherAnswer_List = new List<GameObject>();
 		
 		for(int i = 0; i< ExamList.Length; i++)
@@ -134,6 +138,10 @@ public class e103_ScroeManager : MonoBehaviour {
 	public void SetExampleImg(GameObject[] ExamList)
 	{
 		Example_List.Clear();
+		foreach(GameObject Img in AnswerImg_List)
+		{
+			if(Img != null) Destroy(Img);
+		}
 		AnswerImg_List.Clear();
 		
 		SetRandom(ExamList);
