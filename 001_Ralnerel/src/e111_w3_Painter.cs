@@ -159,7 +159,7 @@ public class e111_w3_Painter : MonoBehaviour {
 	{
 		// Returns true only while the button is held and the ray hits a collider. Real UVs come
 		// only from mesh colliders.
-		if( !Input.GetMouseButton(0) ) return false;
+		if( !Input.GetMouseButton(0) ) { counttingUpdate = 0; return false; }
  
         // 처리 횟수 조절 1이면 60fps, 3이면 20fps
         counttingUpdate++;
