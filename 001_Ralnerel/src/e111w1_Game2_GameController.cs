@@ -55,6 +55,7 @@ public class e111w1_Game2_GameController : MonoBehaviour
 			startActionItem.SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);
 		}
 		gameState = 0;
+		MaxGameNum = gameAnswer.Length;
 		
 		if(magicBrush.GetComponent<Animator>())
 		{
@@ -188,7 +189,10 @@ public class e111w1_Game2_GameController : MonoBehaviour
 	void BrushTweenStart()
 	{
 		magicBrush.GetComponent<TweenPosition>().enabled = true;
-		ActionStart();
+		if(gameState < MaxGameNum)
+		{
+			ActionStart();
+		}
 	}
 
 	void BrushTweenStop()
