@@ -145,6 +145,8 @@ public class e111w2_Game1_GameController : MonoBehaviour
 				if(hit.transform.gameObject.tag =="MiniGameItem"){
 					touchSound.SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);	
 					target = hit.transform.gameObject;
+					originPos = target.transform.position;
+					targetScreenPos = cam.WorldToScreenPoint(target.transform.position);
 					guide.SetActive(false);
 					if(bEyes){
 						guide2.SetActive(false);
@@ -155,9 +157,18 @@ public class e111w2_Game1_GameController : MonoBehaviour
 					touchEff.SetActive(true);
 				}
 			}
+			ray2 = checkCam.ScreenPointToRay(SHGameBase.screenPoint);
 			if (Physics.Raycast(ray2, out hit2))
 			{
-				for(int i=0; i<col.Length; i++)
+				for(int j=0; bEyes && j<col_e.Length; j++)
+				{
+					if(hit2.transform.gameObject == col_e[j])
+					{
+						col_e[j].SetActive(false);
+						cCnt_e++;
+					}
+				}
+				for(int i=0; i<col.Length && bActionStart; i++)
 				{
 					if(hit2.transform.gameObject == col[i])
 					{
@@ -214,7 +225,15 @@ public class e111w2_Game1_GameController : MonoBehaviour
 			
 			if (Physics.Raycast(ray2, out hit2))
 			{
-				for(int i=0; i<col.Length; i++)
+				for(int j=0; bEyes && j<col_e.Length; j++)
+				{
+					if(hit2.transform.gameObject == col_e[j])
+					{
+						col_e[j].SetActive(false);
+						cCnt_e++;
+					}
+				}
+				for(int i=0; i<col.Length && bActionStart; i++)
 				{
 					if(hit2.transform.gameObject == col[i])
 					{

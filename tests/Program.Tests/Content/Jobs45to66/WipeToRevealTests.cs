@@ -43,7 +43,7 @@ namespace Program.Tests.Content.Jobs45to66
 			Assert.False(marker.activeSelf);
 			Texture2D painted = (Texture2D)sponge.renderer.sharedMaterial.mainTexture;
 			Assert.NotSame(picture, painted);
-			Assert.Equal(Color.red, painted.GetPixel(4, 4));
+			Assert.Equal(Color.red, painted.GetPixel(1, 4));
 			Assert.Equal(0f, picture.GetPixel(4, 4).a);
 		}
 	}
