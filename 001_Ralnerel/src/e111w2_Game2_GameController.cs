@@ -37,8 +37,8 @@ public class e111w2_Game2_GameController : MonoBehaviour {
     bool isDrag;
 
 	/// <summary>
-	/// When true, col_e must also be cleared. col_e is read with col's index, so it must be at
-	/// least as long as col.
+	/// When true, col_e must also be cleared. col_e is read with the same loop index as col and
+	/// may differ in length from it.
 	/// </summary>
 	public bool	bEyes;
 
@@ -165,6 +165,7 @@ public class e111w2_Game2_GameController : MonoBehaviour {
                         touchSound.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
  
 						target = hit.transform.gameObject;
+						originPos = target.transform.position;
 
                         guide.SetActive(false);
 						ObjectTouch(target);
@@ -186,8 +187,8 @@ public class e111w2_Game2_GameController : MonoBehaviour {
 				// object no longer blocks raycasts, so each one is counted once.
 				ray2 = cam_check.ScreenPointToRay(SHGameBase.screenPoint);
 				if(Physics.Raycast(ray2, out hit2)) {
-					for(int i = 0 ; i < col.Length ; i++){
-						if(hit2.transform.gameObject == col[i]) {
+					for(int i = 0 ; bActionStart && (i < col.Length || (bEyes && i < col_e.Length)) ; i++){
+						if(i < col.Length && hit2.transform.gameObject == col[i]) {
 							col[i].SetActive(false);
 							cCnt++;
 							// Clearing all of col switches painting off on target and hides it;
@@ -197,7 +198,7 @@ public class e111w2_Game2_GameController : MonoBehaviour {
 								target.SetActive(false);
 							}
 						}
-						if(bEyes){
+						if(bEyes && i < col_e.Length){
 							if(hit2.transform.gameObject == col_e[i]) {
 								col_e[i].SetActive(false);
 								cCnt_e++;
@@ -248,8 +249,8 @@ public class e111w2_Game2_GameController : MonoBehaviour {
 				// across the face clears everything the finger passes.
 				ray2 = cam_check.ScreenPointToRay(SHGameBase.screenPoint);
 				if(Physics.Raycast(ray2, out hit2)) {
-					for(int i = 0 ; i < col.Length ; i++){
-						if(hit2.transform.gameObject == col[i]) {
+					for(int i = 0 ; bActionStart && (i < col.Length || (bEyes && i < col_e.Length)) ; i++){
+						if(i < col.Length && hit2.transform.gameObject == col[i]) {
 							col[i].SetActive(false);
 							cCnt++;
 							if(cCnt == col.Length){
@@ -257,7 +258,7 @@ public class e111w2_Game2_GameController : MonoBehaviour {
 								target.SetActive(false);
 							}
 						}
-						if(bEyes){
+						if(bEyes && i < col_e.Length){
 							if(hit2.transform.gameObject == col_e[i]) {
 								col_e[i].SetActive(false);
 								cCnt_e++;
