@@ -65,6 +65,7 @@ public class e205W2_SimpleSelectGame : MonoBehaviour {
 	void Update () {
 		if(!bTouchEnable) return;
 		
+		limitTime -= Time.deltaTime;
 		if(limitTime < 0.0f) {
 			waitActionItem.SendMessage("SetIndex", Mathf.Min(GetSelectCount(), 1), SendMessageOptions.DontRequireReceiver);
 			waitActionItem.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
