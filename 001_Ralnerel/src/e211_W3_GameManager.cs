@@ -74,6 +74,7 @@ public class e211_W3_GameManager : MonoBehaviour {
 #region ### Touch Check ###
 				if( !Application.isEditor && Input.touchCount > 0 ) {	// 실제 IOS, 기타제품
 					if( Input.touches[Input.touchCount - 1].phase.Equals( TouchPhase.Began ) ) {
+						CurrentTouch = Input.touches[Input.touchCount - 1];
 						TouchCheck( Input.touches[Input.touchCount - 1].position );
 					}
 				} else if( Application.isEditor && Input.GetMouseButtonDown( 0 ) ) {	// 에디터
@@ -131,6 +132,7 @@ public class e211_W3_GameManager : MonoBehaviour {
 	
 	// 터치했을 경우 충돌 체크
 	void TouchCheck( Vector3 TouchPos ) {
+		fWait_Time = 0.0f;
 		if( !isDrag ) {
 			if( TouchHand != null ) {
 				TouchHand.SetActive( false );
@@ -151,6 +153,7 @@ public class e211_W3_GameManager : MonoBehaviour {
 	
 	// 마우스 드래그 처리
 	void TouchDrag( Vector3 TouchPos ) {
+		fWait_Time = 0.0f;
 		Ray ray = TouchCamera.ScreenPointToRay( TouchPos );
 
 		HitObj = null;
