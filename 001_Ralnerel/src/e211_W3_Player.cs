@@ -164,7 +164,7 @@ public class e211_W3_Player : MonoBehaviour {
 	void LeftRotateAction() {
 		if( isTalk ) {
 			iTween.RotateTo( CharObj, iTween.Hash( "rotation", BaseRotate + LeftRotate
-                                    			, "speed", RotateTime
+                                    			, "time", RotateTime
                                     			, "easetype", RotateEaseType
                                     			, "oncomplete", "RightRotateAction"
                                     			, "oncompletetarget", gameObject ) );
@@ -175,7 +175,7 @@ public class e211_W3_Player : MonoBehaviour {
 	void RightRotateAction() {
 		if( isTalk ) {
 			iTween.RotateTo( CharObj, iTween.Hash( "rotation", BaseRotate + RightRotate
-                                    			, "speed", RotateTime
+                                    			, "time", RotateTime
                                     			, "easetype", RotateEaseType
                                     			, "oncomplete", "LeftRotateAction"
                                     			, "oncompletetarget", gameObject ) );
@@ -186,7 +186,7 @@ public class e211_W3_Player : MonoBehaviour {
 	public void StopTalkAction() {
 		isTalk = false;
 		iTween.Stop( CharObj );
-		iTween.RotateTo( CharObj, iTween.Hash( "rotation", BaseRotate, "speed", RotateTime, "easetype", RotateEaseType ) );
+		iTween.RotateTo( CharObj, iTween.Hash( "rotation", BaseRotate, "time", RotateTime, "easetype", RotateEaseType ) );
 	}
 	
 	#endregion
@@ -228,7 +228,7 @@ public class e211_W3_Player : MonoBehaviour {
 	// 왼쪽으로 회전
 	void LeftAction() {
 		iTween.RotateTo( RotateObj, iTween.Hash( "rotation", BaseRotation + LeftRotation
-                                    		, "speed", RotationTime
+                                    		, "time", RotationTime
                                     		, "easetype", RotationEaseType
                                     		, "oncomplete", "RightAction"
                                     		, "oncompletetarget", gameObject ) );
@@ -237,7 +237,7 @@ public class e211_W3_Player : MonoBehaviour {
 	// 오른쪽으로 회전
 	void RightAction() {
 		iTween.RotateTo( RotateObj, iTween.Hash( "rotation", BaseRotation + RightRotation
-                                    		, "speed", RotationTime
+                                    		, "time", RotationTime
                                     		, "easetype", RotationEaseType
                                     		, "oncomplete", "BaseAction"
                                     		, "oncompletetarget", gameObject ) );
@@ -246,7 +246,7 @@ public class e211_W3_Player : MonoBehaviour {
 	// 원상태로 회전하기
 	void BaseAction() {
 		iTween.RotateTo( RotateObj, iTween.Hash( "rotation", BaseRotation
-                                    		, "speed", RotationTime
+                                    		, "time", RotationTime
                                     		, "easetype", RotationEaseType
                                     		, "oncomplete", "LeftRotateAction"
                                     		, "oncompletetarget", gameObject ) );
