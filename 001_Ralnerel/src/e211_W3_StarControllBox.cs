@@ -66,7 +66,7 @@ public class e211_W3_StarControllBox : MonoBehaviour {
 		CreateObjList.AddRange( PositionObjs );
 		
 		if( ScrollObjList.Count > 0 ) {	// 이동중에 재시작시 처리
-			for( int i=0; i<ScrollObjList.Count; i++ ) {
+			for( int i=ScrollObjList.Count-1; i>=0; i-- ) {
 				CheckCollision( ScrollObjList[i] );
 			}
 		}
