@@ -98,7 +98,7 @@ public class e211_w2_game2_Controller : MonoBehaviour {
 			int tmp;
 			for (int i=0; i<shuffledArray.Length; i++) {
 				tmp = shuffledArray[i];
-				int r = Random.Range(0, shuffledArray.Length-1);
+				int r = Random.Range(0, shuffledArray.Length);
 				shuffledArray[i] = shuffledArray[r];
 				shuffledArray[r] = tmp;
 			}
@@ -204,7 +204,8 @@ public class e211_w2_game2_Controller : MonoBehaviour {
 		{
 			startActionItem.SendMessage("SetIndex", gameState);
 			successActionItem.SendMessage("SetIndex", gameState);
-			waitActionItem.SendMessage("SetIndex", gameState);
+			if(waitActionItem != null)
+				waitActionItem.SendMessage("SetIndex", gameState);
 			startScene.SetActive(true);
 		}
 	}
