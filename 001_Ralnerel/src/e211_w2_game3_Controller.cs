@@ -122,7 +122,7 @@ public class e211_w2_game3_Controller : MonoBehaviour {
 			if(target.transform.position.y > 2.0f)
 			{
 				Vector3 pos = target.transform.position;
-				pos.y = 2.2f;
+				pos.y = 2.0f;
 				target.transform.position = pos;
 			}
 			if(target.transform.position.y < -4.0f)

@@ -72,7 +72,7 @@ namespace Program.Tests.Content.Jobs77to85
 			Input.PointerMove(Scene.Screen(cam, plane.transform.position + new Vector3(0, 3, 0)));
 			EngineLoop.RunFrames(2);
 			Assert.False(game.guide.activeSelf);
-			Assert.Equal(2.2f, plane.transform.position.y, 3);	// held below the top
+			Assert.Equal(2.0f, plane.transform.position.y, 3);	// held below the top
 			Input.PointerMove(Scene.Screen(cam, new Vector3(plane.transform.position.x, 0, 10)));
 			Input.PointerUp();
 			EngineLoop.RunFrames(3);
