@@ -119,7 +119,7 @@ public class e211_w2_game3_ObstacleCreator : MonoBehaviour {
 			GameObject tmp;
 			for (int i=0; i<shuffledArray.Length; i++) {
 				tmp = shuffledArray[i];
-				int r = Random.Range(0, shuffledArray.Length-1);
+				int r = Random.Range(0, shuffledArray.Length);
 				shuffledArray[i] = shuffledArray[r];
 				shuffledArray[r] = tmp;
 			}
