@@ -129,6 +129,7 @@ public class gameController_e111w1 : MonoBehaviour
 					bTime= false;
 					touchSound.SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);	
 					target = hit.transform.gameObject;
+					colTarget = null;
 					guide.SetActive(false);
 					ObjectTouch(target);
 					isDrag = true;
@@ -193,6 +194,8 @@ public class gameController_e111w1 : MonoBehaviour
 						selectEff[i].SetActive(false);
 					}
 				}
+			}else{
+				colTarget = null;
 			}
 		}else if(isDrag && SHGameBase.GetTouchRelease(cam, out ray)){
 			ObjectRelease(target);
