@@ -96,9 +96,11 @@ public class medalManager_quiz_e101 : MonoBehaviour {
 	void MedalShow(){
 		if(numMedalTot == medalCnt[0]){
 			numMedal.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
-		}else if(alphaMedalTot == medalCnt[1]){
+		}
+		if(alphaMedalTot == medalCnt[1]){
 			alphaMedal.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
-		}else if(senMedalTot == medalCnt[2]){
+		}
+		if(senMedalTot == medalCnt[2]){
 			senMedal.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 		}
 	}
