@@ -51,7 +51,7 @@ public class myDragHand : MonoBehaviour {
 			Destroy(CloneDrag.gameObject);
 		}
 		isStart = false;
-		StopCoroutine(Scheduler_Drag());
+		StopAllCoroutines();
 		iTween.Stop(Obj_GuideHand);
 		Obj_GuideHand.transform.position = OriginPos;
 	}
