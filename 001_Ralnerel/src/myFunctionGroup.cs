@@ -10,7 +10,7 @@ public class myFunctionGroup {
 	{
 		for (int i = 0; i<ary.Length; i++)
 		{
-			int toIDX = Random.Range(0, i);
+			int toIDX = Random.Range(0, i + 1);
 			GameObject abandonValue = ary[i];
 			ary[i] = ary[toIDX];
 			ary[toIDX] = abandonValue;
@@ -21,7 +21,7 @@ public class myFunctionGroup {
 	{
 		for (int i = 0; i<ary.Length; i++)
 		{
-			int toIDX = Random.Range(0, i);
+			int toIDX = Random.Range(0, i + 1);
 			int abandonValue = ary[i];
 			ary[i] = ary[toIDX];
 			ary[toIDX] = abandonValue;
@@ -38,7 +38,7 @@ public class myFunctionGroup {
 
 		for (int i = 0; i<result.Length; i++)
 		{
-			int toIDX = Random.Range(0, i);
+			int toIDX = Random.Range(0, i + 1);
 			int abandonValue = result[i];
 			result[i] = result[toIDX];
 			result[toIDX] = abandonValue;
