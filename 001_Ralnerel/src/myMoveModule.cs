@@ -22,7 +22,7 @@ public class myMoveModule : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		OriginPosition = MoveTarget.transform.position;
+		OriginPosition = isLocal ? MoveTarget.transform.localPosition : MoveTarget.transform.position;
                 
 		if(isStartAction){
 			ActionStart();
@@ -39,13 +39,13 @@ public class myMoveModule : MonoBehaviour {
 	}
 	
 	IEnumerator MoveAction(){
-		// StopAction does not end this coroutine, so a pending move still begins once the wait is
-		// over.
+		// StopAction ends this coroutine, so a pending move does not begin after the wait.
 		yield return new WaitForSeconds(delay);
 		iTween.MoveBy(MoveTarget, iTween.Hash("amount" , targetPos , "time" , time , "easeType" , easeType , "loopType", loopType, "isLocal", isLocal, "space", space));
 	}
 	
 	void StopAction(){
+		StopAllCoroutines();
 		iTween.Stop(MoveTarget);
 		iTween.MoveTo(MoveTarget, iTween.Hash("position" , OriginPosition , "time" , time , "easeType" , easeType, "isLocal", isLocal));
 	}
