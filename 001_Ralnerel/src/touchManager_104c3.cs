@@ -74,6 +74,7 @@ public class touchManager_104c3 : MonoBehaviour
 				{
 					SendMessage("TwinkleStop", SendMessageOptions.DontRequireReceiver);
 					bTime = false;
+					originScale = hit.transform.localScale;
 					clickSE.Play();
 					iTween.ScaleBy(hit.transform.gameObject, iTween.Hash("x",scaleValue, "y", scaleValue, "z", scaleValue, "Time", scaleTime, "oncomplete", "OriginScale", "oncompletetarget", this.gameObject));
 					hit.transform.gameObject.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
