@@ -170,7 +170,7 @@ public class CarGameSubItem : CbGameItemBase
 		{
 			CurrentCount++;
 	
-			if ( success_InteractionItems != null && success_InteractionItems.Count > 0 && CurrentCount <= success_InteractionItems.Count )
+			if ( success_InteractionItems != null && success_InteractionItems.Count > 0 && index_checkitem < success_InteractionItems.Count )
 			{
 				Debug.Log ( "success_InteractionItems ActionStart " + this.gameObject );
 			
