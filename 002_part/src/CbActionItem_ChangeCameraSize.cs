@@ -100,6 +100,7 @@ public class CbActionItem_ChangeCameraSize : MonoBehaviour
 		{
 			bMinus = true;
 		}
+		StopCoroutine("ChangeCameraSize");
 		StartCoroutine("ChangeCameraSize");
 	}
 	
