@@ -122,7 +122,7 @@ public class CbActionItem_ChangeObjectTransform : MonoBehaviour
 			{
 				iTween.RotateTo(obj_Move[num], iTween.Hash(
 					"islocal",
-					true,
+					false,
 					"x",
 					vector2.x,
 					"y",
