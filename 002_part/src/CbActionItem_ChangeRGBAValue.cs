@@ -35,6 +35,11 @@ public class CbActionItem_ChangeRGBAValue : MonoBehaviour
 			origin_colValue_mul = new Color32[multiObj.Length];
 			if (bIndexMode)
 			{
+				for (int j = 0; j < multiObj.Length; j++)
+				{
+					Color colorAll = multiObj[j].renderer.material.color;
+					origin_colValue_mul[j] = colorAll;
+				}
 				ref Color32 reference = ref origin_colValue_mul[index];
 				Color color = multiObj[index].renderer.material.color;
 				reference = color;
