@@ -85,7 +85,7 @@ public class CbActionItem_DisableObjects : MonoBehaviour
 	
 	public virtual void AddIndex_Disable()
 	{
-		if (index_Disable < obj_Disables.Length)
+		if (index_Disable < obj_Disables.Length - 1)
 		{
 			index_Disable++;
 		}
