@@ -19,7 +19,6 @@ public class CbCheckItem_101c1 : CbCheckItemBase
 
 	public override void OnTriggerExit(Collider other)
 	{
-		dragItem = null;
 	}
 
 	public override void Awake()
