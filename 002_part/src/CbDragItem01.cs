@@ -156,7 +156,7 @@ public class CbDragItem01 : MonoBehaviour
 			// 마우스 좌표 사이에 이동 도착지점 Dist 를 계산
 			Vector3 Dist = cam.ScreenToWorldPoint( 
 				new Vector3(mousePos.x, mousePos.y, myTransform.position.z - camTransform.position.z )) - myTransform.position;
-			Dist.z = dragZPos;
+			Dist.z = dragZPos - myRigidbody.position.z;
 
 			// 계산 된 Dist 에 따라 오브젝트 이동
 			myRigidbody.MovePosition (myRigidbody.position + Dist);
