@@ -78,7 +78,7 @@ public class CbInteractionItem_CheckBox : MonoBehaviour
 			}
 		}
 		
-		if(count_CheckItem == checkCollisionItems.Length)
+		if(count_CheckItem == checkCollisionItems.Length && !bActionStart)
 			ActionStart();
 	}
 	
