@@ -45,7 +45,7 @@ public class Check_item_S202_C1 : MonoBehaviour {
 			
 			RemoveParticle();
 			
-			Quaternion rotation = new Quaternion(0, 0, 0, 0);
+			Quaternion rotation = Quaternion.identity;
 			particleClone = (GameObject) Instantiate(arrow, particlePoint.transform.position, rotation);
 			particleClone.transform.eulerAngles = new Vector3(
 				particleClone.transform.eulerAngles.x, 
