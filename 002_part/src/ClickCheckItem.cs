@@ -28,7 +28,7 @@ public class ClickCheckItem : MonoBehaviour
 	{
 	#if UNITY_IPHONE || UNITY_ANDROID
 		if ( 0 < Input.touchCount ) {
-			if( Input.touches [0].phase == TouchPhase.Began || Input.touches [0].phase == TouchPhase.Moved) 
+			if( Input.touches [0].phase == TouchPhase.Began ) 
 			{
 				ray = cam.ScreenPointToRay (Input.touches [0].position);
 				if (Physics.Raycast (ray, out hit, 100f))
