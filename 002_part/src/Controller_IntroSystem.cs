@@ -146,9 +146,6 @@ public class Controller_IntroSystem : MonoBehaviour
 		
 		if( index_Level == 1 )
 		{
-			cutscenes_InduceLevel01[0].SetActive( true );
-			cutscenes_InduceLevel01[1].SetActive( true );
-
 			if( PlayerPrefs.GetInt( "Play_" + str_EpisodeName, 0 ) == 0 && PlayerPrefs.GetInt( "Play_" + str_EnglishEpisodeName, 0 ) == 0 )
 			{
 				if( str_EpisodeName != string.Empty )
@@ -359,7 +356,7 @@ public class Controller_IntroSystem : MonoBehaviour
 			Debug.Log( "Show_Button_I" );
 		}
 
-		if( str_EnglishEpisodeName.Contains("review_e") )
+		if( str_EnglishEpisodeName.Contains("review_e") && !str_EnglishEpisodeName.EndsWith("_chapter0") )
 		{
 			str_EnglishEpisodeName += "_chapter0";
 		}
