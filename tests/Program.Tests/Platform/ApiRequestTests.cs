@@ -48,6 +48,22 @@ namespace Program.Tests.Platform
 		}
 
 		[Fact]
+		public void AccountInfoThatFailsOnceIsSentAgainAndTheAnswerParsed()
+		{
+			int calls = 0;
+			using (new TestBackend((path, form) => calls++ == 0 ? null : AccountInfoReply(path, form)))
+			{
+				PlatformFixture.Build();
+				PritevioPlatform.AccountManager.SetAccountLoginPlayerPref("kid@mail.test", "pw", "slp", "acc7", "tok7");
+
+				AccountInfoResultData result = RequestAccountInfo();
+
+				Assert.Equal("0", result.res);
+				Assert.Equal("acc7", result.accountId);
+			}
+		}
+
+		[Fact]
 		public void FailedAccountInfoFallsBackToTheCachedReplyButNotToATamperedOne()
 		{
 			using (new TestBackend(AccountInfoReply))
