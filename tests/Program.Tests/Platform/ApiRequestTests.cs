@@ -48,6 +48,21 @@ namespace Program.Tests.Platform
 		}
 
 		[Fact]
+		public void AccountInfoWithOnlyTheDefaultGuestProfileLeavesProfileAccessOff()
+		{
+			using (new TestBackend((path, form) => AccountInfoReply(path, form)?.Replace(",{\"pf_id\":\"p2\",\"name\":\"Mia\",\"birthday\":\"2019-05-02\"}", "")))
+			{
+				PlatformFixture.Build();
+				PritevioPlatform.AccountManager.SetAccountLoginPlayerPref("kid@mail.test", "pw", "slp", "acc7", "tok7");
+
+				AccountInfoResultData result = RequestAccountInfo();
+
+				Assert.Equal(new[] { "p1" }, Array.ConvertAll(result.profileDataArray, p => p.pf_id));
+				Assert.False(PritevioPlatform.AccountManager.GetProfileManager().ProfileAccess());
+			}
+		}
+
+		[Fact]
 		public void AccountInfoThatFailsOnceIsSentAgainAndTheAnswerParsed()
 		{
 			int calls = 0;
