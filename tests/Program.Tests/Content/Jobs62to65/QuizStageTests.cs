@@ -113,5 +113,19 @@ namespace Program.Tests.Content.Jobs62to65
 			Assert.Equal(0, PlayerPrefs.GetInt("userWin"));
 			Assert.Equal(1, PlayerPrefs.GetInt("bennyWin") + PlayerPrefs.GetInt("ticoWin"));
 		}
+
+		[Fact]
+		public void TappingTheRightButtonAfterTheTimeRanOutCountsNoSecondResult()
+		{
+			BuildStage();
+
+			Assert.True(Scene.RunUntil(() => question.Dialog_InCurrect[0].activeSelf, 23f));
+			Scene.Tap(cam, tulip);
+			Assert.False(question.Dialog_Currect[0].activeSelf);
+
+			Assert.True(Scene.RunUntil(() => stage.Dialog_End.activeSelf, 5f));
+			Assert.Equal(new[] { 0 }, stage.QuizCurrect);
+			Assert.Equal(0, PlayerPrefs.GetInt("userWin"));
+		}
 	}
 }
