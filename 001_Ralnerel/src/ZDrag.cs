@@ -120,15 +120,14 @@ public class ZDrag : MonoBehaviour
 	
 	
 	/// <summary>
-	/// Walks from the end, swapping each position with a random earlier one. The int overload of
-	/// Random.Range excludes its upper bound, so toIDX lies in 0..i-1 and no position swaps with
-	/// itself. Arrays of length 0 or 1 are left as they are.
+	/// Walks from the end, swapping each position with a random one in 0..i (itself included).
+	/// Arrays of length 0 or 1 are left as they are.
 	/// </summary>
 	public void RandomSorting(int[] ary)
 	{
 		for (int i = ary.Length-1; i>0; i--)
 		{
-			int toIDX = Random.Range(0, i);
+			int toIDX = Random.Range(0, i + 1);
 			int abandonValue = ary[i];
 			ary[i] = ary[toIDX];
 			ary[toIDX] = abandonValue;
