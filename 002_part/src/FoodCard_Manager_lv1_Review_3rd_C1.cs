@@ -55,7 +55,7 @@ public class FoodCard_Manager_lv1_Review_3rd_C1 : MonoBehaviour
 		
 		for(i = 0;i<arr.Length;i++)
 		{
-		    n = Random.Range(0,i);
+		    n = Random.Range(0,i+1);
 		    temp = arr[n];
 		    arr[n] = arr[i];
 		    arr[i] = temp;
