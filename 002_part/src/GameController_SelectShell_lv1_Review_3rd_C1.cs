@@ -289,7 +289,7 @@ public class GameController_SelectShell_lv1_Review_3rd_C1 : MonoBehaviour
 		
 		for(i = 0;i<arr.Length;i++)
 		{
-		    n = UnityEngine.Random.Range(0,i);
+		    n = UnityEngine.Random.Range(0,i+1);
 		    temp = arr[n];
 		    arr[n] = arr[i];
 		    arr[i] = temp;
