@@ -183,7 +183,7 @@ public class GameController_215C2 : MonoBehaviour
 		}
 		for (p = 0; p < TestArray.Length; p++)
 		{
-			RandomNumber = UnityEngine.Random.Range(0, p);
+			RandomNumber = UnityEngine.Random.Range(0, p + 1);
 			tempNumber = TestArray[RandomNumber];
 			TestArray[RandomNumber] = TestArray[p];
 			TestArray[p] = tempNumber;
