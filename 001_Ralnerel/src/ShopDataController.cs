@@ -56,7 +56,7 @@ public class ShopDataController
 			if (_xn != null) {
 				ver = _xn.Value;
 			}
-			if (string.Compare("2.6.3", ver) < 0) {//현 버전이 작으면 -1이 나옴. 이 경우 안보여준다.
+			if (OBBEVOServiceDataParser.CompareVersion("2.6.3", ver) < 0) {//현 버전이 작으면 -1이 나옴. 이 경우 안보여준다.
 				continue;
 			}
 			
