@@ -80,6 +80,18 @@ namespace Program.Tests.PlatformJobs.EpisodeOption
 			Assert.False(content.GetComponent<EpisodeSceneChangeObserver>().enabled);
 		}
 
+		// Captions switched off in the menu stay off when the platform starts again.
+		[Fact]
+		public void CaptionsSwitchedOffStayOffAtTheNextStart()
+		{
+			PlayerPrefs.SetInt("CaptionVisible", -1);
+			World.langCaptionIdx = 0;
+			Stage.Build();
+			EngineLoop.RunFrames(1);
+
+			Assert.Equal(-1, World.langCaptionIdx);
+		}
+
 		// The menu opens only on a hold: "i" released before 0.7 s leaves the episode running.
 		[Fact]
 		public void ShortTapOnIButtonDoesNotOpenTheMenu()
