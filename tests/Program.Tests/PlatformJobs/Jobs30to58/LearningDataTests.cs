@@ -142,5 +142,34 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 				Assert.False(File.Exists(file));
 			}
 		}
+
+		// Job 40: each profile's offline play goes to its own file: the second profile's upload holds only its own episode.
+		[Fact]
+		public void OfflinePlayOfTheSecondProfileLeavesTheFirstProfilesRecordsOut()
+		{
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				Platform.Build();
+				Platform.Login();
+				Profiles("p1", "p2");
+				File.Delete(Application.persistentDataPath + "/acc7_p1_PlayHistory.txt");
+				File.Delete(Application.persistentDataPath + "/acc7_p2_PlayHistory.txt");
+				ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
+				PritevioPlatform.GetAppManager().SetEpId("E0101");
+				profiles.GetPlayHistoryManager().GetPlayHistoryOffLineModeManager().AddHistory();
+				profiles.SetSelectProfileIndex(1);
+				PritevioPlatform.GetAppManager().SetEpId("E0102");
+				profiles.GetPlayHistoryManager().GetPlayHistoryOffLineModeManager().AddHistory();
+				profiles.SetSelectProfileIndex(0);
+
+				new PlayHistoryOfflineFlow().FlowStart();
+				Platform.RunUntil(() => requests.Paths().FindAll(p => p == "/sen/action/episodeBulkStore").Count == 2);
+
+				Dictionary<string, string> sent = requests.List.FindLast(r => r.Key == "/sen/action/episodeBulkStore" && r.Value["pf_id"] == "p2").Value;
+				SimpleJSON.JSONNode record = SimpleJSON.JSONNode.Parse(sent["episode_record"]);
+				Assert.Equal(1, record["playHistory"].Count);
+				Assert.Equal("E0102", record["playHistory"][0]["EPISODE_ID"].Value);
+			}
+		}
 	}
 }
