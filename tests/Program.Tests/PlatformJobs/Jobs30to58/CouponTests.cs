@@ -81,6 +81,24 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			}
 		}
 
+		// Job 31: a code longer than 16 characters keeps the button off and is not sent.
+		[Fact]
+		public void OverLongCodeIsNotSent()
+		{
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				Platform.Build();
+				Platform.Tables();
+				Platform.Login();
+				PopupInputCoupon popup = TypeCode("ABCD1234EFGH56789");
+
+				Platform.Click(popup.btnOk.gameObject);
+				EngineLoop.RunFrames(5);
+
+				Assert.DoesNotContain("/slp.coupon.use", requests.Paths());
+			}
+		}
+
 		[Fact]
 		public void RefusedCodeShowsTheNotUsableAlertAndRefreshesNothing()
 		{
