@@ -168,6 +168,21 @@ namespace Program.Tests.PlatformJobs.Promotions
 			Assert.True(Shown(popup));
 		}
 
+		// Job 50: the bottom notice of the sale opens on its own too, when the sale popup was not shown first.
+		[Fact]
+		public void Job50_TheSaleNoticeOpensWithoutTheSalePopupShownFirst()
+		{
+			Build();
+			OptionalXml();
+			Stage.Land();
+
+			PromotionController.instance.OpenPromotionNotice();
+			PopupPromotionNotice notice = PromotionController.instance.popupPromotionNotice;
+			RunUntil(() => Shown(notice) && notice.noticeTexture.mainTexture != null);
+
+			Assert.Equal("1month_sale_notice_en", notice.noticeTexture.mainTexture.name);
+		}
+
 		// Job 50 (and the event list of job 8): during the sale the shop shows the event shop with the fetched banner,
 		// and the banner opens the sale popup.
 		[Fact]
