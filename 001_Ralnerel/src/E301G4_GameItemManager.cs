@@ -56,7 +56,7 @@ public class E301G4_GameItemManager : MonoBehaviour {
 		}
 
 		for(int i=0; i<colorRandomIndex.Length-1; i++){
-			int rnd = Random.Range(i+1, colorRandomIndex.Length);
+			int rnd = Random.Range(i, colorRandomIndex.Length);
 			int temp = colorRandomIndex[i];
 			colorRandomIndex[i] = colorRandomIndex[rnd];
 			colorRandomIndex[rnd] = temp;
