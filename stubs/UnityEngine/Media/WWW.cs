@@ -133,6 +133,7 @@ namespace UnityEngine
 		readonly ManualResetEventSlim finished = new ManualResetEventSlim(false);
 		volatile bool done;
 		bool waited;
+		int startFrame = -1;           // the frame that sent the request
 		byte[] result = new byte[0];
 		string errorText;
 		string folder;                 // a local folder read as an asset bundle
@@ -150,6 +151,7 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
 		{
 			this.url = url;
+			startFrame = Time.frameCount;
 			Start(postData, headers);
 		}
 
@@ -166,7 +168,8 @@ namespace UnityEngine
 		public string url { get; private set; }
 		/// <summary>
 		/// Game time runs faster than the network here, so the first look waits (up to 30 s real time) for the answer:
-		/// a request is answered within the frame in which the game first checks it.
+		/// a request is answered within the frame in which the game first checks it, but, as in Unity, never in the
+		/// frame that sent it.
 		/// </summary>
 		public bool isDone
 		{
@@ -177,7 +180,7 @@ namespace UnityEngine
 					waited = true;
 					finished.Wait(AnswerWaitMs);
 				}
-				return done;
+				return done && startFrame != Time.frameCount;
 			}
 		}
 
