@@ -43,6 +43,27 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 		}
 
 		[Fact]
+		public void Job11_AFailedGuestAccountCreationShowsTheTermsAgain()
+		{
+			using (Server server = new Server((path, form) => path == "/slp.user.account.create" ? "{\"res\":\"-100\"}"
+				: StartUpTests.Cdn()(path, form)))
+			{
+				Start.Platform();
+				PritevioPlatform.GetQuickPopupManager().UsageAgreementShowPopup();
+				GameObject terms = PritevioPlatform.GetQuickPopupManager().UsageAgreement;
+
+				Start.Click(terms, "CheckTerms");
+				Start.Click(terms, "CheckPrivacy");
+				Start.Click(terms, "BtnConfirm");
+				Start.RunUntil(() => terms.activeSelf);
+				EngineLoop.RunFrames(10);
+
+				Assert.True(terms.activeSelf);
+				Assert.DoesNotContain("/slp.user.account.login", server.Paths);
+			}
+		}
+
+		[Fact]
 		public void Job12_EmailSignUpChecksThePathCreatesTheAccountAndLogsIn()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.chk.signup.path" ? (form["email"] == "old@mail.test"
