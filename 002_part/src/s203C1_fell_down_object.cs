@@ -43,7 +43,7 @@ public class s203C1_fell_down_object : MonoBehaviour {
 	
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		Quaternion _rotation = new Quaternion(0,0,0,0);
+		Quaternion _rotation = Quaternion.identity;
 		
 		if( other.gameObject.name == "Floor" )
 		{
