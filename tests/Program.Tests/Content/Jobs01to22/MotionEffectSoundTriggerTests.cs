@@ -31,6 +31,25 @@ namespace Program.Tests.Content.Jobs01to22
 		}
 
 		[Fact]
+		public void MoveModuleStoppedDuringItsDelayLeavesItsTargetHome()
+		{
+			GameObject cloud = new GameObject("Cloud");
+			cloud.transform.position = new Vector3(1f, 1f, 0f);
+			myMoveModule module = new GameObject("Move").AddComponent<myMoveModule>();
+			module.MoveTarget = cloud;
+			module.targetPos = new Vector3(3f, 0f, 0f);
+			module.time = 1f;
+			module.delay = 0.5f;
+			EngineLoop.RunFrames(1);
+
+			module.SendMessage("ActionStart");
+			EngineLoop.Run(0.2f);
+			module.SendMessage("StopAction");
+			EngineLoop.Run(2f);
+			Assert.True(Vector3.Distance(new Vector3(1f, 1f, 0f), cloud.transform.position) < 0.01f);
+		}
+
+		[Fact]
 		public void FadeEffectFadesOutAndBackInUntilStoppedAtFullAlpha()
 		{
 			GameObject star = new GameObject("Star");
