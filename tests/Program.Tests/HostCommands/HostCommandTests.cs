@@ -101,6 +101,28 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
+		public void Job7_OneTouchHeldAndMovedOverTheTapCheckerCountsOnce()
+		{
+			Scene.OrthoCam();
+			GameObject stepMarker, clickMarker;
+			Controller_step_touch_game game = new GameObject("Game").AddComponent<Controller_step_touch_game>();
+			game.count_checkItem_steps = new int[] { 2 };
+			game.successActionItem = new GameObject[] { Scene.Action("Step0", out stepMarker) };
+			game.startActionItem = game.endActionItem = new GameObject("Marks");
+			game.SendMessage("CountStart");
+			Scene.Action("Action", out clickMarker);
+			Scene.At(0.3f, 0f).name = "Near";
+			Host.Command("new Star ClickCheckItem,BoxCollider");
+			Host.Command("set Star ClickCheckItem.clickActionItem @Action");
+			Host.Command("set Star ClickCheckItem.controller_game @Game");
+			Host.Command("down Star");
+			Host.Command("move Near");
+			Host.Command("up");
+			Assert.False(clickMarker.activeSelf);
+			Assert.True(stepMarker.activeSelf);
+		}
+
+		[Fact]
 		public void PlatformJob20_ASecondSplashLoadKeepsOneSetOfManagersAndThrowsNothing()
 		{
 			int exceptions = 0;
