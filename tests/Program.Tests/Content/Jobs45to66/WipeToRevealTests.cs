@@ -46,5 +46,33 @@ namespace Program.Tests.Content.Jobs45to66
 			Assert.Equal(Color.red, painted.GetPixel(1, 4));
 			Assert.Equal(0f, picture.GetPixel(4, 4).a);
 		}
+
+		[Fact]
+		public void RubbingTheSpotsAndTheEyesPlaysTheEndAction()
+		{
+			Camera cam = Scene.OrthoCam();
+			Camera checkCam = Scene.OrthoCam(100f, 0f, "Untagged");
+			GameObject sponge = Scene.Box("Sponge", 0f, 0f, "MiniGameItem");
+			sponge.transform.localScale = new Vector3(6f, 1f, 1f);
+
+			GameObject eye = Scene.Box("Eye", 100f, 0f);
+			GameObject marker;
+			e111w2_Game1_GameController game = new GameObject("Game").AddComponent<e111w2_Game1_GameController>();
+			game.cam = cam;
+			game.checkCam = checkCam;
+			game.bEyes = true;
+			game.col = new GameObject[] { Scene.Box("SpotL", 98f, 0f), Scene.Box("SpotR", 102f, 0f) };
+			game.col_e = new GameObject[] { eye };
+			game.endActionItem = Scene.Action("End", out marker);
+			game.touchSound = game.dragSound = game.guide = game.guide2 = game.touchEff = Scene.Obj("Fx");
+			game.waitDelayTime = 10f;
+			EngineLoop.RunFrames(1);
+			game.SendMessage("ActionStart");
+
+			Scene.Drag(cam, sponge, Scene.At(-2f, 0f), Scene.At(2f, 0f));
+
+			Assert.False(eye.activeSelf);
+			Assert.False(marker.activeSelf);
+		}
 	}
 }
