@@ -7,10 +7,10 @@ namespace Program.Tests.Content.Jobs01to22
 	[Collection("engine")]
 	public class MotionEffectSoundTriggerTests : EngineTest
 	{
-		[Fact]
-		public void MoveModuleMovesItsTargetByTheOffsetAfterTheDelayAndStopActionBringsItBack()
+		/// <summary>A move module that moves a cloud at (1,1,0) by (3,0,0) in 1 s, after 0.5 s.</summary>
+		static myMoveModule MoveModule(out GameObject cloud)
 		{
-			GameObject cloud = new GameObject("Cloud");
+			cloud = new GameObject("Cloud");
 			cloud.transform.position = new Vector3(1f, 1f, 0f);
 			myMoveModule module = new GameObject("Move").AddComponent<myMoveModule>();
 			module.MoveTarget = cloud;
@@ -18,6 +18,14 @@ namespace Program.Tests.Content.Jobs01to22
 			module.time = 1f;
 			module.delay = 0.5f;
 			EngineLoop.RunFrames(1);
+			return module;
+		}
+
+		[Fact]
+		public void MoveModuleMovesItsTargetByTheOffsetAfterTheDelayAndStopActionBringsItBack()
+		{
+			GameObject cloud;
+			myMoveModule module = MoveModule(out cloud);
 
 			module.SendMessage("ActionStart");
 			EngineLoop.Run(0.4f);
@@ -33,14 +41,8 @@ namespace Program.Tests.Content.Jobs01to22
 		[Fact]
 		public void MoveModuleStoppedDuringItsDelayLeavesItsTargetHome()
 		{
-			GameObject cloud = new GameObject("Cloud");
-			cloud.transform.position = new Vector3(1f, 1f, 0f);
-			myMoveModule module = new GameObject("Move").AddComponent<myMoveModule>();
-			module.MoveTarget = cloud;
-			module.targetPos = new Vector3(3f, 0f, 0f);
-			module.time = 1f;
-			module.delay = 0.5f;
-			EngineLoop.RunFrames(1);
+			GameObject cloud;
+			myMoveModule module = MoveModule(out cloud);
 
 			module.SendMessage("ActionStart");
 			EngineLoop.Run(0.2f);

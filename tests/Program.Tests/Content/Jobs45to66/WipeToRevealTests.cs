@@ -7,13 +7,29 @@ namespace Program.Tests.Content.Jobs45to66
 	[Collection("engine")]
 	public class WipeToRevealTests : EngineTest
 	{
+		/// <summary>The wipe game with its sponge under the main camera and its hidden spots seen by a check camera at x 100.</summary>
+		static e111w2_Game1_GameController Game(out Camera cam, out GameObject sponge, out GameObject marker, params GameObject[] spots)
+		{
+			cam = Scene.OrthoCam();
+			sponge = Scene.Box("Sponge", 0f, 0f, "MiniGameItem");
+			sponge.transform.localScale = new Vector3(6f, 1f, 1f);
+			e111w2_Game1_GameController game = new GameObject("Game").AddComponent<e111w2_Game1_GameController>();
+			game.cam = cam;
+			game.checkCam = Scene.OrthoCam(100f, 0f, "Untagged");
+			game.col = spots;
+			game.endActionItem = Scene.Action("End", out marker);
+			game.touchSound = game.dragSound = game.guide = game.touchEff = Scene.Obj("Fx");
+			game.waitDelayTime = 10f;
+			return game;
+		}
+
 		[Fact]
 		public void RubbingTheSpongeOverEveryHiddenSpotPaintsItAndPlaysTheEndAction()
 		{
-			Camera cam = Scene.OrthoCam();
-			Camera checkCam = Scene.OrthoCam(100f, 0f, "Untagged");
-			GameObject sponge = Scene.Box("Sponge", 0f, 0f, "MiniGameItem");
-			sponge.transform.localScale = new Vector3(6f, 1f, 1f);
+			Camera cam;
+			GameObject sponge, marker;
+			GameObject[] spots = { Scene.Box("SpotL", 98f, 0f), Scene.Box("SpotC", 100f, 0f), Scene.Box("SpotR", 102f, 0f) };
+			e111w2_Game1_GameController game = Game(out cam, out sponge, out marker, spots);
 			sponge.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Diffuse"));
 			e111w2_Game1_Painter painter = sponge.AddComponent<e111w2_Game1_Painter>();
 			Texture2D picture = new Texture2D(8, 8);
@@ -23,16 +39,6 @@ namespace Program.Tests.Content.Jobs45to66
 			painter.brushOpacity = 1f;
 			painter.colour = Color.red;
 			painter.camera = cam;
-
-			GameObject[] spots = { Scene.Box("SpotL", 98f, 0f), Scene.Box("SpotC", 100f, 0f), Scene.Box("SpotR", 102f, 0f) };
-			GameObject marker;
-			e111w2_Game1_GameController game = new GameObject("Game").AddComponent<e111w2_Game1_GameController>();
-			game.cam = cam;
-			game.checkCam = checkCam;
-			game.col = spots;
-			game.endActionItem = Scene.Action("End", out marker);
-			game.touchSound = game.dragSound = game.guide = game.touchEff = Scene.Obj("Fx");
-			game.waitDelayTime = 10f;
 			EngineLoop.RunFrames(1);
 			game.SendMessage("ActionStart");
 
@@ -50,22 +56,13 @@ namespace Program.Tests.Content.Jobs45to66
 		[Fact]
 		public void RubbingTheSpotsAndTheEyesPlaysTheEndAction()
 		{
-			Camera cam = Scene.OrthoCam();
-			Camera checkCam = Scene.OrthoCam(100f, 0f, "Untagged");
-			GameObject sponge = Scene.Box("Sponge", 0f, 0f, "MiniGameItem");
-			sponge.transform.localScale = new Vector3(6f, 1f, 1f);
-
+			Camera cam;
+			GameObject sponge, marker;
+			e111w2_Game1_GameController game = Game(out cam, out sponge, out marker, Scene.Box("SpotL", 98f, 0f), Scene.Box("SpotR", 102f, 0f));
 			GameObject eye = Scene.Box("Eye", 100f, 0f);
-			GameObject marker;
-			e111w2_Game1_GameController game = new GameObject("Game").AddComponent<e111w2_Game1_GameController>();
-			game.cam = cam;
-			game.checkCam = checkCam;
 			game.bEyes = true;
-			game.col = new GameObject[] { Scene.Box("SpotL", 98f, 0f), Scene.Box("SpotR", 102f, 0f) };
 			game.col_e = new GameObject[] { eye };
-			game.endActionItem = Scene.Action("End", out marker);
-			game.touchSound = game.dragSound = game.guide = game.guide2 = game.touchEff = Scene.Obj("Fx");
-			game.waitDelayTime = 10f;
+			game.guide2 = Scene.Obj("Fx");
 			EngineLoop.RunFrames(1);
 			game.SendMessage("ActionStart");
 
