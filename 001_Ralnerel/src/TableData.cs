@@ -1010,7 +1010,7 @@ public class EventListDataController
                 XmlNode xmlNode = xmlNodeList[count];
                 string runtimePlatform = xmlNode.Attributes.GetNamedItem("platform").Value.ToLower();
                 string appVersion = xmlNode.Attributes.GetNamedItem("version").Value;
-                if (!runtimePlatform.Equals(Ralnerel.RalnerelApplicationContext.GetConext().GetServiceEnvironments().runtimePlatform) || new Version(appVersion).CompareTo(new Version("2.6.3")) > 0)
+                if (!runtimePlatform.Equals(Ralnerel.RalnerelApplicationContext.GetConext().GetServiceEnvironments().runtimePlatform) || OBBEVOServiceDataParser.CompareVersion(appVersion, "2.6.3") > 0)
                 {
                     continue;
                 }
