@@ -57,6 +57,8 @@ public class Controller_StartDLC : MonoBehaviour
             if (!string.IsNullOrEmpty(tempWWW.error))
             {
                 Debug.Log(tempWWW.error);
+                tempWWW.Dispose();
+                tempWWW = null;
             }
             else
             {
