@@ -37,7 +37,7 @@ public class DragMoveObject3D : MonoBehaviour
 
 	public void ActionStart()
 	{
-		bDragStart = true;
+		bDragStart = false;
 		bActionStart = false;
 
 		StopCoroutine("TimeCheck");
