@@ -20,14 +20,14 @@ public class Drag_item_S202_C1 : MonoBehaviour {
 	}
 	
 	void Update () {		
-		if(Input.GetMouseButtonDown(0)) {
+		if(Input.GetMouseButtonDown(0) && CheckClickItem()) {
 			mouseState = true;
 			se_press.Play();	
 			
 			eff_guide.SetActive(false);
 		}
 		
-		if(Input.GetMouseButtonUp(0)) {
+		if(Input.GetMouseButtonUp(0) && mouseState) {
 			mouseState = false;
 			
 			se_release.Play();
