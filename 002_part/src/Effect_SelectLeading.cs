@@ -80,7 +80,7 @@ public class Effect_SelectLeading : MonoBehaviour {
 	public IEnumerator SetRandomValue() {
 		selectedID = Random.Range(0, obj_Target.Length);
 					
-		while( !CheckEnableItem(num) ) {	
+		while( !CheckEnableItem(selectedID) ) {	
 			yield return new WaitForSeconds(1.0f);
 			
 			selectedID = Random.Range(0, obj_Target.Length);				
@@ -96,7 +96,8 @@ public class Effect_SelectLeading : MonoBehaviour {
 		bool result = obj_Collision[index].active;
 		
 		if(!result) {
-			disable_Item_Count++;
+			disable_Item_Count = 0;
+			for(int i = 0; i < obj_Target.Length; i++) if(!obj_Collision[i].active) disable_Item_Count++;
 			if(disable_Item_Count >= obj_Target.Length) {
 				bGameEnd = true;
 			}
