@@ -146,6 +146,13 @@ public class Ep105C3_Painter : MonoBehaviour
 						
 					if(hits.Length == 0)
 					{
+						if(dragStart != Vector2.zero)
+						{
+							if (RefleshMode) SetClearTexture();
+							
+							if(sound_Touch != null) sound_Touch.Stop();
+							timerChecker.SendMessage("TimerStart", SendMessageOptions.DontRequireReceiver);
+						}
 						dragStart	= Vector2.zero;
 						dragEnd		= Vector2.zero;
 						preDrag		= dragEnd;	
@@ -154,6 +161,7 @@ public class Ep105C3_Painter : MonoBehaviour
 						if(Time.timeScale == 0) return;
 						
 						RaycastHit hit = new RaycastHit();			
+						Array.Clear(textures, 0, textures.Length);
 						for(i=0; i<hits.Length; i++)
 						{
 							hit = hits[i];
@@ -245,6 +253,13 @@ public class Ep105C3_Painter : MonoBehaviour
 					
 				if(hits.Length == 0)
 				{
+					if(dragStart != Vector2.zero)
+					{
+						if (RefleshMode) SetClearTexture();
+						
+						if(sound_Touch != null) sound_Touch.Stop();
+						timerChecker.SendMessage("TimerStart", SendMessageOptions.DontRequireReceiver);
+					}
 					dragStart	= Vector2.zero;
 					dragEnd		= Vector2.zero;
 					preDrag		= dragEnd;	
@@ -253,6 +268,7 @@ public class Ep105C3_Painter : MonoBehaviour
 					if(Time.timeScale == 0) return;
 					
 					RaycastHit hit = new RaycastHit();			
+					Array.Clear(textures, 0, textures.Length);
 					for(i=0; i<hits.Length; i++)
 					{
 						hit = hits[i];
@@ -401,6 +417,7 @@ public class Ep105C3_Painter : MonoBehaviour
     public virtual void SetClearTexture()
     {
 		Debug.Log("SetClearTexture");
+		if (clearTex != null && clone_ClearTexture != null) Destroy(clone_ClearTexture);
 		
 		if (clearTex != null)
 		{
@@ -420,8 +437,8 @@ public class Ep105C3_Painter : MonoBehaviour
     public virtual void SetClearPicture()
 	{
 		Drawing.NumSamples = Samples.Samples32;
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);		//배경은 resetColor를 사용해서 모두 칠함, 기본값 :white
-        baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);		//배경은 resetColor를 사용해서 모두 칠함, 기본값 :white
+        clone_PaintTexture.Apply();
 		
         if(tex != null)
         {
