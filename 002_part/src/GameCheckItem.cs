@@ -10,6 +10,7 @@ public class GameCheckItem : CbCheckItemBase{
 	public 	GameObject	touchEffect;
 	
 	private int	count_CheckItem;
+	private float	holdTime;
 	
 	
 	private Ray	ray;
@@ -33,6 +34,7 @@ public class GameCheckItem : CbCheckItemBase{
 	public override void ResetData() {
 		base.ResetData();
 		count_CheckItem	= 0;
+		holdTime	= 0;
 	}
     public override void Update(){
     	if(bDragStop)
@@ -44,8 +46,8 @@ public class GameCheckItem : CbCheckItemBase{
     	}
     	else{
     		this.touchEffect.SetActive(true);
-    		limitTime	-= Time.deltaTime;
-    		if(limitTime < 0)
+    		holdTime	+= Time.deltaTime;
+    		if(holdTime > limitTime)
     			{
     				SuccessStep();
     			}
