@@ -47,7 +47,7 @@ public class  GameItem_Main_304c1 : CbGameItemBase
 		}
 	}
 
-	virtual public void  ResetData()
+	override public void  ResetData()
 	{
 		Debug.Log(("GameItem ResetData " + this.gameObject));
 		GameObject gameObj = null;
