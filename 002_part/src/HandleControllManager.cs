@@ -39,8 +39,8 @@ public class HandleControllManager : MonoBehaviour
 
 		centerPositionX = Screen.width / 2.46f;
 
-		plusRightPosition = 45 * ( Screen.width / 800 );
-		plusLeftPosition = 55 * ( Screen.width / 800 );
+		plusRightPosition = 45 * ( Screen.width / 800f );
+		plusLeftPosition = 55 * ( Screen.width / 800f );
 	}
 
 	public virtual void OnMouseDown()
@@ -154,19 +154,19 @@ public class HandleControllManager : MonoBehaviour
 			case 1 :
 				if ( curPositionX < -0.4f )
 				{
-					state = RIGHT;
+					state = LEFT;
 
 					leftActionItem.BroadcastMessage ( "ActionStart", SendMessageOptions.DontRequireReceiver );
 				}
 				else if ( curPositionX > 0.4f )
 				{
-					state = LEFT;
+					state = RIGHT;
 
 					rightActionItem.BroadcastMessage ( "ActionStart", SendMessageOptions.DontRequireReceiver );
 				}
 			break;
 			
-			case 0 :
+			case 2 :
 				if ( curPositionX < -0.4f )
 				{
 					state = CENTER;
@@ -175,7 +175,7 @@ public class HandleControllManager : MonoBehaviour
 				}
 			break;
 			
-			case 2 :
+			case 0 :
 				if ( curPositionX > 0.4f )
 				{
 					state = CENTER;
