@@ -105,9 +105,9 @@ public class ItemController_210C3 : MonoBehaviour
     public virtual void RestoreTrasform()
     {
         Set_Complete(false);
-        ((Component)this).transform.localRotation = new Quaternion((float)0, ((Component)this).transform.localRotation.y, ((Component)this).transform.localRotation.z, ((Component)this).transform.localRotation.w);
-        ((Component)this).transform.localRotation = new Quaternion(((Component)this).transform.localRotation.x, (float)180, ((Component)this).transform.localRotation.z, ((Component)this).transform.localRotation.w);
-        ((Component)this).transform.localRotation = new Quaternion(((Component)this).transform.localRotation.x, ((Component)this).transform.localRotation.y, (float)0, ((Component)this).transform.localRotation.w);
+        ((Component)this).transform.localEulerAngles = new Vector3((float)0, ((Component)this).transform.localEulerAngles.y, ((Component)this).transform.localEulerAngles.z);
+        ((Component)this).transform.localEulerAngles = new Vector3(((Component)this).transform.localEulerAngles.x, (float)180, ((Component)this).transform.localEulerAngles.z);
+        ((Component)this).transform.localEulerAngles = new Vector3(((Component)this).transform.localEulerAngles.x, ((Component)this).transform.localEulerAngles.y, (float)0);
         ((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, (float)6);
         ((Component)this).transform.parent = myParent;
         ((Component)this).transform.localScale = base_size;
