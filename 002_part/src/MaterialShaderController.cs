@@ -17,7 +17,7 @@ public class MaterialShaderController : MonoBehaviour
 	
 	public virtual new void ActionPlay()
 	{
-		target.renderer.material.shader = Shader.Find( "Unlit/Transparent Cutout");
+		target.renderer.material.shader = Shader.Find( shaderName);
 	}
 	
 	public virtual new void Main()
