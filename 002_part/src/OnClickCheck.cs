@@ -47,6 +47,7 @@ public class OnClickCheck : MonoBehaviour
 			this.delayTime -= Time.deltaTime;
 			if (this.delayTime < 0)
 			{
+				this.autoPlay = false;
 				this.StartCoroutine_Auto(this.ActionPlay());
 			}
 		}
@@ -57,6 +58,7 @@ public class OnClickCheck : MonoBehaviour
 			{
 				if (((Input.touches[0].phase == TouchPhase.Ended) || (Input.touches[0].phase == TouchPhase.Canceled)))
 				{
+					this.oldTime = Time.time;
 					this.ray = this.cam.ScreenPointToRay(Input.touches[0].position);
 					if (Physics.Raycast(this.ray, out this.hit, 100f))
 					{
