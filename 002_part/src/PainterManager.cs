@@ -20,6 +20,7 @@ public class PainterManager : MonoBehaviour
 	public virtual void ActionStart ()
 	{
 		bActionStart = true;
+		StopCoroutine("TimeCheck");
 		StartCoroutine("TimeCheck");
 	}
 	
