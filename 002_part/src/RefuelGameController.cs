@@ -22,6 +22,7 @@ public class RefuelGameController : MonoBehaviour{
 	private bool	bActionStart		= false ;
     // Use this for initialization	
     public void Awake(){
+    	limitedTime	= timeInterval;
 
     }		
     public void OnMouseDown() {
