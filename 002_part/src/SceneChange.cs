@@ -95,7 +95,6 @@ public class SceneChange : UnityEngine.MonoBehaviour
     this.obj_BlockPlane.renderer.material.color = newColor;
     World.loadedLevelName = this.sceneName;
     UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
-    UnityEngine.Application.LoadLevel(this.sceneName);
     this.async = UnityEngine.Application.LoadLevelAsync(this.sceneName);
     yield return (object) this.StartCoroutine("ProcessMapImageFadeOut");
     UnityEngine.AudioSource.PlayClipAtPoint(this.sound_MapClose, UnityEngine.Vector3.zero);
@@ -429,8 +428,8 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
       this.async = UnityEngine.Application.LoadLevelAsync("empty");
       yield return (object) this.async;
+      UnityEngine.Application.LoadLevel(this.sceneName);
     }
-    UnityEngine.Application.LoadLevel(this.sceneName);
     World.bSceneChangeEffect = false;
     if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
     {
@@ -476,9 +475,9 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
       this.async = UnityEngine.Application.LoadLevelAsync("empty");
       yield return (object) this.async;
+      UnityEngine.Debug.Log("sceneName : " + this.sceneName);
+      UnityEngine.Application.LoadLevel(this.sceneName);
     }
-    UnityEngine.Debug.Log("sceneName : " + this.sceneName);
-    UnityEngine.Application.LoadLevel(this.sceneName);
     World.bSceneChangeEffect = false;
     if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
     {
