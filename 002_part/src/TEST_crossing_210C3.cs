@@ -92,7 +92,7 @@ public class TEST_crossing_210C3 : MonoBehaviour {
 	public void RayCast_process(Transform t){
 		RaycastHit	hit		= new RaycastHit();
 		Ray			ray;		
-		ray = targetCamera.ScreenPointToRay(t.position);
+		ray = targetCamera.ScreenPointToRay(targetCamera.WorldToScreenPoint(t.position));
 		
 		Debug.DrawRay(ray.origin, ray.direction * 10, Color.green);
 		if(Physics.Raycast(ray,out hit, 50)){
