@@ -191,7 +191,7 @@ public class Touch_Controller_235C3_01 : MonoBehaviour
 			} else {
 				mousePos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
 				mousePos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-				mousePos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+				mousePos.z = targetScreenPos.z;
 			}
 			
 			
