@@ -164,7 +164,7 @@ public class Touch_Controller_Multi : MonoBehaviour
 				} else {
 					mousePos.x = oldMousePos.x + (touchPosition.x - oldMousePos.x) * dragSlowSpeed;
 					mousePos.y = oldMousePos.y + (touchPosition.y - oldMousePos.y) * dragSlowSpeed;
-					mousePos.z = targetScreenPos.z + (touchPosition.z - oldMousePos.z) * dragSlowSpeed;
+					mousePos.z = targetScreenPos.z;
 				}
 				
 				Vector3 targetXYZPos;
@@ -269,7 +269,7 @@ public class Touch_Controller_Multi : MonoBehaviour
 				} else {
 					mousePos.x = oldMousePos.x + (Input.mousePosition.x - oldMousePos.x) * dragSlowSpeed;
 					mousePos.y = oldMousePos.y + (Input.mousePosition.y - oldMousePos.y) * dragSlowSpeed;
-					mousePos.z = targetScreenPos.z + (Input.mousePosition.z - oldMousePos.z) * dragSlowSpeed;
+					mousePos.z = targetScreenPos.z;
 				}
 				
 				Vector3 targetXYZPos;
