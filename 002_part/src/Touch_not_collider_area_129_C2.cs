@@ -42,6 +42,7 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 				Touch touch = Input.touches[0];
 				if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved)
 				{
+					bOtherColliderCheck = false;
 					ray = cam.ScreenPointToRay((Vector3)touch.position);
 					if (Physics.Raycast(ray, out hit))
 					{
@@ -51,6 +52,10 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 						}
 						CheckProcess(hit);
 					}
+					if (!bOtherColliderCheck)
+					{
+						ActionPlay();
+					}
 				}
 			}
 		}
@@ -58,6 +63,7 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 		{
 			if (Input.GetMouseButton((int)0))
 			{
+				bOtherColliderCheck = false;
 				ray = cam.ScreenPointToRay(Input.mousePosition);
 				if (Physics.Raycast(ray, out hit, 100))
 				{
