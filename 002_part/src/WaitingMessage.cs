@@ -13,7 +13,7 @@ public class WaitingMessage : MonoBehaviour
 
 	
 	void Start () {
-		if(autoStart)
+		if(autoStart && !IsInvoking("WaitingDialog"))
 			WaitingStart();
 	}
 	
