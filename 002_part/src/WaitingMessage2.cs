@@ -13,7 +13,7 @@ public class WaitingMessage2 : MonoBehaviour
 	int count;
 	
 	void Start () {
-		if(autoStart)
+		if(autoStart && !IsInvoking("WaitingStart") && !IsInvoking("WaitingDialog"))
 			Invoke("WaitingStart", startIntervalTime);
 	}
 	
