@@ -77,6 +77,7 @@ public class ep212_C2_Shaker : MonoBehaviour {
 		if(bShaking) yield break;
 		bShaking = true;
 		yield return new WaitForSeconds(delayTime);
+		if(!bShaking) yield break;
 		bStartAction = true;
 		
 		bEndAction = false;
