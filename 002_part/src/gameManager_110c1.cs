@@ -120,10 +120,12 @@ public class gameManager_110c1 : MonoBehaviour{
 
                 // Runs for any tapped spot in col: resets the hint countdown, plays the tap sound
                 // and puts touch and check effects on the tapped spot itself.
+                var matched = false;
                 for(var i=0; i<col.Length; i++){
 
                     if(hit.transform.gameObject == col[i]){
                         cnt++;
+                        matched = true;
                         limitTime = waitTime;
                         touchSE.Play();
 
@@ -155,8 +157,9 @@ public class gameManager_110c1 : MonoBehaviour{
                     }
                 }
 
-                // Sent after every tap that hits any collider within 100 units, whether or not it
-                // was a spot in col.
+                // Sent after a tap that hits a collider within 100 units that is not a spot in
+                // col.
+                if(!matched)
                 FailAction.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
             }
         }
