@@ -175,6 +175,7 @@ public class painter : MonoBehaviour{
 			
 						RaycastHit hit1;
 						hit1 = new RaycastHit();
+						System.Array.Clear(textures, 0, textures.Length);
 						for (i=0; i<hits.Length; i++) {
 							hit1 = hits[i];
 							// A hit tagged CollisionBox blocks painting for the whole frame, even
@@ -281,6 +282,7 @@ public class painter : MonoBehaviour{
 			
 					RaycastHit hit2;
 					hit2 = new RaycastHit();
+					System.Array.Clear(textures, 0, textures.Length);
 					for (i=0; i<hits.Length; i++) {
 						hit2 = hits[i];
 						if(hit2.transform.gameObject.tag == "CollisionBox")
@@ -451,6 +453,8 @@ public class painter : MonoBehaviour{
 	    
 		if(clearTex != null)
 		{
+			if(clone_ClearTexture != null)
+				Destroy(clone_ClearTexture);
 			clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0, 0, 0), Quaternion.identity);
 			if(obj_ClearPlane != null)
 				obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
@@ -461,14 +465,14 @@ public class painter : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Fills baseTex and the last tutorial-hit texture with resetColor. The static sample count
+	/// Fills the displayed copy of baseTex and the last tutorial-hit texture with resetColor. The static sample count
 	/// stays at 32 until the next Brush call sets it again.
 	/// </summary>
 	public void SetClearPicture()
 	{
 		Drawing.NumSamples = Samples.Samples32;
-		Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-		baseTex.Apply();
+		Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply();
 		if(tex != null)
 		{
 			Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
