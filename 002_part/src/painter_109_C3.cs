@@ -96,7 +96,7 @@ public class painter_109_C3 : MonoBehaviour
     public Texture2D tex;
     /// <summary>
     /// Filled in raycast hit order, one texture per hit, so its length caps how many stacked
-    /// surfaces one stroke paints; slots not reached in a frame keep what they held before.
+    /// surfaces one stroke paints; slots not reached in a frame are emptied.
     /// </summary>
     public Texture2D[] textures;
     Vector2 pixelUV;
@@ -198,6 +198,7 @@ public class painter_109_C3 : MonoBehaviour
                         var hitInfo = new RaycastHit();
 
                         i = 0;
+                        Array.Clear(textures, 0, textures.Length);
                         while(i < hits.Length){
                             hitInfo = hits[i];
 
@@ -329,6 +330,7 @@ public class painter_109_C3 : MonoBehaviour
                     var hitInfo = new RaycastHit();
 
                     i = 0;
+                    Array.Clear(textures, 0, textures.Length);
                     while(i < hits.Length){
                         hitInfo = hits[i];
 
@@ -527,6 +529,7 @@ public class painter_109_C3 : MonoBehaviour
         Debug.Log("SetClearTexture");
         
         if(clearTex != null){
+            if(clone_ClearTexture != null) Destroy(clone_ClearTexture);
             clone_ClearTexture = (Texture2D)Instantiate(clearTex, new Vector3(0,0,0), Quaternion.identity);
             if(obj_ClearPlane != null) obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
             for(var i=0; i<obj_ClearPlanes.Length; i++){
