@@ -392,8 +392,8 @@ public class painter_e203_w3 : MonoBehaviour
         if( p2 == Vector2.zero )
             p2 = p1;
 
-        Drawing.PaintLine (p1, p2, eraser.width, Color.white, eraser.hardness, baseTex);
-        baseTex.Apply();
+        Drawing.PaintLine (p1, p2, eraser.width, Color.white, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
     }
 
     public void SetClearTexture()
