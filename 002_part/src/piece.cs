@@ -153,6 +153,7 @@ public class piece : MonoBehaviour
             pos = this.gameObject.transform.position;
             pos.z = z;
             this.gameObject.transform.position = pos;
+            this.floatTimerCounter2 = 0;
         }
     }
 
