@@ -166,6 +166,7 @@ public class s201C2_GameMng : MonoBehaviour {
    Vector3 targetPos = new Vector3(-0.58f, 4.4f, -6);
 
     iTween.MoveTo(OuterCamera.gameObject,iTween.Hash("position",targetPos, "time",0.5f, "easeType", iTween.EaseType.linear, "oncomplete", "CameraMoveFinished", "oncompletetarget", gameObject));
+    yield break;
   }
 
   if(!isTutorialMode) EnableTouch();
