@@ -27,7 +27,7 @@ public class s203C1_check_item : MonoBehaviour {
 		if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) 
 		{
 			if (0 < Input.touchCount) {
-				if (Input.touches [0].phase == TouchPhase.Began || Input.touches [0].phase == TouchPhase.Moved) 
+				if (Input.touches [0].phase == TouchPhase.Began) 
 				{
 					ray = cam.ScreenPointToRay (Input.touches [0].position);
 					if (Physics.Raycast (ray, out hit, 100f))
