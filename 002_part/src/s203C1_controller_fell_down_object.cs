@@ -50,6 +50,7 @@ public class s203C1_controller_fell_down_object : MonoBehaviour {
 	public void ActionStart()
 	{
 		StopCoroutine("TimeCheck");
+		bActionStart = true;
 		StartCoroutine("TimeCheck");
 	}
 	
