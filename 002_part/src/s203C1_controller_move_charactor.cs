@@ -27,14 +27,14 @@ public class s203C1_controller_move_charactor : MonoBehaviour {
 		if( direction == LEFT )
 		{
 			curPosIndex--;
-			if( curPosIndex > stepSize-1 )
-				curPosIndex = stepSize-2;
+			if( curPosIndex < 0 )
+				curPosIndex = 0;
 		}
 		else
 		{
 			curPosIndex++;
-			if( curPosIndex < 0 )
-				curPosIndex = 1;
+			if( curPosIndex > stepSize-1 )
+				curPosIndex = stepSize-1;
 		}
 
 		
