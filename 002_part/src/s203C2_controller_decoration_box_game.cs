@@ -99,7 +99,7 @@ public class s203C2_controller_decoration_box_game : MonoBehaviour {
 			endActionItem.SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);
 		}
 		else
-			selectIndex = -1;
+			return;
 		
 		if( selectIndex >= 0 && !bGameEnd )
 			successActionItem[selectIndex].SendMessage("ActionStart",SendMessageOptions.DontRequireReceiver);
