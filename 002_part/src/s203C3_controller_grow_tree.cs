@@ -43,6 +43,7 @@ public class s203C3_controller_grow_tree : MonoBehaviour {
 	public void ActionStart()
 	{
 		StopCoroutine("TimeCheck");
+		bActionStart = true;
 		StartCoroutine("TimeCheck");
 	}
 	
@@ -115,6 +116,7 @@ public class s203C3_controller_grow_tree : MonoBehaviour {
 		
 		if( bGuide )
 		{
+			curLightCount--;
 			if( bSuccess )
 			{
 				successCount++;
