@@ -144,6 +144,7 @@ else
 	if(Time.timeScale == 0)
 		return;
 	RaycastHit hit = new RaycastHit();
+	Array.Clear(textures, 0, textures.Length);
 	for (i = 0; i < hits.Length; i++) 
 	{
 		hit = hits[i];
@@ -198,8 +199,12 @@ else
 		if(textures[i]!=null)
 		{
 			Brush(dragEnd,preDrag,textures[i]);
-			if(sound_Touch!=null && !sound_Touch.isPlaying && dragStart !=dragEnd && effect_Touch!=null)
+			if(sound_Touch!=null && !sound_Touch.isPlaying && dragStart !=dragEnd)
+			{
+			sound_Touch.Play();
+			if(effect_Touch!=null)
 			Instantiate (effect_Touch, hits[0].point,effect_Touch.rotation);
+			}
 		}
 	}
 	
@@ -244,6 +249,7 @@ else
 	if(Time.timeScale == 0)
 		return;
 	RaycastHit hitB = new RaycastHit();
+	Array.Clear(textures, 0, textures.Length);
 	for (i = 0; i < hitsA.Length; i++) 
 	{
 		hitB = hitsA[i];
@@ -301,8 +307,8 @@ else
 		}
 	}
 	
- 	// Release handling runs only if a press recorded a nonzero dragStart during this stroke.
- 	if(Input.GetKeyUp("mouse 0") != false && dragStart != Vector2.zero) {
+ 	// Release handling runs only if this stroke recorded a nonzero dragStart or dragEnd.
+ 	if(Input.GetKeyUp("mouse 0") != false && (dragStart != Vector2.zero || dragEnd != Vector2.zero)) {
 	 	dragStart=Vector2.zero;	
 	 	dragEnd=Vector2.zero;	
 	 	if(RefleshMode)
@@ -392,6 +398,8 @@ Debug.Log("SetClearTexture");
 if(clearTex!=null)
 {
 // A fresh copy of clearTex replaces the overlay, so marks made on the previous copy disappear.
+if(clone_ClearTexture!=null)
+Destroy(clone_ClearTexture);
 clone_ClearTexture = (Instantiate (clearTex,new Vector3(0,0,0), Quaternion.identity) as Texture2D);
 if(obj_ClearPlane!=null)
 obj_ClearPlane.renderer.material.mainTexture = clone_ClearTexture;
@@ -406,8 +414,8 @@ public virtual void  SetClearPicture (){
 Drawing.NumSamples = Samples.Samples32;
 Drawing.PaintAllTexture(
 resetColor,
-eraser.hardness,baseTex);
-baseTex.Apply();
+eraser.hardness,clone_PaintTexture);
+clone_PaintTexture.Apply();
 if(tex!=null)
 {
 Drawing.PaintAllTexture(
