@@ -106,7 +106,7 @@ public class uv_ani : MonoBehaviour
                 // With XCount 4 and YCount 4, the first cell has timeCnt1 1 and timeCnt2 -2, so
                 // the offset is (0, 0.25 × 6 = 1.5).
                 XPos = xScale * (((float) timeCnt1) - 1);
-                YPos = yScale * (((float) XCount) - ((float) timeCnt2));
+                YPos = yScale * (((float) YCount) - ((float) timeCnt2));
                 if ((loopCount == 0) || (loopCount > flagCount))
                 {
                     // When noRender is nonzero, only the first noRender-1 cells of each loop are
