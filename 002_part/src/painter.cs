@@ -164,6 +164,13 @@ public class painter : MonoBehaviour{
 					// the pointer left the surfaces.
 					if (hits.Length==0)
 					{
+						if(dragStart != Vector2.zero)
+						{
+							if(RefleshMode == true)
+								SetClearTexture();
+							if(sound_Touch != null)
+								sound_Touch.Stop();
+						}
 						dragStart = Vector2.zero;
 						dragEnd = Vector2.zero;
 						preDrag = dragEnd;
@@ -271,6 +278,13 @@ public class painter : MonoBehaviour{
 				hits = Physics.RaycastAll (camera.ScreenPointToRay (mouse), 100.0f); 
 				if (hits.Length==0)
 				{
+					if(dragStart != Vector2.zero)
+					{
+						if(RefleshMode == true)
+							SetClearTexture();
+						if(sound_Touch != null)
+							sound_Touch.Stop();
+					}
 					dragStart = Vector2.zero;
 					dragEnd = Vector2.zero;
 					preDrag = dragEnd;
@@ -431,7 +445,7 @@ public class painter : MonoBehaviour{
 	}
 	
 	/// <summary>
-	/// Paints white straight onto baseTex, not onto the clone that the planes display.
+	/// Paints white onto the clone that the planes display.
 	/// </summary>
 	public void Eraser(Vector2 p1, Vector2 p2)
 	{
@@ -439,8 +453,8 @@ public class painter : MonoBehaviour{
 		if(p2 == Vector2.zero)
 			p2 = p1;
 			
-		Drawing.PaintLine(p1, p2, eraser.width, Color.white, eraser.hardness, baseTex);
-		baseTex.Apply();
+		Drawing.PaintLine(p1, p2, eraser.width, Color.white, eraser.hardness, clone_PaintTexture);
+		clone_PaintTexture.Apply();
 	}
 	
 	
