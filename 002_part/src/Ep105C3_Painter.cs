@@ -410,8 +410,8 @@ public class Ep105C3_Painter : MonoBehaviour
     public virtual void Eraser(Vector2 p1, Vector2 p2) {
 		Drawing.NumSamples = AntiAlias;
         if (p2 == Vector2.zero) p2 = p1;
-        Drawing.PaintLine(p1, p2, eraser.width, Color.white, eraser.hardness, baseTex);
-        baseTex.Apply();
+        Drawing.PaintLine(p1, p2, eraser.width, Color.white, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply();
     }
     
     public virtual void SetClearTexture()
