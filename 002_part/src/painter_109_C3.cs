@@ -189,6 +189,10 @@ public class painter_109_C3 : MonoBehaviour
                     // Leaving all colliders ends the stroke, so sliding back onto the picture does
                     // not draw a line from where the finger left.
                     if(hits.Length == 0) { 
+                        if(dragStart != Vector2.zero){
+                            if(RefleshMode) SetClearTexture();
+                            if(sound_Touch != null) sound_Touch.Stop();
+                        }
                         dragStart = Vector2.zero; 
                         dragEnd = Vector2.zero;
                         preDrag = dragEnd;
@@ -320,6 +324,10 @@ public class painter_109_C3 : MonoBehaviour
                 var hits = Physics.RaycastAll(camera.ScreenPointToRay(mouse), 100f);    // Raycast hit, many hits
 
                 if(hits.Length == 0) { 
+                    if(dragStart != Vector2.zero){
+                        if(RefleshMode) SetClearTexture();
+                        if(sound_Touch != null) sound_Touch.Stop();
+                    }
                     dragStart = Vector2.zero; 
                     dragEnd = Vector2.zero;
                     preDrag = dragEnd;
@@ -364,7 +372,7 @@ public class painter_109_C3 : MonoBehaviour
                         i++;
                     }
 
-                    // The t key fills baseTex, and tex if set, with resetColor.
+                    // The t key fills the painting clone, and tex if set, with resetColor.
                     if(Input.GetKeyDown("t")){      // Clear screen, Debug
                         SetClearPicture();
                     }
@@ -426,8 +434,8 @@ public class painter_109_C3 : MonoBehaviour
                         }
                     }
 
-                    // Release is handled only when a stroke was started, so releasing off the
-                    // picture does nothing here.
+                    // Release is handled only when a stroke was started; a stroke that left the
+                    // picture was already ended where the pointer left it.
                     if(Input.GetKeyUp("mouse 0") && dragStart != Vector2.zero){     // Retouch event
                         dragStart = Vector2.zero;
                         dragEnd = Vector2.zero;
@@ -511,15 +519,14 @@ public class painter_109_C3 : MonoBehaviour
         tex.Apply ();   //if you're no longer painting, you need to apply the texture
     }
     /// <summary>
-    /// Paints white with the eraser width and hardness straight onto baseTex rather than onto the
-    /// painting clone.
+    /// Paints white with the eraser width and hardness onto the painting clone.
     /// </summary>
     public virtual void Eraser(Vector2 p1, Vector2 p2){
         Drawing.NumSamples = AntiAlias;     // Anti Aliasing quaility
 
         if(p2 == Vector2.zero) p2 = p1;
-        Drawing.PaintLine (p1,p2, eraser.width, Color.white, eraser.hardness, baseTex);      // Draw line
-        baseTex.Apply ();   //if you're no longer painting, you need to apply the texture
+        Drawing.PaintLine (p1,p2, eraser.width, Color.white, eraser.hardness, clone_PaintTexture);      // Draw line
+        clone_PaintTexture.Apply ();   //if you're no longer painting, you need to apply the texture
     }    
     /// <summary>
     /// Restores the clear planes by giving them a new copy of clearTex; with clearTex null it only
@@ -538,13 +545,13 @@ public class painter_109_C3 : MonoBehaviour
         }
     }
     /// <summary>
-    /// Fills baseTex and, if set, tex with resetColor at 32 samples; tex is assigned only in the
-    /// tutorial branch of Update.
+    /// Fills the painting clone and, if set, tex with resetColor at 32 samples; tex is assigned only
+    /// in the tutorial branch of Update.
     /// </summary>
     public virtual void SetClearPicture(){   // Background picture clear
         Drawing.NumSamples = Samples.Samples32;     // Anti Aliasing quaility
-        Drawing.PaintAllTexture(resetColor, eraser.hardness, baseTex);
-        baseTex.Apply ();   //if you're no longer painting, you need to apply the texture
+        Drawing.PaintAllTexture(resetColor, eraser.hardness, clone_PaintTexture);
+        clone_PaintTexture.Apply ();   //if you're no longer painting, you need to apply the texture
 
         if(tex != null){
             Drawing.PaintAllTexture(resetColor, eraser.hardness, tex);
