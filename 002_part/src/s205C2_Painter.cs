@@ -381,16 +381,15 @@ tex.Apply();
 }
 
 public virtual void  Eraser ( Vector2 p1 ,  Vector2 p2  ){
-// Draws in white with the eraser's width and hardness straight onto baseTex, not onto the runtime
-// clone.
+// Draws in white with the eraser's width and hardness onto the runtime clone.
 Drawing.NumSamples = AntiAlias;
 if(p2 ==Vector2.zero) 
 p2 = p1; //Prevent zero length lines from acting like infinite length lines
 Drawing.PaintLine(p1, p2,
 eraser.width,
 Color.white,
-eraser.hardness,baseTex);
-baseTex.Apply();
+eraser.hardness,clone_PaintTexture);
+clone_PaintTexture.Apply();
 }
 
 public virtual void  SetClearTexture (){
