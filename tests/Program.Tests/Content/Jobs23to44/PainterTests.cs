@@ -56,5 +56,28 @@ namespace Program.Tests.Content.Jobs23to44
 			Assert.Equal(Color.white, shown.GetPixel(8, 8));
 			Assert.Equal(Color.white, baseTex.GetPixel(32, 32));
 		}
+
+		[Fact]
+		public void AStrokeThatLeavesTheBackPictureGoesOnPaintingOnlyThePictureUnderTheFinger()
+		{
+			Camera cam = Scene.OrthoCam();
+			Texture2D baseTex;
+			GameObject back = PaintPlane(cam, out baseTex);
+			cam.GetComponent<painter>().textures = new Texture2D[2];
+			// A second picture in front, from x 0 to 8: it covers the right half of the back one and goes on past it.
+			GameObject front = new GameObject("FrontPlane");
+			front.transform.position = new Vector3(4f, 0f, -1f);
+			front.transform.localScale = new Vector3(8f, 8f, 0.1f);
+			front.AddComponent<MeshCollider>();
+			Texture2D frontTex = new Texture2D(64, 64);
+			frontTex.SetPixels(Enumerable.Repeat(Color.white, 64 * 64).ToArray());
+			front.AddComponent<MeshRenderer>().material.mainTexture = frontTex;
+			Texture2D backShown = (Texture2D)back.renderer.material.mainTexture;
+
+			// From x 1, over both pictures, to x 6, over the front one alone (its pixel x 48).
+			Scene.DragSlowly(cam, At(1f, 0f), At(6f, 0f));
+			Assert.Equal(Color.blue, frontTex.GetPixel(48, 32));
+			Assert.Equal(Color.white, backShown.GetPixel(48, 32));
+		}
 	}
 }
