@@ -57,5 +57,24 @@ namespace Program.Tests.Content.Jobs01to22
 			EngineLoop.Run(3f);
 			Assert.False(dialogs[0].activeSelf);
 		}
+
+		[Fact]
+		public void TappingOutsideTheExcludedObjectsOnAPhonePlaysTheSuccessItem()
+		{
+			Camera cam = Scene.Cam(new Vector3(0f, 0f, -10f));
+			GameObject gingerbread = Scene.Box("Gingerbread", new Vector3(2f, 0f, 0f));
+			GameObject successTarget = new GameObject("SuccessTarget");
+			Touch_not_collider_area_129_C2 area = new GameObject("TouchArea").AddComponent<Touch_not_collider_area_129_C2>();
+			area.cam = cam;
+			area.otherCollider = new GameObject[] { gingerbread };
+			area.successActionItem = Scene.Hider("SuccessItem", 0f, successTarget);
+			EngineLoop.RunFrames(1);
+
+			Scene.Tap(cam, gingerbread);
+			Assert.True(successTarget.activeSelf);
+			Scene.Tap(cam, Scene.At(-2f, 0f));
+			EngineLoop.RunFrames(1);
+			Assert.False(successTarget.activeSelf);
+		}
 	}
 }
