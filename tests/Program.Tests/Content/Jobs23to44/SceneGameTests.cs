@@ -54,6 +54,21 @@ namespace Program.Tests.Content.Jobs23to44
 			Assert.False(broom.activeSelf);
 		}
 
+		[Fact]
+		public void DraggingBesideTheBroomLeavesItWhereItIs()
+		{
+			Camera cam = Scene.OrthoCam();
+			GameObject broom = TriggerBox("Broom", -3f, 0f, true);
+			Drag_item_S202_C1 drag = broom.AddComponent<Drag_item_S202_C1>();
+			drag.cam = cam;
+			drag.eff_guide = Scene.Obj("Guide");
+			drag.se_drag = drag.se_press = drag.se_release = Scene.Sound();
+			EngineLoop.RunFrames(1);
+
+			Scene.DragSlowly(cam, Scene.At(2f, 1f), Scene.At(3f, 2f));
+			Assert.Equal(new Vector3(-3f, 0f, 0f), broom.transform.position);
+		}
+
 		static void ItemChecker(GameObject go, Controller_classify_game game, Camera cam)
 		{
 			Check_item_S202_C1 item = go.AddComponent<Check_item_S202_C1>();
