@@ -56,5 +56,44 @@ namespace Program.Tests.Content.Jobs45to66
 			Assert.False(centerRight.activeSelf);
 			Assert.True(centerLeft.activeSelf && right.activeSelf);
 		}
+
+		// The wash game wakes as a loaded scene does: the game item before the car area under it.
+		[Fact]
+		public void TheHoseHasToStayOnTheCarAreaForItsTimeAlsoWhenTheStepIsPlayedAgain()
+		{
+			Scene.Cam(new Vector3(0f, 0f, -10f));
+			HoseStateManager.GetInstance().SetState(HoseStateManager.HOSE_SELECT);
+			try
+			{
+				GameObject hose = Scene.Box("Hose", new Vector3(-5f, 0f, 0f));
+				hose.AddComponent<Rigidbody>().useGravity = false;
+				GameObject game = Scene.Obj("WashGame", false);
+				CarGameSubItem item = game.AddComponent<CarGameSubItem>();
+				GameObject area = Scene.Box("CarArea", 3f, 0f, null, game);
+				area.GetComponent<BoxCollider>().isTrigger = true;
+				GameCheckItem check = area.AddComponent<GameCheckItem>();
+				check.collisionItem = hose;
+				check.touchEffect = Scene.Obj("Bubbles");
+				item.checkItems.Add(area);
+				game.SetActive(true);
+
+				for (int play = 0; play < 2; play++)
+				{
+					item.StartAction();
+					EngineLoop.Run(0.2f);
+					hose.transform.position = area.transform.position;
+					EngineLoop.Run(1f);
+					Assert.True(area.activeSelf);
+					EngineLoop.Run(1.5f);
+					Assert.False(area.activeSelf);
+					hose.transform.position = new Vector3(-5f, 0f, 0f);
+					EngineLoop.Run(0.2f);
+				}
+			}
+			finally
+			{
+				HoseStateManager.GetInstance().QuitGamePlay();
+			}
+		}
 	}
 }
