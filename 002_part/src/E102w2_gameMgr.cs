@@ -71,10 +71,10 @@ public class E102w2_gameMgr : MonoBehaviour
         if (autoPlay)
         {
             delayTime -= Time.deltaTime;
-            // Once delayTime drops below zero, an ActionPlay starts every frame until bActionStart
-            // is cleared, which in replayMode never happens.
+            // Once delayTime drops below zero, ActionPlay starts once.
             if (delayTime < 0f)
             {
+                autoPlay = false;
                 StartCoroutine_Auto(ActionPlay());
             }
         }
@@ -86,6 +86,7 @@ public class E102w2_gameMgr : MonoBehaviour
                 // and taps are ignored while timeScale is 0.
                 if ((Input.touches[0].phase == TouchPhase.Ended) || (Input.touches[0].phase == TouchPhase.Canceled))
                 {
+                    startTime = Time.time;
                     ray = cam.ScreenPointToRay(Input.touches[0].position);
                     if (Physics.Raycast(ray, out hit, (float) 100f))
                     {
@@ -100,7 +101,7 @@ public class E102w2_gameMgr : MonoBehaviour
         }
         else if (Input.GetMouseButtonUp(0))
         {
-            // A click restarts the idle timer; the touch path does not.
+            // A click restarts the idle timer, as a touch does.
             startTime = Time.time;
             ray = cam.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit, (float) 100f))
