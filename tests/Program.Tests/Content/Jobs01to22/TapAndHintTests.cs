@@ -76,5 +76,22 @@ namespace Program.Tests.Content.Jobs01to22
 			EngineLoop.RunFrames(1);
 			Assert.False(successTarget.activeSelf);
 		}
+
+		[Fact]
+		public void AnAutoPlayInReplayModePlaysTheSuccessItemOnceItsDelayIsOver()
+		{
+			GameObject cheer = new GameObject("Cheer");
+			OnClickCheck tapper = new GameObject("TapCheck").AddComponent<OnClickCheck>();
+			tapper.cam = Scene.Cam(new Vector3(0f, 0f, -10f));
+			tapper.myCollider = Scene.Box("Target", new Vector3(2f, 0f, 0f));
+			tapper.successActionItem = Scene.Hider("SuccessItem", 0.5f, cheer);
+			tapper.dialog = Scene.Obj("Hint", false);
+			tapper.autoPlay = true;
+			tapper.replayMode = true;
+			tapper.delayTime = 0.2f;
+
+			EngineLoop.Run(1.5f);
+			Assert.False(cheer.activeSelf);
+		}
 	}
 }
