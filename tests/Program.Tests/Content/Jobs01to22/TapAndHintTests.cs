@@ -78,6 +78,23 @@ namespace Program.Tests.Content.Jobs01to22
 		}
 
 		[Fact]
+		public void AWaitingMessageThatStartsByItselfShowsOneDialogPerWaitTime()
+		{
+			GameObject[] dialogs = { Scene.Obj("Wait0", false), Scene.Obj("Wait1", false) };
+			GameObject go = Scene.Obj("Waiting", false);
+			WaitingMessage waiting = go.AddComponent<WaitingMessage>();
+			waiting.dialog = dialogs;
+			waiting.isRandom = false;
+			waiting.autoStart = true;
+			waiting.waitTime = 2f;
+
+			go.SetActive(true);
+			EngineLoop.Run(2.1f);
+			Assert.True(dialogs[0].activeSelf);
+			Assert.False(dialogs[1].activeSelf);
+		}
+
+		[Fact]
 		public void AnAutoPlayInReplayModePlaysTheSuccessItemOnceItsDelayIsOver()
 		{
 			GameObject cheer = new GameObject("Cheer");
