@@ -231,6 +231,31 @@ namespace Program.Tests.Content.Jobs23to44
 		}
 
 		[Fact]
+		public void AfterPritevioReachesTheLeftEndTheRightArrowMovesHimBackAtOnce()
+		{
+			Camera cam = Scene.OrthoCam();
+			GameObject left = Scene.Box("LeftArrow", -4f, -4f), right = Scene.Box("RightArrow", 4f, -4f);
+			GameObject pritevio = Scene.Obj("PRITEVIO");
+			s203C1_controller_move_charactor mover = new GameObject("Mover").AddComponent<s203C1_controller_move_charactor>();
+			mover.move_target = pritevio;
+			mover.stepSize = 5;
+			mover.moveXInterval = 1f;
+			s203C1_check_item buttons = new GameObject("Buttons").AddComponent<s203C1_check_item>();
+			buttons.cam = cam;
+			buttons.name_LeftButton = "LeftArrow";
+			buttons.name_RightButton = "RightArrow";
+			buttons.controller = mover.gameObject;
+			buttons.buttonSound = Scene.Sound();
+			EngineLoop.RunFrames(1);
+
+			for (int i = 0; i < 3; i++)
+				Scene.Tap(cam, left);
+			Assert.Equal(-2f, pritevio.transform.position.x);
+			Scene.Tap(cam, right);
+			Assert.Equal(-1f, pritevio.transform.position.x);
+		}
+
+		[Fact]
 		public void AWrongCookieDroppedOnTheBoxGoesBackAndTheRightOneStaysAndEndsTheGame()
 		{
 			Camera cam = Scene.OrthoCam();
