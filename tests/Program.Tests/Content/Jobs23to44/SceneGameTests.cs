@@ -323,5 +323,35 @@ namespace Program.Tests.Content.Jobs23to44
 			EngineLoop.Run(1.1f);
 			Assert.False(endMarker.activeSelf);
 		}
+
+		[Fact]
+		public void AfterTheFirstGuideSunlightIsTappedTheSecondGuideSunlightShines()
+		{
+			Camera cam = Scene.OrthoCam();
+			GameObject growMarker;
+			s203C3_controller_grow_tree game = new GameObject("TreeGame").AddComponent<s203C3_controller_grow_tree>();
+			s203C3_creator_sunlight[] lights = new s203C3_creator_sunlight[2];
+			game.prefab_lights = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				game.prefab_lights[i] = Scene.Box("Sun" + i, 3f * i, 1f);
+				lights[i] = game.prefab_lights[i].AddComponent<s203C3_creator_sunlight>();
+				lights[i].controller = game;
+				lights[i].obj_Light = Scene.Obj("Shine" + i);
+			}
+			game.guideCount = 2;
+			game.guideFellDownIndex = new int[] { 0, 1 };
+			game.successStepCount = new int[] { 2 };
+			game.successActionItem = new GameObject[] { Scene.Action("Grow0", out growMarker) };
+			game.startActionItem = game.endActionItem = Scene.Obj("StartEnd");
+			game.itemScriptName = "s203C3_creator_sunlight";
+			EngineLoop.RunFrames(1);
+
+			game.SendMessage("ActionStart");
+			EngineLoop.Run(1.5f);
+			Scene.Tap(cam, lights[0].gameObject);
+			EngineLoop.Run(1.5f);
+			Assert.True(lights[1].obj_Light.activeSelf);
+		}
 	}
 }
