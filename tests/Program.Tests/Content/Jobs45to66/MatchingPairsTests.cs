@@ -40,5 +40,31 @@ namespace Program.Tests.Content.Jobs45to66
 			EngineLoop.Run(0.6f);
 			Assert.False(marker.activeSelf);
 		}
+
+		[Fact]
+		public void ARightSpotTappedDoesNotPlayTheFailAction()
+		{
+			Camera cam = Scene.OrthoCam();
+			GameObject cat = Scene.Box("Cat", -3f, 2f), catShadow = Scene.Box("CatShadow", -3f, -2f);
+			GameObject failMarker;
+			gameManager_110c1 game = new GameObject("Game").AddComponent<gameManager_110c1>();
+			game.cam = cam;
+			game.col = new GameObject[] { cat, catShadow };
+			game.touchGuide = Scene.Objs("Guide", 1, true);
+			game.StartAction = game.SuccessAction = Scene.Obj("Sounds");
+			game.FailAction = Scene.Action("Fail", out failMarker);
+			game.waitDialog = Scene.Obj("Wait", false);
+			game.touchEff = Scene.Obj("TouchEff", false);
+			game.checkEff = Scene.Obj("CheckEff", false);
+			game.parentObject = Scene.Obj("Effects");
+			game.touchSE = game.gamebgm = Scene.Sound();
+			game.waitTime = 10f;
+			EngineLoop.RunFrames(1);
+			game.SendMessage("ClickEnable");
+
+			Scene.Tap(cam, cat);
+			EngineLoop.Run(0.6f);
+			Assert.True(failMarker.activeSelf);
+		}
 	}
 }
