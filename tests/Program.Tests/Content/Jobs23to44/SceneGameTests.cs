@@ -16,15 +16,21 @@ namespace Program.Tests.Content.Jobs23to44
 			return go;
 		}
 
-		[Fact]
-		public void RubbingTheBroomOverTheDirtFadesItAndTheLastSpotEndsTheGame()
+		static GameObject Broom(Camera cam)
 		{
-			Camera cam = Scene.OrthoCam();
 			GameObject broom = TriggerBox("Broom", -3f, 0f, true);
 			Drag_item_S202_C1 drag = broom.AddComponent<Drag_item_S202_C1>();
 			drag.cam = cam;
 			drag.eff_guide = Scene.Obj("Guide");
 			drag.se_drag = drag.se_press = drag.se_release = Scene.Sound();
+			return broom;
+		}
+
+		[Fact]
+		public void RubbingTheBroomOverTheDirtFadesItAndTheLastSpotEndsTheGame()
+		{
+			Camera cam = Scene.OrthoCam();
+			GameObject broom = Broom(cam);
 			GameObject doneMarker, endMarker;
 			Controller_clean_room_game game = new GameObject("CleanGame").AddComponent<Controller_clean_room_game>();
 			game.startActionItem = Scene.Obj("Start");
@@ -58,15 +64,26 @@ namespace Program.Tests.Content.Jobs23to44
 		public void DraggingBesideTheBroomLeavesItWhereItIs()
 		{
 			Camera cam = Scene.OrthoCam();
-			GameObject broom = TriggerBox("Broom", -3f, 0f, true);
-			Drag_item_S202_C1 drag = broom.AddComponent<Drag_item_S202_C1>();
-			drag.cam = cam;
-			drag.eff_guide = Scene.Obj("Guide");
-			drag.se_drag = drag.se_press = drag.se_release = Scene.Sound();
+			GameObject broom = Broom(cam);
 			EngineLoop.RunFrames(1);
 
 			Scene.DragSlowly(cam, Scene.At(2f, 1f), Scene.At(3f, 2f));
 			Assert.Equal(new Vector3(-3f, 0f, 0f), broom.transform.position);
+		}
+
+		// The left and right arrows move the target one step of five, a unit apart.
+		static void ArrowsMove(GameObject target, Camera cam)
+		{
+			s203C1_controller_move_charactor mover = new GameObject("Mover").AddComponent<s203C1_controller_move_charactor>();
+			mover.move_target = target;
+			mover.stepSize = 5;
+			mover.moveXInterval = 1f;
+			s203C1_check_item buttons = new GameObject("Buttons").AddComponent<s203C1_check_item>();
+			buttons.cam = cam;
+			buttons.name_LeftButton = "LeftArrow";
+			buttons.name_RightButton = "RightArrow";
+			buttons.controller = mover.gameObject;
+			buttons.buttonSound = Scene.Sound();
 		}
 
 		static void ItemChecker(GameObject go, Controller_classify_game game, Camera cam)
@@ -204,16 +221,7 @@ namespace Program.Tests.Content.Jobs23to44
 			game.interactionActionItem = game.startActionItem = Scene.Obj("Start");
 			game.endActionItem = Scene.Action("End", out endMarker);
 			game.successTotalCount = 1;
-			s203C1_controller_move_charactor mover = new GameObject("Mover").AddComponent<s203C1_controller_move_charactor>();
-			mover.move_target = pritevio;
-			mover.stepSize = 5;
-			mover.moveXInterval = 1f;
-			s203C1_check_item buttons = new GameObject("Buttons").AddComponent<s203C1_check_item>();
-			buttons.cam = cam;
-			buttons.name_LeftButton = "LeftArrow";
-			buttons.name_RightButton = "RightArrow";
-			buttons.controller = mover.gameObject;
-			buttons.buttonSound = Scene.Sound();
+			ArrowsMove(pritevio, cam);
 			go.SetActive(true);
 			EngineLoop.RunFrames(1);
 
@@ -236,16 +244,7 @@ namespace Program.Tests.Content.Jobs23to44
 			Camera cam = Scene.OrthoCam();
 			GameObject left = Scene.Box("LeftArrow", -4f, -4f), right = Scene.Box("RightArrow", 4f, -4f);
 			GameObject pritevio = Scene.Obj("PRITEVIO");
-			s203C1_controller_move_charactor mover = new GameObject("Mover").AddComponent<s203C1_controller_move_charactor>();
-			mover.move_target = pritevio;
-			mover.stepSize = 5;
-			mover.moveXInterval = 1f;
-			s203C1_check_item buttons = new GameObject("Buttons").AddComponent<s203C1_check_item>();
-			buttons.cam = cam;
-			buttons.name_LeftButton = "LeftArrow";
-			buttons.name_RightButton = "RightArrow";
-			buttons.controller = mover.gameObject;
-			buttons.buttonSound = Scene.Sound();
+			ArrowsMove(pritevio, cam);
 			EngineLoop.RunFrames(1);
 
 			for (int i = 0; i < 3; i++)

@@ -7,15 +7,21 @@ namespace Program.Tests.Content.Jobs45to66
 	[Collection("engine")]
 	public class CarSteeringTests : EngineTest
 	{
-		[Fact]
-		public void TiltingTheDeviceLeftSteersLeftAndTiltingBackRightReturnsToTheCentre()
+		static HandleControllManager Handle(out GameObject left, out GameObject centerLeft, out GameObject centerRight, out GameObject right)
 		{
-			GameObject left, centerLeft, centerRight, right;
 			HandleControllManager handle = Scene.Box("Handle", 0f, 0f).AddComponent<HandleControllManager>();
 			handle.leftActionItem = Scene.Action("Left", out left);
 			handle.centerLeftActionItem = Scene.Action("CenterLeft", out centerLeft);
 			handle.centerRightActionItem = Scene.Action("CenterRight", out centerRight);
 			handle.rightActionItem = Scene.Action("Right", out right);
+			return handle;
+		}
+
+		[Fact]
+		public void TiltingTheDeviceLeftSteersLeftAndTiltingBackRightReturnsToTheCentre()
+		{
+			GameObject left, centerLeft, centerRight, right;
+			Handle(out left, out centerLeft, out centerRight, out right);
 			EngineLoop.Run(1f);
 			Assert.True(left.activeSelf && right.activeSelf);
 
@@ -35,11 +41,7 @@ namespace Program.Tests.Content.Jobs45to66
 		{
 			GameObject left, centerLeft, centerRight, right;
 			Camera cam = Scene.OrthoCam();
-			HandleControllManager handle = Scene.Box("Handle", 0f, 0f).AddComponent<HandleControllManager>();
-			handle.leftActionItem = Scene.Action("Left", out left);
-			handle.centerLeftActionItem = Scene.Action("CenterLeft", out centerLeft);
-			handle.centerRightActionItem = Scene.Action("CenterRight", out centerRight);
-			handle.rightActionItem = Scene.Action("Right", out right);
+			HandleControllManager handle = Handle(out left, out centerLeft, out centerRight, out right);
 			EngineLoop.Run(1f);
 			Input.SetAcceleration(new Vector3(-0.6f, 0f, 0f));
 			EngineLoop.Run(0.6f);

@@ -7,6 +7,23 @@ namespace Program.Tests.Content.Jobs45to66
 	[Collection("engine")]
 	public class MatchingPairsTests : EngineTest
 	{
+		// The first half of the spots pairs with the second half, one guide a pair.
+		static gameManager_110c1 Game(Camera cam, params GameObject[] spots)
+		{
+			gameManager_110c1 game = new GameObject("Game").AddComponent<gameManager_110c1>();
+			game.cam = cam;
+			game.col = spots;
+			game.touchGuide = Scene.Objs("Guide", spots.Length / 2, true);
+			game.StartAction = game.SuccessAction = game.FailAction = Scene.Obj("Sounds");
+			game.waitDialog = Scene.Obj("Wait", false);
+			game.touchEff = Scene.Obj("TouchEff", false);
+			game.checkEff = Scene.Obj("CheckEff", false);
+			game.parentObject = Scene.Obj("Effects");
+			game.touchSE = game.gamebgm = Scene.Sound();
+			game.waitTime = 10f;
+			return game;
+		}
+
 		[Fact]
 		public void TappingOneSideOfEachPairMatchesBothAndEndsWithTheSuccessAction()
 		{
@@ -14,18 +31,8 @@ namespace Program.Tests.Content.Jobs45to66
 			GameObject cat = Scene.Box("Cat", -3f, 2f), dog = Scene.Box("Dog", 3f, 2f);
 			GameObject catShadow = Scene.Box("CatShadow", -3f, -2f), dogShadow = Scene.Box("DogShadow", 3f, -2f);
 			GameObject marker;
-			gameManager_110c1 game = new GameObject("Game").AddComponent<gameManager_110c1>();
-			game.cam = cam;
-			game.col = new GameObject[] { cat, dog, catShadow, dogShadow };
-			game.touchGuide = Scene.Objs("Guide", 2, true);
-			game.StartAction = game.FailAction = Scene.Obj("Sounds");
+			gameManager_110c1 game = Game(cam, cat, dog, catShadow, dogShadow);
 			game.SuccessAction = Scene.Action("Success", out marker);
-			game.waitDialog = Scene.Obj("Wait", false);
-			game.touchEff = Scene.Obj("TouchEff", false);
-			game.checkEff = Scene.Obj("CheckEff", false);
-			game.parentObject = Scene.Obj("Effects");
-			game.touchSE = game.gamebgm = Scene.Sound();
-			game.waitTime = 10f;
 			EngineLoop.RunFrames(1);
 			game.SendMessage("ClickEnable");
 
@@ -47,18 +54,8 @@ namespace Program.Tests.Content.Jobs45to66
 			Camera cam = Scene.OrthoCam();
 			GameObject cat = Scene.Box("Cat", -3f, 2f), catShadow = Scene.Box("CatShadow", -3f, -2f);
 			GameObject failMarker;
-			gameManager_110c1 game = new GameObject("Game").AddComponent<gameManager_110c1>();
-			game.cam = cam;
-			game.col = new GameObject[] { cat, catShadow };
-			game.touchGuide = Scene.Objs("Guide", 1, true);
-			game.StartAction = game.SuccessAction = Scene.Obj("Sounds");
+			gameManager_110c1 game = Game(cam, cat, catShadow);
 			game.FailAction = Scene.Action("Fail", out failMarker);
-			game.waitDialog = Scene.Obj("Wait", false);
-			game.touchEff = Scene.Obj("TouchEff", false);
-			game.checkEff = Scene.Obj("CheckEff", false);
-			game.parentObject = Scene.Obj("Effects");
-			game.touchSE = game.gamebgm = Scene.Sound();
-			game.waitTime = 10f;
 			EngineLoop.RunFrames(1);
 			game.SendMessage("ClickEnable");
 
