@@ -13,6 +13,14 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			return "{\"res\":\"0\",\"account_id\":\"id-" + form["email"] + "\",\"access_token\":\"tok\",\"email\":\"" + form["email"] + "\",\"signUpPath\":\"" + form["signup_path"] + "\"}";
 		}
 
+		// Starts the platform and shows the terms popup.
+		static GameObject Terms()
+		{
+			Start.Platform();
+			PritevioPlatform.GetQuickPopupManager().UsageAgreementShowPopup();
+			return PritevioPlatform.GetQuickPopupManager().UsageAgreement;
+		}
+
 		[Fact]
 		public void Job11_AgreeingToBothTermsCreatesTheGuestAccountLogsItInAndLoadsItsProfiles()
 		{
@@ -20,9 +28,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 				: path == "/slp.user.account.login" ? Login(path, form)
 				: StartUpTests.Cdn()(path, form)))
 			{
-				Start.Platform();
-				PritevioPlatform.GetQuickPopupManager().UsageAgreementShowPopup();
-				GameObject terms = PritevioPlatform.GetQuickPopupManager().UsageAgreement;
+				GameObject terms = Terms();
 
 				Start.Click(terms, "CheckTerms");
 				Start.Click(terms, "BtnConfirm");
@@ -48,9 +54,7 @@ namespace Program.Tests.PlatformJobs.Jobs01to29
 			using (Server server = new Server((path, form) => path == "/slp.user.account.create" ? "{\"res\":\"-100\"}"
 				: StartUpTests.Cdn()(path, form)))
 			{
-				Start.Platform();
-				PritevioPlatform.GetQuickPopupManager().UsageAgreementShowPopup();
-				GameObject terms = PritevioPlatform.GetQuickPopupManager().UsageAgreement;
+				GameObject terms = Terms();
 
 				Start.Click(terms, "CheckTerms");
 				Start.Click(terms, "CheckPrivacy");

@@ -50,8 +50,12 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			}
 		}
 
+		// Logs in, opens the coupon popup and types the code into it.
 		PopupInputCoupon TypeCode(string code)
 		{
+			Platform.Build();
+			Platform.Tables();
+			Platform.Login();
 			PopupInputCoupon popup = (PopupInputCoupon)PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPopupController().Show("Popup_AddCoupon", false);
 			popup.RefreshView();
 			popup.inputCouponNumber.value = code;
@@ -66,9 +70,6 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 		{
 			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
 			{
-				Platform.Build();
-				Platform.Tables();
-				Platform.Login();
 				PopupInputCoupon popup = TypeCode("abcd1234efgh5678");
 				Assert.Equal("ABCD-1234-EFGH-5678", popup.inputCouponNumber.value);
 
@@ -87,9 +88,6 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 		{
 			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
 			{
-				Platform.Build();
-				Platform.Tables();
-				Platform.Login();
 				PopupInputCoupon popup = TypeCode("ABCD1234EFGH56789");
 
 				Platform.Click(popup.btnOk.gameObject);
@@ -105,9 +103,6 @@ namespace Program.Tests.PlatformJobs.Jobs30to58
 			couponUseRes = "-1";
 			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
 			{
-				Platform.Build();
-				Platform.Tables();
-				Platform.Login();
 				PopupInputCoupon popup = TypeCode("ABCD1234EFGH5678");
 
 				Platform.Click(popup.btnOk.gameObject);
