@@ -417,10 +417,10 @@ public class Ep105C3_Painter : MonoBehaviour
     public virtual void SetClearTexture()
     {
 		Debug.Log("SetClearTexture");
-		if (clearTex != null && clone_ClearTexture != null) Destroy(clone_ClearTexture);
 		
 		if (clearTex != null)
 		{
+			if (clone_ClearTexture != null) Destroy(clone_ClearTexture);
 			//복제된 Texture 생성
       		clone_ClearTexture = (Texture2D) Instantiate(clearTex, new Vector3(0,0,0), Quaternion.identity);    
 			
