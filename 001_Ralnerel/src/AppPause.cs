@@ -13,8 +13,8 @@ public class AppPause  {
     {
         audioSrcs = new List<AudioSource>();
         Time.timeScale = 0;
-        var ass = Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-        foreach (var audioSrc in ass)
+        var audioSources = Object.FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+        foreach (var audioSrc in audioSources)
         {
             if (audioSrc.isPlaying)
             {
