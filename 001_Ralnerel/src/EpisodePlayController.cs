@@ -73,8 +73,7 @@ public class EpisodePlayController : MonoBehaviour
             int substringIndex = tempEpId.IndexOf("_");
             tempEpId = tempEpId.Remove(substringIndex);
 
-            string tempEpId2 = "epr" + tempEpId;
-            return tempEpId2;
+            return "epr" + tempEpId;
         }
         else
         {
