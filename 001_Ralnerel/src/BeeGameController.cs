@@ -189,8 +189,7 @@ public class BeeGameController : MonoBehaviour {
 
 			
             target.transform.position = new Vector3(curPosition.x, curPosition.y, curPosition.z);
-			GameObject tempHiveGUI = null;
-            tempHiveGUI = GetHiveObject();
+			GameObject tempHiveGUI = GetHiveObject();
 
 			
 			
