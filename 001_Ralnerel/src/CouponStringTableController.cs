@@ -37,7 +37,7 @@ public class CouponStringTableController {
 		int size = row.Count ;
 		
 		for(int i = 0 ; i < size ; ++i){
-			XmlNode node = row[i] as XmlNode ;
+			XmlNode node = row[i] ;
 			string id = node.SelectSingleNode("id").InnerText.Trim().ToLower();
 			id = id.ToLower() ;
 			string content = "content 값이 없음." ;
