@@ -17,8 +17,8 @@ public static class ConstSystemData
 	public const string BUY_CASH = 						"CASH";
 	public const string BUY_POINT =						"POINT";
 	
-	public const string TEXTURE_DIRECTORY = "ThumbnailIcon/";		//M3-client - #4: 비디오 플레이어와 동일하게 아이콘타입은 플레이어에서 사용
+	public const string TEXTURE_DIRECTORY = "ThumbnailIcon/";		// 비디오 플레이어와 동일하게 아이콘타입은 플레이어에서 사용
 	public const string RECEIPT_NONE = "none";
 	
-	public static bool playPreview = false;		// M3-client : #148 개발 및 QA 편의를 위해 플레이 프리뷰 설정
+	public static bool playPreview = false;		// 개발 및 QA 편의를 위해 플레이 프리뷰 설정
 }
