@@ -71,7 +71,7 @@ public class EngQuizResultCon : MonoBehaviour {
         ShowMedalInfo();
     }
 
-	#region dddd SetInfo
+	#region SetInfo
 	/// <summary>
 	/// Medal 정보 세팅.
 	/// </summary>
@@ -87,7 +87,7 @@ public class EngQuizResultCon : MonoBehaviour {
     }
 	#endregion
 
-	#region ddd Medal Show.
+	#region Medal Show.
 	/// <summary>
 	/// 보여져야 하는 Medal을 받아와서 보여준다.
 	/// </summary>
@@ -213,7 +213,7 @@ public class EngQuizResultCon : MonoBehaviour {
 	}
 	#endregion
 
-	#region ddd wifi check and kidswatts connetCheck
+	#region wifi check and kidswatts connetCheck
 	/// <summary>
 	/// 네트워크 연결을 확인한 뒤, 연결되지 않으면 전달받은 함수를 호출한다.
 	/// </summary>
@@ -259,7 +259,7 @@ public class EngQuizResultCon : MonoBehaviour {
 		medalResultHashTableList.Clear();
 	}
 	#endregion
-	#region ddd Score publish
+	#region Score publish
 	public static void SaveQuizResult(int p_QuizID, bool isCorrect)
 	{        
 		Hashtable sendMsg = new Hashtable();
@@ -287,7 +287,7 @@ public class EngQuizResultCon : MonoBehaviour {
 		correctCntList.Add(p_CorrectCnt);
 	}
 	#endregion
-	#region ddd Button handler
+	#region Button handler
 	public void OnClickWindowExitButton()
     {
     }
