@@ -3,7 +3,7 @@ using System.Collections;
 
 public class DragGuideHand : MonoBehaviour 
 {
-    #region dddd Public
+    #region Public
     public GameObject Obj_GuideHand;
     public Transform TargetPosition;
     private Vector3 OriginPos;
