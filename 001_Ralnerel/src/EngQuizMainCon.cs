@@ -97,7 +97,7 @@ public class EngQuizMainCon : MonoBehaviour {
             switch (i)
             {
 
-                case 0:
+                case (int)QuizCategory.phonics:
                     GameObject[][] phonicsProcessConArr = new GameObject[phonicsQuizTypeArr.Length][];
                     size = 0;
                     for (int j = 0; j < phonicsProcessConArr.Length; j++)
@@ -135,7 +135,7 @@ public class EngQuizMainCon : MonoBehaviour {
                         quizProcessConArr2D[i] = null;
                     }
                     break;
-                case 2:
+                case (int)QuizCategory.sentence:
                     GameObject[][] sentenceProcessConArr = new GameObject[sentenceQuizTypeArr.Length][];
                     size = 0;
                     for (int j = 0; j < sentenceProcessConArr.Length; j++)
@@ -173,7 +173,7 @@ public class EngQuizMainCon : MonoBehaviour {
                         quizProcessConArr2D[i] = null;
                     }
                     break;
-                case 1:
+                case (int)QuizCategory.voca:
                     GameObject[][] vocaProcessConArr = new GameObject[vocaQuizTypeArr.Length][];
                     size = 0;
                     for (int j = 0; j < vocaProcessConArr.Length; j++)
