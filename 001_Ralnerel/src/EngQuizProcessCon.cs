@@ -59,7 +59,7 @@ public class EngQuizProcessCon : MonoBehaviour {
 	protected bool isRemainTimeLessTenSeconds = false;
 	protected bool isItemTwinkle = false;
 	
-	protected GameObject[] objOnScreenArr = new GameObject[3];
+	protected GameObject[] objOnScreenArr = new GameObject[EngQuizMainCon.playerNum];
 	
 	protected float remainTime = 15.0f;
 	protected int correctUIItemIndex = -1;
