@@ -144,8 +144,7 @@ public class EpisodeDownloadController : EpisodePlayController
 	string SetupCachingUrl(string mStepId)
 	{
 		BundleName = ParsingUnitId(mStepId) + "_Android.unity3d";
-		string url = GetAssetbundleURL() + "/" + BundleName;
-		return url;
+		return GetAssetbundleURL() + "/" + BundleName;
 	}
 
     void CheckAssetBundle(string mAssetBundleName, string mSceneName, string mStepId)
