@@ -20,8 +20,7 @@ public class CouponUIDataController {
 	}
 
 	private TextAsset GetTextAsset() {
-		TextAsset resourceObject = Pritevio.Obbevo.Resource.GetTextAsset("ralnerel_coupon") ;
-		return resourceObject ;
+		return Pritevio.Obbevo.Resource.GetTextAsset("ralnerel_coupon") ;
 	}
 	
 	public CouponUIData GetCouponUIData(string skinId) {
