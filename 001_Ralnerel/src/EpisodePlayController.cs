@@ -79,9 +79,7 @@ public class EpisodePlayController : MonoBehaviour
         {
             string tempEpId = sceneName;
             int substringIndex = tempEpId.IndexOf("_");
-            string resultEpId = tempEpId.Substring(substringIndex + 1);
-
-            return resultEpId;
+            return tempEpId.Substring(substringIndex + 1);
         }
     }
 
