@@ -67,8 +67,8 @@ public class GASendLog
     {
         GACustomDimensionDataSet temp = new GACustomDimensionDataSet();
         int labelInt = (int)eventLabel;
-        int categoryInt = ((int)(labelInt / 100)) * 100;
-        int actionInt = ((int)(labelInt / 10)) * 10;
+        int categoryInt = (labelInt / 100) * 100;
+        int actionInt = (labelInt / 10) * 10;
         string categoryStr = ((GATYPE.EVENT.CATEGORY)categoryInt).ToString();
         string actionStr = ((GATYPE.EVENT.ACTION)actionInt).ToString();
         if (isSplash == false)
@@ -271,8 +271,8 @@ public class GASendLog
             SetUserType();
             SetLoginStatus();
             int labelInt = (int)eventLabel;
-            int categoryInt = ((int)(labelInt / 100)) * 100;
-            int actionInt = ((int)(labelInt / 10)) * 10;
+            int categoryInt = (labelInt / 100) * 100;
+            int actionInt = (labelInt / 10) * 10;
             string categoryStr = ((GATYPE.EVENT.CATEGORY)categoryInt).ToString();
             string actionStr = ((GATYPE.EVENT.ACTION)actionInt).ToString();
             GALog.SetEventWithCustomDimensions(categoryStr, actionStr, eventLabel.ToString(), dimensionData);
