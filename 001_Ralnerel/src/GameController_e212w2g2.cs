@@ -90,7 +90,7 @@ public class GameController_e212w2g2 : MonoBehaviour {
 		if(switchButton == true){
 			if(stime < duriation){
 				stime += Time.deltaTime;
-				speed = (float)ExpoEaseOut(stime, StartSpeed, (float)MaxSpeed, (float)duriation);
+				speed = (float)ExpoEaseOut(stime, StartSpeed, MaxSpeed, duriation);
 			}
 			ActionPedal.transform.Rotate(Vector3.forward, Mathf.Abs(speed - MaxSpeed) * -1);
 		}
