@@ -215,7 +215,7 @@ public class GameController_e212w4g1 : MonoBehaviour {
 		cloneEff.SetActive(true);
 		yield return new WaitForSeconds(1.5f);
 		Snd_RunMerry.Play();
-		((ObjectSpin)rotObj).SendMessage("StartAction", SendMessageOptions.DontRequireReceiver);
+		rotObj.SendMessage("StartAction", SendMessageOptions.DontRequireReceiver);
 		
 		iTween.MoveTo(ActionCam, iTween.Hash(
 			"position", Pos_Origin,
@@ -270,7 +270,7 @@ public class GameController_e212w4g1 : MonoBehaviour {
 			// chicka chicka boom boom
 			yield return new WaitForSeconds(2f);
 			Snd_RunMerry.Stop();
-			((ObjectSpin)rotObj).SendMessage("StopAction", SendMessageOptions.DontRequireReceiver);
+			rotObj.SendMessage("StopAction", SendMessageOptions.DontRequireReceiver);
 
 			yield return new WaitForSeconds(1f);
 			Dialog_Chickin.SetActive(true);
@@ -304,7 +304,7 @@ public class GameController_e212w4g1 : MonoBehaviour {
 		ActionBoots.transform.position = RidingPoisition[getIndexByChar(charTable[1])].transform.position;
 		ActionPritevio.transform.rotation = RidingPoisition[getIndexByChar(charTable[0])].transform.rotation;
 		ActionBoots.transform.rotation = RidingPoisition[getIndexByChar(charTable[1])].transform.rotation;
-		((ObjectSpin)rotObj).SendMessage("StartAction", SendMessageOptions.DontRequireReceiver);
+		rotObj.SendMessage("StartAction", SendMessageOptions.DontRequireReceiver);
 	}
 
 	void EndingAction(){
@@ -460,7 +460,7 @@ public class GameController_e212w4g1 : MonoBehaviour {
 
 		yield return new WaitForSeconds(1f);
 		Snd_RunMerry.Stop();
-		((ObjectSpin)rotObj).SendMessage("StopAction", SendMessageOptions.DontRequireReceiver);
+		rotObj.SendMessage("StopAction", SendMessageOptions.DontRequireReceiver);
 
 		yield return new WaitForSeconds(0.5f);
 		Dialog_QA[getIndexByChar(charTable[gameCount])].SetActive(true);
