@@ -268,7 +268,7 @@ public class OBBEVOSplashSceneMain : MonoBehaviour
 
     private void OnDownloadProgress(int progress)
     {
-        float progressValue = ((float)progress / 100f) * (1f / resCount) + (1f / resCount) * resIndex;
+        float progressValue = (progress / 100f) * (1f / resCount) + (1f / resCount) * resIndex;
     
 		progressFill.value = progressValue;
 
