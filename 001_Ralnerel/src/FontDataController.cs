@@ -40,19 +40,19 @@ public class FontDataController {
 			else data.language = (node.SelectSingleNode("language")).InnerText;
 			
 			if(node.SelectSingleNode("language") == null || node.SelectSingleNode("language").Attributes["ver"] == null) data.fontVersion = string.Empty;
-			else data.fontVersion = (node.SelectSingleNode("language").Attributes["ver"] as XmlAttribute).Value;
+			else data.fontVersion = (node.SelectSingleNode("language").Attributes["ver"]).Value;
 			
 			if(node.SelectSingleNode("normal") == null) data.normalFontName = string.Empty;
 			else data.normalFontName = (node.SelectSingleNode("normal")).InnerText;
 			
 			if(node.SelectSingleNode("normal") == null || node.SelectSingleNode("normal").Attributes["fonttype"] == null) data.normalFontType = string.Empty;
-			else data.normalFontType = (node.SelectSingleNode("normal").Attributes["fonttype"] as XmlAttribute).Value;
+			else data.normalFontType = (node.SelectSingleNode("normal").Attributes["fonttype"]).Value;
 			
 			if(node.SelectSingleNode("bold") == null) data.boldFontName = string.Empty;
 			else data.boldFontName = (node.SelectSingleNode("bold")).InnerText;
 			
 			if(node.SelectSingleNode("bold") == null || node.SelectSingleNode("bold").Attributes["fonttype"] == null) data.boldFontType = string.Empty;
-			else data.boldFontType = (node.SelectSingleNode("bold").Attributes["fonttype"]as XmlAttribute).Value;
+			else data.boldFontType = (node.SelectSingleNode("bold").Attributes["fonttype"]).Value;
 			
 			if(node.SelectSingleNode("bundleurl") == null) data.bundleUrl = string.Empty;
 			else data.bundleUrl = (node.SelectSingleNode("bundleurl")).InnerText;
