@@ -170,10 +170,10 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		//1. 게스트 회원일때
 		if(PritevioPlatform.GetAccountManager().IsGuestIdMember())
 		{
-			CouponStringTableController dd = PritevioPlatform.GetTableData().GetCouponStringTableController();
-			string message 		= dd.ReturnId("C_Alert_joinfirst");
-			string okButton 	= dd.ReturnId("C_Btn_later");			
-			string cancelButton = dd.ReturnId("C_Btn_join");
+			CouponStringTableController couponStrings = PritevioPlatform.GetTableData().GetCouponStringTableController();
+			string message 		= couponStrings.ReturnId("C_Alert_joinfirst");
+			string okButton 	= couponStrings.ReturnId("C_Btn_later");			
+			string cancelButton = couponStrings.ReturnId("C_Btn_join");
 			
 			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, okButton, cancelButton, CallBackFunc, CallBackJoin);
 		}
@@ -217,9 +217,9 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 		}
 		else
 		{	
-			CouponStringTableController dd = PritevioPlatform.GetTableData().GetCouponStringTableController();
-			string message 		= dd.ReturnId("C_alert_notuse");
-			string okButton 	= dd.ReturnId("C_btn_confirm");			
+			CouponStringTableController couponStrings = PritevioPlatform.GetTableData().GetCouponStringTableController();
+			string message 		= couponStrings.ReturnId("C_alert_notuse");
+			string okButton 	= couponStrings.ReturnId("C_btn_confirm");			
 			
 			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, okButton, CallBackFunc)
 				.PreventEasyClose();
@@ -276,23 +276,23 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 	void NextFlowToCouponType() // 쿠폰 사용 후 이동
 	{
 		string goPageType = couponCardData.skinImageType;
-		var dd = PritevioPlatform.GetTableData().GetCouponStringTableController();
+		var couponStrings = PritevioPlatform.GetTableData().GetCouponStringTableController();
 
 		if(goPageType == "pass"
 		   || goPageType == "epall"
 		   || goPageType == "default")
 		{
-			string message = dd.ReturnId("C_alert_enrollfinish");
-			string yesButton = dd.ReturnId("C_btn_confirm");
+			string message = couponStrings.ReturnId("C_alert_enrollfinish");
+			string yesButton = couponStrings.ReturnId("C_btn_confirm");
 			
 			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, yesButton, (AlertPopup.OnSubmitCallback)null)
 				   .PreventEasyClose();
 		}
 		else
 		{
-			string message = dd.ReturnId("c_Alert_enrolled");
-			string noButton = dd.ReturnId("C_Btn_lateruse");
-			string yesButton = dd.ReturnId("C_btn_nowuse");
+			string message = couponStrings.ReturnId("c_Alert_enrolled");
+			string noButton = couponStrings.ReturnId("C_Btn_lateruse");
+			string yesButton = couponStrings.ReturnId("C_btn_nowuse");
 			
 			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, noButton, yesButton, null, AlertPopupCallbackGoToEp)
 				   .PreventEasyClose();
