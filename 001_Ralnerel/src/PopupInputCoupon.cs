@@ -234,9 +234,9 @@ public class PopupInputCoupon : RalnerelPopupUIView
 		}
 		else
 		{
-			CouponStringTableController dd = PritevioPlatform.GetTableData().GetCouponStringTableController();
-			string message 		= dd.ReturnId("C_alert_notuse");
-			string okButton 	= dd.ReturnId("C_btn_confirm");	
+			CouponStringTableController couponStrings = PritevioPlatform.GetTableData().GetCouponStringTableController();
+			string message 		= couponStrings.ReturnId("C_alert_notuse");
+			string okButton 	= couponStrings.ReturnId("C_btn_confirm");	
 
 			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, okButton, CallBackFunc)
 				   .PreventEasyClose();
@@ -280,9 +280,9 @@ public class PopupInputCoupon : RalnerelPopupUIView
 	{
 		if (aRd.Success())
 		{
-			var dd = PritevioPlatform.GetTableData().GetCouponStringTableController();
-			string alertMessage = dd.ReturnId("C_alert_enrollfinish");
-			string okButton 	= dd.ReturnId("C_btn_confirm");
+			var couponStrings = PritevioPlatform.GetTableData().GetCouponStringTableController();
+			string alertMessage = couponStrings.ReturnId("C_alert_enrollfinish");
+			string okButton 	= couponStrings.ReturnId("C_btn_confirm");
 
 			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(alertMessage, okButton, AlertPopupCallbackNomal)
 				   .PreventEasyClose();
