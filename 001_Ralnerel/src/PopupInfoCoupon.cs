@@ -285,7 +285,7 @@ public class PopupInfoCoupon : RalnerelPopupUIView
 			string message = couponStrings.ReturnId("C_alert_enrollfinish");
 			string yesButton = couponStrings.ReturnId("C_btn_confirm");
 			
-			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, yesButton, (AlertPopup.OnSubmitCallback)null)
+			PritevioPlatform.GetRalnerelPopupManager().RalnerelAlertController.Show(message, yesButton, null)
 				   .PreventEasyClose();
 		}
 		else
