@@ -46,8 +46,7 @@ public class LearningReportProgress : MonoBehaviour {
 		levelText.text = PritevioPlatform.GetLocalizeManager().ReturnId("level"+level.ToString());
 		levelTextBg.color = OBBEVOColor.arrLevel[level];
 		
-		List<ReportStepData> reportsteps = new List<ReportStepData>();
-		reportsteps = PritevioPlatform.GetReportManager().GetReportStepDataListTargetLevel(level);
+		List<ReportStepData> reportsteps = PritevioPlatform.GetReportManager().GetReportStepDataListTargetLevel(level);
 
 		int levelStepCount = 0;
 
