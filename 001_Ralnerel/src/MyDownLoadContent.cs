@@ -31,7 +31,6 @@ public class MyDownLoadContent : MonoBehaviour
 
 		if (currentDownLoadStepIdList == "Empty") {
 
-			currentDownLoadStepIdList = string.Empty;
 			currentDownLoadStepIdList = newStepId;
                 
 		}
