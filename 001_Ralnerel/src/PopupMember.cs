@@ -58,7 +58,7 @@ public class PopupMember : MonoBehaviour {
 		strEmail = string.Empty;
 		strPassWord = string.Empty;
 		
-		//>>#3185 GUEST 계정 가입
+		//>> GUEST 계정 가입
 		cbTermsAgreeObj.DeselectCheck();
 		cbPersonalAgreeObj.DeselectCheck();
 		//<<
@@ -107,7 +107,7 @@ public class PopupMember : MonoBehaviour {
 
 	public void CheckStartButton()
 	{
-		//>>#3185 GUEST 계정 가입
+		//>> GUEST 계정 가입
 		
 		if(cbTermsAgreeObj.bChecked == true && cbPersonalAgreeObj.bChecked == true)
 		{
@@ -157,7 +157,7 @@ public class PopupMember : MonoBehaviour {
 		{
 			GASendLog.SendEvent (GATYPE.EVENT.LABEL.signup_slp,string.Empty,string.Empty,GASendLog.GetBaseScreen (), string.Empty, string.Empty, string.Empty,false);
 			
-			//#3171 가입
+			// 가입
 			PritevioPlatform.GetAccountManager().GetAccountController().SignupPathCheck(strEmail,AccountSignupCheckResult);
 			PDebug.Log("Success");
 		}
