@@ -28,7 +28,7 @@ public class PritevioPlatform : MonoBehaviour
 	{
 		if (instance != null)
 		{
-			ApiRequestController.offlineController = null; // 디어라 새로운 세션구조 적용 #04
+			ApiRequestController.offlineController = null; // 디어라 새로운 세션구조 적용
 			DestroyImmediate(this.gameObject);
 			return;
 		}
