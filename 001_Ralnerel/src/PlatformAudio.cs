@@ -59,10 +59,7 @@ public class PlatformAudio : MonoBehaviour {
 		//2번째 버전
 		string mtenumString = mPfAudioList.ToString();
 		
-		string str1 = "audio_";
-		string str2 = string.Empty;
-		
-		mtenumString = mtenumString.Replace(str1, str2);
+		mtenumString = mtenumString.Replace("audio_", string.Empty);
 		
 		// For example, audio_28_star_acquire loads platform/Audio/28_star_acquire; the as-cast
 		// gives null if the asset is missing or is not an AudioClip.
