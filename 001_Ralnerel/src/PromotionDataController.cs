@@ -292,8 +292,7 @@ public class PromotionDataController
 	
 	private string GetImageURL(string xmlImgURL)
     {
-        string strUrl = xmlImgURL;
-        return strUrl;
+        return xmlImgURL;
     }
 
 	private IEnumerator CheckPopupServerImage(string imgURL, PromotionPopupData data)
