@@ -489,13 +489,13 @@ public class QuickPopupManager : MonoBehaviour
     //팝업 로그인 성공
     public void PopupSuccessLogin()
     {
-        string str = "[u]"+PritevioPlatform.GetAccountManager().GetEmail()+"[/u]";
-        string str2 = PritevioPlatform.GetLocalizeManager().ReturnId("alert_login");
+        string underlinedEmail = "[u]"+PritevioPlatform.GetAccountManager().GetEmail()+"[/u]";
+        string message = PritevioPlatform.GetLocalizeManager().ReturnId("alert_login");
 
-        str2 = str2.Replace("[p0]",str);
+        message = message.Replace("[p0]",underlinedEmail);
         string submitButtonText = PritevioPlatform.GetLocalizeManager().ReturnId("Btn_confirm");
 
-        AlertPopupController.GetAlertPopup().Show(str2, submitButtonText, StartEpisode);
+        AlertPopupController.GetAlertPopup().Show(message, submitButtonText, StartEpisode);
     }    
     
  	//팝업 회원가입 성공
