@@ -149,14 +149,14 @@ public static class PageModalController
 			{
 				if(arr[i] == pageModal)
 				{
-					bool flag = true;
-					while (flag && stack.Count > 0)
+					bool popping = true;
+					while (popping && stack.Count > 0)
 					{
 						PageModalComponent modal = stack.Pop() as PageModalComponent;
 						modal.gameObject.SetActive(false);
 
 						if(modal == pageModal)
-							flag = false;
+							popping = false;
 					}
 				}
 			}
