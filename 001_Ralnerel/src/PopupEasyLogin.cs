@@ -65,13 +65,13 @@ public class PopupEasyLogin : RalnerelPopupUIView
 
 	public void OnClickDeleteButton(EasyLoginID idObj)
 	{
-		string tmp = idObj.GetLoginID();
+		string loginID = idObj.GetLoginID();
 
-		Ralnerel.RalnerelApplicationContext.GetConext().GetAccountManager().RemoveRalnerelAccount(tmp);
+		Ralnerel.RalnerelApplicationContext.GetConext().GetAccountManager().RemoveRalnerelAccount(loginID);
 
-		strIDList.Remove(tmp);
+		strIDList.Remove(loginID);
 
-		PDebug.Log("Remove ID : " + tmp);
+		PDebug.Log("Remove ID : " + loginID);
 
 		RefreshView();
 	}
