@@ -45,8 +45,7 @@ public class PopupKidsLock : PopupComponent, IRalnerelCallbackEvent
 				break;
 		}
 
-		string tmp = labelColor.text.Replace("[p0]",strColor);
-		labelColor.text = tmp;
+		labelColor.text = labelColor.text.Replace("[p0]",strColor);
 	}
 
 	public override void HidePopup ()
