@@ -12,8 +12,7 @@ public class PopupStudyLimit : PageModalComponent
         base.ShowPopup();
         strPastTime = "10";
         labelPastTime.text = "[473C35]약속한 학습 시간\n[-][fe5a34][p0][-][473C35]이 지나\n오늘은 더 이상 학습할 수 없어요.[-]";
-        string testString = labelPastTime.text.Replace("[p0]", strPastTime + "min");
-        labelPastTime.text = testString;
+        labelPastTime.text = labelPastTime.text.Replace("[p0]", strPastTime + "min");
     }
 
     public override void HidePopup()
