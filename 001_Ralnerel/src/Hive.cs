@@ -95,9 +95,7 @@ public class Hive : MonoBehaviour {
 	}
 
 	public GameObject myChild(){
-		GameObject tempHiveObj = ActionChild;
-		
-		return tempHiveObj;
+		return ActionChild;
 	}
 	
 }
