@@ -47,8 +47,8 @@ public class HeaderController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.1f);
 
-		int boolValue = PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayerPrefsProfileAccess();		
-		if(boolValue == 0)	//Profile_Child_CreatePage
+		int profileAccess = PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayerPrefsProfileAccess();		
+		if(profileAccess == 0)	//Profile_Child_CreatePage
 		{			
 			ProfileData[] profileBundleArray = PritevioPlatform.GetAccountManager().GetProfileManager().LoadProfileBundle();
 			PopupProfileModify editPageModal = PritevioPlatform.GetPopupManager().PickIndexKeyPageModal("Popup0_Profile_Child_Modify") as PopupProfileModify;
