@@ -128,8 +128,8 @@ public class PopupEmailLogin : PageModalComponent
 			}
 			else if(sign.signup_path == "slp")
 			{
-				string etc = "slp";
-				PritevioPlatform.GetAccountManager ().GetAccountController ().AccountLogin (strEmail, strPassWord, etc, AccountLoginResult, true);
+				string signupPath = "slp";
+				PritevioPlatform.GetAccountManager ().GetAccountController ().AccountLogin (strEmail, strPassWord, signupPath, AccountLoginResult, true);
 			}
 			else if(sign.signup_path == "google")
 			{
