@@ -101,8 +101,8 @@ public class PopupReissuePassword : PageModalComponent
         if (pResult.res == "0")
         {
             ToastPopupComponent popup = PritevioPlatform.GetPopupManager().PickIndexKeyToastPopup("Popup1 ToastMessageUserEmailPopup");
-            ToastMessageUserEmailPopup temp = popup as ToastMessageUserEmailPopup;
-            temp.SetUserEmail(strEmail);
+            ToastMessageUserEmailPopup userEmailPopup = popup as ToastMessageUserEmailPopup;
+            userEmailPopup.SetUserEmail(strEmail);
             ShowEffect();
             ToastPopupController.Show("Popup1 ToastMessageUserEmailPopup");
         }
