@@ -24,8 +24,8 @@ public class LoginCheckFlow : IPlatformFlow
 			return;
 		}
 
-		RalnerelAccountManager bam = RalnerelApplicationContext.GetConext().GetAccountManager();
-		RalnerelAccount recentlyAcc = bam.GetRecentlyUsedAccount();
+		RalnerelAccountManager accountManager = RalnerelApplicationContext.GetConext().GetAccountManager();
+		RalnerelAccount recentlyAcc = accountManager.GetRecentlyUsedAccount();
 
 		//004 자동 로그인
 		if(string.IsNullOrEmpty(recentlyAcc.id) == false)
