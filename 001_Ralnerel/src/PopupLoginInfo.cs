@@ -61,8 +61,8 @@ public class PopupLoginInfo : PopupComponent
 				labelTitle.text =   PritevioPlatform.GetLocalizeManager().ReturnId("Page_loginfo");         //로그인 정보
 				labelBody.text = PritevioPlatform.GetLocalizeManager().ReturnId("Loginfo_msg");          //다이아몬드를 구매하시려면 회원아이디로 로그인 해주세요. 회원아이디로 로그인을 하시면 기존 구매한 다이아몬드가 충전 됩니다. 
 				
-				string d = PritevioPlatform.GetAccountManager().GetSignPathType();
-				switch(d)
+				string signPathType = PritevioPlatform.GetAccountManager().GetSignPathType();
+				switch(signPathType)
 				{
 				case "slp":
 					imgSlp.SetActive(true);
