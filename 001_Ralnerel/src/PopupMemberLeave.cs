@@ -71,8 +71,8 @@ public class PopupMemberLeave : PopupComponent
     void SendSecessionData()
     {
     	breakEmail = PritevioPlatform.GetAccountManager().GetEmail();
-        ApiRequestSecession s = new ApiRequestSecession("none", SecessionResult);
-        PritevioPlatform.PostRequest(s); 
+        ApiRequestSecession request = new ApiRequestSecession("none", SecessionResult);
+        PritevioPlatform.PostRequest(request); 
     }
 
     void SecessionResult(ApiResultData pResult)
