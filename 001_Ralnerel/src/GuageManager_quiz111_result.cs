@@ -21,39 +21,39 @@ public class GuageManager_quiz111_result : MonoBehaviour {
 	}
 
 	void SetSuage(){
-		float a = -303;
+		float barPosX = -303;
 		switch(successNumber){
 		case 0:
-			a = -303f;
+			barPosX = -303f;
 			guageText.GetComponent<Text>().text = "0/5";
 			scoreText.GetComponent<Text>().text = "0";
 			break;
 		case 1:
-			a = -181.8f;
+			barPosX = -181.8f;
 			guageText.GetComponent<Text>().text = "1/5";
 			scoreText.GetComponent<Text>().text = "20";
 			break;
 		case 2:
-			a = -60.6f;
+			barPosX = -60.6f;
 			guageText.GetComponent<Text>().text = "2/5";
 			scoreText.GetComponent<Text>().text = "40";
 			break;
 		case 3:
-			a = 60.6f;
+			barPosX = 60.6f;
 			guageText.GetComponent<Text>().text = "3/5";
 			scoreText.GetComponent<Text>().text = "60";
 			break;
 		case 4:
-			a = 181.8f;
+			barPosX = 181.8f;
 			guageText.GetComponent<Text>().text = "4/5";
 			scoreText.GetComponent<Text>().text = "80";
 			break;
 		case 5:
-			a = 303;
+			barPosX = 303;
 			guageText.GetComponent<Text>().text = "5/5";
 			scoreText.GetComponent<Text>().text = "100";
 			break;
 		}
-		bar.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (a, 0);
+		bar.GetComponent<RectTransform> ().anchoredPosition = new Vector2 (barPosX, 0);
 	}
 }
