@@ -27,27 +27,27 @@ public class PromotionController : MonoBehaviour
 	{
 		instance = GetComponent<PromotionController> ();
 
-		GameObject pf = Resources.Load ("Prefabs/Popup/Popup_Promotion") as GameObject;
-		GameObject pf2 = Resources.Load ("Prefabs/Popup/Popup_PromotionNotice") as GameObject;
-		pf = Instantiate (pf) as GameObject;
-		pf2 = Instantiate (pf2) as GameObject;
+		GameObject promotionObj = Resources.Load ("Prefabs/Popup/Popup_Promotion") as GameObject;
+		GameObject promotionNoticeObj = Resources.Load ("Prefabs/Popup/Popup_PromotionNotice") as GameObject;
+		promotionObj = Instantiate (promotionObj) as GameObject;
+		promotionNoticeObj = Instantiate (promotionNoticeObj) as GameObject;
 
-		if (pf.activeSelf) {
-			pf.SetActive (false);
+		if (promotionObj.activeSelf) {
+			promotionObj.SetActive (false);
 		}
-		if (pf2.activeSelf) {
-			pf2.SetActive (false);
+		if (promotionNoticeObj.activeSelf) {
+			promotionNoticeObj.SetActive (false);
 		}
 
-		pf.transform.parent = transform;
-		pf2.transform.parent = transform;
-		pf.transform.localPosition = Vector3.zero;
-		pf.transform.localScale = Vector3.one;
-		pf2.transform.localPosition = Vector3.zero;
-		pf2.transform.localScale = Vector3.one;
+		promotionObj.transform.parent = transform;
+		promotionNoticeObj.transform.parent = transform;
+		promotionObj.transform.localPosition = Vector3.zero;
+		promotionObj.transform.localScale = Vector3.one;
+		promotionNoticeObj.transform.localPosition = Vector3.zero;
+		promotionNoticeObj.transform.localScale = Vector3.one;
 
-		popupPromotion = pf.GetComponent<PopupPromotion> ();
-		popupPromotionNotice = pf2.GetComponent<PopupPromotionNotice> ();
+		popupPromotion = promotionObj.GetComponent<PopupPromotion> ();
+		popupPromotionNotice = promotionNoticeObj.GetComponent<PopupPromotionNotice> ();
 	}
 
 	public void OnEvent ()
