@@ -41,15 +41,15 @@ public class LocalizeIdToText : MonoBehaviour
 			{
 				result = PritevioPlatform.GetLocalizeManager().ReturnId(stringId);
 				int strLen = result.Length;
-				string result2 = result.Insert(strLen, "[/u]");//강조 문자열
-				result2 = result2.Insert (0, "[u]");//강조 문자열
+				string underlinedText = result.Insert(strLen, "[/u]");//강조 문자열
+				underlinedText = underlinedText.Insert (0, "[u]");//강조 문자열
 				
 				label = GetComponent<UILabel>();
 				
 				//프린트나 레이블에 텍스트를 뿌려준다.
 				if(label != null)
 				{
-					label.text = result2;
+					label.text = underlinedText;
 				}
 			}
 			//중선(강조)연산 적용 필요시
@@ -57,15 +57,15 @@ public class LocalizeIdToText : MonoBehaviour
 			{
 				result = PritevioPlatform.GetLocalizeManager().ReturnId(stringId);
 				int strLen = result.Length;
-				string result2 = result.Insert(strLen, "[/s]");//강조 문자열
-				result2 = result2.Insert (0, "[s]");//강조 문자열
+				string midLineText = result.Insert(strLen, "[/s]");//강조 문자열
+				midLineText = midLineText.Insert (0, "[s]");//강조 문자열
 				
 				label = GetComponent<UILabel>();
 				
 				//프린트나 레이블에 텍스트를 뿌려준다.
 				if(label != null)
 				{
-					label.text = result2;
+					label.text = midLineText;
 				}
 			}
 			if(label != null && label.GetComponent<LimitLabelTextWidth>() != null)
