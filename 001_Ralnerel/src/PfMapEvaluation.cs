@@ -36,9 +36,9 @@ public class PfMapEvaluation : MonoBehaviour {
 	// 평가 언락 신청이 있으면 해금해준다.
 	void UnlockBlock()
 	{
-		int stageNum01 = pMc.pdTargetEvaluation.stageNum;
+		int targetStageNum = pMc.pdTargetEvaluation.stageNum;
 		int evaluationNum = pMc.pdTargetEvaluation.evaluationNum;
-		if (stageNum01 == stageNum)
+		if (targetStageNum == stageNum)
 		{
 			Debug.Log ("aaaa!!!!!!!!!!!!!!!!!!!!!!!!!!!!aa");
 			evaluationArray[evaluationNum].transform.GetChild(2).gameObject.SetActive(false);
