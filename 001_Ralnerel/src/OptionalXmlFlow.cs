@@ -53,10 +53,10 @@ public class OptionalXmlFlow : MonoBehaviour, IPlatformFlow
 			PDebug.Log("OptionalXmlDown실패");
 		}
 
-		string xmlFileName2 = "http://cdn.appcontent.example/obbevo/data/" + "obbevo_eventlist.xml";
+		string xmlFileName = "http://cdn.appcontent.example/obbevo/data/" + "obbevo_eventlist.xml";
 		new HTTPXMLDataLoader().Load(
 			this,
-			xmlFileName2,
+			xmlFileName,
 			OnEventListXmlLoadComplete
 		);
 	}
