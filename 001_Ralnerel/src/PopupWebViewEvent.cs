@@ -255,10 +255,10 @@ public class PopupWebViewEvent : PopupComponent
 
     private void SetupButton()
     {
-        int temp = eventPopupData.GetButtonCount();
+        int buttonCount = eventPopupData.GetButtonCount();
         for (int i = 0; i < buttonGobBundle.Length; i++)
         {
-            if (i < temp)
+            if (i < buttonCount)
             {
                 if (!buttonGobBundle[i].activeSelf)
                 {
