@@ -73,9 +73,9 @@ public class MainSceneStart : MonoBehaviour
     {
         if ("2.6.3".Trim() != OBBEVOServiceClient.latestVersion && OBBEVOServiceClient.forceUpdate == true)
         {
-            AlertPopup _temp = AlertPopupController.GetAlertPopup();
-            _temp.PreventEasyClose();
-            _temp.Show(PritevioPlatform.GetLocalizeManager().ReturnId("alert_major_update"), PritevioPlatform.GetLocalizeManager().ReturnId("btn_update"), UpdateApp);
+            AlertPopup alertPopup = AlertPopupController.GetAlertPopup();
+            alertPopup.PreventEasyClose();
+            alertPopup.Show(PritevioPlatform.GetLocalizeManager().ReturnId("alert_major_update"), PritevioPlatform.GetLocalizeManager().ReturnId("btn_update"), UpdateApp);
             return true;
         }
         return false;
