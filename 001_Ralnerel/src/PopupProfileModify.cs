@@ -90,10 +90,10 @@ public class PopupProfileModify : PageModalComponent
     {
         ObbevoSoundPlayer.PlaySoundEff("01_Button_touch_01");
         PopupComponent popup = PritevioPlatform.GetPopupManager().PickIndexKeyPopup("Toast_Input_ProfileBirthSelectScroll");
-        ProfileBirthSelectPopup temp = (ProfileBirthSelectPopup)popup;
-        temp.delegateElbirthDelegate = SetBirth;
+        ProfileBirthSelectPopup birthSelectPopup = (ProfileBirthSelectPopup)popup;
+        birthSelectPopup.delegateElbirthDelegate = SetBirth;
         PritevioPlatform.GetPopupManager().PopupShowEvent("Toast_Input_ProfileBirthSelectScroll");
-        temp.ResetPopup(profileData);
+        birthSelectPopup.ResetPopup(profileData);
     }
 
     public void SetBirth(int month, int day, int year)
