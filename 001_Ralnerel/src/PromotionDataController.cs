@@ -298,23 +298,23 @@ public class PromotionDataController
 	private IEnumerator CheckPopupServerImage(string imgURL, PromotionPopupData data)
 	{
 		bool isExistImage = false;
-		WWW temp = new WWW(imgURL);
+		WWW www = new WWW(imgURL);
 		
 		do
 		{
 			yield return null;
-		} while (!temp.isDone);
+		} while (!www.isDone);
 		
-		if (string.IsNullOrEmpty(temp.error))
+		if (string.IsNullOrEmpty(www.error))
 		{
-			serverTexture = temp.texture;
+			serverTexture = www.texture;
 		}
 		else
 		{
 			isExistImage = false;
 		}
 
-		if (serverTexture != null && temp.error == null)
+		if (serverTexture != null && www.error == null)
 		{
 			isExistImage = true;
 		}   
@@ -331,29 +331,29 @@ public class PromotionDataController
 
         promotionPopupDatas.Add(data);
 
-		temp.Dispose();
+		www.Dispose();
 	}
 
 	private IEnumerator CheckNoticeServerImage(string imgURL, PromotionNoticeData data)
 	{
 		bool isExistImage = false;
-		WWW temp = new WWW(imgURL);
+		WWW www = new WWW(imgURL);
 		
 		do
 		{
 			yield return null;
-		} while (!temp.isDone);
+		} while (!www.isDone);
 		
-		if (string.IsNullOrEmpty(temp.error))
+		if (string.IsNullOrEmpty(www.error))
 		{
-			serverTexture = temp.texture;
+			serverTexture = www.texture;
 		}
 		else
         {
 			isExistImage = false;
 		}
 
-		if (serverTexture != null && temp.error == null)
+		if (serverTexture != null && www.error == null)
 		{
 			isExistImage = true;
 		}   
@@ -372,7 +372,7 @@ public class PromotionDataController
         data.imageUrl = imgURL;
 		promotionNoticeDatas.Add(data);
         
-		temp.Dispose();
+		www.Dispose();
 	}
     #endregion
 }
