@@ -217,7 +217,7 @@ public class ReportManager : MonoBehaviour
         UpdatekNewReportCardData();
         UpdateLearningReportData();
 
-        bool isNewRepeort = IsNewStatistics();
+        IsNewStatistics();
     }
 
     public void UpdatekNewReportCardData()
@@ -241,12 +241,10 @@ public class ReportManager : MonoBehaviour
     //기존 데이터가 있는 경우 Bool타입 초기화 안함.
     private void ExistSaveData()
     {
-        List<EpisodeClearData> reportBundle = new List<EpisodeClearData>();
-        reportBundle = GetVaildEpisodeClearDataBundle();  //리포트에서 보여줄것
+        List<EpisodeClearData> reportBundle = GetVaildEpisodeClearDataBundle();  //리포트에서 보여줄것
 
         string newReportDayData = PlayerPrefs.GetString("Report_Save" + PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId(), "Empty");
-        string[] lastSaveData = new string[2];
-        lastSaveData = newReportDayData.Split(',');     //0:Day 1:Bool
+        string[] lastSaveData = newReportDayData.Split(',');     //0:Day 1:Bool
 
         if (reportBundle[0] != null)
         {
@@ -264,8 +262,7 @@ public class ReportManager : MonoBehaviour
     //기존 데이터가 없는 경우 만들기
     private void NonExistSaveData()
     {
-        List<EpisodeClearData> reportBundle = new List<EpisodeClearData>();
-        reportBundle = GetVaildEpisodeClearDataBundle();  //리포트에서 보여줄것
+        List<EpisodeClearData> reportBundle = GetVaildEpisodeClearDataBundle();  //리포트에서 보여줄것
 
         if (reportBundle[0] != null)
         {
@@ -325,8 +322,6 @@ public class ReportManager : MonoBehaviour
 
         // level1, level2를 뜻함.
         SequenceData[] sequenceDataArr = PritevioPlatform.GetTableData().GetSequenceDataController().GetSequenceDataBundle();
-
-        sequenceDataArr = PritevioPlatform.GetTableData().GetSequenceDataController().GetSequenceDataBundle();
         StepDataController stepDataController = PritevioPlatform.GetTableData().GetStepDataController();       // 단계별 voca/sentence 갯수를 보고서에 표시하기 위해 참조한다.
 
         for (int i = 0; i < sequenceDataArr.Length; i++)
