@@ -66,12 +66,10 @@ public class ReportUIcontroller : ReportPageComponent {
 		reportLearningCardController.OnOpenCardMenu ();
 		string markStr = PlayerPrefs.GetString ("Report_Save"+PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId(), "Empty");
 		if (markStr != "Empty") {
-			string[] mark = new string[2];
-			mark = markStr.Split (',');
+			string[] mark = markStr.Split (',');
 			mark [1] = "true";
 			Debug.Log ("change save value : " + mark [0] + "," + mark [1]);
 			PlayerPrefs.SetString ("Report_Save"+PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId(), mark [0] + "," + mark [1]);
-			string getMark = PlayerPrefs.GetString ("Report_Save"+PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId(), "Empty");
 			
 			PlayerPrefs.SetInt("QuestDailyCheckLearningCard", 1);
 		}
@@ -89,8 +87,7 @@ public class ReportUIcontroller : ReportPageComponent {
 		menuTabButtonComponent.OnClickTabButton1 ();
 		string markStr = PlayerPrefs.GetString ("Report_Learning_Save"+PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId(), "Empty");
 		if (markStr != "Empty") {
-			string[] mark = new string[3];
-			mark = markStr.Split (',');
+			string[] mark = markStr.Split (',');
 			mark [2] = "true";
 			Debug.Log ("change save value : " + mark [0] + "," + mark [1]+ "," + mark [2]);
 			PlayerPrefs.SetString ("Report_Learning_Save"+PritevioPlatform.GetAccountManager().GetProfileManager().GetCurrentSelectProfileId(), mark [0] + "," + mark [1]+ "," + mark [2]);
