@@ -53,8 +53,7 @@ public class SelectLevelController : MonoBehaviour {
 		epCount = 0;
 		percent = 0;
 		//페이지에서 모두 클리어 할 경우 + 완료 단계%수 반환.
-		System.Collections.Generic.List<ReportStepData> reportStepDataListTargetLevel = new System.Collections.Generic.List<ReportStepData>();
-		reportStepDataListTargetLevel = PritevioPlatform.GetReportManager ().GetReportStepDataListTargetLevel (level);
+		System.Collections.Generic.List<ReportStepData> reportStepDataListTargetLevel = PritevioPlatform.GetReportManager ().GetReportStepDataListTargetLevel (level);
 
 		foreach (ReportStepData report in reportStepDataListTargetLevel) {
 			for(int i = 0 ; i < report.episdoeCompleteBundle.Length ; i++) {
