@@ -67,8 +67,7 @@ public class SelectReportMenu : ReportPageComponent {
 	}
 
 	private void CheckReportCard() {
-		System.Collections.Generic.List<EpisodeClearData> episodeClearData = new System.Collections.Generic.List<EpisodeClearData>();
-		episodeClearData = PritevioPlatform.GetReportManager ().GetEpisodeClearDataBundle ();
+		System.Collections.Generic.List<EpisodeClearData> episodeClearData = PritevioPlatform.GetReportManager ().GetEpisodeClearDataBundle ();
 		//card 버튼 갱신.
 		string contentCount = PritevioPlatform.GetLocalizeManager().ReturnId("Select_card_v");
 		reportCardCountText.text = contentCount;
@@ -79,8 +78,7 @@ public class SelectReportMenu : ReportPageComponent {
 			reportCardDateText.text = string.Empty;
 			reportCardNewTag.SetActive (false);
 		} else {
-			string[] mark = new string[2];
-			mark = markStr.Split(',');
+			string[] mark = markStr.Split(',');
 			reportCardDateText.text = PritevioPlatform.GetAppManager().GetPlatformDateTime().ConvertDateTimeToEnglishFormat(mark[0]);
 			
 			System.DateTime now = PritevioPlatform.GetAppManager().GetPlatformDateTime().GetDateTime();
@@ -114,8 +112,7 @@ public class SelectReportMenu : ReportPageComponent {
 			learningReportDateText.text = string.Empty;
 			learningReportNewTag.SetActive (false);
 		} else {
-			string[] mark = new string[3];
-			mark = markStr.Split(',');
+			string[] mark = markStr.Split(',');
 			//LearningReport Progress bar.
 			float percent = int.Parse(mark[0]) / PritevioPlatform.GetReportManager().totalEpisodeCount;
 			progressLearningReport.fillAmount = percent;
