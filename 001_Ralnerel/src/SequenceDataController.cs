@@ -26,10 +26,7 @@ public class SequenceDataController
 			return tmpdataBundle;
 		}		
 		
-		SequenceData[] mySequenceDataBundle = new SequenceData[sequenceDataBundle.Length];
-		mySequenceDataBundle = sequenceDataBundle;
-		
-		return mySequenceDataBundle;
+		return sequenceDataBundle;
 	}
 	
 	public SequenceData GetSequence(int level)
