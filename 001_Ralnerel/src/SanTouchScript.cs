@@ -93,8 +93,6 @@ public class SanTouchScript : MonoBehaviour {
 	
 	IEnumerator DragObject()
 	{
-		Vector3 originPos = curTarget.transform.position;
-		
 		Vector3 scrSpace = UICam.WorldToScreenPoint(curTarget.transform.position);
 		
 		Vector3 offset = curTarget.transform.position - UICam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x , Input.mousePosition.y , scrSpace.z));
@@ -108,8 +106,6 @@ public class SanTouchScript : MonoBehaviour {
 			
 			
 			curTarget.transform.position = UICam.ScreenToWorldPoint(curScreenSpace) + offset;
-			
-			Vector3 gameAreaPos = UICam.WorldToScreenPoint(curTarget.transform.position);
 			
 			yield return 0;
 		}
