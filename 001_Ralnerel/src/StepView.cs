@@ -163,9 +163,7 @@ public class StepView : MonoBehaviour {
 		{
 			RecommendData rData = PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetRecommendPlayEpisode().GetRecommendData();
 
-			string stepId = string.Empty;
-
-			stepId = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepIdAtEpisodeId(rData.clearEpIdList[0]);
+			string stepId = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepIdAtEpisodeId(rData.clearEpIdList[0]);
 
 			if(step_ID.Equals(stepId))
 			{
@@ -308,9 +306,7 @@ public class StepView : MonoBehaviour {
 		{
 			RecommendData rData = PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetRecommendPlayEpisode().GetRecommendData();
 
-			string stepId = string.Empty;
-
-			stepId = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepIdAtEpisodeId(rData.clearEpIdList[0]);
+			string stepId = PritevioPlatform.GetTableData().GetSequenceDataController().GetStepIdAtEpisodeId(rData.clearEpIdList[0]);
 
 			if(step_ID.Equals(stepId))
 			{
