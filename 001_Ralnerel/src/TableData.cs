@@ -947,7 +947,7 @@ public class EpisodeDataController
         
         if (this.episodeDataTable.ContainsKey(epId))
         {
-            value = (EpisodeData)this.episodeDataTable[epId];
+            value = this.episodeDataTable[epId];
         }
 
         return value;
