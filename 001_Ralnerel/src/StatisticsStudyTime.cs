@@ -112,11 +112,11 @@ public class StatisticsStudyTime : ReportViewSystem {
 			averData.progressRate = 1f;
 		}else
 		{
-			averData.progressRate = (float)(nTemp) / 60.0f;
+			averData.progressRate = nTemp / 60.0f;
 		}
 		
-		int nHour = (int)(nTemp / 60);
-		int nMin = (int)(nTemp % 60);
+		int nHour = nTemp / 60;
+		int nMin = nTemp % 60;
 		
 		string strHourMsg = PritevioPlatform.GetLocalizeManager().ReturnId("hr");
 		string strMinMsg = PritevioPlatform.GetLocalizeManager().ReturnId("min");
