@@ -111,8 +111,6 @@ public class e211_W3_GameManager : MonoBehaviour {
 				if( isDrag ) {
 					CheckCurrentPointY = PlayerObj.transform.position.y;
 					
-					float tDistance = PlayerObj.transform.position.y - DestinyPoint.y;
-					
 					if( CheckCurrentPointY > DestinyPoint.y + ErrorDistance ) {
 						CheckCurrentPointY -= MoveSpeed * Time.deltaTime;
 					} else if( CheckCurrentPointY < DestinyPoint.y - ErrorDistance ) {
