@@ -412,7 +412,6 @@ public class TrackCon_EnglishLv03 : MonoBehaviour
 		yield return null;
 
 		Vector3[][] actorPaths = new Vector3[actors.Length][];
-		Vector3[] camPath = new Vector3[diceNum];
 
 		for (int i=0; i<diceNum; ++i)
 		{
