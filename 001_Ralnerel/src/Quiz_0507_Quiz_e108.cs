@@ -34,8 +34,8 @@ public class Quiz_0507_Quiz_e108 : MonoBehaviour {
         {
             seeds[iter].SetActive(true);
             sprouts[iter].SetActive(true);
-            iTween.MoveTo(seeds[iter].gameObject, iTween.Hash("z", (float)0.2 , "time",(float)0.5,"delay", (float)0.3,"easetype", "linear","islocal",true));
-            iTween.MoveTo(sprouts[iter].gameObject, iTween.Hash("z", (float)0.2, "time", (float)0.4, "delay", (float)1,"easetype", "linear", "islocal", true));
+            iTween.MoveTo(seeds[iter].gameObject, iTween.Hash("z", 0.2f , "time",0.5f,"delay", 0.3f,"easetype", "linear","islocal",true));
+            iTween.MoveTo(sprouts[iter].gameObject, iTween.Hash("z", 0.2f, "time", 0.4f, "delay", 1f,"easetype", "linear", "islocal", true));
 
           iter = -1; // using for iteration = singleMode  
         }
