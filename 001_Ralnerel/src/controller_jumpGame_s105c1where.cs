@@ -316,8 +316,8 @@ public class controller_jumpGame_s105c1where : MonoBehaviour {
 	void JumpAction()
 	{
 		// Each jump lands 0.5 units further along x than where the actor stands.
-		Vector3 pos_pritevio = pos_actors[0].position;
-		Vector3 pos_boots = pos_actors[1].position;
+		Vector3 pos_pritevio = pos_actors[PRITEVIO].position;
+		Vector3 pos_boots = pos_actors[BOOTS].position;
 		
 		pos_pritevio.x += 0.5f;
 		pos_boots.x += 0.5f;
@@ -331,21 +331,21 @@ public class controller_jumpGame_s105c1where : MonoBehaviour {
 				collisionBox.SendMessage("SetFollowStar", SendMessageOptions.DontRequireReceiver);
 			}
 			
-			actors[0].SetCatching(true);
-			actors[1].SetCatching(true);
+			actors[PRITEVIO].SetCatching(true);
+			actors[BOOTS].SetCatching(true);
 			sound_CatchStar.Play();
 		}
 		else
 		{
-			actors[0].SetCatching(false);
-			actors[1].SetCatching(false);
+			actors[PRITEVIO].SetCatching(false);
+			actors[BOOTS].SetCatching(false);
 		}
 		
 		bJumping = true;
 		startJumpingTime = Time.time;
 		
-		actors[0].JumpTo(pos_pritevio, 1f);
-		actors[1].JumpTo(pos_boots, 1f);
+		actors[PRITEVIO].JumpTo(pos_pritevio, 1f);
+		actors[BOOTS].JumpTo(pos_boots, 1f);
 		
 		sound_Jump.Play();
 	}
