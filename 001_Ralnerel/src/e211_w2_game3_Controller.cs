@@ -133,18 +133,18 @@ public class e211_w2_game3_Controller : MonoBehaviour {
 			}
 			
 			//타겟 world좌표찍어
-			Vector3 oo = Camera.main.WorldToScreenPoint(target.transform.position);
+			Vector3 targetScreenPos = Camera.main.WorldToScreenPoint(target.transform.position);
 			//x값이 0미만이면 target.x를 0으로 해
-			if(oo.x <= 0)
+			if(targetScreenPos.x <= 0)
 			{
-				Vector3 ss = Camera.main.ScreenToWorldPoint(new Vector3(0,oo.y,oo.z) );
-				target.transform.position = ss;
+				Vector3 leftEdgePos = Camera.main.ScreenToWorldPoint(new Vector3(0,targetScreenPos.y,targetScreenPos.z) );
+				target.transform.position = leftEdgePos;
 			}
 			//x값이 화면넓이보다 크면 target.x를 화면넓이로 해
-			if(oo.x >= Screen.width)
+			if(targetScreenPos.x >= Screen.width)
 			{
-				Vector3 ss2 = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,oo.y,oo.z) );
-				target.transform.position = ss2;
+				Vector3 rightEdgePos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,targetScreenPos.y,targetScreenPos.z) );
+				target.transform.position = rightEdgePos;
 			}
 			
 			
