@@ -59,10 +59,10 @@ public class e211_w2_game3_ObjectCon : MonoBehaviour {
 				gameObject.GetComponent<TweenPosition>().enabled = true;
 			}
 		
-			Vector3 vv = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + tweenValue, gameObject.transform.position.z);
-			gameObject.GetComponent<TweenPosition>().from = vv;
-			vv = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - tweenValue, gameObject.transform.position.z);
-			gameObject.GetComponent<TweenPosition>().to = vv;
+			Vector3 pos = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + tweenValue, gameObject.transform.position.z);
+			gameObject.GetComponent<TweenPosition>().from = pos;
+			pos = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y - tweenValue, gameObject.transform.position.z);
+			gameObject.GetComponent<TweenPosition>().to = pos;
 		}
 	}
 	
@@ -73,8 +73,8 @@ public class e211_w2_game3_ObjectCon : MonoBehaviour {
 		
 		isMoving = true;
 		int tweenDuration = Random.Range(tweenDurationMin, tweenDurationMax);
-		Vector3 vv = new Vector3(gameObject.transform.position.x - tweenForAirplane, gameObject.transform.position.y, gameObject.transform.position.z);
-		iTween.MoveTo( gameObject, iTween.Hash( "position", vv, "time", tweenDuration, "delay", 0, "easeType", iTween.EaseType.easeInOutQuad) );
+		Vector3 pos = new Vector3(gameObject.transform.position.x - tweenForAirplane, gameObject.transform.position.y, gameObject.transform.position.z);
+		iTween.MoveTo( gameObject, iTween.Hash( "position", pos, "time", tweenDuration, "delay", 0, "easeType", iTween.EaseType.easeInOutQuad) );
 	}
 	
 	void TweenObjectDisable()
@@ -99,13 +99,13 @@ public class e211_w2_game3_ObjectCon : MonoBehaviour {
 	
 	void ShowSound()
 	{
-		Vector3 vv = gameObject.transform.position;
+		Vector3 pos = gameObject.transform.position;
 		if(Random.Range(0,2) == 0)
-			vv.x += 5;
+			pos.x += 5;
 		else
-			vv.x -= 5;
-		vv.y += 10;
-		iTween.MoveTo( gameObject, iTween.Hash( "position", vv, "time", time_moveOut, "delay", 0, "easeType", iTween.EaseType.easeInOutQuad) );
+			pos.x -= 5;
+		pos.y += 10;
+		iTween.MoveTo( gameObject, iTween.Hash( "position", pos, "time", time_moveOut, "delay", 0, "easeType", iTween.EaseType.easeInOutQuad) );
 		
 		obstacleSound.SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 	}
