@@ -44,7 +44,7 @@ public class QuickJoin : MonoBehaviour{
 		strEmail = string.Empty;
 		strPassWord = string.Empty;
 		
-		//>>#3185 GUEST 계정 가입
+		//>> GUEST 계정 가입
 		cbTermsAgreeObj.DeselectCheck();
 		cbPersonalAgreeObj.DeselectCheck();
 		//<<
@@ -92,7 +92,7 @@ public class QuickJoin : MonoBehaviour{
 
 	public void CheckStartButton()
 	{
-		//>>#3185 GUEST 계정 가입
+		//>> GUEST 계정 가입
 		if(cbTermsAgreeObj.bChecked == true && cbPersonalAgreeObj.bChecked == true)
 		{
 			if( strEmail.Length > 0 && strPassWord.Length > 0)
@@ -220,7 +220,7 @@ public class QuickJoin : MonoBehaviour{
 	{
 		if(pResult.Success())
 		{
-			//#3181 회원 가입 쿠폰
+			//회원 가입 쿠폰
 			if(PritevioPlatform.GetAccountManager().PromotionEvent())
 			{
 				PritevioPlatform.GetQuickPopupManager().PopupSuccessJoin();
