@@ -3,12 +3,12 @@ using System.Collections;
 
 public class TouchEffect : MonoBehaviour {
 
-    private UICamera camj;  
+    private UICamera uiCamera;  
     private bool isTouch = true;
 	
 	// Use this for initialization
 	void Start () {
-        camj = PlatformUiCamera.Instance.GetComponent<UICamera>();
+        uiCamera = PlatformUiCamera.Instance.GetComponent<UICamera>();
 	}
 	
 	// Update is called once per frame
@@ -20,7 +20,7 @@ public class TouchEffect : MonoBehaviour {
 
             // 마우스 입력 처리
 
-            if (camj.useMouse)
+            if (uiCamera.useMouse)
             {
                 if (Input.GetMouseButtonUp(0))
                 {
@@ -34,7 +34,7 @@ public class TouchEffect : MonoBehaviour {
             }
 
             // Touch 입력 처리
-            else if (camj.useTouch)
+            else if (uiCamera.useTouch)
             {
                 if (Input.touchCount > 0)
                 {
