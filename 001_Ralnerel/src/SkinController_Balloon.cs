@@ -57,8 +57,8 @@ public class SkinController_Balloon : SkinController {
 		}
 
 		isDelay = true;
-		List<GameObject> kobj = new List<GameObject>();
-		kobj.AddRange(balloonObjs);
+		List<GameObject> unusedSpots = new List<GameObject>();
+		unusedSpots.AddRange(balloonObjs);
 
 		for(int i = 0; i < balloonObjs.Length ; i++)
 		{
@@ -69,10 +69,10 @@ public class SkinController_Balloon : SkinController {
 				continue;
 			}
 
-			int posIndex = Random.Range(0,kobj.Count);
-			obj.transform.position= kobj[posIndex].transform.position;
+			int posIndex = Random.Range(0,unusedSpots.Count);
+			obj.transform.position= unusedSpots[posIndex].transform.position;
 
-			kobj.Remove(kobj[posIndex]);
+			unusedSpots.Remove(unusedSpots[posIndex]);
 
 			obj.GetComponent<MoveActionComponent>().MoveAction(0.15f * i);
 		}
