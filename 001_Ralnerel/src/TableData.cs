@@ -510,11 +510,11 @@ public struct SequenceEpisodeData
     {
         get
         {
-            bool dori = PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetLearningProgress(this.episode_id);
+            bool learningProgress = PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetLearningProgress(this.episode_id);
             
-            if (dori != false)
+            if (learningProgress != false)
             {
-                return dori;
+                return learningProgress;
             }
 
             return PritevioPlatform.GetAccountManager().GetProfileManager().GetPlayHistoryManager().GetLocalPlayHistoryData(this.episode_id);
