@@ -149,14 +149,14 @@ public class gameController_quiz_e101 : MonoBehaviour
    {
       if ( bRandomAlpha )
       {	
-         for ( int ii = 0 ; ii < 4 ; ii++ )
+         for ( int i = 0 ; i < 4 ; i++ )
          {
-            mMgr.rQuizNum[ ii ] = Random.Range( 0 , 4 );
-            for ( int jj = 0 ; jj < ii ; jj++ )
+            mMgr.rQuizNum[ i ] = Random.Range( 0 , 4 );
+            for ( int j = 0 ; j < i ; j++ )
             {
-               if ( mMgr.rQuizNum[ ii ] == mMgr.rQuizNum[ jj ] )
+               if ( mMgr.rQuizNum[ i ] == mMgr.rQuizNum[ j ] )
                {
-                  ii--;
+                  i--;
                   break;
                }
             }
