@@ -151,10 +151,10 @@ public class QuickBtnMsgCom : MonoBehaviour {
 		// 처음 킬 때에 목소리 맞게 킴
 		if(togVoice.Length > 0) 
 		{
-			for(int ii = 0; ii < togVoice.Length; ii++) 
+			for(int i = 0; i < togVoice.Length; i++) 
 			{
-				UIEventListener.Get(togVoice[ii]).onSelect += OnNotifyVoice;
-				UIEventListener.Get(togVoice[ii]).onPress += OnPressVoice;
+				UIEventListener.Get(togVoice[i]).onSelect += OnNotifyVoice;
+				UIEventListener.Get(togVoice[i]).onPress += OnPressVoice;
 			}		
 			
 			togVoice[World.langIdx].SendMessage("Set", true, SendMessageOptions.DontRequireReceiver);
@@ -165,10 +165,10 @@ public class QuickBtnMsgCom : MonoBehaviour {
 	{
 		if(togCaption.Length > 0) 
 		{
-			for(int ii = 0; ii < togCaption.Length; ii++) 
+			for(int i = 0; i < togCaption.Length; i++) 
 			{
-				UIEventListener.Get(togCaption[ii]).onSelect += OnNotifyCaption;
-				UIEventListener.Get(togCaption[ii]).onPress += OnPressCaption;
+				UIEventListener.Get(togCaption[i]).onSelect += OnNotifyCaption;
+				UIEventListener.Get(togCaption[i]).onPress += OnPressCaption;
 			}		
 			
 			
