@@ -13,7 +13,7 @@ public class WebCameraObj : MonoBehaviour {
 	private WebCamTexture webcamTexture;	
 	private bool isWebCamPlaying = false;
 
-	private Texture2D DT;
+	private Texture2D croppedDummyTexture;
 	private int Xoffset;
 	private int Yoffset;
 	private int texWidth;
@@ -141,13 +141,13 @@ public class WebCameraObj : MonoBehaviour {
 				Yoffset = (int) ((dumyT2D.height - dumyTexH) * 0.5f);
 			}
 
-			if (DT != null) { Destroy(DT); DT = null; }
+			if (croppedDummyTexture != null) { Destroy(croppedDummyTexture); croppedDummyTexture = null; }
 				
-			DT = new Texture2D(dumyTexW, dumyTexH, TextureFormat.ARGB32, true); 
-			DT.SetPixels(dumyT2D.GetPixels(Xoffset, Yoffset, dumyTexW, dumyTexH)); 
-			DT.Apply();
+			croppedDummyTexture = new Texture2D(dumyTexW, dumyTexH, TextureFormat.ARGB32, true); 
+			croppedDummyTexture.SetPixels(dumyT2D.GetPixels(Xoffset, Yoffset, dumyTexW, dumyTexH)); 
+			croppedDummyTexture.Apply();
 				
-			DisplayTexture.renderer.material.mainTexture = DT;		
+			DisplayTexture.renderer.material.mainTexture = croppedDummyTexture;		
 			DisplayTexture.transform.localScale = new Vector3(baseScale.x, baseScale.y, baseScale.z);
 		}
 	}
