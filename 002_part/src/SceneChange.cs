@@ -34,7 +34,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
     this.uiCamera.gameObject.SetActive(false);
     this.myTransform = this.gameObject.transform;
     this.StarPositions = UnityEngine.GameObject.FindGameObjectsWithTag("Respawn");
-    this.CheckStarPositions = new bool[(System.Int32) this.StarPositions.Length];
+    this.CheckStarPositions = new bool[this.StarPositions.Length];
   }
   public virtual System.Collections.IEnumerator StartMapIn()
   {
@@ -59,11 +59,11 @@ public class SceneChange : UnityEngine.MonoBehaviour
     this.obj_MapBG.renderer.material.color = newMapColor;
     UnityEngine.AudioSource.PlayClipAtPoint(this.sound_MapOpen, UnityEngine.Vector3.zero);
     this.obj_MapOpenAnim.SendMessage("StartAnim", UnityEngine.SendMessageOptions.DontRequireReceiver);
-    yield return (object) this.StartCoroutine("ProcessMapIn");
+    yield return this.StartCoroutine("ProcessMapIn");
   }
   public virtual System.Collections.IEnumerator ProcessMapIn()
   {
-    yield return (object) new UnityEngine.WaitForSeconds(0.7f);
+    yield return new UnityEngine.WaitForSeconds(0.7f);
     this.sceneName = World.loadedLevelName;
     int index = this.sceneName.LastIndexOf("_");
     if (index > 0)
@@ -96,7 +96,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
     World.loadedLevelName = this.sceneName;
     UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
     this.async = UnityEngine.Application.LoadLevelAsync(this.sceneName);
-    yield return (object) this.StartCoroutine("ProcessMapImageFadeOut");
+    yield return this.StartCoroutine("ProcessMapImageFadeOut");
     UnityEngine.AudioSource.PlayClipAtPoint(this.sound_MapClose, UnityEngine.Vector3.zero);
     this.obj_MapOpenAnim.SetActive(false);
     this.obj_MapCloseAnim.SetActive(true);
@@ -104,12 +104,12 @@ public class SceneChange : UnityEngine.MonoBehaviour
     this.obj_BlockPlane.SetActive(false);
     this.obj_MapBG.SetActive(false);
     this.uiCamera.gameObject.SetActive(false);
-    yield return (object) null;
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessMapImageFadeOut()
   {
-    yield return (object) new UnityEngine.WaitForSeconds(0.02f);
-    if ((double) this.obj_MapBG.renderer.material.color.a > 0.0)
+    yield return new UnityEngine.WaitForSeconds(0.02f);
+    if (this.obj_MapBG.renderer.material.color.a > 0.0)
     {
       float alpha = this.obj_MapBG.renderer.material.color.a - 0.1f;
       UnityEngine.Color color = this.obj_MapBG.renderer.material.color;
@@ -117,7 +117,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
       color.a = newAlpha;
       UnityEngine.Color newColor = color;
       this.obj_MapBG.renderer.material.color = newColor;
-      yield return (object) this.StartCoroutine("ProcessMapImageFadeOut");
+      yield return this.StartCoroutine("ProcessMapImageFadeOut");
     }
     else
     {
@@ -128,7 +128,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.Color newColor = color;
       this.obj_MapBG.renderer.material.color = newColor;
     }
-    yield return (object) null;
+    yield return null;
   }
   public virtual void SetChangeSceneMode(int type)
   {
@@ -154,7 +154,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
       }
       else if (scenename.Contains("_map"))
       {
-        if ((UnityEngine.Object) this.mgr_Episode != (UnityEngine.Object) null)
+        if (this.mgr_Episode != null)
         {
           if (this.sceneName != string.Empty)
             UnityEngine.PlayerPrefs.SetString("SuccessChapterName", this.sceneName);
@@ -260,25 +260,25 @@ public class SceneChange : UnityEngine.MonoBehaviour
   }
   public virtual System.Collections.IEnumerator ProcessBlockFadeInOut()
   {
-    yield return (object) this.StartCoroutine("ProcessMapBlockFadeIn");
+    yield return this.StartCoroutine("ProcessMapBlockFadeIn");
     if (this.sceneName != string.Empty)
     {
       World.loadedLevelName = this.sceneName;
       UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
       UnityEngine.Application.LoadLevel(this.sceneName);
     }
-    if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
+    if (this.obj_Activate != null)
     {
       this.obj_Activate.SetActive(true);
-      yield return (object) new UnityEngine.WaitForSeconds(0.2f);
+      yield return new UnityEngine.WaitForSeconds(0.2f);
     }
-    yield return (object) this.StartCoroutine("ProcessMapBlockFadeOut");
-    yield return (object) null;
+    yield return this.StartCoroutine("ProcessMapBlockFadeOut");
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessMapBlockFadeIn()
   {
-    yield return (object) new UnityEngine.WaitForSeconds(0.02f);
-    if ((double) this.obj_BlockPlane.renderer.material.color.a < 0.5)
+    yield return new UnityEngine.WaitForSeconds(0.02f);
+    if (this.obj_BlockPlane.renderer.material.color.a < 0.5)
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a + 0.05f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
@@ -286,9 +286,9 @@ public class SceneChange : UnityEngine.MonoBehaviour
       color.a = newAlpha;
       UnityEngine.Color newColor = color;
       this.obj_BlockPlane.renderer.material.color = newColor;
-      yield return (object) this.StartCoroutine("ProcessMapBlockFadeIn");
+      yield return this.StartCoroutine("ProcessMapBlockFadeIn");
     }
-    if ((double) this.obj_BlockPlane.renderer.material.color.a < 1.0)
+    if (this.obj_BlockPlane.renderer.material.color.a < 1.0)
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a + 0.1f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
@@ -296,7 +296,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
       color.a = newAlpha;
       UnityEngine.Color newColor = color;
       this.obj_BlockPlane.renderer.material.color = newColor;
-      yield return (object) this.StartCoroutine("ProcessMapBlockFadeIn");
+      yield return this.StartCoroutine("ProcessMapBlockFadeIn");
     }
     else
     {
@@ -306,13 +306,13 @@ public class SceneChange : UnityEngine.MonoBehaviour
       color.a = newAlpha;
       UnityEngine.Color newColor = color;
       this.obj_BlockPlane.renderer.material.color = newColor;
-      yield return (object) null;
+      yield return null;
     }
   }
   public virtual System.Collections.IEnumerator ProcessMapBlockFadeOut()
   {
-    yield return (object) new UnityEngine.WaitForSeconds(0.02f);
-    if ((double) this.obj_BlockPlane.renderer.material.color.a > 0.5)
+    yield return new UnityEngine.WaitForSeconds(0.02f);
+    if (this.obj_BlockPlane.renderer.material.color.a > 0.5)
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a - 0.05f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
@@ -320,9 +320,9 @@ public class SceneChange : UnityEngine.MonoBehaviour
       color.a = newAlpha;
       UnityEngine.Color newColor = color;
       this.obj_BlockPlane.renderer.material.color = newColor;
-      yield return (object) this.StartCoroutine("ProcessMapBlockFadeOut");
+      yield return this.StartCoroutine("ProcessMapBlockFadeOut");
     }
-    else if ((double) this.obj_BlockPlane.renderer.material.color.a > 0.0)
+    else if (this.obj_BlockPlane.renderer.material.color.a > 0.0)
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a - 0.1f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
@@ -330,7 +330,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
       color.a = newAlpha;
       UnityEngine.Color newColor = color;
       this.obj_BlockPlane.renderer.material.color = newColor;
-      yield return (object) this.StartCoroutine("ProcessMapBlockFadeOut");
+      yield return this.StartCoroutine("ProcessMapBlockFadeOut");
     }
     else
     {
@@ -343,13 +343,13 @@ public class SceneChange : UnityEngine.MonoBehaviour
       this.obj_BlockPlane.SetActive(false);
       this.uiCamera.gameObject.SetActive(false);
     }
-    yield return (object) null;
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessScreenShotInOut()
   {
-    yield return (object) new UnityEngine.WaitForEndOfFrame();
+    yield return new UnityEngine.WaitForEndOfFrame();
     UnityEngine.RenderTexture.active = this.myRenderTexture;
-    this.tex_ScreenShot.ReadPixels(new UnityEngine.Rect(0.0f, 0.0f, (float) this.myRenderTexture.width, (float) this.myRenderTexture.height), 0, 0, false);
+    this.tex_ScreenShot.ReadPixels(new UnityEngine.Rect(0.0f, 0.0f, this.myRenderTexture.width, this.myRenderTexture.height), 0, 0, false);
     this.tex_ScreenShot.Apply();
     this.uiCamera.gameObject.SetActive(true);
     this.obj_ScreenShotPlane.SetActive(true);
@@ -366,25 +366,25 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
       UnityEngine.Application.LoadLevel(this.sceneName);
     }
-    if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
+    if (this.obj_Activate != null)
     {
       this.obj_Activate.SetActive(true);
-      yield return (object) new UnityEngine.WaitForSeconds(0.2f);
+      yield return new UnityEngine.WaitForSeconds(0.2f);
     }
     UnityEngine.AudioSource.PlayClipAtPoint(this.sound_RenderTextureMode, UnityEngine.Vector3.zero);
-    yield return (object) this.StartCoroutine("ProcessUICameraOut");
-    yield return (object) null;
+    yield return this.StartCoroutine("ProcessUICameraOut");
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessUICameraOut()
   {
-    yield return (object) new UnityEngine.WaitForSeconds(0.02f);
+    yield return new UnityEngine.WaitForSeconds(0.02f);
     float rectX = this.uiCamera.rect.x - 0.02f;
     UnityEngine.Rect rect = this.uiCamera.rect;
     float newRectX = rectX;
     rect.x = newRectX;
     UnityEngine.Rect newRect = rect;
     this.uiCamera.rect = newRect;
-    if ((double) this.uiCamera.rect.x <= -1.0)
+    if (this.uiCamera.rect.x <= -1.0)
     {
       float resetX = 0;
       UnityEngine.Rect resetRect = this.uiCamera.rect;
@@ -396,8 +396,8 @@ public class SceneChange : UnityEngine.MonoBehaviour
       this.uiCamera.gameObject.SetActive(false);
     }
     else
-      yield return (object) this.StartCoroutine("ProcessUICameraOut");
-    yield return (object) null;
+      yield return this.StartCoroutine("ProcessUICameraOut");
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessStarEffect()
   {
@@ -410,16 +410,16 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.GameObject star = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) prefab, position, prefab.transform.rotation);
       star.transform.parent = this.myTransform;
       float scale = UnityEngine.Random.Range(2f, 3.3f);
-      star.SendMessage("SetInitScaleValue", (object) scale, UnityEngine.SendMessageOptions.DontRequireReceiver);
+      star.SendMessage("SetInitScaleValue", scale, UnityEngine.SendMessageOptions.DontRequireReceiver);
       float z = star.transform.position.z + 0.001f * i;
       UnityEngine.Vector3 starPosition = star.transform.position;
       starPosition.z = z;
       star.transform.position = starPosition;
       this.checkGameItems.RemoveAt(index);
       if (i % 5 == 0)
-        yield return (object) new UnityEngine.WaitForSeconds(0.01f);
+        yield return new UnityEngine.WaitForSeconds(0.01f);
     }
-    yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+    yield return new UnityEngine.WaitForSeconds(0.5f);
     this.sound_StarIdle.Stop();
     if (this.sceneName != string.Empty)
     {
@@ -427,21 +427,21 @@ public class SceneChange : UnityEngine.MonoBehaviour
       World.loadedLevelName = this.sceneName;
       UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
       this.async = UnityEngine.Application.LoadLevelAsync("empty");
-      yield return (object) this.async;
+      yield return this.async;
       UnityEngine.Application.LoadLevel(this.sceneName);
     }
     World.bSceneChangeEffect = false;
-    if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
+    if (this.obj_Activate != null)
     {
       this.obj_Activate.SetActive(true);
-      yield return (object) new UnityEngine.WaitForSeconds(0.2f);
+      yield return new UnityEngine.WaitForSeconds(0.2f);
     }
-    yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+    yield return new UnityEngine.WaitForSeconds(0.5f);
     this.RePositionStars(this.CenterPos);
-    yield return (object) new UnityEngine.WaitForSeconds(1f);
+    yield return new UnityEngine.WaitForSeconds(1f);
     this.uiCamera.gameObject.SetActive(false);
     this.StartCoroutine_Auto(this.DestoryStars());
-    yield return (object) null;
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessEnglishStarEffect()
   {
@@ -458,38 +458,38 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.GameObject star = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) prefab, position, prefab.transform.rotation);
       star.transform.parent = this.myTransform;
       float scale = UnityEngine.Random.Range(2f, 3.3f);
-      star.SendMessage("SetInitScaleValue", (object) scale, UnityEngine.SendMessageOptions.DontRequireReceiver);
+      star.SendMessage("SetInitScaleValue", scale, UnityEngine.SendMessageOptions.DontRequireReceiver);
       float z = star.transform.position.z + 0.001f * i;
       UnityEngine.Vector3 starPosition = star.transform.position;
       starPosition.z = z;
       star.transform.position = starPosition;
       this.checkGameItems.RemoveAt(index);
       if (i % 5 == 0)
-        yield return (object) new UnityEngine.WaitForSeconds(0.01f);
+        yield return new UnityEngine.WaitForSeconds(0.01f);
     }
-    yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+    yield return new UnityEngine.WaitForSeconds(0.5f);
     this.sound_StarIdle.Stop();
     if (this.sceneName != string.Empty)
     {
       World.loadedLevelName = this.sceneName;
       UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
       this.async = UnityEngine.Application.LoadLevelAsync("empty");
-      yield return (object) this.async;
+      yield return this.async;
       UnityEngine.Debug.Log("sceneName : " + this.sceneName);
       UnityEngine.Application.LoadLevel(this.sceneName);
     }
     World.bSceneChangeEffect = false;
-    if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
+    if (this.obj_Activate != null)
     {
       this.obj_Activate.SetActive(true);
-      yield return (object) new UnityEngine.WaitForSeconds(0.2f);
+      yield return new UnityEngine.WaitForSeconds(0.2f);
     }
-    yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+    yield return new UnityEngine.WaitForSeconds(0.5f);
     this.RePositionStars(this.CenterPos);
-    yield return (object) new UnityEngine.WaitForSeconds(1f);
+    yield return new UnityEngine.WaitForSeconds(1f);
     this.uiCamera.gameObject.SetActive(false);
     this.StartCoroutine_Auto(this.DestoryStars());
-    yield return (object) null;
+    yield return null;
   }
   public virtual System.Collections.IEnumerator ProcessBalloonEffect()
   {
@@ -502,12 +502,12 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.GameObject balloon = (UnityEngine.GameObject) UnityEngine.Object.Instantiate((UnityEngine.Object) prefab, position + UnityEngine.Vector3.down * 20f, prefab.transform.rotation);
       balloon.transform.localScale = balloon.transform.localScale * UnityEngine.Random.Range(1.7f, 2.2f);
       balloon.transform.parent = this.myTransform;
-      iTween.MoveTo(balloon, iTween.Hash("position", (object) (position + UnityEngine.Vector3.back * 0.001f * (float) i + UnityEngine.Vector3.down * balloon.renderer.bounds.size.y / 3f), "time", (object) 0.5f));
+      iTween.MoveTo(balloon, iTween.Hash("position", position + UnityEngine.Vector3.back * 0.001f * i + UnityEngine.Vector3.down * balloon.renderer.bounds.size.y / 3f, "time", 0.5f));
       this.checkGameItems.RemoveAt(index);
       if (i % 5 == 0)
-        yield return (object) new UnityEngine.WaitForSeconds(0.03f);
+        yield return new UnityEngine.WaitForSeconds(0.03f);
     }
-    yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+    yield return new UnityEngine.WaitForSeconds(0.5f);
     this.sound_StarIdle.Stop();
     if (this.sceneName != string.Empty)
     {
@@ -516,25 +516,25 @@ public class SceneChange : UnityEngine.MonoBehaviour
       UnityEngine.Application.LoadLevel(this.sceneName);
     }
     World.bSceneChangeEffect = false;
-    if ((UnityEngine.Object) this.obj_Activate != (UnityEngine.Object) null)
+    if (this.obj_Activate != null)
     {
       this.obj_Activate.SetActive(true);
-      yield return (object) new UnityEngine.WaitForSeconds(0.2f);
+      yield return new UnityEngine.WaitForSeconds(0.2f);
     }
-    yield return (object) new UnityEngine.WaitForSeconds(0.5f);
+    yield return new UnityEngine.WaitForSeconds(0.5f);
     this.StartCoroutine_Auto(this.PopBalloon());
-    yield return (object) null;
+    yield return null;
   }
   public virtual void ResetDataStarEffect()
   {
     if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) this.checkGameItems, (object) null))
       this.checkGameItems.Clear();
-    this.checkGameItems = (UnityScript.Lang.Array) null;
+    this.checkGameItems = null;
     this.checkGameItems = new UnityScript.Lang.Array();
     int i = 0;
-    while (i < (int) this.StarPositions.Length)
+    while (i < this.StarPositions.Length)
     {
-      this.checkGameItems.Add((object) i);
+      this.checkGameItems.Add(i);
       ++i;
     }
     this.uiCamera.gameObject.SetActive(true);
@@ -546,13 +546,13 @@ public class SceneChange : UnityEngine.MonoBehaviour
     float offsetY = 0.0f;
     int index = 0;
     UnityEngine.GameObject[] stars = UnityEngine.GameObject.FindGameObjectsWithTag("SceneEffectStar");
-    int count = (int) stars.Length;
+    int count = stars.Length;
     while (index < count)
     {
-      if ((UnityEngine.Object) stars[index] != (UnityEngine.Object) null)
+      if (stars[index] != null)
       {
         float distance = UnityEngine.Vector3.Distance(stars[index].transform.position, pos);
-        if ((double) UnityEngine.Mathf.Abs(distance) < 30.0)
+        if (UnityEngine.Mathf.Abs(distance) < 30.0)
         {
           angle = UnityEngine.Random.value * 360f;
           float radius = UnityEngine.Random.Range(10, 20);
@@ -568,13 +568,13 @@ public class SceneChange : UnityEngine.MonoBehaviour
   {
     int index = 0;
     UnityEngine.GameObject[] stars = UnityEngine.GameObject.FindGameObjectsWithTag("SceneEffectStar");
-    int count = (int) stars.Length;
+    int count = stars.Length;
     while (index < count)
     {
-      if ((UnityEngine.Object) stars[index] != (UnityEngine.Object) null)
+      if (stars[index] != null)
       {
-        yield return (object) new UnityEngine.WaitForSeconds(0.1f);
-        UnityEngine.Object.Destroy((UnityEngine.Object) stars[index]);
+        yield return new UnityEngine.WaitForSeconds(0.1f);
+        UnityEngine.Object.Destroy(stars[index]);
       }
       ++index;
     }
@@ -585,18 +585,18 @@ public class SceneChange : UnityEngine.MonoBehaviour
     int i = balloons.Length - 1;
     while (i >= 0)
     {
-      if ((UnityEngine.Object) balloons[i] != (UnityEngine.Object) null)
+      if (balloons[i] != null)
       {
         if (i == 0)
         {
-          yield return (object) this.StartCoroutine("DestroyBalloons", (object) balloons[i]);
+          yield return this.StartCoroutine("DestroyBalloons", balloons[i]);
           this.uiCamera.gameObject.SetActive(false);
         }
         else
         {
           this.StartCoroutine_Auto(this.DestroyBalloons(balloons[i]));
           if (i % 4 == 0)
-            yield return (object) new UnityEngine.WaitForSeconds(0.02f);
+            yield return new UnityEngine.WaitForSeconds(0.02f);
         }
       }
       int current = i;
@@ -606,10 +606,10 @@ public class SceneChange : UnityEngine.MonoBehaviour
   public virtual System.Collections.IEnumerator DestroyBalloons(UnityEngine.GameObject star)
   {
     float tempTime = 0.05f;
-    star.SendMessage("ChangeMaterial", (object) 0, UnityEngine.SendMessageOptions.DontRequireReceiver);
-    iTween.ScaleBy(star, iTween.Hash("amount", (object) (UnityEngine.Vector3.one * 1.5f), "time", (object) tempTime, "easetype", (object) "linear"));
-    yield return (object) new UnityEngine.WaitForSeconds(tempTime);
-    UnityEngine.Object.Destroy((UnityEngine.Object) star);
+    star.SendMessage("ChangeMaterial", 0, UnityEngine.SendMessageOptions.DontRequireReceiver);
+    iTween.ScaleBy(star, iTween.Hash("amount", UnityEngine.Vector3.one * 1.5f, "time", tempTime, "easetype", "linear"));
+    yield return new UnityEngine.WaitForSeconds(tempTime);
+    UnityEngine.Object.Destroy(star);
   }
   public virtual System.Collections.IEnumerator Main()
   {
@@ -619,7 +619,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
       {
         if (this.bMapMode)
         {
-          yield return (object) this.StartCoroutine("ProcessMapOut");
+          yield return this.StartCoroutine("ProcessMapOut");
           this.bMapMode = false;
           this.bMapOutMode = false;
         }
@@ -627,42 +627,42 @@ public class SceneChange : UnityEngine.MonoBehaviour
         {
           if (this.index_ChangeType == 0)
           {
-            yield return (object) this.StartCoroutine("ProcessBlockFadeInOut");
+            yield return this.StartCoroutine("ProcessBlockFadeInOut");
             this.index_ChangeType = 0;
           }
           else if (this.index_ChangeType == 1)
           {
-            yield return (object) this.StartCoroutine("ProcessScreenShotInOut");
+            yield return this.StartCoroutine("ProcessScreenShotInOut");
             this.index_ChangeType = 0;
           }
           else if (this.index_ChangeType == 2)
           {
             World.bSceneChangeEffect = true;
-            yield return (object) this.StartCoroutine("ProcessStarEffect");
+            yield return this.StartCoroutine("ProcessStarEffect");
             this.index_ChangeType = 0;
           }
           else if (this.index_ChangeType == 3)
           {
             World.bSceneChangeEffect = true;
-            yield return (object) this.StartCoroutine("ProcessEnglishStarEffect");
+            yield return this.StartCoroutine("ProcessEnglishStarEffect");
             this.index_ChangeType = 0;
           }
           else if (this.index_ChangeType == 4)
           {
             World.bSceneChangeEffect = true;
-            yield return (object) this.StartCoroutine("ProcessBalloonEffect");
+            yield return this.StartCoroutine("ProcessBalloonEffect");
             this.index_ChangeType = 0;
           }
           else
           {
-            yield return (object) this.StartCoroutine("ProcessBlockFadeInOut");
+            yield return this.StartCoroutine("ProcessBlockFadeInOut");
             this.index_ChangeType = 0;
           }
           this.bMapOutMode = false;
           World.bDontQuit = false;
         }
       }
-      yield return (object) null;
+      yield return null;
     }
   }
 }
