@@ -44,19 +44,13 @@ public class SceneChange : UnityEngine.MonoBehaviour
     this.obj_MapBG.SetActive(true);
     this.obj_MapOpenAnim.SetActive(true);
     this.obj_MapCloseAnim.SetActive(false);
-    float blockAlpha = 0.8f;
     UnityEngine.Color blockColor = this.obj_BlockPlane.renderer.material.color;
-    float newBlockAlpha = blockAlpha;
-    blockColor.a = newBlockAlpha;
-    UnityEngine.Color newBlockColor = blockColor;
-    this.obj_BlockPlane.renderer.material.color = newBlockColor;
+    blockColor.a = 0.8f;
+    this.obj_BlockPlane.renderer.material.color = blockColor;
     this.obj_MapBG.SetActive(true);
-    float mapAlpha = 1f;
     UnityEngine.Color mapColor = this.obj_MapBG.renderer.material.color;
-    float newMapAlpha = mapAlpha;
-    mapColor.a = newMapAlpha;
-    UnityEngine.Color newMapColor = mapColor;
-    this.obj_MapBG.renderer.material.color = newMapColor;
+    mapColor.a = 1f;
+    this.obj_MapBG.renderer.material.color = mapColor;
     UnityEngine.AudioSource.PlayClipAtPoint(this.sound_MapOpen, UnityEngine.Vector3.zero);
     this.obj_MapOpenAnim.SendMessage("StartAnim", UnityEngine.SendMessageOptions.DontRequireReceiver);
     yield return this.StartCoroutine("ProcessMapIn");
@@ -87,12 +81,9 @@ public class SceneChange : UnityEngine.MonoBehaviour
   {
     this.uiCamera.gameObject.SetActive(true);
     this.obj_BlockPlane.SetActive(true);
-    float alpha = 0;
     UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-    float newAlpha = alpha;
-    color.a = newAlpha;
-    UnityEngine.Color newColor = color;
-    this.obj_BlockPlane.renderer.material.color = newColor;
+    color.a = 0;
+    this.obj_BlockPlane.renderer.material.color = color;
     World.loadedLevelName = this.sceneName;
     UnityEngine.PlayerPrefs.SetString("World.loadedLevelName", World.loadedLevelName);
     this.async = UnityEngine.Application.LoadLevelAsync(this.sceneName);
@@ -113,20 +104,15 @@ public class SceneChange : UnityEngine.MonoBehaviour
     {
       float alpha = this.obj_MapBG.renderer.material.color.a - 0.1f;
       UnityEngine.Color color = this.obj_MapBG.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_MapBG.renderer.material.color = newColor;
+      color.a = alpha;
+      this.obj_MapBG.renderer.material.color = color;
       yield return this.StartCoroutine("ProcessMapImageFadeOut");
     }
     else
     {
-      float alpha = 0;
       UnityEngine.Color color = this.obj_MapBG.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_MapBG.renderer.material.color = newColor;
+      color.a = 0;
+      this.obj_MapBG.renderer.material.color = color;
     }
     yield return null;
   }
@@ -198,12 +184,9 @@ public class SceneChange : UnityEngine.MonoBehaviour
   {
     this.uiCamera.gameObject.SetActive(true);
     this.obj_BlockPlane.SetActive(true);
-    float alpha = 0;
     UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-    float newAlpha = alpha;
-    color.a = newAlpha;
-    UnityEngine.Color newColor = color;
-    this.obj_BlockPlane.renderer.material.color = newColor;
+    color.a = 0;
+    this.obj_BlockPlane.renderer.material.color = color;
   }
   public virtual void StartScreenShotPlaneFadeInOut()
   {
@@ -217,42 +200,24 @@ public class SceneChange : UnityEngine.MonoBehaviour
   }
   public virtual void ResetPositionRenderCamera()
   {
-    float x = 0;
     UnityEngine.Vector3 localPosition = this.obj_RenderCamera.transform.localPosition;
-    float newX = x;
-    localPosition.x = newX;
-    UnityEngine.Vector3 positionX = localPosition;
-    this.obj_RenderCamera.transform.localPosition = positionX;
-    float y = 0;
+    localPosition.x = 0;
+    this.obj_RenderCamera.transform.localPosition = localPosition;
     UnityEngine.Vector3 localPositionY = this.obj_RenderCamera.transform.localPosition;
-    float newY = y;
-    localPositionY.y = newY;
-    UnityEngine.Vector3 positionY = localPositionY;
-    this.obj_RenderCamera.transform.localPosition = positionY;
-    float z = 0;
+    localPositionY.y = 0;
+    this.obj_RenderCamera.transform.localPosition = localPositionY;
     UnityEngine.Vector3 localPositionZ = this.obj_RenderCamera.transform.localPosition;
-    float newZ = z;
-    localPositionZ.z = newZ;
-    UnityEngine.Vector3 positionZ = localPositionZ;
-    this.obj_RenderCamera.transform.localPosition = positionZ;
-    float rotX = 0;
+    localPositionZ.z = 0;
+    this.obj_RenderCamera.transform.localPosition = localPositionZ;
     UnityEngine.Quaternion localRotation = this.obj_RenderCamera.transform.localRotation;
-    float newRotX = rotX;
-    localRotation.x = newRotX;
-    UnityEngine.Quaternion rotationX = localRotation;
-    this.obj_RenderCamera.transform.localRotation = rotationX;
-    float rotY = 0;
+    localRotation.x = 0;
+    this.obj_RenderCamera.transform.localRotation = localRotation;
     UnityEngine.Quaternion localRotationY = this.obj_RenderCamera.transform.localRotation;
-    float newRotY = rotY;
-    localRotationY.y = newRotY;
-    UnityEngine.Quaternion rotationY = localRotationY;
-    this.obj_RenderCamera.transform.localRotation = rotationY;
-    float rotZ = 0;
+    localRotationY.y = 0;
+    this.obj_RenderCamera.transform.localRotation = localRotationY;
     UnityEngine.Quaternion localRotationZ = this.obj_RenderCamera.transform.localRotation;
-    float newRotZ = rotZ;
-    localRotationZ.z = newRotZ;
-    UnityEngine.Quaternion rotationZ = localRotationZ;
-    this.obj_RenderCamera.transform.localRotation = rotationZ;
+    localRotationZ.z = 0;
+    this.obj_RenderCamera.transform.localRotation = localRotationZ;
     if (!UnityEngine.Camera.main.orthographic)
       this.obj_RenderCamera.camera.fieldOfView = UnityEngine.Camera.main.fieldOfView;
     else
@@ -282,30 +247,23 @@ public class SceneChange : UnityEngine.MonoBehaviour
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a + 0.05f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_BlockPlane.renderer.material.color = newColor;
+      color.a = alpha;
+      this.obj_BlockPlane.renderer.material.color = color;
       yield return this.StartCoroutine("ProcessMapBlockFadeIn");
     }
     if (this.obj_BlockPlane.renderer.material.color.a < 1.0)
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a + 0.1f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_BlockPlane.renderer.material.color = newColor;
+      color.a = alpha;
+      this.obj_BlockPlane.renderer.material.color = color;
       yield return this.StartCoroutine("ProcessMapBlockFadeIn");
     }
     else
     {
-      float alpha = 1f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_BlockPlane.renderer.material.color = newColor;
+      color.a = 1f;
+      this.obj_BlockPlane.renderer.material.color = color;
       yield return null;
     }
   }
@@ -316,30 +274,23 @@ public class SceneChange : UnityEngine.MonoBehaviour
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a - 0.05f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_BlockPlane.renderer.material.color = newColor;
+      color.a = alpha;
+      this.obj_BlockPlane.renderer.material.color = color;
       yield return this.StartCoroutine("ProcessMapBlockFadeOut");
     }
     else if (this.obj_BlockPlane.renderer.material.color.a > 0.0)
     {
       float alpha = this.obj_BlockPlane.renderer.material.color.a - 0.1f;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_BlockPlane.renderer.material.color = newColor;
+      color.a = alpha;
+      this.obj_BlockPlane.renderer.material.color = color;
       yield return this.StartCoroutine("ProcessMapBlockFadeOut");
     }
     else
     {
-      float alpha = 0;
       UnityEngine.Color color = this.obj_BlockPlane.renderer.material.color;
-      float newAlpha = alpha;
-      color.a = newAlpha;
-      UnityEngine.Color newColor = color;
-      this.obj_BlockPlane.renderer.material.color = newColor;
+      color.a = 0;
+      this.obj_BlockPlane.renderer.material.color = color;
       this.obj_BlockPlane.SetActive(false);
       this.uiCamera.gameObject.SetActive(false);
     }
@@ -353,12 +304,9 @@ public class SceneChange : UnityEngine.MonoBehaviour
     this.tex_ScreenShot.Apply();
     this.uiCamera.gameObject.SetActive(true);
     this.obj_ScreenShotPlane.SetActive(true);
-    float rectX = 0;
     UnityEngine.Rect rect = this.uiCamera.rect;
-    float newRectX = rectX;
-    rect.x = newRectX;
-    UnityEngine.Rect newRect = rect;
-    this.uiCamera.rect = newRect;
+    rect.x = 0;
+    this.uiCamera.rect = rect;
     this.obj_RenderCamera.transform.parent = this.gameObject.transform;
     if (this.sceneName != string.Empty)
     {
@@ -380,18 +328,13 @@ public class SceneChange : UnityEngine.MonoBehaviour
     yield return new UnityEngine.WaitForSeconds(0.02f);
     float rectX = this.uiCamera.rect.x - 0.02f;
     UnityEngine.Rect rect = this.uiCamera.rect;
-    float newRectX = rectX;
-    rect.x = newRectX;
-    UnityEngine.Rect newRect = rect;
-    this.uiCamera.rect = newRect;
+    rect.x = rectX;
+    this.uiCamera.rect = rect;
     if (this.uiCamera.rect.x <= -1.0)
     {
-      float resetX = 0;
       UnityEngine.Rect resetRect = this.uiCamera.rect;
-      float newResetX = resetX;
-      resetRect.x = newResetX;
-      UnityEngine.Rect newResetRect = resetRect;
-      this.uiCamera.rect = newResetRect;
+      resetRect.x = 0;
+      this.uiCamera.rect = resetRect;
       this.obj_ScreenShotPlane.SetActive(false);
       this.uiCamera.gameObject.SetActive(false);
     }
