@@ -542,8 +542,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
             yield return new UnityEngine.WaitForSeconds(0.02f);
         }
       }
-      int current = i;
-      i = current - 1;
+      --i;
     }
   }
   public virtual System.Collections.IEnumerator DestroyBalloons(UnityEngine.GameObject star)
