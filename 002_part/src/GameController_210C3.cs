@@ -95,14 +95,14 @@ public class GameController_210C3 : MonoBehaviour
 
     public virtual void Start()
     {
-        ((Component)((Component)touchController).transform).gameObject.SetActive(false);
-        Invoke("NextStage", (float)1);
+        touchController.transform.gameObject.SetActive(false);
+        Invoke("NextStage", 1f);
     }
 
     public virtual void Update()
     {
         if (cameraMoveAni) CameraSizeAnimation(cameraAniString);
-        if ((bool)(UnityEngine.Object)hitObject)
+        if (hitObject)
         {
             var itemName = hitObject.gameObject.name.ToString();
             switch (itemName)
@@ -121,21 +121,21 @@ public class GameController_210C3 : MonoBehaviour
 
     public virtual void HitObject(Transform t)
     {
-        hitObject = ((Component)((Component)t).transform).gameObject;
-        if (!((UnityEngine.Object)t).name.Equals("check_Button"))
+        hitObject = t.transform.gameObject;
+        if (!t.name.Equals("check_Button"))
         {
-            var complete = ((Component)t).gameObject.GetComponent<ItemController_210C3>().Get_isComplete();
+            var complete = t.gameObject.GetComponent<ItemController_210C3>().Get_isComplete();
             if (complete)
             {
-                var isCurrentStage = ((UnityEngine.Object)t).name.Equals(((UnityEngine.Object)stage[this.stageCount - 1].gameObject).name);
-                if (isCurrentStage) ((Component)t).SendMessage("RestoreTrasform");
+                var isCurrentStage = t.name.Equals(stage[this.stageCount - 1].gameObject.name);
+                if (isCurrentStage) t.SendMessage("RestoreTrasform");
             }
         }
     }
 
     public virtual void ActionObject(Transform t)
     {
-        hitObject = ((Component)((Component)t).transform).gameObject;
+        hitObject = t.transform.gameObject;
         ResultProcess(hitObject);
         hitObject = null;
         GuideLineChangeColor("yellow");
@@ -143,8 +143,8 @@ public class GameController_210C3 : MonoBehaviour
 
     public virtual void NextStage()
     {
-        ((Component)((Component)touchController).transform).gameObject.SetActive(false);
-        if (this.stageCount < ((Array)stage).Length)
+        touchController.transform.gameObject.SetActive(false);
+        if (this.stageCount < stage.Length)
         {
             soundQuestionStart.SetActive(true);
             stage[this.stageCount].BroadcastMessage("Goto_BasePosition", SendMessageOptions.DontRequireReceiver);
@@ -202,7 +202,7 @@ public class GameController_210C3 : MonoBehaviour
 
     public virtual void GuideLineChangeColor(string s)
     {
-        if (((Component)guideLine).gameObject.active && this.stageCount > 2)
+        if (guideLine.gameObject.active && this.stageCount > 2)
         {
             IEnumerator children;
             for (children = UnityRuntimeServices.GetEnumerator(((Component)guideLine).transform); children.MoveNext();)
@@ -212,14 +212,14 @@ public class GameController_210C3 : MonoBehaviour
                 var isYellow = color.Equals("yellow");
                 if (isYellow)
                 {
-                    ((Component)child).SendMessage("SetYellow");
+                    child.SendMessage("SetYellow");
                     UnityRuntimeServices.Update(children, child);
                     continue;
                 }
                 var isRed = color.Equals("red");
                 if (isRed)
                 {
-                    ((Component)child).SendMessage("SetRed");
+                    child.SendMessage("SetRed");
                     UnityRuntimeServices.Update(children, child);
                     continue;
                 }
@@ -229,33 +229,33 @@ public class GameController_210C3 : MonoBehaviour
 
     public virtual void ResultProcess(GameObject target)
     {
-        var itemName = ((UnityEngine.Object)target).name.ToString();
+        var itemName = target.name.ToString();
         if (itemName.Equals("lace"))
         {
             soundSuccessDeco[this.stageCount - 2].SetActive(true);
-            feedback[UnityEngine.Random.Range(0, ((Array)feedback).Length)].SetActive(true);
+            feedback[UnityEngine.Random.Range(0, feedback.Length)].SetActive(true);
             Out();
             laceObject[target.gameObject.GetComponent<ItemController_210C3>().Get_Id()].SetActive(true);
-            PlayerPrefs.SetInt("lace_210C3", (int)target.gameObject.GetComponent<ItemController_210C3>().Get_Id());
-            Invoke("NextStage", (float)1);
+            PlayerPrefs.SetInt("lace_210C3", target.gameObject.GetComponent<ItemController_210C3>().Get_Id());
+            Invoke("NextStage", 1f);
         }
         else if (itemName.Equals("dress"))
         {
-            feedback[UnityEngine.Random.Range(0, ((Array)feedback).Length)].SetActive(true);
+            feedback[UnityEngine.Random.Range(0, feedback.Length)].SetActive(true);
             Out();
             effectDress.SetActive(true);
             daisyBefore.SetActive(false);
             daisyDress.SetActive(true);
             dressObject[target.gameObject.GetComponent<ItemController_210C3>().Get_Id()].SetActive(true);
-            PlayerPrefs.SetInt("dress_210C3", (int)target.gameObject.GetComponent<ItemController_210C3>().Get_Id());
+            PlayerPrefs.SetInt("dress_210C3", target.gameObject.GetComponent<ItemController_210C3>().Get_Id());
             this.cameraAniString = "zoomin";
-            Invoke("CameraMovement", (float)1);
+            Invoke("CameraMovement", 1f);
         }
         else if (itemName.Equals("perfume"))
         {
-            feedback[UnityEngine.Random.Range(0, ((Array)feedback).Length)].SetActive(true);
+            feedback[UnityEngine.Random.Range(0, feedback.Length)].SetActive(true);
             perfumeFeedback[target.gameObject.GetComponent<ItemController_210C3>().Get_Id()].SetActive(true);
-            target.SendMessage("Goto_DressPosition", (object)cameraCenterPosition.position);
+            target.SendMessage("Goto_DressPosition", cameraCenterPosition.position);
             perfume = target.gameObject;
             iTween.ScaleTo(perfume, new Vector3(0.5f, 0.5f, 0.5f), 0.5f);
             Out();
@@ -308,7 +308,7 @@ public class GameController_210C3 : MonoBehaviour
         if (this.stageCount == 6)
         {
             this.cameraAniString = "zoomout";
-            Invoke("CameraMovement", (float)1);
+            Invoke("CameraMovement", 1f);
         }
     }
 
@@ -324,10 +324,10 @@ public class GameController_210C3 : MonoBehaviour
         if (mode.Equals("zoomin"))
         {
             Camera.mainCamera.orthographicSize = Camera.mainCamera.orthographicSize - cameraAniSpeed * Time.deltaTime;
-            if (Camera.mainCamera.orthographicSize <= (float)1)
+            if (Camera.mainCamera.orthographicSize <= 1f)
             {
                 this.cameraMoveAni = false;
-                Camera.mainCamera.orthographicSize = (float)1;
+                Camera.mainCamera.orthographicSize = 1f;
             }
             return;
         }
@@ -355,7 +355,7 @@ public class GameController_210C3 : MonoBehaviour
             for (children = UnityRuntimeServices.GetEnumerator(((Component)pointDress).transform); children.MoveNext();)
             {
                 Transform child = (Transform)children.Current;
-                ((Component)child).collider.enabled = false;
+                child.collider.enabled = false;
                 UnityRuntimeServices.Update(children, child);
                 continue;
             }
@@ -366,11 +366,11 @@ public class GameController_210C3 : MonoBehaviour
             var untilFourthStage = this.stageCount <= 4;
             if (untilFourthStage)
             {
-                ((Component)guideLine).gameObject.SetActive(true);
+                guideLine.gameObject.SetActive(true);
                 return;
             }
         }
-        ((Component)guideLine).gameObject.SetActive(false);
+        guideLine.gameObject.SetActive(false);
     }
 
     public virtual void CameraMovement()
@@ -379,16 +379,16 @@ public class GameController_210C3 : MonoBehaviour
         var mode = cameraAniString.ToString();
         if (mode.Equals("zoomin"))
         {
-            iTween.MoveTo(((Component)Camera.main).gameObject, iTween.Hash("x", 0.5f, "y", -0.1f, "time", 1f, "easeType", iTween.EaseType.linear));
-            iTween.MoveTo(backPlane.gameObject, iTween.Hash("position", new Vector3((float)2, -0.1f, 6.5f), "time", 1f, "easeType", iTween.EaseType.linear));
-            iTween.ScaleTo(backPlane.gameObject, iTween.Hash("scale", new Vector3((float)2, (float)2, (float)2), "time", 1f, "easeType", iTween.EaseType.linear));
-            Invoke("NextStage", (float)1);
+            iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", 0.5f, "y", -0.1f, "time", 1f, "easeType", iTween.EaseType.linear));
+            iTween.MoveTo(backPlane.gameObject, iTween.Hash("position", new Vector3(2f, -0.1f, 6.5f), "time", 1f, "easeType", iTween.EaseType.linear));
+            iTween.ScaleTo(backPlane.gameObject, iTween.Hash("scale", new Vector3(2f, 2f, 2f), "time", 1f, "easeType", iTween.EaseType.linear));
+            Invoke("NextStage", 1f);
             return;
         }
         var isZoomOut = mode.Equals("zoomout");
         if (isZoomOut)
         {
-            iTween.MoveTo(((Component)Camera.main).gameObject, iTween.Hash("x", 0.77f, "y", 0.18f, "time", 1f, "easeType", iTween.EaseType.linear));
+            iTween.MoveTo(Camera.main.gameObject, iTween.Hash("x", 0.77f, "y", 0.18f, "time", 1f, "easeType", iTween.EaseType.linear));
             iTween.MoveTo(backPlane.gameObject, iTween.Hash("position", new Vector3(3.32f, 0.17f, 6.5f), "time", 1f, "easeType", iTween.EaseType.linear));
             iTween.ScaleTo(backPlane.gameObject, iTween.Hash("scale", new Vector3(4.3f, 4.3f, 4.3f), "time", 1f, "easeType", iTween.EaseType.linear));
         }
@@ -396,24 +396,24 @@ public class GameController_210C3 : MonoBehaviour
 
     public virtual IEnumerator WearPerfume()
     {
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         completePerfume.SetActive(true);
         perfume.SetActive(true);
-        iTween.MoveTo(((Component)perfume.transform).gameObject, iTween.Hash("position", (object)((Component)wearPerfumePosition[0]).transform.position, "time", (object)0.3f, "easeType", (object)iTween.EaseType.linear));
-        iTween.RotateTo(((Component)perfume.transform).gameObject, iTween.Hash("z", (object)-10, "time", (object)0.3f, "easeType", (object)iTween.EaseType.linear));
+        iTween.MoveTo(perfume.transform.gameObject, iTween.Hash("position", wearPerfumePosition[0].transform.position, "time", 0.3f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(perfume.transform.gameObject, iTween.Hash("z", -10, "time", 0.3f, "easeType", iTween.EaseType.linear));
         perfumeEffect[0].SetActive(true);
         soundPerfume.SetActive(true);
-        yield return new WaitForSeconds((float)1);
-        iTween.MoveTo(((Component)perfume.transform).gameObject, iTween.Hash("position", (object)((Component)wearPerfumePosition[1]).transform.position, "time", (object)0.3f, "easeType", (object)iTween.EaseType.linear));
-        iTween.RotateTo(((Component)perfume.transform).gameObject, iTween.Hash("z", (object)10, "time", (object)0.3f, "easeType", (object)iTween.EaseType.linear));
+        yield return new WaitForSeconds(1f);
+        iTween.MoveTo(perfume.transform.gameObject, iTween.Hash("position", wearPerfumePosition[1].transform.position, "time", 0.3f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(perfume.transform.gameObject, iTween.Hash("z", 10, "time", 0.3f, "easeType", iTween.EaseType.linear));
         perfumeEffect[1].SetActive(true);
         soundPerfume.SetActive(true);
-        yield return new WaitForSeconds((float)1);
-        iTween.MoveTo(((Component)perfume.transform).gameObject, iTween.Hash("position", (object)((Component)wearPerfumePosition[2]).transform.position, "time", (object)0.3f, "easeType", (object)iTween.EaseType.linear));
-        iTween.RotateTo(((Component)perfume.transform).gameObject, iTween.Hash("z", (object)0, "time", (object)0.3f, "easeType", (object)iTween.EaseType.linear));
+        yield return new WaitForSeconds(1f);
+        iTween.MoveTo(perfume.transform.gameObject, iTween.Hash("position", wearPerfumePosition[2].transform.position, "time", 0.3f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(perfume.transform.gameObject, iTween.Hash("z", 0, "time", 0.3f, "easeType", iTween.EaseType.linear));
         perfumeEffect[2].SetActive(true);
         soundPerfume.SetActive(true);
-        yield return new WaitForSeconds((float)1);
+        yield return new WaitForSeconds(1f);
         perfume.SetActive(false);
         End();
     }
@@ -442,7 +442,7 @@ public class GameController_210C3 : MonoBehaviour
             double dtb = (AP2.x - AP1.x) * (AP1.y - BP1.y) - (AP2.y - AP1.y) * (AP1.x - BP1.x);
             dt1 = dta / dbb;
             dt2 = dtb / dbb;
-            result = !(dt1 < (float)0 || dt1 > 1f || dt2 < (float)0 || !(dt2 <= 1f)) ? ((dta == 0) && (dtb == 0) ? true : false) : true;
+            result = !(dt1 < 0f || dt1 > 1f || dt2 < 0f || !(dt2 <= 1f)) ? ((dta == 0) && (dtb == 0) ? true : false) : true;
         }
         return result;
     }
@@ -450,16 +450,16 @@ public class GameController_210C3 : MonoBehaviour
     public virtual void SuccessItem(GameObject target)
     {
         soundSuccessDeco[this.stageCount - 2].SetActive(true);
-        feedback[UnityEngine.Random.Range(0, ((Array)feedback).Length)].SetActive(true);
-        target.transform.parent = ((Component)pointDress).transform;
-        target.SendMessage("Goto_DressPosition", (object)BoganPosition(target));
+        feedback[UnityEngine.Random.Range(0, feedback.Length)].SetActive(true);
+        target.transform.parent = pointDress.transform;
+        target.SendMessage("Goto_DressPosition", BoganPosition(target));
         if (!checkButton.active) checkButton.SetActive(true);
         bool checkResult = true;
         IEnumerator dragItems;
         for (dragItems = UnityRuntimeServices.GetEnumerator(stage[this.stageCount - 1].transform); dragItems.MoveNext();)
         {
             Transform dragItem = (Transform)dragItems.Current;
-            var incomplete = !((Component)dragItem).gameObject.GetComponent<ItemController_210C3>().Get_isComplete();
+            var incomplete = !dragItem.gameObject.GetComponent<ItemController_210C3>().Get_isComplete();
             if (incomplete)
             {
                 checkResult = false;
@@ -487,7 +487,7 @@ public class GameController_210C3 : MonoBehaviour
         var targetX = target.gameObject.transform.position.x;
         var distanceCenterY = Mathf.Abs(targetX);
         var distanceCenterYPercent = distanceCenterY / _H_X_POSITION;
-        var yRotateValue = Mathf.Lerp((float)0, (float)40, distanceCenterYPercent);
+        var yRotateValue = Mathf.Lerp(0f, 40f, distanceCenterYPercent);
         var positionX = target.gameObject.transform.position.x; var isLeft = positionX <= 0;
         if (!isLeft) yRotateValue *= -1;
         target.gameObject.GetComponent<ItemController_210C3>().Set_yRotateValue(yRotateValue);
