@@ -428,8 +428,6 @@ public class GameController_210C3 : MonoBehaviour
         bool result;
         double dt1;
         double dt2;
-        dt1 = default(double);
-        dt2 = default(double);
         double dbb = (BP2.y - BP1.y) * (AP2.x - AP1.x) - (BP2.x - BP1.x) * (AP2.y - AP1.y);
         bool isParallel = dbb == 0;
         if (isParallel)
@@ -493,8 +491,7 @@ public class GameController_210C3 : MonoBehaviour
         target.gameObject.GetComponent<ItemController_210C3>().Set_yRotateValue(yRotateValue);
         var heightZ = Mathf.Lerp(_DOWN_Z_POSITION, _UP_Z_POSITION, heightPercent);
         var sideZ = Mathf.Lerp(_CENTER_Z_POSITION, _RIGHT_Z_POSITION, distanceCenterYPercent);
-        var totalZ = heightZ + sideZ;
-        return totalZ;
+        return heightZ + sideZ;
     }
 
     public virtual void Main()
