@@ -14,7 +14,7 @@ public class ItemController_210C3 : MonoBehaviour
 
     public Vector3 uiSize;
 
-    public Vector3 dragSize = new Vector3((float)2, (float)2, (float)2);
+    public Vector3 dragSize = new Vector3(2f, 2f, 2f);
 
     public Vector3 dressSize;
 
@@ -34,8 +34,8 @@ public class ItemController_210C3 : MonoBehaviour
 
     public virtual void Start()
     {
-        base_size = ((Component)this).gameObject.transform.localScale;
-        myParent = ((Component)this).transform.parent;
+        base_size = gameObject.transform.localScale;
+        myParent = transform.parent;
     }
 
     public virtual void Update()
@@ -44,54 +44,54 @@ public class ItemController_210C3 : MonoBehaviour
 
     public virtual void Goto_BasePosition()
     {
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", base_position.position, "time", speed, "delay", myDelay, "easeType", iTween.EaseType.spring, "oncomplete", "MoveComplete", "oncompletetarget", ((Component)this).gameObject));
-        iTween.ScaleTo(((Component)this).gameObject, iTween.Hash("scale", uiSize, "time", speed, "delay", myDelay, "easeType", iTween.EaseType.linear));
+        iTween.MoveTo(gameObject, iTween.Hash("position", base_position.position, "time", speed, "delay", myDelay, "easeType", iTween.EaseType.spring, "oncomplete", "MoveComplete", "oncompletetarget", gameObject));
+        iTween.ScaleTo(gameObject, iTween.Hash("scale", uiSize, "time", speed, "delay", myDelay, "easeType", iTween.EaseType.linear));
     }
 
     public virtual void Goto_DressPosition(float f)
     {
         Set_Complete(true);
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("z", (object)(((Component)this).transform.position.z + f), "time", (object)(speed * 0.25f), "easeType", (object)iTween.EaseType.linear, "oncomplete", "MoveDressComplete", "oncompletetarget", ((Component)this).gameObject));
-        iTween.ScaleTo(((Component)this).gameObject, iTween.Hash("scale", (object)dressSize, "time", (object)(speed * 0.25f), "easeType", (object)iTween.EaseType.linear));
-        iTween.RotateTo(((Component)this).gameObject, iTween.Hash("x", (object)25, "y", (object)yRotateValue, "time", (object)(speed * 0.25f), "easeType", (object)iTween.EaseType.linear));
+        iTween.MoveTo(gameObject, iTween.Hash("z", transform.position.z + f, "time", speed * 0.25f, "easeType", iTween.EaseType.linear, "oncomplete", "MoveDressComplete", "oncompletetarget", gameObject));
+        iTween.ScaleTo(gameObject, iTween.Hash("scale", dressSize, "time", speed * 0.25f, "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(gameObject, iTween.Hash("x", 25, "y", yRotateValue, "time", speed * 0.25f, "easeType", iTween.EaseType.linear));
     }
 
     public virtual void Goto_DressPosition(Vector3 v)
     {
         Set_Complete(true);
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)v, "time", (object)(speed * 0.25f), "easeType", (object)iTween.EaseType.linear, "oncomplete", "MoveDressComplete", "oncompletetarget", ((Component)this).gameObject));
-        iTween.ScaleTo(((Component)this).gameObject, iTween.Hash("scale", (object)dressSize, "time", (object)(speed * 0.25f), "easeType", (object)iTween.EaseType.linear));
+        iTween.MoveTo(gameObject, iTween.Hash("position", v, "time", speed * 0.25f, "easeType", iTween.EaseType.linear, "oncomplete", "MoveDressComplete", "oncompletetarget", gameObject));
+        iTween.ScaleTo(gameObject, iTween.Hash("scale", dressSize, "time", speed * 0.25f, "easeType", iTween.EaseType.linear));
     }
 
     public virtual void Goto_EndPosition()
     {
         var complete = Get_isComplete();
-        if (!complete || ((UnityEngine.Object)this).name.Equals("dress"))
+        if (!complete || name.Equals("dress"))
         {
-            iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", (object)end_position.position, "time", (object)speed, "easeType", (object)iTween.EaseType.spring, "oncomplete", "end", "oncompletetarget", ((Component)this).gameObject));
+            iTween.MoveTo(gameObject, iTween.Hash("position", end_position.position, "time", speed, "easeType", iTween.EaseType.spring, "oncomplete", "end", "oncompletetarget", gameObject));
         }
     }
 
     public virtual void Goto_Position(Vector3 pos)
     {
-        iTween.MoveTo(((Component)this).gameObject, iTween.Hash("position", pos, "time", speed, "easeType", iTween.EaseType.spring, "oncomplete", "MoveComplete", "oncompletetarget", ((Component)this).gameObject));
+        iTween.MoveTo(gameObject, iTween.Hash("position", pos, "time", speed, "easeType", iTween.EaseType.spring, "oncomplete", "MoveComplete", "oncompletetarget", gameObject));
     }
 
     public virtual void DisableCollider()
     {
-        ((Component)this).gameObject.collider.enabled = false;
+        gameObject.collider.enabled = false;
     }
 
     public virtual void ZoomIn()
     {
         var complete = Get_isComplete();
-        if (!complete) iTween.ScaleTo(((Component)this).gameObject, new Vector3(base_size.x * 1.3f, base_size.y * 1.3f, base_size.z * 1.3f), 0.25f);
+        if (!complete) iTween.ScaleTo(gameObject, new Vector3(base_size.x * 1.3f, base_size.y * 1.3f, base_size.z * 1.3f), 0.25f);
     }
 
     public virtual void ZoomOut()
     {
         var complete = Get_isComplete();
-        if (!complete) iTween.ScaleTo(((Component)this).gameObject, base_size, speed * 0.25f);
+        if (!complete) iTween.ScaleTo(gameObject, base_size, speed * 0.25f);
     }
 
     public virtual void MoveComplete()
@@ -105,17 +105,17 @@ public class ItemController_210C3 : MonoBehaviour
     public virtual void RestoreTrasform()
     {
         Set_Complete(false);
-        ((Component)this).transform.localEulerAngles = new Vector3((float)0, ((Component)this).transform.localEulerAngles.y, ((Component)this).transform.localEulerAngles.z);
-        ((Component)this).transform.localEulerAngles = new Vector3(((Component)this).transform.localEulerAngles.x, (float)180, ((Component)this).transform.localEulerAngles.z);
-        ((Component)this).transform.localEulerAngles = new Vector3(((Component)this).transform.localEulerAngles.x, ((Component)this).transform.localEulerAngles.y, (float)0);
-        ((Component)this).transform.position = new Vector3(((Component)this).transform.position.x, ((Component)this).transform.position.y, (float)6);
-        ((Component)this).transform.parent = myParent;
-        ((Component)this).transform.localScale = base_size;
+        transform.localEulerAngles = new Vector3(0f, transform.localEulerAngles.y, transform.localEulerAngles.z);
+        transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, 180f, transform.localEulerAngles.z);
+        transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, 0f);
+        transform.position = new Vector3(transform.position.x, transform.position.y, 6f);
+        transform.parent = myParent;
+        transform.localScale = base_size;
     }
 
     public virtual void OnDrag()
     {
-        ((Component)this).transform.localScale = dragSize;
+        transform.localScale = dragSize;
     }
 
     public virtual bool Get_isComplete()
@@ -145,7 +145,7 @@ public class ItemController_210C3 : MonoBehaviour
 
     public virtual void end()
     {
-        ((Component)this).gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public virtual void Main()
