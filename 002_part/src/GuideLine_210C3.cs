@@ -14,7 +14,7 @@ public class GuideLine_210C3 : MonoBehaviour
 
     public virtual void Start()
     {
-        line = (LineRenderer)((Component)this).gameObject.GetComponent(typeof(LineRenderer));
+        line = (LineRenderer)gameObject.GetComponent(typeof(LineRenderer));
         SetYellow();
     }
 
