@@ -29,7 +29,7 @@ public class Controller_StartDLC : MonoBehaviour
 
     public virtual void OnGUI()
     {
-        if (GUI.Button(new Rect((float) 200, (float) 300, (float) 200, (float) 100), "Lv1 EP.23 Beach"))
+        if (GUI.Button(new Rect(200f, 300f, 200f, 100f), "Lv1 EP.23 Beach"))
         {
             StartCoroutine(DownloadAndCache(0x7b));
         }
