@@ -42,7 +42,7 @@ public class Controller_IntroSystem : MonoBehaviour
 		str_EpisodeName = string.Empty;
 		str_EnglishEpisodeName = string.Empty;
 		
-		AppMgr = GameObject.FindWithTag( "AppMgr" ) as GameObject;
+		AppMgr = GameObject.FindWithTag( "AppMgr" );
 		
 		Debug.Log( "World.selectedEpisodeName = " + World.selectedEpisodeName );
 		Debug.Log( "World.selectedEnglishEpisodeName = " + World.selectedEnglishEpisodeName );
@@ -297,7 +297,7 @@ public class Controller_IntroSystem : MonoBehaviour
 		
 		Debug.Log( "World.loadedLevelName " + World.loadedLevelName );
 		
-		GameObject quickMenu = GameObject.FindGameObjectWithTag( "QuickMenu" ) as GameObject;
+		GameObject quickMenu = GameObject.FindGameObjectWithTag( "QuickMenu" );
 		
 		if( quickMenu != null )
 		{
@@ -341,14 +341,14 @@ public class Controller_IntroSystem : MonoBehaviour
 
 		Debug.Log( "World.loadedLevelName" + World.loadedLevelName );
 
-		GameObject dlaPlatform = GameObject.Find( "DLAPlatform" ) as GameObject;
+		GameObject dlaPlatform = GameObject.Find( "DLAPlatform" );
 
 		if( dlaPlatform != null )
 		{
 			dlaPlatform.SendMessage( "StartEpisode", World.loadedLevelName, SendMessageOptions.DontRequireReceiver );
 		}
 
-		GameObject quickMenu = GameObject.FindGameObjectWithTag( "QuickMenu" ) as GameObject;
+		GameObject quickMenu = GameObject.FindGameObjectWithTag( "QuickMenu" );
 		
 		if( quickMenu != null )
 		{
