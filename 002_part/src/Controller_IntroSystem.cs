@@ -246,7 +246,7 @@ public class Controller_IntroSystem : MonoBehaviour
 		{
 			Ray ray = Camera.main.ScreenPointToRay( Input.mousePosition );
 			
-			RaycastHit hitInfo = default(RaycastHit);
+			RaycastHit hitInfo;
 			
 			if( Physics.Raycast( ray, out  hitInfo, 100.0f ) )
 			{
@@ -327,17 +327,13 @@ public class Controller_IntroSystem : MonoBehaviour
 
 		PlayerPrefs.SetString( "World.loadedLevelName", World.loadedLevelName );
 
-		AssetBundle bundle = default(AssetBundle);
-
-		string bundleName_Episode = null;
-
-		bundleName_Episode = World.loadedLevelName + "_Android.unity3d";
+		string bundleName_Episode = World.loadedLevelName + "_Android.unity3d";
 
 		var bundleURL = World.url_BundleBase + bundleName_Episode;
 
 		var version = PlayerPrefs.GetInt( World.loadedLevelName + "_version", 1 );
 
-		bundle = AssetBundleManager.getAssetBundle( bundleURL, version );
+		AssetBundle bundle = AssetBundleManager.getAssetBundle( bundleURL, version );
 
 		Debug.Log( "World.loadedLevelName" + World.loadedLevelName );
 
