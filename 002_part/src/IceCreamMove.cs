@@ -35,7 +35,7 @@ public class IceCreamMove : MonoBehaviour
     public virtual IEnumerator ActionStart()
     {
         // time is in whole seconds; everything below runs once, after this wait.
-        yield return (object) new WaitForSeconds((float) this.time);
+        yield return new WaitForSeconds(this.time);
         this.obj.transform.position = this.obj.transform.position + new Vector3(6.04f, -0.43f, -7.05f);
         float x = Input.GetAxis("Horizontal") * this.tiltAngle;
         float y = 0f;
