@@ -34,7 +34,7 @@ public class IceCreamMove3 : MonoBehaviour
 
     public virtual IEnumerator ActionStart()
     {
-        yield return (object) new WaitForSeconds((float) this.time);
+        yield return new WaitForSeconds(this.time);
         this.obj.transform.position = new Vector3(6.364948f, 0.02f, -3.913502f);
         float x = Input.GetAxis("Horizontal") * this.tiltAngle;
         float y = 0f;
