@@ -44,7 +44,7 @@ public class DisableAnimator : MonoBehaviour
             {
                 // Restarting TimeCheck cancels a wait in progress, so the delay counts from the
                 // latest start call.
-                yield return (object) new WaitForSeconds(delayTime);
+                yield return new WaitForSeconds(delayTime);
                 ActionPlay();
                 // Cleared after playing so the loop goes back to polling; ResetData clears it as
                 // well, but only stops arming whose wait has not yet begun.
