@@ -86,7 +86,7 @@ public class uv_ani : MonoBehaviour
                     Vector2 vector = renderer.material.mainTextureScale;
                     vector.x = 1f;
                     renderer.material.mainTextureScale = vector;
-                    xScale = renderer.material.mainTextureScale.x / ((float) XCount);
+                    xScale = renderer.material.mainTextureScale.x / XCount;
                     vector = renderer.material.mainTextureScale;
                     vector.x = xScale;
                     renderer.material.mainTextureScale = vector;
@@ -97,7 +97,7 @@ public class uv_ani : MonoBehaviour
                     Vector2 mainTextureScale = renderer.material.mainTextureScale;
                     mainTextureScale.y = 1f;
                     renderer.material.mainTextureScale = mainTextureScale;
-                    yScale = renderer.material.mainTextureScale.y / ((float) YCount);
+                    yScale = renderer.material.mainTextureScale.y / YCount;
                     mainTextureScale = renderer.material.mainTextureScale;
                     mainTextureScale.y = yScale;
                     renderer.material.mainTextureScale = mainTextureScale;
@@ -106,7 +106,7 @@ public class uv_ani : MonoBehaviour
                 // With XCount 4 and YCount 4, the first cell has timeCnt1 1 and timeCnt2 -2, so
                 // the offset is (0, 0.25 × 6 = 1.5).
                 XPos = xScale * (((float) timeCnt1) - 1);
-                YPos = yScale * (((float) YCount) - ((float) timeCnt2));
+                YPos = yScale * (((float) YCount) - timeCnt2);
                 if ((loopCount == 0) || (loopCount > flagCount))
                 {
                     // When noRender is nonzero, only the first noRender-1 cells of each loop are
