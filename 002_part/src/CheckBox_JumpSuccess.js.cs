@@ -9,7 +9,7 @@ public class CheckBox_JumpSuccess : MonoBehaviour
 	// Use this for initialization
 	public virtual void  Start (){
 		if(gameController == null)
-			gameController = GameObject.FindWithTag("GameController") as GameObject;
+			gameController = GameObject.FindWithTag("GameController");
 	}
 	
 	// Update is called once per frame
