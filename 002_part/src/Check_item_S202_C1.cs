@@ -60,7 +60,7 @@ public class Check_item_S202_C1 : MonoBehaviour {
 	}
 	
 	void RemoveParticle() {
-		GameObject _tempVariable = (GameObject) GameObject.Find("Particle(Clone)");
+		GameObject _tempVariable = GameObject.Find("Particle(Clone)");
 		if(_tempVariable != null)
 			Destroy(_tempVariable);
 	}
