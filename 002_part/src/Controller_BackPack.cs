@@ -137,7 +137,7 @@ public class Controller_BackPack : MonoBehaviour
 		}
 		else
 		{
-			GameObject callObject = GameObject.FindWithTag( "AppMgr" ) as GameObject;
+			GameObject callObject = GameObject.FindWithTag( "AppMgr" );
 		
 			if( callObject != null )
 			{
