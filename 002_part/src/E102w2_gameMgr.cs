@@ -143,7 +143,7 @@ public class E102w2_gameMgr : MonoBehaviour
         if (startTime + 10 <= Time.time)
         {
             startTime = Time.time;
-            yield return (object) new WaitForSeconds(time);
+            yield return new WaitForSeconds(time);
             dialog.SetActive(true);
         }
     }
