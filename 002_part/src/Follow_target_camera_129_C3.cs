@@ -43,7 +43,7 @@ public class Follow_target_camera_129_C3 : MonoBehaviour
 				if (!bOriginMode)
 				{
 					Vector3 targetPos = target.position;
-					targetPos.z = target.position.z + (distance / (float)50);
+					targetPos.z = target.position.z + (distance / 50f);
 					target.position = targetPos;
 				
 					if (tempPos.z >= limitTargetPos)
@@ -57,7 +57,7 @@ public class Follow_target_camera_129_C3 : MonoBehaviour
 				else
 				{
 					Vector3 targetPos = target.position;
-					targetPos.z = target.position.z - (distance / (float)100);
+					targetPos.z = target.position.z - (distance / 100f);
 					target.position = targetPos;
 					if (target.position.z <= target.parent.position.z - 6.1457f)
 					{
