@@ -40,11 +40,11 @@ public class Gingerbread_appear_event_129_C2 : MonoBehaviour
 	public Gingerbread_appear_event_129_C2 (){
 		waitingTime = 5;
 		bTimerStart = true;
-		limitTime = (float)5;
+		limitTime = 5f;
 	}
 	
 	public virtual void Start (){
-		checkedIndex = new int[((int)5)];
+		checkedIndex = new int[5];
 		limitTime = waitingTime;
 	}
 	
@@ -84,7 +84,7 @@ public class Gingerbread_appear_event_129_C2 : MonoBehaviour
 			EndAction();
 			return ;
 		}
-		int rndValue = (int)0;
+		int rndValue = 0;
 		bool isOverlap = true;
 		while (true)
 		{
