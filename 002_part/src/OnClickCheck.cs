@@ -96,7 +96,7 @@ public class OnClickCheck : MonoBehaviour
 
 	public void  CheckProcess(RaycastHit hit)
 	{
-		Debug.Log((("input : " + Input.mousePosition) + ", hit object : " + (hit.transform as Transform).gameObject));
+		Debug.Log((("input : " + Input.mousePosition) + ", hit object : " + hit.transform.gameObject));
 		if ((hit.transform.gameObject == this.myCollider))
 		{
 			this.StartCoroutine_Auto(this.ActionPlay());
