@@ -27,7 +27,7 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 	
 	public Touch_not_collider_area_129_C2 (){
 		bActionStart = true;
-		limitTime = (float)30;
+		limitTime = 30f;
 	}
 	
 	public virtual void Update (){
@@ -46,7 +46,7 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 					ray = cam.ScreenPointToRay((Vector3)touch.position);
 					if (Physics.Raycast(ray, out hit))
 					{
-						if (Time.timeScale == (int)0)
+						if (Time.timeScale == 0)
 						{
 							return ;
 						}
@@ -61,13 +61,13 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 		}
 		else
 		{
-			if (Input.GetMouseButton((int)0))
+			if (Input.GetMouseButton(0))
 			{
 				bOtherColliderCheck = false;
 				ray = cam.ScreenPointToRay(Input.mousePosition);
 				if (Physics.Raycast(ray, out hit, 100))
 				{
-					if (Time.timeScale == (int)0)
+					if (Time.timeScale == 0)
 					{
 						return ;
 					}
@@ -85,7 +85,7 @@ public class Touch_not_collider_area_129_C2 : MonoBehaviour
 		int k= 0;
 		while (k < otherCollider.Length)
 		{
-			if ((hit.transform.gameObject as GameObject) == otherCollider[k])
+			if (hit.transform.gameObject == otherCollider[k])
 			{
 				bOtherColliderCheck = true;
 			}
