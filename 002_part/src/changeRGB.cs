@@ -18,7 +18,7 @@ public class changeRGB : MonoBehaviour
 	public float redValue;
 	public float greenValue;
 	public float blueValue;
-	public float alphaValue = (float)255;
+	public float alphaValue = 255f;
 	
 	public bool bIndexMode;
 	
