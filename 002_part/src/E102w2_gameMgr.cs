@@ -88,7 +88,7 @@ public class E102w2_gameMgr : MonoBehaviour
                 {
                     startTime = Time.time;
                     ray = cam.ScreenPointToRay(Input.touches[0].position);
-                    if (Physics.Raycast(ray, out hit, (float) 100f))
+                    if (Physics.Raycast(ray, out hit, 100f))
                     {
                         if (Time.timeScale == 0f)
                         {
@@ -104,7 +104,7 @@ public class E102w2_gameMgr : MonoBehaviour
             // A click restarts the idle timer, as a touch does.
             startTime = Time.time;
             ray = cam.ScreenPointToRay(Input.mousePosition);
-            if (Physics.Raycast(ray, out hit, (float) 100f))
+            if (Physics.Raycast(ray, out hit, 100f))
             {
                 if (Time.timeScale == 0f)
                 {
