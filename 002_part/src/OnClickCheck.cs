@@ -117,7 +117,7 @@ public class OnClickCheck : MonoBehaviour
 
 	public IEnumerator timeCHK()
 	{
-		if (!(this.oldTime + 10 > (float)Time.time))
+		if (!(this.oldTime + 10 > Time.time))
 		{
 			this.oldTime = Time.time;
 			yield return new WaitForSeconds(this.time);
