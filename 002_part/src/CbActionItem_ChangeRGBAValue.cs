@@ -64,72 +64,60 @@ public class CbActionItem_ChangeRGBAValue : MonoBehaviour
 		yield return new WaitForSeconds(delayTime);
 		if (itemObj != null)
 		{
-			float num = redValue / 255f;
-			Color color = itemObj.renderer.material.color;
-			color.r = num;
-			itemObj.renderer.material.color = color;
-			float num4 = greenValue / 255f;
-			Color color3 = itemObj.renderer.material.color;
-			color3.g = num4;
-			itemObj.renderer.material.color = color3;
-			float num7 = blueValue / 255f;
-			Color color5 = itemObj.renderer.material.color;
-			color5.b = num7;
-			itemObj.renderer.material.color = color5;
+			Color withRed = itemObj.renderer.material.color;
+			withRed.r = redValue / 255f;
+			itemObj.renderer.material.color = withRed;
+			Color withGreen = itemObj.renderer.material.color;
+			withGreen.g = greenValue / 255f;
+			itemObj.renderer.material.color = withGreen;
+			Color withBlue = itemObj.renderer.material.color;
+			withBlue.b = blueValue / 255f;
+			itemObj.renderer.material.color = withBlue;
 			if (!RuntimeServices.EqualityOperator(itemObj.renderer.material.color.a, null))
 			{
-				float num10 = alphaValue / 255f;
-				Color color7 = itemObj.renderer.material.color;
-				color7.a = num10;
-				itemObj.renderer.material.color = color7;
+				Color withAlpha = itemObj.renderer.material.color;
+				withAlpha.a = alphaValue / 255f;
+				itemObj.renderer.material.color = withAlpha;
 			}
 		}
 		if (multiObj.Length > 0)
 		{
 			if (bIndexMode)
 			{
-				float num13 = redValue / 255f;
-				Color color9 = multiObj[index].renderer.material.color;
-				color9.r = num13;
-				multiObj[index].renderer.material.color = color9;
-				float num16 = greenValue / 255f;
-				Color color11 = multiObj[index].renderer.material.color;
-				color11.g = num16;
-				multiObj[index].renderer.material.color = color11;
-				float num19 = blueValue / 255f;
-				Color color13 = multiObj[index].renderer.material.color;
-				color13.b = num19;
-				multiObj[index].renderer.material.color = color13;
+				Color withRed = multiObj[index].renderer.material.color;
+				withRed.r = redValue / 255f;
+				multiObj[index].renderer.material.color = withRed;
+				Color withGreen = multiObj[index].renderer.material.color;
+				withGreen.g = greenValue / 255f;
+				multiObj[index].renderer.material.color = withGreen;
+				Color withBlue = multiObj[index].renderer.material.color;
+				withBlue.b = blueValue / 255f;
+				multiObj[index].renderer.material.color = withBlue;
 				if (!RuntimeServices.EqualityOperator(multiObj[index].renderer.material.color.a, null))
 				{
-					float num22 = alphaValue / 255f;
-					Color color15 = multiObj[index].renderer.material.color;
-					color15.a = num22;
-					multiObj[index].renderer.material.color = color15;
+					Color withAlpha = multiObj[index].renderer.material.color;
+					withAlpha.a = alphaValue / 255f;
+					multiObj[index].renderer.material.color = withAlpha;
 				}
 			}
 			else
 			{
 				for (int i = 0; i < multiObj.Length; i++)
 				{
-					float num25 = redValue / 255f;
-					Color color17 = multiObj[i].renderer.material.color;
-					color17.r = num25;
-					multiObj[i].renderer.material.color = color17;
-					float num28 = greenValue / 255f;
-					Color color19 = multiObj[i].renderer.material.color;
-					color19.g = num28;
-					multiObj[i].renderer.material.color = color19;
-					float num31 = blueValue / 255f;
-					Color color21 = multiObj[i].renderer.material.color;
-					color21.b = num31;
-					multiObj[i].renderer.material.color = color21;
+					Color withRed = multiObj[i].renderer.material.color;
+					withRed.r = redValue / 255f;
+					multiObj[i].renderer.material.color = withRed;
+					Color withGreen = multiObj[i].renderer.material.color;
+					withGreen.g = greenValue / 255f;
+					multiObj[i].renderer.material.color = withGreen;
+					Color withBlue = multiObj[i].renderer.material.color;
+					withBlue.b = blueValue / 255f;
+					multiObj[i].renderer.material.color = withBlue;
 					if (!RuntimeServices.EqualityOperator(multiObj[i].renderer.material.color.a, null))
 					{
-						float num34 = alphaValue / 255f;
-						Color color23 = multiObj[i].renderer.material.color;
-						color23.a = num34;
-						multiObj[i].renderer.material.color = color23;
+						Color withAlpha = multiObj[i].renderer.material.color;
+						withAlpha.a = alphaValue / 255f;
+						multiObj[i].renderer.material.color = withAlpha;
 					}
 				}
 			}
