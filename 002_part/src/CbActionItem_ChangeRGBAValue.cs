@@ -27,8 +27,7 @@ public class CbActionItem_ChangeRGBAValue : MonoBehaviour
 	{
 		if (itemObj != null)
 		{
-			Color color = itemObj.renderer.material.color;
-			origin_colValue = color;
+			origin_colValue = itemObj.renderer.material.color;
 		}
 		if (multiObj.Length > 0)
 		{
@@ -37,19 +36,15 @@ public class CbActionItem_ChangeRGBAValue : MonoBehaviour
 			{
 				for (int j = 0; j < multiObj.Length; j++)
 				{
-					Color colorAll = multiObj[j].renderer.material.color;
-					origin_colValue_mul[j] = colorAll;
+					origin_colValue_mul[j] = multiObj[j].renderer.material.color;
 				}
-				ref Color32 reference = ref origin_colValue_mul[index];
-				Color color = multiObj[index].renderer.material.color;
-				reference = color;
+				origin_colValue_mul[index] = multiObj[index].renderer.material.color;
 			}
 			else
 			{
 				for (int i = 0; i < multiObj.Length; i++)
 				{
-					Color color = multiObj[i].renderer.material.color;
-					origin_colValue_mul[i] = color;
+					origin_colValue_mul[i] = multiObj[i].renderer.material.color;
 				}
 			}
 		}
@@ -129,22 +124,19 @@ public class CbActionItem_ChangeRGBAValue : MonoBehaviour
 		yield return new WaitForSeconds(delayReturnTime);
 		if (itemObj != null)
 		{
-			Color color = origin_colValue;
-			itemObj.renderer.material.color = color;
+			itemObj.renderer.material.color = origin_colValue;
 		}
 		if (multiObj.Length > 0)
 		{
 			if (bIndexMode)
 			{
-				Color color2 = origin_colValue_mul[index];
-				multiObj[index].renderer.material.color = color2;
+				multiObj[index].renderer.material.color = origin_colValue_mul[index];
 			}
 			else
 			{
 				for (int i = 0; i < multiObj.Length; i++)
 				{
-					Color32 color3 = origin_colValue_mul[i];
-					multiObj[i].renderer.material.color = color3;
+					multiObj[i].renderer.material.color = origin_colValue_mul[i];
 				}
 			}
 		}
