@@ -165,9 +165,9 @@ public class Controller_BackPack : MonoBehaviour
 	
 	public virtual void IdleCheckItems()
 	{
-		float dx = default(float);
-		float dy = default(float);
-		Vector3 pos = default(Vector3);
+		float dx;
+		float dy;
+		Vector3 pos;
 		
 		int i = 0;
 		
