@@ -163,12 +163,8 @@ public class GameController_215C2 : MonoBehaviour
 	
 	public virtual void SetRandom ()
 	{
-		int[] tempRandom = new int[this.nest.Length];
-		tempRandom = this.Shuffle(this.nest.Length);
-		this.nestRandom = tempRandom;
-		int[] letterRandom = new int[this.letter.Length];
-		letterRandom = this.Shuffle(this.letter.Length);
-		this.letterRandom = letterRandom;
+		this.nestRandom = this.Shuffle(this.nest.Length);
+		this.letterRandom = this.Shuffle(this.letter.Length);
 	}
 	
 	public virtual int[] Shuffle (int size)
