@@ -58,29 +58,29 @@ public class GameController_215C2 : MonoBehaviour
 		if (this.hitObject.gameObject.GetComponent<letter_215C2>().Get_isQuestion() == isQuestion)
 		{
 			this.nowQuestionColor = this.nestRandom[this.completeCount];
-			int _completeCount = 0;
-			string _name = this.nestColor[this.nowQuestionColor].ToString();
-			if (_name == "blue")
+			int questionColorIndex = 0;
+			string colorName = this.nestColor[this.nowQuestionColor].ToString();
+			if (colorName == "blue")
 			{
-				_completeCount = 0;
+				questionColorIndex = 0;
 			}
-			else if (_name == "red")
+			else if (colorName == "red")
 			{
-				_completeCount = 1;
+				questionColorIndex = 1;
 			}
-			else if (_name == "yellow")
+			else if (colorName == "yellow")
 			{
-				_completeCount = 2;
+				questionColorIndex = 2;
 			}
-			if (this.distance(this.nestPosition[_completeCount].gameObject.transform.position, this.hitObject.transform.position, this.goodDistance))
+			if (this.distance(this.nestPosition[questionColorIndex].gameObject.transform.position, this.hitObject.transform.position, this.goodDistance))
 			{
-				this.hitObject.gameObject.GetComponent<letter_215C2>().Set_SuccessReturnPosition(this.nestPosition[_completeCount].position);
+				this.hitObject.gameObject.GetComponent<letter_215C2>().Set_SuccessReturnPosition(this.nestPosition[questionColorIndex].position);
 				this.nest[this.nowQuestionColor].SuccessAction();
 				this.hitObject.gameObject.GetComponent<letter_215C2>().StopQuestionAnimation();
 				this.hitObject.gameObject.GetComponent<letter_215C2>().SuccessAction();
-				this.successEffect[_completeCount].SetActive(true);
-				this.successFeedback[_completeCount].SetActive(true);
-				this.successFeedbackAnimation[_completeCount].SetActive(true);
+				this.successEffect[questionColorIndex].SetActive(true);
+				this.successFeedback[questionColorIndex].SetActive(true);
+				this.successFeedbackAnimation[questionColorIndex].SetActive(true);
 			}
 			else
 			{
