@@ -169,22 +169,22 @@ public class GameController_215C2 : MonoBehaviour
 	
 	public virtual int[] Shuffle (int size)
 	{
-		int[] TestArray = new int[size];
+		int[] shuffled = new int[size];
 		int RandomNumber = 0;
 		int tempNumber = 0;
 		int p = 0;
 		for (p = 0; p < size; p++)
 		{
-			TestArray[p] = p;
+			shuffled[p] = p;
 		}
-		for (p = 0; p < TestArray.Length; p++)
+		for (p = 0; p < shuffled.Length; p++)
 		{
 			RandomNumber = UnityEngine.Random.Range(0, p + 1);
-			tempNumber = TestArray[RandomNumber];
-			TestArray[RandomNumber] = TestArray[p];
-			TestArray[p] = tempNumber;
+			tempNumber = shuffled[RandomNumber];
+			shuffled[RandomNumber] = shuffled[p];
+			shuffled[p] = tempNumber;
 		}
-		return TestArray;
+		return shuffled;
 	}
 	
 	public virtual bool distance (Vector3 target1, Vector3 target2, float dis)
