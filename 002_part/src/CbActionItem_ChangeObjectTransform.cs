@@ -76,20 +76,20 @@ public class CbActionItem_ChangeObjectTransform : MonoBehaviour
 	
 	public virtual void ActionPlay()
 	{
-		Vector3 vector = default(Vector3);
-		Vector3 vector2 = default(Vector3);
+		Vector3 targetPosition = default(Vector3);
+		Vector3 targetAngles = default(Vector3);
 		if (target_Transform != null)
 		{
-			vector = target_Transform.position;
-			vector2 = target_Transform.rotation.eulerAngles;
+			targetPosition = target_Transform.position;
+			targetAngles = target_Transform.rotation.eulerAngles;
 		}
-		for (int num = 0; num < obj_Move.Length; num++)
+		for (int i = 0; i < obj_Move.Length; i++)
 		{
 			if (scale > 0)
 			{
 				if (b2DScale)
 				{
-					iTween.ScaleTo(obj_Move[num], iTween.Hash(
+					iTween.ScaleTo(obj_Move[i], iTween.Hash(
 						"x",
 						scale,
 						"y",
@@ -99,7 +99,7 @@ public class CbActionItem_ChangeObjectTransform : MonoBehaviour
 				}
 				else
 				{
-					iTween.ScaleTo(obj_Move[num], iTween.Hash(
+					iTween.ScaleTo(obj_Move[i], iTween.Hash(
 						"x",
 						scale,
 						"y",
@@ -112,23 +112,23 @@ public class CbActionItem_ChangeObjectTransform : MonoBehaviour
 			}
 			if (target_Transform != null)
 			{
-				iTween.MoveTo(obj_Move[num], iTween.Hash(
+				iTween.MoveTo(obj_Move[i], iTween.Hash(
 					"position",
-					vector,
+					targetPosition,
 					"time",
 					movingTime));
 			}
-			if (target_Transform != null && (vector2.x != 0 || vector2.y != 0 || vector2.z != 0))
+			if (target_Transform != null && (targetAngles.x != 0 || targetAngles.y != 0 || targetAngles.z != 0))
 			{
-				iTween.RotateTo(obj_Move[num], iTween.Hash(
+				iTween.RotateTo(obj_Move[i], iTween.Hash(
 					"islocal",
 					false,
 					"x",
-					vector2.x,
+					targetAngles.x,
 					"y",
-					vector2.y,
+					targetAngles.y,
 					"z",
-					vector2.z,
+					targetAngles.z,
 					"time",
 					movingTime));
 			}
