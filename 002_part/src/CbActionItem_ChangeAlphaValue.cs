@@ -30,33 +30,31 @@ public class CbActionItem_ChangeAlphaValue : MonoBehaviour
 		{
 			if (target.renderer.material.color.a > alphaValue)
 			{
-				float num = target.renderer.material.color.a - Time.deltaTime * speed;
+				float alpha = target.renderer.material.color.a - Time.deltaTime * speed;
 				Color color = target.renderer.material.color;
-				color.a = num;
+				color.a = alpha;
 				target.renderer.material.color = color;
 			}
 			else
 			{
-				float num4 = alphaValue;
-				Color color3 = target.renderer.material.color;
-				color3.a = num4;
-				target.renderer.material.color = color3;
+				Color color = target.renderer.material.color;
+				color.a = alphaValue;
+				target.renderer.material.color = color;
 				bActionStart = false;
 			}
 		}
 		else if (target.renderer.material.color.a <= alphaValue)
 		{
-			float num7 = target.renderer.material.color.a + Time.deltaTime * speed;
-			Color color5 = target.renderer.material.color;
-			color5.a = num7;
-			target.renderer.material.color = color5;
+			float alpha = target.renderer.material.color.a + Time.deltaTime * speed;
+			Color color = target.renderer.material.color;
+			color.a = alpha;
+			target.renderer.material.color = color;
 		}
 		else
 		{
-			float num10 = alphaValue;
-			Color color7 = target.renderer.material.color;
-			color7.a = num10;
-			target.renderer.material.color = color7;
+			Color color = target.renderer.material.color;
+			color.a = alphaValue;
+			target.renderer.material.color = color;
 			bActionStart = false;
 		}
 	}
