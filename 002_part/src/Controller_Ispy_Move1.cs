@@ -100,17 +100,17 @@ public class Controller_Ispy_Move1 : MonoBehaviour
 				// answer item by name, because those branches send temp_CamPos instead.
 				actionItem_MoveCam.SendMessage("SetTarget", targetObject, SendMessageOptions.DontRequireReceiver);
 				Vector3 camPos;
-				int num = 0;
-				GameObject[] array = interactionItems;
-				for (int i = 0; i < array.Length; i++)
+				int itemIndex = 0;
+				GameObject[] interactions = interactionItems;
+				for (int i = 0; i < interactions.Length; i++)
 				{
-					GameObject gameObject = array[i];
-					if (!(targetObject.name != gameObject.name))
+					GameObject interactionItem = interactions[i];
+					if (!(targetObject.name != interactionItem.name))
 					{
-						actionItem_FindInteractionItem[num].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
+						actionItem_FindInteractionItem[itemIndex].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
 						// Both branches move temp_CamPos to the target shifted by -1 on z, so a
 						// target at (2, 0, 5) gives (2, 0, 4).
-						switch (num)
+						switch (itemIndex)
 						{
 						case 0:
 							temp_CamPos.transform.position = targetObject.transform.position;
@@ -129,20 +129,20 @@ public class Controller_Ispy_Move1 : MonoBehaviour
 						}
 						break;
 					}
-					num++;
+					itemIndex++;
 				}
-				num = 0;
-				GameObject[] array2 = answerItems;
-				for (int j = 0; j < array2.Length; j++)
+				itemIndex = 0;
+				GameObject[] answers = answerItems;
+				for (int j = 0; j < answers.Length; j++)
 				{
-					GameObject gameObject2 = array2[j];
-					if (!(targetObject.name != gameObject2.name))
+					GameObject answerItem = answers[j];
+					if (!(targetObject.name != answerItem.name))
 					{
-						Debug.Log("target id : " + num + " name=" + gameObject2.name);
+						Debug.Log("target id : " + itemIndex + " name=" + answerItem.name);
 						temp_CamPos.transform.position = targetObject.transform.position;
 						// Only the three named shapes get the z shift, and any other answer name
 						// leaves temp_CamPos on the target itself.
-						switch (gameObject2.name)
+						switch (answerItem.name)
 						{
 						case "CheckItem01_triangle":
 							camPos = temp_CamPos.transform.position;
@@ -170,22 +170,22 @@ public class Controller_Ispy_Move1 : MonoBehaviour
 						// reaction.
 						if (findCount == answerItems.Length)
 						{
-							actionItem_FindEndItem[num].SendMessage("SetIndex", num, SendMessageOptions.DontRequireReceiver);
-							actionItem_FindEndItem[num].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
-							actionItem_FindEndItem[num].SendMessage("SetObject", answerItems[num], SendMessageOptions.DontRequireReceiver);
+							actionItem_FindEndItem[itemIndex].SendMessage("SetIndex", itemIndex, SendMessageOptions.DontRequireReceiver);
+							actionItem_FindEndItem[itemIndex].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
+							actionItem_FindEndItem[itemIndex].SendMessage("SetObject", answerItems[itemIndex], SendMessageOptions.DontRequireReceiver);
 						}
 						else
 						{
-							actionItem_FindItem[num].SendMessage("SetIndex", num, SendMessageOptions.DontRequireReceiver);
-							actionItem_FindItem[num].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
-							actionItem_FindItem[num].SendMessage("SetObject", answerItems[num], SendMessageOptions.DontRequireReceiver);
+							actionItem_FindItem[itemIndex].SendMessage("SetIndex", itemIndex, SendMessageOptions.DontRequireReceiver);
+							actionItem_FindItem[itemIndex].SendMessage("ActionStart", SendMessageOptions.DontRequireReceiver);
+							actionItem_FindItem[itemIndex].SendMessage("SetObject", answerItems[itemIndex], SendMessageOptions.DontRequireReceiver);
 						}
 						// Turning off the matched answer's collider keeps later rays from hitting
 						// it, so it is counted once.
-						answerItems[num].collider.enabled = false;
+						answerItems[itemIndex].collider.enabled = false;
 						break;
 					}
-					num++;
+					itemIndex++;
 				}
 				// bItemEnd ensures the ending starts only once, even if SetTargetCamera runs again
 				// after every answer is found.
