@@ -56,7 +56,7 @@ public class Controller_Ispy_Move1 : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			RaycastHit hit = default(RaycastHit);
+			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit))
 			{
 				if (Time.timeScale == 0)
