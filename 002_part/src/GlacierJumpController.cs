@@ -308,9 +308,7 @@ public class GlacierJumpController : MonoBehaviour {
 								DisableTouch();
 								_gotoLocation = _selectedObject.transform.position;
 								_gotoLocation.y = 0.3f;
-								float _innerDiegoTmp;
-								_innerDiegoTmp = 0;
-								UnityEngine.Vector3 tmp3; tmp3 = InnerDiego.gameObject.transform.position; tmp3.y=_innerDiegoTmp; InnerDiego.gameObject.transform.position = tmp3;
+								UnityEngine.Vector3 innerDiegoPosition = InnerDiego.gameObject.transform.position; innerDiegoPosition.y = 0; InnerDiego.gameObject.transform.position = innerDiegoPosition;
 								nowGlacier = _selectedObject;
 								if (((piece)_selectedObject.GetComponent(typeof(piece))).GetKeyCount() > 0)
 								{
@@ -352,9 +350,7 @@ public class GlacierJumpController : MonoBehaviour {
 								DisableTouch();
 								_gotoLocation = _selectedObject.transform.position;
 								_gotoLocation.y = 0.3f;
-								float _innerDiegoTmp;
-								_innerDiegoTmp = 0;
-								UnityEngine.Vector3 tmp3; tmp3 = InnerDiego.gameObject.transform.position; tmp3.y=_innerDiegoTmp; InnerDiego.gameObject.transform.position = tmp3;
+								UnityEngine.Vector3 innerDiegoPosition = InnerDiego.gameObject.transform.position; innerDiegoPosition.y = 0; InnerDiego.gameObject.transform.position = innerDiegoPosition;
 								((jump)OuterDiego.GetComponent(typeof(jump))).playJump(_selectedObject.transform, _gotoLocation, true);
 								_possibleGlacierIsFind = true;
 								breakAfterGlacier = nowGlacier;
