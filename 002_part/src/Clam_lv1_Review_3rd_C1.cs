@@ -85,17 +85,17 @@ public class Clam_lv1_Review_3rd_C1 : MonoBehaviour
 	public virtual IEnumerator ActiveDialogSuccess()
 	{
 		yield return new WaitForSeconds(1);
-		string go = activeFood.name.ToString();
+		string foodName = activeFood.name.ToString();
 		
-		if(go == ("pie"))
+		if(foodName == ("pie"))
 		{
 			dialog_Success[0].SetActive(true);
 		}
-		else if(go == ("salad"))
+		else if(foodName == ("salad"))
 		{
 			dialog_Success[1].SetActive(true);
 		}
-		else if(go == ("spaghetti"))
+		else if(foodName == ("spaghetti"))
 		{
 			dialog_Success[2].SetActive(true);
 		}
