@@ -58,9 +58,7 @@ public class GameController_DragShell_lv1_Review_3rd_C2 : MonoBehaviour
 	
 	public virtual void ActionObject(Transform t)
 	{
-		bool b = true;
-		
-		if(((Clam_lv1_Review_3rd_C1)clam.GetComponent(typeof(Clam_lv1_Review_3rd_C1))).GetTrigger() == b)
+		if(((Clam_lv1_Review_3rd_C1)clam.GetComponent(typeof(Clam_lv1_Review_3rd_C1))).GetTrigger())
 		{
 			sound_Fly.SetActive(true);
 			dialog_Success[Random.Range(0, dialog_Success.Length)].SetActive(true);
