@@ -111,14 +111,14 @@ public class jump : MonoBehaviour
 
 	public void  SetEffectDiego()
 	{
-		GameObject newTrans;
-		newTrans = Instantiate(this.DiegoDropEffect, this.gameObject.transform.position, Quaternion.identity) as GameObject;
-		float y = newTrans.gameObject.transform.position.y + 0.15f;
-		Vector3 pos = newTrans.gameObject.transform.position;
+		GameObject dropEffect;
+		dropEffect = Instantiate(this.DiegoDropEffect, this.gameObject.transform.position, Quaternion.identity) as GameObject;
+		float y = dropEffect.gameObject.transform.position.y + 0.15f;
+		Vector3 pos = dropEffect.gameObject.transform.position;
 		pos.y = y;
-		newTrans.gameObject.transform.position = pos;
-		newTrans.SetActive(true);
-		Destroy(newTrans, 2.5f);
+		dropEffect.gameObject.transform.position = pos;
+		dropEffect.SetActive(true);
+		Destroy(dropEffect, 2.5f);
 	}
 
 	public void  ReSetYpos()
