@@ -145,7 +145,7 @@ namespace Program.Tests.PlatformJobs.Promotions
 		public void Job50_TheSalePopupShowsOnTheFirstLandingAndLeavesItsNoticeWhichOpensItAgain()
 		{
 			FirstLanding();
-			RunUntil(() => Shown(EventPopup()));
+			RunUntil(() => Shown(EventPopup()) && EventPopup().uITexture.mainTexture != null);
 			Platform.Click(EventPopup().buttonGobBundle[0]);
 			RunUntil(() => PromotionController.instance != null && Shown(PromotionController.instance.popupPromotion));
 
