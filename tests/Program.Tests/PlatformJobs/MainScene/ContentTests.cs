@@ -18,6 +18,15 @@ namespace Program.Tests.PlatformJobs.MainScene
 		readonly Requests requests = new Requests();
 		string permission = LevelOnePass;
 
+		/// <summary>Each test starts with an empty bundle cache: deleting a step clears its download record, not the bundle
+		/// a test before downloaded.</summary>
+		public ContentTests()
+		{
+			string cache = System.IO.Path.Combine(Application.temporaryCachePath, "UnityCache");
+			if (System.IO.Directory.Exists(cache))
+				System.IO.Directory.Delete(cache, true);
+		}
+
 		string Reply(string path, Dictionary<string, string> form)
 		{
 			switch (path)
