@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 22: the backpack chooser, which starts the chosen item's game and loads its next scene.</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs17and19
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Jobs 17 and 19: the scene change effects of the AppMgr object as Resources/Mgr_Episode holds it.</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 5: SHGameBase's touch gate, scenes and wait timer, through the E301 C5 seek game.</summary>
 	[Collection("engine")]

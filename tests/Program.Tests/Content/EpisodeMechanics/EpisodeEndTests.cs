@@ -4,7 +4,7 @@ using TestBackend = Program.Tests.Platform.TestBackend;
 using Splash = Program.Tests.PlatformJobs.Jobs30to58.Platform;
 using Requests = Program.Tests.PlatformJobs.Jobs30to58.Requests;
 
-namespace Program.Tests.Content.Job18
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 18: the end of an episode hands back to the platform (CutSceneManager.EndScene).</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Jobs 15 and 16: the camera following actors and the endless road.</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs23to44
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	// Jobs 23-25: collection stamps, the older episode map, the in-episode pause menu.
 	[Collection("engine")]

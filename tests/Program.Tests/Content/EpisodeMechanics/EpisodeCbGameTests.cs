@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 4: episode games on the Cb framework (101c1: drag an item into its box).</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Jobs 9 to 12: motion modules, visual effects, sound players and trigger relays.</summary>
 	[Collection("engine")]

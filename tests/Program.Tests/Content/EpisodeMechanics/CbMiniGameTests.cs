@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 3: the Cb mini-game manager, its game item and check items.</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Jobs 7 and 8: tap-a-target triggers and idle hints.</summary>
 	[Collection("engine")]

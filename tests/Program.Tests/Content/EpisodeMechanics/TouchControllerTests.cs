@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 6: the touch controller that drags objects and reports hits and drops to its game controller.</summary>
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs01to22
+namespace Program.Tests.Content.EpisodeMechanics
 {
 	/// <summary>Job 14: cutscene objects play their timed notes and switch themselves off.</summary>
 	[Collection("engine")]
