@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs62to65
+namespace Program.Tests.Content.Quizzes
 {
 	// Job 64: the English quiz booth against Benny and Tico (EngQuizMainCon, EngQuizProcessCon and helpers).
 	[Collection("engine")]

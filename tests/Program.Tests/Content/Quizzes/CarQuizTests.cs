@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs45to66
+namespace Program.Tests.Content.Quizzes
 {
 	// Job 60: quiz with medals (quiz e101).
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs62to65
+namespace Program.Tests.Content.Quizzes
 {
 	// Job 62: the e103 quiz show: blocks of quizzes, example buttons, a timer, LEDs and scores.
 	[Collection("engine")]

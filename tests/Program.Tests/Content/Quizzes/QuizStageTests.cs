@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs62to65
+namespace Program.Tests.Content.Quizzes
 {
 	// Job 65: the English quiz stage that draws its questions from a pool (EngQuiz_* family).
 	[Collection("engine")]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs45to66
+namespace Program.Tests.Content.Quizzes
 {
 	// Job 63: card quiz with hearts, stars and medal (quiz111).
 	[Collection("engine")]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.Content.Jobs67to88
+namespace Program.Tests.Content.Quizzes
 {
 	// Job 67: E301 card, picture and alphabet quizzes (SHGameBase).
 	[Collection("engine")]
