@@ -34,7 +34,7 @@ namespace Program.Tests.HostCommands
 		static GameObject PaintStroke(float x)
 		{
 			Texture2D baseTex;
-			GameObject plane = Content.Jobs23to44.PainterTests.PaintPlane(Scene.OrthoCam(), out baseTex);
+			GameObject plane = Content.MiniGames.PainterTests.PaintPlane(Scene.OrthoCam(), out baseTex);
 			Scene.At(-x, 0f).name = "From";
 			Scene.At(x, 0f).name = "To";
 			Host.Command("down From");

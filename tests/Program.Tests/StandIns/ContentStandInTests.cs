@@ -25,7 +25,7 @@ namespace Program.Tests.StandIns
 			for (int i = 0; i < 4; i++)
 			{
 				string letter = "ABCD".Substring(i, 1);
-				game.hives[i] = Content.Jobs45to66.BeesIntoHivesTests.MakeHive(letter, i * 3f - 4.5f);
+				game.hives[i] = Content.MiniGames.BeesIntoHivesTests.MakeHive(letter, i * 3f - 4.5f);
 				Bee bee = bees[i] = Scene.Box("Bee" + letter, i * 3f - 4.5f, -3f).AddComponent<Bee>();
 				bee.myChar = letter;
 				bee.touchDialog = bee.dialog = bee.rightDialog = bee.Eff_Bee_Moving = Scene.Obj("BeeTalk" + letter, false);
