@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
-using Program.Tests.PlatformJobs.Jobs01to29;
+using Program.Tests.PlatformFlows.Jobs01to29;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.StandIns
 {
-	using Server = Program.Tests.PlatformJobs.Jobs01to29.Server;
-	using Stage = Program.Tests.PlatformJobs.Jobs13to26.Stage;
+	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Stage = Program.Tests.PlatformFlows.Jobs13to26.Stage;
 
 	/// <summary>Platform job 13 with the Google sign-in stand-in answering signed in for the e-mail its setting names: the
 	/// account is created with the sign-in uid and logged in.</summary>

@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Program.Tests.PlatformFlows.Jobs30to58
+{
+	[Collection("engine")]
+	public class CouponTests : EngineTest
+	{
+		const string CouponList = "{\"res\":\"0\",\"myCouponList\":[{\"coupon_title\":\"Spring\",\"app_id\":\"1000000001\",\"product_id\":\"none\",\"skin_id\":\"pass\",\"start_date\":\"2024-01-01\",\"end_date\":\"2099-12-31\",\"reg_date\":\"2024-01-01\",\"coupon_code\":\"ABCD1234EFGH5678\"}]}";
+		const string PermissionReply = "{\"res\":\"0\",\"local_date\":\"2024-03-01 10:00:00\",\"level\":[]}";
+
+		readonly Requests requests = new Requests();
+		string couponUseRes = "0";
+
+		string Reply(string path, Dictionary<string, string> form)
+		{
+			switch (path)
+			{
+				case "/slp.coupon.myCouponList": return CouponList;
+				case "/slp.coupon.use": return "{\"res\":\"" + couponUseRes + "\",\"RES\":\"" + couponUseRes + "\"}";
+				case "/sen/episode/permlistNew": return PermissionReply;
+				case "/slp.get.buy.history": return "{\"res\":\"0\",\"buy_list\":[]}";
+			}
+			return null;
+		}
+
+		// Job 30: the shop's coupon button asks for the account's coupons and shows them as cards on the coupon page.
+		[Fact]
+		public void CouponButtonShowsTheAccountsCouponsOnTheCouponPage()
+		{
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				Platform.Build();
+				Platform.Tables();
+				Platform.Login();
+				PageModalShop1 shop = Platform.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Shop").GetComponentInChildren<PageModalShop1>(true);
+
+				shop.OpenCouponPage();
+				Platform.RunUntil(() => Object.FindObjectOfType(typeof(PageCoupon)) != null && ((PageCoupon)Object.FindObjectOfType(typeof(PageCoupon))).gameObject.activeInHierarchy);
+				EngineLoop.RunFrames(2);
+
+				Assert.Equal("acc7", requests.Last("/slp.coupon.myCouponList")["account_id"]);
+				PageCoupon page = (PageCoupon)Object.FindObjectOfType(typeof(PageCoupon));
+				Assert.False(page.emptyData.activeSelf);
+				CouponCardUI card = page.wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
+				Assert.True(card.gameObject.activeSelf);
+				Assert.Equal("c_pass_title", card.textUILabelArr[1].text);
+				Assert.Equal("2099-12-31", card.textUILabelArr[3].text);
+			}
+		}
+
+		// Logs in, opens the coupon popup and types the code into it.
+		PopupInputCoupon TypeCode(string code)
+		{
+			Platform.Build();
+			Platform.Tables();
+			Platform.Login();
+			PopupInputCoupon popup = (PopupInputCoupon)PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPopupController().Show("Popup_AddCoupon", false);
+			popup.RefreshView();
+			popup.inputCouponNumber.value = code;
+			popup.inputCouponNumber.Submit();
+			return popup;
+		}
+
+		// Job 31: a typed 16-character code is sent to slp.coupon.use; on success permissions, buy history and the
+		// coupon list are fetched again and the "registered" alert is shown.
+		[Fact]
+		public void RegisteredCodeIsSentAndRefreshesPermissionsHistoryAndCoupons()
+		{
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				PopupInputCoupon popup = TypeCode("abcd1234efgh5678");
+				Assert.Equal("ABCD-1234-EFGH-5678", popup.inputCouponNumber.value);
+
+				Platform.Click(popup.btnOk.gameObject);
+				Platform.RunUntil(() => Platform.Alert() != null);
+
+				Assert.Equal("ABCD1234EFGH5678", requests.Last("/slp.coupon.use")["coupon_code"]);
+				Assert.Equal(new[] { "/slp.coupon.use", "/sen/episode/permlistNew", "/slp.get.buy.history", "/slp.coupon.myCouponList" }, requests.Paths().ToArray());
+				Assert.Equal("c_alert_enrollfinish", Platform.Alert());
+			}
+		}
+
+		// Job 31: a code longer than 16 characters keeps the button off and is not sent.
+		[Fact]
+		public void OverLongCodeIsNotSent()
+		{
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				PopupInputCoupon popup = TypeCode("ABCD1234EFGH56789");
+
+				Platform.Click(popup.btnOk.gameObject);
+				EngineLoop.RunFrames(5);
+
+				Assert.DoesNotContain("/slp.coupon.use", requests.Paths());
+			}
+		}
+
+		[Fact]
+		public void RefusedCodeShowsTheNotUsableAlertAndRefreshesNothing()
+		{
+			couponUseRes = "-1";
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				PopupInputCoupon popup = TypeCode("ABCD1234EFGH5678");
+
+				Platform.Click(popup.btnOk.gameObject);
+				Platform.RunUntil(() => Platform.Alert() != null);
+
+				Assert.Equal(new[] { "/slp.coupon.use" }, requests.Paths().ToArray());
+				Assert.Equal("c_alert_notuse", Platform.Alert());
+			}
+		}
+	}
+}
