@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Program.Tests.StandIns
 {
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
 	/// <summary>Content jobs 58, 30, 19 and 87 through the engine and plug-in stand-ins: coroutine arguments widened,
 	/// cloned tweens, OnGUI buttons and the webcam.</summary>

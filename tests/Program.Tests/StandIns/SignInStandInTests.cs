@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Program.Tests.PlatformFlows.Jobs01to29;
+using Program.Tests.PlatformFlows.StartUp;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.StandIns
 {
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 	using Stage = Program.Tests.PlatformFlows.Jobs13to26.Stage;
 
 	/// <summary>Platform job 13 with the Google sign-in stand-in answering signed in for the e-mail its setting names: the

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using Program.Tests.PlatformFlows.Jobs01to29;
+using Program.Tests.PlatformFlows.StartUp;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.PlatformFlows.Jobs13to26
 {
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
 	/// <summary>Jobs 13, 14, 16, 17: social sign-up, guest to member, easy login, forgot password.</summary>
 	[Collection("engine")]

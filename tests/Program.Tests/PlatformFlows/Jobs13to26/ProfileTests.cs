@@ -1,11 +1,11 @@
 using System.Collections.Generic;
-using Program.Tests.PlatformFlows.Jobs01to29;
+using Program.Tests.PlatformFlows.StartUp;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.PlatformFlows.Jobs13to26
 {
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
 	/// <summary>Jobs 21, 22: add a profile (and the first-profile setup), edit and delete one.</summary>
 	[Collection("engine")]

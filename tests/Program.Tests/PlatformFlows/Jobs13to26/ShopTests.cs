@@ -1,11 +1,11 @@
-using Program.Tests.PlatformFlows.Jobs01to29;
+using Program.Tests.PlatformFlows.StartUp;
 using Ralnerel.Billing;
 using UnityEngine;
 using Xunit;
 
 namespace Program.Tests.PlatformFlows.Jobs13to26
 {
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
 	/// <summary>Jobs 24-26: the shop's pass list and the store purchases, which stay unpaid (the billing stand-ins answer
 	/// every purchase with a failure).</summary>

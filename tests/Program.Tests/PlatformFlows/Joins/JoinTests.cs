@@ -1,6 +1,6 @@
 using System;
 using Program.Tests.Backend;
-using Program.Tests.PlatformFlows.Jobs01to29;
+using Program.Tests.PlatformFlows.StartUp;
 using Program.Tests.PlatformFlows.MainScene;
 using UnityEngine;
 using Xunit;
@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 namespace Program.Tests.PlatformFlows.Joins
 {
 	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 	using TestBackend = Program.Tests.Platform.TestBackend;
 
 	/// <summary>Parts of the platform that hand their results on to the part that reads them: the version check to the

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.ViewsAndData
 {
-	using Server = Program.Tests.PlatformFlows.Jobs01to29.Server;
+	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
 	/// <summary>Job 23: a profile without a photo shows the default picture shipped in Resources.</summary>
 	[Collection("engine")]

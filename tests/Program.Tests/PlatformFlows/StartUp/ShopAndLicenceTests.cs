@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs01to29
+namespace Program.Tests.PlatformFlows.StartUp
 {
 	/// <summary>Jobs 23, 27-29: profile selection, point purchase of an episode, buy history, permissions.</summary>
 	[Collection("engine")]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs01to29
+namespace Program.Tests.PlatformFlows.StartUp
 {
 	/// <summary>Jobs 11-20: terms and guest account, sign-up, login, password, secession, login info.</summary>
 	[Collection("engine")]

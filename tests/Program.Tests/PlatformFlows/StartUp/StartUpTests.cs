@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs01to29
+namespace Program.Tests.PlatformFlows.StartUp
 {
 	/// <summary>Jobs 1-10: bootstrap and transport, the splash start flow and its checks, tables, optional XML, login check, account info.</summary>
 	[Collection("engine")]

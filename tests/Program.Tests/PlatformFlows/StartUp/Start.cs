@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Program.Tests.Platform;
 using UnityEngine;
 
-namespace Program.Tests.PlatformFlows.Jobs01to29
+namespace Program.Tests.PlatformFlows.StartUp
 {
 	/// <summary>The splash scene as the app starts it: the persistent PritevioPlatform with the managers the start-up,
 	/// account, profile, shop and licence jobs look up, the quick popups from their views, the global UI camera and,
