@@ -1,4 +1,4 @@
-using Program.Tests.PlatformFlows.Jobs13to26;
+using Program.Tests.PlatformFlows.SignUpProfilesAndShop;
 using UnityEngine;
 using Xunit;
 

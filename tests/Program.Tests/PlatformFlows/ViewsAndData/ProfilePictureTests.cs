@@ -15,7 +15,7 @@ namespace Program.Tests.PlatformFlows.ViewsAndData
 			using (new Server((path, form) => path == "/slp.user.account.get.info"
 				? "{\"res\":\"0\",\"email\":\"kid@mail.test\",\"account_id\":\"acc7\",\"access_token\":\"tok7\",\"pf_list\":[{\"pf_id\":\"p1\",\"name\":\"Mia\",\"birthday\":\"2019-05-02\",\"gender\":\"f\"}]}" : null))
 			{
-				GameObject page = Jobs13to26.ProfileTests.ProfilePage();
+				GameObject page = SignUpProfilesAndShop.ProfileTests.ProfilePage();
 				Texture photo = page.transform.Find("Cells/Cell0/Profile/Photo").GetComponent<UITexture>().mainTexture;
 				Assert.Equal("profile_img01", photo.name);
 			}

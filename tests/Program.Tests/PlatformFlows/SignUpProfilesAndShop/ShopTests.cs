@@ -3,7 +3,7 @@ using Ralnerel.Billing;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs13to26
+namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 

@@ -5,7 +5,7 @@ using Program.Tests.PlatformFlows.StartUp;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-namespace Program.Tests.PlatformFlows.Jobs13to26
+namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
 	/// <summary>The splash-scene platform of StartUp.Start, plus what the sign-up, profile and shop jobs look up: the
 	/// Ralnerel popup manager, the quests controller and the promotion-notice check among the platform's managers, the

@@ -3,7 +3,7 @@ using Program.Tests.PlatformFlows.StartUp;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs13to26
+namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
