@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 using TestBackend = Program.Tests.Platform.TestBackend;
-using Splash = Program.Tests.PlatformFlows.Jobs30to58.Platform;
-using Requests = Program.Tests.PlatformFlows.Jobs30to58.Requests;
+using Splash = Program.Tests.PlatformFlows.Managers.Platform;
+using Requests = Program.Tests.PlatformFlows.Managers.Requests;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {

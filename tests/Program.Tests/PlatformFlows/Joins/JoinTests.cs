@@ -8,7 +8,7 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests.PlatformFlows.Joins
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 	using TestBackend = Program.Tests.Platform.TestBackend;
 

@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.MainScene
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
-	using Requests = Program.Tests.PlatformFlows.Jobs30to58.Requests;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
+	using Requests = Program.Tests.PlatformFlows.Managers.Requests;
 	using TestBackend = Program.Tests.Platform.TestBackend;
 
 	[Collection("engine")]

@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests.PlatformFlows.MainScene
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
 	[Collection("engine")]
 	public class HomeTests : MainSceneTest

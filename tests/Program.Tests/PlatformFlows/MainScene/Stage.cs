@@ -5,7 +5,7 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests.PlatformFlows.MainScene
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
 	/// <summary>Tests that load the main scene: the scene loader this stage sets is dropped after each test.</summary>
 	public abstract class MainSceneTest : EngineTest, IDisposable
@@ -18,7 +18,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 		}
 	}
 
-	/// <summary>The splash tree (Jobs30to58's Platform, with the parts the Host's splash table adds that the main scene
+	/// <summary>The splash tree (Managers's Platform, with the parts the Host's splash table adds that the main scene
 	/// uses) and a loader that builds Obbevo_Main_Scene as the Host's scene table does: the same views, cells and roots.</summary>
 	static class Stage
 	{

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests.PlatformFlows.Promotions
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
 	/// <summary>Jobs 50 and 51 against the backend stand-in and its CDN data: the 1-month sale promotion (popup, bottom
 	/// notice, shop banner of the event list) and the web event popup, each shown only once its image is fetched.</summary>

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.ViewsAndData
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
 	/// <summary>Job 30: with no coupon the page shows its empty view, whose button adds one.</summary>
 	[Collection("engine")]

@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.ViewsAndData
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
-	using Requests = Program.Tests.PlatformFlows.Jobs30to58.Requests;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
+	using Requests = Program.Tests.PlatformFlows.Managers.Requests;
 
 	/// <summary>Jobs 12, 46, 43, 45: the quick popups' views, under the platform UIRoot as the host places them.</summary>
 	[Collection("engine")]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.ViewsAndData
 {
-	using Platform = Program.Tests.PlatformFlows.Jobs30to58.Platform;
+	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
 	/// <summary>Job 37: the report menu reads its texts from the built-in text bundle, the counts filled in.</summary>
 	[Collection("engine")]

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Object = UnityEngine.Object;
 
-namespace Program.Tests.PlatformFlows.Jobs30to58
+namespace Program.Tests.PlatformFlows.Managers
 {
 	/// <summary>The persistent PritevioPlatform object with all the managers the splash scene holds (as the Host builds it),
 	/// its UI camera, the page-modal/popup/toast controllers, and the old popup bundle holding the Prefabs/Popup views.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs30to58
+namespace Program.Tests.PlatformFlows.Managers
 {
 	[Collection("engine")]
 	public class KidsLockTests : EngineTest

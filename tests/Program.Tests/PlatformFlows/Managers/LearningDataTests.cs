@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs30to58
+namespace Program.Tests.PlatformFlows.Managers
 {
 	[Collection("engine")]
 	public class LearningDataTests : EngineTest

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs30to58
+namespace Program.Tests.PlatformFlows.Managers
 {
 	[Collection("engine")]
 	public class PointQuestTests : EngineTest

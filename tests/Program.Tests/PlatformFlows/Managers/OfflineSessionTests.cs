@@ -3,7 +3,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Xunit;
 
-namespace Program.Tests.PlatformFlows.Jobs30to58
+namespace Program.Tests.PlatformFlows.Managers
 {
 	[Collection("engine")]
 	public class OfflineSessionTests : EngineTest
