@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.HostCommands
 {
-	/// <summary>Issue 14, platform job 21: the new-profile form's birthday picker scrolled with the Host's down/move/up.</summary>
+	/// <summary>The new-profile form's birthday picker scrolled with the Host's down/move/up.</summary>
 	[Collection("engine")]
 	public class BirthPickerTests : EngineTest
 	{

@@ -11,7 +11,7 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests.HostCommands
 {
-	/// <summary>Issue 14: jobs played through the Host's commands as a user plays them.</summary>
+	/// <summary>Games and platform parts played through the Host's commands as a user plays them.</summary>
 	[Collection("engine")]
 	public class HostCommandTests : ContentTest, IDisposable
 	{
@@ -29,7 +29,7 @@ namespace Program.Tests.HostCommands
 			Dispose();
 		}
 
-		/// <summary>Job 44's painter on a camera, over a white 64x64 plane (PainterTests), and a stroke dragged across it
+		/// <summary>The painter on a camera, over a white 64x64 plane (PainterTests), and a stroke dragged across it
 		/// with down, move and up from (-x, 0) to (x, 0); returns the plane.</summary>
 		static GameObject PaintStroke(float x)
 		{

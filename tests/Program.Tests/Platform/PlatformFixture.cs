@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Program.Tests.Platform
 {
-	/// <summary>The persistent PritevioPlatform object with the children the tested jobs look up (as the splash scene holds them).</summary>
+	/// <summary>The persistent PritevioPlatform object with the children the tested classes look up (as the splash scene holds them).</summary>
 	static class PlatformFixture
 	{
 		public static GameObject Build()

@@ -8,12 +8,12 @@ namespace Program.Tests.StandIns
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
-	/// <summary>Content jobs 58, 30, 19 and 87 through the engine and plug-in stand-ins: coroutine arguments widened,
+	/// <summary>Episode games through the engine and plug-in stand-ins: coroutine arguments widened,
 	/// cloned tweens, OnGUI buttons and the webcam.</summary>
 	[Collection("engine")]
 	public class ContentStandInTests : EngineTest
 	{
-		// Job 58: the fourth right bee starts the ending with an int for the coroutine's float delay.
+		// The fourth right bee starts the ending with an int for the coroutine's float delay.
 		[Fact]
 		public void AfterTheFourthRightBeeTheBeesGameShowsItsEndingDialog()
 		{
@@ -49,7 +49,7 @@ namespace Program.Tests.StandIns
 			Assert.True(game.endingDialog.activeSelf);
 		}
 
-		// Job 30: a note is cloned while its entrance tween runs; the copy moves by its own tween alone.
+		// A note is cloned while its entrance tween runs; the copy moves by its own tween alone.
 		[Fact]
 		public void ANoteClonedWhileTweeningMovesByItsOwnTweenAlone()
 		{
@@ -68,7 +68,7 @@ namespace Program.Tests.StandIns
 			Assert.Equal(-99.2f, cloned.transform.position.y, 1);
 		}
 
-		// Job 19: the DLC button answers a tap inside its rect (GUI y runs down the screen) and starts the download.
+		// The DLC button answers a tap inside its rect (GUI y runs down the screen) and starts the download.
 		[Fact]
 		public void ATapOnTheDlcButtonStartsTheEpisodeDownload()
 		{
@@ -85,7 +85,7 @@ namespace Program.Tests.StandIns
 			}
 		}
 
-		// Job 87: with a picture for the camera, the mirror shows the camera's frames in the picture's size.
+		// With a picture for the camera, the mirror shows the camera's frames in the picture's size.
 		[Fact]
 		public void TheWebcamMirrorShowsThePictureTheCameraDelivers()
 		{

@@ -9,7 +9,7 @@ namespace Program.Tests.StandIns
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 	using Stage = Program.Tests.PlatformFlows.SignUpProfilesAndShop.Stage;
 
-	/// <summary>Platform job 13 with the Google sign-in stand-in answering signed in for the e-mail its setting names: the
+	/// <summary>Social sign-up with the Google sign-in stand-in answering signed in for the e-mail its setting names: the
 	/// account is created with the sign-in uid and logged in.</summary>
 	[Collection("engine")]
 	public class SignInStandInTests : EngineTest

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 1: the CbActionItem chain (message, delay, one ActionPlay).</summary>
+	/// <summary>The CbActionItem chain (message, delay, one ActionPlay).</summary>
 	[Collection("engine")]
 	public class ActionItemTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 13: actors (ActorChar/ActorBase) and their helpers.</summary>
+	/// <summary>Actors (ActorChar/ActorBase) and their helpers.</summary>
 	[Collection("engine")]
 	public class ActorTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 22: the backpack chooser, which starts the chosen item's game and loads its next scene.</summary>
+	/// <summary>The backpack chooser, which starts the chosen item's game and loads its next scene.</summary>
 	[Collection("engine")]
 	public class BackPackTests : EngineTest
 	{

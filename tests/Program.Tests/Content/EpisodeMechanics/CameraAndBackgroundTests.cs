@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Jobs 15 and 16: the camera following actors and the endless road.</summary>
+	/// <summary>The camera following actors and the endless road.</summary>
 	[Collection("engine")]
 	public class CameraAndBackgroundTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 3: the Cb mini-game manager, its game item and check items.</summary>
+	/// <summary>The Cb mini-game manager, its game item and check items.</summary>
 	[Collection("engine")]
 	public class CbMiniGameTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 14: cutscene objects play their timed notes and switch themselves off.</summary>
+	/// <summary>Cutscene objects play their timed notes and switch themselves off.</summary>
 	[Collection("engine")]
 	public class CutsceneTests : EngineTest
 	{

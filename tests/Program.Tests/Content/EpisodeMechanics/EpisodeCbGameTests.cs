@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 4: episode games on the Cb framework (101c1: drag an item into its box).</summary>
+	/// <summary>Episode games on the Cb framework (101c1: drag an item into its box).</summary>
 	[Collection("engine")]
 	public class EpisodeCbGameTests : EngineTest
 	{

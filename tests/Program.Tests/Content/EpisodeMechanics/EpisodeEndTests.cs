@@ -6,7 +6,7 @@ using Requests = Program.Tests.PlatformFlows.Managers.Requests;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 18: the end of an episode hands back to the platform (CutSceneManager.EndScene).</summary>
+	/// <summary>The end of an episode hands back to the platform (CutSceneManager.EndScene).</summary>
 	[Collection("engine")]
 	public class EpisodeEndTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	// Jobs 23-25: collection stamps, the older episode map, the in-episode pause menu.
+	// Collection stamps, the older episode map, the in-episode pause menu.
 	[Collection("engine")]
 	public class EpisodeShellTests : ContentTest
 	{

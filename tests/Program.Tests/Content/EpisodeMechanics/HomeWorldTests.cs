@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 20: the home world, where taps on collection objects play their cutscenes.</summary>
+	/// <summary>The home world, where taps on collection objects play their cutscenes.</summary>
 	[Collection("engine")]
 	public class HomeWorldTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 19: the episode intro, where the child picks the story or the English episode.</summary>
+	/// <summary>The episode intro, where the child picks the story or the English episode.</summary>
 	[Collection("engine")]
 	public class IntroTests : EngineTest
 	{

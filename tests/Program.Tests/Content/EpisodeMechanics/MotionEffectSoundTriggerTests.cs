@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Jobs 9 to 12: motion modules, visual effects, sound players and trigger relays.</summary>
+	/// <summary>Motion modules, visual effects, sound players and trigger relays.</summary>
 	[Collection("engine")]
 	public class MotionEffectSoundTriggerTests : EngineTest
 	{

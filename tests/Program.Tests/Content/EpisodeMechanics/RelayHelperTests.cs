@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 2: show/hide, timing and relay helpers answering ActionStart.</summary>
+	/// <summary>Show/hide, timing and relay helpers answering ActionStart.</summary>
 	[Collection("engine")]
 	public class RelayHelperTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 5: SHGameBase's touch gate, scenes and wait timer, through the E301 C5 seek game.</summary>
+	/// <summary>SHGameBase's touch gate, scenes and wait timer, through the E301 C5 seek game.</summary>
 	[Collection("engine")]
 	public class SHGameBaseTests : EngineTest
 	{

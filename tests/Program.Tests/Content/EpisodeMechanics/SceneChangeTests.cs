@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 17: SceneChange on the AppMgr object and the small loaders.</summary>
+	/// <summary>SceneChange on the AppMgr object and the small loaders.</summary>
 	[Collection("engine")]
 	public class SceneChangeTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Jobs 17 and 19: the scene change effects of the AppMgr object as Resources/Mgr_Episode holds it.</summary>
+	/// <summary>The scene change effects of the AppMgr object as Resources/Mgr_Episode holds it.</summary>
 	[Collection("engine")]
 	public class SceneChangeViewTests : EngineTest
 	{

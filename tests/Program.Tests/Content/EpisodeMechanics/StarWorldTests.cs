@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 21: the star world, where stars follow a finger on the sky and the edges pan the camera.</summary>
+	/// <summary>The star world, where stars follow a finger on the sky and the edges pan the camera.</summary>
 	[Collection("engine")]
 	public class StarWorldTests : EngineTest
 	{

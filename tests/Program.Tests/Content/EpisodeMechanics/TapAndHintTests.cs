@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Jobs 7 and 8: tap-a-target triggers and idle hints.</summary>
+	/// <summary>Tap-a-target triggers and idle hints.</summary>
 	[Collection("engine")]
 	public class TapAndHintTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.EpisodeMechanics
 {
-	/// <summary>Job 6: the touch controller that drags objects and reports hits and drops to its game controller.</summary>
+	/// <summary>The touch controller that drags objects and reports hits and drops to its game controller.</summary>
 	[Collection("engine")]
 	public class TouchControllerTests : EngineTest
 	{

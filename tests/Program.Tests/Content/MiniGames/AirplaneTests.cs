@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 83: airplane through obstacles (e211 W2 game 3).
+	// Airplane through obstacles (e211 W2 game 3).
 	[Collection("engine")]
 	public class AirplaneTests : EngineTest
 	{

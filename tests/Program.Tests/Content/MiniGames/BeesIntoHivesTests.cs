@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 58: bees into hives.
+	// Bees into hives.
 	[Collection("engine")]
 	public class BeesIntoHivesTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 46: berry gathering with ladybugs (104c1/104c3).
+	// Berry gathering with ladybugs (104c1/104c3).
 	[Collection("engine")]
 	public class BerryGatheringTests : EngineTest
 	{

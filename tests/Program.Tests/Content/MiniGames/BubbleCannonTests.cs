@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 81: alphabet bubble cannon (e211 W4).
+	// Alphabet bubble cannon (e211 W4).
 	[Collection("engine")]
 	public class BubbleCannonTests : EngineTest
 	{

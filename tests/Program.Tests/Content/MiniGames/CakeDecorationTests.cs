@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 47: cake decoration saved across scenes (105C1).
+	// Cake decoration saved across scenes (105C1).
 	[Collection("engine")]
 	public class CakeDecorationTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 55: car game, steering handle.
+	// Car game, steering handle.
 	[Collection("engine")]
 	public class CarSteeringTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 77: cookie dough, roll, cut and pack (e205 W4).
+	// Cookie dough, roll, cut and pack (e205 W4).
 	[Collection("engine")]
 	public class CookieDoughTests : EngineTest
 	{

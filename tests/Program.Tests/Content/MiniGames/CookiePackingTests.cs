@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 77: cookie dough, the packing stage (GameController2_e205_w4).
+	// Cookie dough, the packing stage (GameController2_e205_w4).
 	[Collection("engine")]
 	public class CookiePackingTests : EngineTest
 	{

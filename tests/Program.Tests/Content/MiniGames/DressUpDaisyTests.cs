@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 51: dress up Daisy (210C3): dress, lace, and the dress rebuilt in a later scene.
+	// Dress up Daisy (210C3): dress, lace, and the dress rebuilt in a later scene.
 	[Collection("engine")]
 	public class DressUpDaisyTests : EngineTest
 	{

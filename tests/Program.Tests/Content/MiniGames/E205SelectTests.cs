@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 78: choose the character who can (e205 W2 select).
+	// Choose the character who can (e205 W2 select).
 	[Collection("engine")]
 	public class E205SelectTests : EngineTest
 	{

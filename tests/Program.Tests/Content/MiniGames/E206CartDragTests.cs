@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 79: push / pull the cart by dragging (e206 W1).
+	// Push / pull the cart by dragging (e206 W1).
 	[Collection("engine")]
 	public class E206CartDragTests : EngineTest
 	{

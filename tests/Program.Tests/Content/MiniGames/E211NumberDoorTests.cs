@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 82: number doors quiz (e211 W2 game 2).
+	// Number doors quiz (e211 W2 game 2).
 	[Collection("engine")]
 	public class E211NumberDoorTests : EngineTest
 	{

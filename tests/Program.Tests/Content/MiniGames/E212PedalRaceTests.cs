@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 84: bike ride, the pedal race (e212 W2 g2).
+	// Bike ride, the pedal race (e212 W2 g2).
 	[Collection("engine")]
 	public class E212PedalRaceTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 75: E301 C8 car on the alphabet road.
+	// E301 C8 car on the alphabet road.
 	[Collection("engine")]
 	public class E301CarRoadTests : EngineTest
 	{

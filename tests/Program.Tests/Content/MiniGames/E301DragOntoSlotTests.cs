@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 73: E301 C6 dice and drag items onto slots.
+	// E301 C6 dice and drag items onto slots.
 	[Collection("engine")]
 	public class E301DragOntoSlotTests : EngineTest
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 68: E301 find games (SHGameBase).
+	// E301 find games (SHGameBase).
 	[Collection("engine")]
 	public class E301FindGameTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 72: E301 C2-02 pick an item and slide the UI choice.
+	// E301 C2-02 pick an item and slide the UI choice.
 	[Collection("engine")]
 	public class E301PickAndSlideTests : EngineTest
 	{

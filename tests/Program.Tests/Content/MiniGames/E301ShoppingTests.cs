@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 71: E301 C2 shopping cart.
+	// E301 C2 shopping cart.
 	[Collection("engine")]
 	public class E301ShoppingTests : EngineTest
 	{

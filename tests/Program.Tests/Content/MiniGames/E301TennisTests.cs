@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 69: E301 tennis (G1).
+	// E301 tennis (G1).
 	[Collection("engine")]
 	public class E301TennisTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 76: E301 timed tap games (G2 numbers, G4 stack).
+	// E301 timed tap games (G2 numbers, G4 stack).
 	[Collection("engine")]
 	public class E301TimedTapTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 70: English level-3 board track with dice.
+	// English level-3 board track with dice.
 	[Collection("engine")]
 	public class E301TrackTests : EngineTest
 	{

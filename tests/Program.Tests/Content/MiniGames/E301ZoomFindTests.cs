@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 74: E301 C7 zoom-in find.
+	// E301 C7 zoom-in find.
 	[Collection("engine")]
 	public class E301ZoomFindTests : EngineTest
 	{

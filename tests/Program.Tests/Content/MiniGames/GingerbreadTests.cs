@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 50: gingerbread appearances (129_C2).
+	// Gingerbread appearances (129_C2).
 	[Collection("engine")]
 	public class GingerbreadTests : EngineTest
 	{

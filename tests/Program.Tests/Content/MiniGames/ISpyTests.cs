@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 57: I-spy, the camera flies to each find (e205 W1).
+	// I-spy, the camera flies to each find (e205 W1).
 	[Collection("engine")]
 	public class ISpyTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 49: headband conveyor and jewel press (128_c3).
+	// Headband conveyor and jewel press (128_c3).
 	[Collection("engine")]
 	public class JewelPressTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Jobs 26-29: jump-to-the-music walk, glacier jump, gift-sack jump, stepping-stone pattern.
+	// Jump-to-the-music walk, glacier jump, gift-sack jump, stepping-stone pattern.
 	[Collection("engine")]
 	public class JumpGameTests : ContentTest
 	{

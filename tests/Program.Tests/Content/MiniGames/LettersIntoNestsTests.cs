@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 53: letters into nests (215C2).
+	// Letters into nests (215C2).
 	[Collection("engine")]
 	public class LettersIntoNestsTests : EngineTest
 	{

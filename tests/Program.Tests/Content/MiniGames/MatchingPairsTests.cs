@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 48: tap matching pairs (110c1).
+	// Tap matching pairs (110c1).
 	[Collection("engine")]
 	public class MatchingPairsTests : EngineTest
 	{

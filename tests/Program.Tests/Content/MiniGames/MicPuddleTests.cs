@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 84 g1: bike ride, mic-driven puddles (e212 W2 g1).
+	// Bike ride, mic-driven puddles (e212 W2 g1).
 	[Collection("engine")]
 	public class MicPuddleTests : EngineTest
 	{

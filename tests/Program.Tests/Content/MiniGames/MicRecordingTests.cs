@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 88: voice recording step (mic cutscene).
+	// Voice recording step (mic cutscene).
 	[Collection("engine")]
 	public class MicRecordingTests : EngineTest
 	{

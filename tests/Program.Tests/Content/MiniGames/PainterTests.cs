@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 44: finger painting into Texture2D pixels (painter, Drawing).
+	// Finger painting into Texture2D pixels (painter, Drawing).
 	[Collection("engine")]
 	public class PainterTests : ContentTest
 	{
@@ -15,7 +15,7 @@ namespace Program.Tests.Content.MiniGames
 			return go;
 		}
 
-		/// <summary>Job 44's painter on the camera, over a white 64x64 plane of 8x8 units at z = 0; returns the plane.</summary>
+		/// <summary>The painter on the camera, over a white 64x64 plane of 8x8 units at z = 0; returns the plane.</summary>
 		internal static GameObject PaintPlane(Camera cam, out Texture2D baseTex)
 		{
 			GameObject plane = new GameObject("PaintPlane");

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Jobs 30-37: instrument choice, rhythm taps, pick the answer, spot the item, draw strokes, maze, OX pick, plant trees.
+	// Instrument choice, rhythm taps, pick the answer, spot the item, draw strokes, maze, OX pick, plant trees.
 	[Collection("engine")]
 	public class PickGameTests : ContentTest
 	{

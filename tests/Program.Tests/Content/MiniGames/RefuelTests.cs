@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 56: refuel robot (221c2).
+	// Refuel robot (221c2).
 	[Collection("engine")]
 	public class RefuelTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 86: count the eggs (s105c1).
+	// Count the eggs (s105c1).
 	[Collection("engine")]
 	public class S105EggCountTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Jobs 38-43: clean the room, classify items, step counting, catch falling acorns, cookies, grow a tree.
+	// Clean the room, classify items, step counting, catch falling acorns, cookies, grow a tree.
 	[Collection("engine")]
 	public class SceneGameTests : ContentTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 59: sheep sorting by size (ZDrag).
+	// Sheep sorting by size (ZDrag).
 	[Collection("engine")]
 	public class SheepSortingTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 54: level-1 review, shells and food cards (lv1_Review_3rd C1).
+	// Level-1 review, shells and food cards (lv1_Review_3rd C1).
 	[Collection("engine")]
 	public class ShellReviewTests : EngineTest
 	{

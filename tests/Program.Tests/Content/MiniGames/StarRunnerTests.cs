@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 80: star runner with jumps and crashes (e211 W3).
+	// Star runner with jumps and crashes (e211 W3).
 	[Collection("engine")]
 	public class StarRunnerTests : EngineTest
 	{

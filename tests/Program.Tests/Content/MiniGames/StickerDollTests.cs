@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 52: sticker dolls (215C1).
+	// Sticker dolls (215C1).
 	[Collection("engine")]
 	public class StickerDollTests : EngineTest
 	{

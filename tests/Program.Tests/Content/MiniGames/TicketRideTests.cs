@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 85: merry-go-round and big wheel ticket Q&A (e212 W4).
+	// Merry-go-round and big wheel ticket Q&A (e212 W4).
 	[Collection("engine")]
 	public class TicketRideTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 87: webcam mirror / photo. Without UNITY_WEBCAM_IMAGE there is no camera device (WebCamTexture.devices is
+	// Webcam mirror / photo. Without UNITY_WEBCAM_IMAGE there is no camera device (WebCamTexture.devices is
 	// empty): the display shows the placeholder picture in its own shape.
 	[Collection("engine")]
 	public class WebCameraTests : EngineTest

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.MiniGames
 {
-	// Job 45: wipe-to-reveal and brush games (e111 W1-W3).
+	// Wipe-to-reveal and brush games (e111 W1-W3).
 	[Collection("engine")]
 	public class WipeToRevealTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 60: quiz with medals (quiz e101).
+	// Quiz with medals (quiz e101).
 	[Collection("engine")]
 	public class CarQuizTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 63: card quiz with hearts, stars and medal (quiz111).
+	// Card quiz with hearts, stars and medal (quiz111).
 	[Collection("engine")]
 	public class CardQuizTests : EngineTest
 	{

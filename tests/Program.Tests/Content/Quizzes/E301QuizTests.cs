@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 67: E301 card, picture and alphabet quizzes (SHGameBase).
+	// E301 card, picture and alphabet quizzes (SHGameBase).
 	[Collection("engine")]
 	public class E301QuizTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 66: English level test (box quiz), scored by EngLevelTestPlayerInfoCon.
+	// English level test (box quiz), scored by EngLevelTestPlayerInfoCon.
 	[Collection("engine")]
 	public class EnglishLevelTestTests : EngineTest
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 64: the English quiz booth against Benny and Tico (EngQuizMainCon, EngQuizProcessCon and helpers).
+	// The English quiz booth against Benny and Tico (EngQuizMainCon, EngQuizProcessCon and helpers).
 	[Collection("engine")]
 	public class QuizBoothTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 61: quiz position steps (E102w2GamePosition).
+	// Quiz position steps (E102w2GamePosition).
 	[Collection("engine")]
 	public class QuizPositionStepTests : EngineTest
 	{

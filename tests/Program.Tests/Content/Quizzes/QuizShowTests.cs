@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 62: the e103 quiz show: blocks of quizzes, example buttons, a timer, LEDs and scores.
+	// The e103 quiz show: blocks of quizzes, example buttons, a timer, LEDs and scores.
 	[Collection("engine")]
 	public class QuizShowTests : EngineTest
 	{

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Quizzes
 {
-	// Job 65: the English quiz stage that draws its questions from a pool (EngQuiz_* family).
+	// The English quiz stage that draws its questions from a pool (EngQuiz_* family).
 	[Collection("engine")]
 	public class QuizStageTests : EngineTest
 	{

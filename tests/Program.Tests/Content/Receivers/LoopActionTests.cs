@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Receivers
 {
-	// Job 31: the rhythm game's characters are actors; their idle and play loops come by message.
+	// The rhythm game's characters are actors; their idle and play loops come by message.
 	[Collection("engine")]
 	public class LoopActionTests : ContentTest
 	{

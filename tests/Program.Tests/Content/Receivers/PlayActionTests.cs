@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Program.Tests.Content.Receivers
 {
-	// Job 31: a tapped note makes the child's character, an actor, play its action.
+	// A tapped note makes the child's character, an actor, play its action.
 	[Collection("engine")]
 	public class PlayActionTests : ContentTest
 	{

@@ -38,7 +38,7 @@ namespace Program.Tests.PlatformFlows.EpisodeOption
 			UICamera.Notify(go, "OnClick", null);
 		}
 
-		// Job 44: holding "i" for 0.7 s pauses the episode and opens the menu; voice, subtitle language and captions are
+		// Holding "i" for 0.7 s pauses the episode and opens the menu; voice, subtitle language and captions are
 		// stored as preferences; Continue resumes; Home returns to the main scene and ends the episode session.
 		[Fact]
 		public void HeldIButtonOpensTheMenuWhoseChoicesAreStoredAndHomeEndsTheEpisode()

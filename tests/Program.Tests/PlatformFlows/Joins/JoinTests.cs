@@ -47,7 +47,7 @@ namespace Program.Tests.PlatformFlows.Joins
 			return Guid.NewGuid().ToString("N").Substring(0, 12) + domain;
 		}
 
-		// Job 4: a forced newer version stops the start at the update alert; its button opens the store and quits.
+		// A forced newer version stops the start at the update alert; its button opens the store and quits.
 		[Fact]
 		public void Job04_AForcedNewerVersionStopsTheStartAtTheUpdateAlert()
 		{
@@ -70,7 +70,7 @@ namespace Program.Tests.PlatformFlows.Joins
 			}
 		}
 
-		// Jobs 14, 29, 34: a guest that landed today joins as a member; the landing that follows loads its points and
+		// A guest that landed today joins as a member; the landing that follows loads its points and
 		// permissions again at once.
 		[Fact]
 		public void Job14_AGuestThatJoinsKeepsItsPointsAndFreeEpisodeAtOnce()
@@ -98,7 +98,7 @@ namespace Program.Tests.PlatformFlows.Joins
 			Assert.True(permission.IsFreePermission("e101_w1"));
 		}
 
-		// Jobs 12, 15: logging in to another account from the main scene's e-mail login loads that account: its profiles
+		// Logging in to another account from the main scene's e-mail login loads that account: its profiles
 		// and points, and its profile ids for the requests that follow.
 		[Fact]
 		public void Job15_ALoginToAnotherAccountShowsThatAccount()
@@ -134,7 +134,7 @@ namespace Program.Tests.PlatformFlows.Joins
 			Assert.Equal(1, points.GetMyPoint());
 		}
 
-		// Job 55: a start 40 days after the last online one reads the cached permissions, which bring no server date, so
+		// A start 40 days after the last online one reads the cached permissions, which bring no server date, so
 		// the offline session check asks for the network.
 		[Fact]
 		public void Job55_ACachedPermissionReplyDoesNotRenewTheOfflineSession()
@@ -165,7 +165,7 @@ namespace Program.Tests.PlatformFlows.Joins
 			}
 		}
 
-		// Job 48: the option page's push switch stores the choice and says so in a toast.
+		// The option page's push switch stores the choice and says so in a toast.
 		[Fact]
 		public void Job48_ThePushSwitchStoresTheChoiceWithItsToast()
 		{

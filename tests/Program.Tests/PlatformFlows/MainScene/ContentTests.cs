@@ -63,7 +63,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			EngineLoop.Run(0.5f);
 		}
 
-		// Job 41: a permitted episode that is not downloaded yet opens the download scene, which fetches the step's
+		// A permitted episode that is not downloaded yet opens the download scene, which fetches the step's
 		// bundle from the content address and records the step as downloaded and as one of "my episodes".
 		[Fact]
 		public void PermittedEpisodeIsDownloadedAndRecorded()
@@ -87,7 +87,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			}
 		}
 
-		// Job 57: the user log counts each episode download and each play of an episode already downloaded (a
+		// The user log counts each episode download and each play of an episode already downloaded (a
 		// downloaded step plays without the download scene).
 		[Fact]
 		public void UserLogCountsDownloadsAndPlays()
@@ -134,7 +134,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			}
 		}
 
-		// Job 42: a long press on the edit button of "my episodes" turns on delete mode; a tap on a downloaded step then
+		// A long press on the edit button of "my episodes" turns on delete mode; a tap on a downloaded step then
 		// deletes it: its download record is cleared and it leaves the list.
 		[Fact]
 		public void DeleteModeRemovesADownloadedStep()

@@ -39,7 +39,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			return Object.FindObjectOfType<PageCoupon>().wrap.transform.GetChild(0).GetComponent<CouponCardUI>();
 		}
 
-		// Job 32: a member uses a held pass coupon of this app from its card: the code goes to slp.coupon.use, then
+		// A member uses a held pass coupon of this app from its card: the code goes to slp.coupon.use, then
 		// permissions, buy history and the coupon list are fetched again and the "registered" alert is shown.
 		[Fact]
 		public void HeldCouponIsUsedAndRefreshesPermissionsHistoryAndCoupons()

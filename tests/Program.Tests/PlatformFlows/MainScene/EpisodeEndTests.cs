@@ -41,7 +41,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			return PritevioPlatform.GetContentResourceController().GetComponent<CutSceneManager>();
 		}
 
-		// Job 43: at the end of an episode the end is logged to the server and, the next episode of the step being
+		// At the end of an episode the end is logged to the server and, the next episode of the step being
 		// permitted, the "next episode" popup offers it to play.
 		[Fact]
 		public void EndedEpisodeIsLoggedAndThePermittedNextOneIsOffered()

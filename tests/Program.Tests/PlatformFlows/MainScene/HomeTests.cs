@@ -26,7 +26,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			return main.transform.Find(path).gameObject;
 		}
 
-		// Job 45: a level tab shows that level's steps; a step of a level in service opens its episode list, one of a
+		// A level tab shows that level's steps; a step of a level in service opens its episode list, one of a
 		// level not yet in service (levels 3-4 by default) opens the "coming soon" popup instead.
 		[Fact]
 		public void LevelTabShowsItsStepsAndAStepOpensItsEpisodes()
@@ -55,7 +55,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			Assert.True(PritevioPlatform.GetPopupManager().PickIndexKeyPopup("PopupCommingSoon").gameObject.activeInHierarchy);
 		}
 
-		// Job 46: deep links move the home screen to a level tab, open the option page, and mark the store visit that
+		// Deep links move the home screen to a level tab, open the option page, and mark the store visit that
 		// the store-review mission looks for.
 		[Fact]
 		public void DeepLinksSelectATabOpenAPageAndMarkTheStoreVisit()
@@ -75,7 +75,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			Assert.Equal(1, PlayerPrefs.GetInt("webview_store"));
 		}
 
-		// Job 48: the option page shows the version and, for a guest, the guest label; its BGM switch stores the choice.
+		// The option page shows the version and, for a guest, the guest label; its BGM switch stores the choice.
 		[Fact]
 		public void OptionPageShowsVersionAndItsBgmSwitchStoresTheChoice()
 		{
@@ -90,7 +90,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			Assert.Equal(0, PlayerPrefs.GetInt("BgmOnOff", 1));
 		}
 
-		// Job 47: in Korea, without a choice yet, the push agreement page opens; "yes" stores the choice and, after its
+		// In Korea, without a choice yet, the push agreement page opens; "yes" stores the choice and, after its
 		// toast, the flow moves on (to attendance and the flows after it).
 		[Fact]
 		public void KoreanAccountIsAskedForPushAgreementAndYesIsStored()
@@ -109,7 +109,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			Assert.NotEqual(FlowName.app_push_agree, FlowController.currentFlowName);
 		}
 
-		// Job 52: with the promotion event on, a guest without a login record gets the join promotion on the home screen.
+		// With the promotion event on, a guest without a login record gets the join promotion on the home screen.
 		[Fact]
 		public void GuestWithoutLoginRecordGetsTheJoinPromotion()
 		{
@@ -122,7 +122,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 			Assert.True(PritevioPlatform.GetPopupManager().PickIndexKeyPopup("Popup_PromoJoin").gameObject.activeInHierarchy);
 		}
 
-		// Job 54: the back key asks before quitting; confirming quits the app.
+		// The back key asks before quitting; confirming quits the app.
 		[Fact]
 		public void BackKeyAsksAndConfirmQuits()
 		{

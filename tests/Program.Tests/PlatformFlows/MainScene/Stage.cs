@@ -18,7 +18,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 		}
 	}
 
-	/// <summary>The splash tree (Managers's Platform, with the parts the Host's splash table adds that the main scene
+	/// <summary>The splash tree (Managers.Platform, with the parts the Host's splash table adds that the main scene
 	/// uses) and a loader that builds Obbevo_Main_Scene as the Host's scene table does: the same views, cells and roots.</summary>
 	static class Stage
 	{

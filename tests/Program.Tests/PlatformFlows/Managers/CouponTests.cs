@@ -25,7 +25,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			return null;
 		}
 
-		// Job 30: the shop's coupon button asks for the account's coupons and shows them as cards on the coupon page.
+		// The shop's coupon button asks for the account's coupons and shows them as cards on the coupon page.
 		[Fact]
 		public void CouponButtonShowsTheAccountsCouponsOnTheCouponPage()
 		{
@@ -63,7 +63,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			return popup;
 		}
 
-		// Job 31: a typed 16-character code is sent to slp.coupon.use; on success permissions, buy history and the
+		// A typed 16-character code is sent to slp.coupon.use; on success permissions, buy history and the
 		// coupon list are fetched again and the "registered" alert is shown.
 		[Fact]
 		public void RegisteredCodeIsSentAndRefreshesPermissionsHistoryAndCoupons()
@@ -82,7 +82,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 31: a code longer than 16 characters keeps the button off and is not sent.
+		// A code longer than 16 characters keeps the button off and is not sent.
 		[Fact]
 		public void OverLongCodeIsNotSent()
 		{

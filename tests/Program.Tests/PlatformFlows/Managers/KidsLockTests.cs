@@ -6,7 +6,7 @@ namespace Program.Tests.PlatformFlows.Managers
 	[Collection("engine")]
 	public class KidsLockTests : EngineTest
 	{
-		// Job 49: the parental gate asks for a random colour; a wrong tap keeps it shut, the named colour opens it after
+		// The parental gate asks for a random colour; a wrong tap keeps it shut, the named colour opens it after
 		// the 3-2-1 countdown and closes the gate.
 		[Fact]
 		public void OnlyTheNamedColourOpensTheGateAfterTheCountdown()

@@ -34,7 +34,7 @@ namespace Program.Tests.PlatformFlows.Managers
 				PritevioPlatform.GetAccountManager().GetProfileManager().AddProfileData(new ProfileData { pf_id = id, name = "kid " + id, birthday = "2019-05-02" });
 		}
 
-		// Job 37: the report flow asks, for each profile, for its clear list, its last two weeks' statistics and its
+		// The report flow asks, for each profile, for its clear list, its last two weeks' statistics and its
 		// ranking since the service start, and keeps the replies for the report pages.
 		[Fact]
 		public void ReportFlowFetchesClearsStatisticsAndRankPerProfile()
@@ -62,7 +62,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 38: on the first landing the play history of every profile is fetched; an episode played at least once
+		// On the first landing the play history of every profile is fetched; an episode played at least once
 		// counts as learned for the selected profile.
 		[Fact]
 		public void PlayHistoryFlowMarksPlayedEpisodesAsLearned()
@@ -85,7 +85,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 39: an episode start is logged to sen/action/log with the episode and profile; without network nothing is sent.
+		// An episode start is logged to sen/action/log with the episode and profile; without network nothing is sent.
 		[Fact]
 		public void EpisodeStartIsLoggedOnlineAndSkippedOffline()
 		{
@@ -113,7 +113,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 40: an episode played offline is written to the profile's encrypted history file; the next online landing
+		// An episode played offline is written to the profile's encrypted history file; the next online landing
 		// uploads it to sen/action/episodeBulkStore and deletes the file.
 		[Fact]
 		public void OfflinePlayIsRecordedThenUploadedAndTheFileDeleted()
@@ -143,7 +143,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 40: each profile's offline play goes to its own file: the second profile's upload holds only its own episode.
+		// Each profile's offline play goes to its own file: the second profile's upload holds only its own episode.
 		[Fact]
 		public void OfflinePlayOfTheSecondProfileLeavesTheFirstProfilesRecordsOut()
 		{

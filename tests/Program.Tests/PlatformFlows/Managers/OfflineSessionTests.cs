@@ -13,7 +13,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			EncryptedPlayerPrefs.SetString("LocalSessionServerDate", DateTime.Now.AddDays(-daysAgo).ToString("yyyy-MM-dd HH:mm:ss"));
 		}
 
-		// Job 55: without a server date in this run, the main scene lets the app run offline for 30 days after the last
+		// Without a server date in this run, the main scene lets the app run offline for 30 days after the last
 		// server date; later (or with 500 offline plays) it shows the "network required" alert whose button reloads the splash.
 		[Fact]
 		public void OfflineSessionEndsThirtyDaysAfterTheLastServerDateOrAfter500Plays()

@@ -28,7 +28,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			return null;
 		}
 
-		// Job 34: the point flow reads the balance from slp.user.get.my.point, sets it and moves on to the permission flow.
+		// The point flow reads the balance from slp.user.get.my.point, sets it and moves on to the permission flow.
 		[Fact]
 		public void PointFlowSetsTheServerBalanceAndMovesOnToPermissions()
 		{
@@ -48,7 +48,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 36: the quest flow sorts the server's quest list by the mission table: a done "join" mission is complete,
+		// The quest flow sorts the server's quest list by the mission table: a done "join" mission is complete,
 		// an undone profile mission in progress, and the first available check-in becomes today's attendance.
 		[Fact]
 		public void QuestFlowSortsTheQuestListByTheMissionTable()
@@ -72,7 +72,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
-		// Job 35: in the main scene the attendance flow opens the attendance board, which claims today's check-in quest;
+		// In the main scene the attendance flow opens the attendance board, which claims today's check-in quest;
 		// the reply's balance becomes the point balance.
 		[Fact]
 		public void AttendanceBoardClaimsTodaysCheckInAndTakesTheNewBalance()

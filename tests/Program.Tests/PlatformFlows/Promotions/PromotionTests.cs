@@ -9,7 +9,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 {
 	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
-	/// <summary>Jobs 50 and 51 against the backend stand-in and its CDN data: the 1-month sale promotion (popup, bottom
+	/// <summary>The promotions against the backend stand-in and its CDN data: the 1-month sale promotion (popup, bottom
 	/// notice, shop banner of the event list) and the web event popup, each shown only once its image is fetched.</summary>
 	[Collection("engine")]
 	public class PromotionTests : MainSceneTest, IDisposable
@@ -61,7 +61,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 			PritevioPlatform.GetLocalizeManager().SetXML();
 		}
 
-		/// <summary>The optional XML of the CDN handed to its parsers as OptionalXmlFlow does (job 8); they fetch the images.</summary>
+		/// <summary>The optional XML of the CDN handed to its parsers as OptionalXmlFlow does; they fetch the images.</summary>
 		static void OptionalXml()
 		{
 			MonoBehaviour flow = PritevioPlatform.GetFlowController().GetComponent<OptionalXmlFlow>();
@@ -102,7 +102,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 			return (PopupWebViewEvent)PritevioPlatform.GetPopupManager().PickIndexKeyPopup("Popup_WebViewEventPopup");
 		}
 
-		// Job 51: after attendance the CDN's event popup shows its fetched image and its two buttons; the event button
+		// After attendance the CDN's event popup shows its fetched image and its two buttons; the event button
 		// closes it and opens the shop page it names.
 		[Fact]
 		public void Job51_TheEventPopupShowsAfterAttendanceAndItsEventButtonOpensTheShop()
@@ -122,7 +122,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 			Assert.True(Shown(Object.FindObjectOfType<PageModalShop1>()));
 		}
 
-		// Job 51: the popup is only for a child who has not played yet (check_playgame="0"): once a game was played the
+		// The popup is only for a child who has not played yet (check_playgame="0"): once a game was played the
 		// flow passes on to the recommendation and the promotion without it.
 		[Fact]
 		public void Job51_AChildWhoHasPlayedGetsNoEventPopup()
@@ -139,7 +139,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 			Assert.Equal(FlowName.promotion_popup, FlowController.currentFlowName);
 		}
 
-		// Job 50: on the first landing from the splash the sale popup of this app shows with its image and purchase button;
+		// On the first landing from the splash the sale popup of this app shows with its image and purchase button;
 		// closing it leaves the sale notice at the bottom and the start ends in the main scene; the notice opens the popup again.
 		[Fact]
 		public void Job50_TheSalePopupShowsOnTheFirstLandingAndLeavesItsNoticeWhichOpensItAgain()
@@ -168,7 +168,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 			Assert.True(Shown(popup));
 		}
 
-		// Job 50: the bottom notice of the sale opens on its own too, when the sale popup was not shown first.
+		// The bottom notice of the sale opens on its own too, when the sale popup was not shown first.
 		[Fact]
 		public void Job50_TheSaleNoticeOpensWithoutTheSalePopupShownFirst()
 		{
@@ -183,7 +183,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 			Assert.Equal("1month_sale_notice_en", notice.noticeTexture.mainTexture.name);
 		}
 
-		// Job 50 (and the event list of job 8): during the sale the shop shows the event shop with the fetched banner,
+		// With the event list of the optional XML, during the sale the shop shows the event shop with the fetched banner,
 		// and the banner opens the sale popup.
 		[Fact]
 		public void Job50_TheShopShowsTheSaleBannerWhichOpensTheSalePopup()

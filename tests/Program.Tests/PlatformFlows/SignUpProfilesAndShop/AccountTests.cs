@@ -7,7 +7,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
-	/// <summary>Jobs 13, 14, 16, 17: social sign-up, guest to member, easy login, forgot password.</summary>
+	/// <summary>Social sign-up, guest to member, easy login, forgot password.</summary>
 	[Collection("engine")]
 	public class AccountTests : EngineTest
 	{

@@ -7,7 +7,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
-	/// <summary>Jobs 21, 22: add a profile (and the first-profile setup), edit and delete one.</summary>
+	/// <summary>Add a profile (and the first-profile setup), edit and delete one.</summary>
 	[Collection("engine")]
 	public class ProfileTests : EngineTest
 	{

@@ -7,7 +7,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
-	/// <summary>Jobs 24-26: the shop's pass list and the store purchases, which stay unpaid (the billing stand-ins answer
+	/// <summary>The shop's pass list and the store purchases, which stay unpaid (the billing stand-ins answer
 	/// every purchase with a failure).</summary>
 	[Collection("engine")]
 	public class ShopTests : EngineTest
@@ -18,7 +18,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 			Stage.Platform();
 			Stage.MainScene();
 			Stage.Tables();
-			// the default shop list, as the optional-XML flow (job 8) sets it when no event list can be had
+			// the default shop list, as the optional-XML flow sets it when no event list can be had
 			PritevioPlatform.GetTableData().GetShopDataController().SetShopDataToDefault();
 			Stage.Bundle(TypePopupBundleSetup.PageModal, "PageModal", "PageModal_Shop");
 			Stage.Bundle(TypePopupBundleSetup.Popup, "Popup", "Popup0_KidsLock");

@@ -7,7 +7,7 @@ using Object = UnityEngine.Object;
 
 namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 {
-	/// <summary>The splash-scene platform of StartUp.Start, plus what the sign-up, profile and shop jobs look up: the
+	/// <summary>The splash-scene platform of StartUp.Start, plus what the sign-up, profile and shop tests look up: the
 	/// Ralnerel popup manager, the quests controller and the promotion-notice check among the platform's managers, the
 	/// quick popups' member-join and password-reissue views, the old PopupManager's bundles of Prefabs/PageModal,
 	/// Prefabs/Popup and Prefabs/Toast views and the built-in tables.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.StartUp
 {
-	/// <summary>Jobs 11-20: terms and guest account, sign-up, login, password, secession, login info.</summary>
+	/// <summary>Terms and guest account, sign-up, login, password, secession, login info.</summary>
 	[Collection("engine")]
 	public class AccountTests : EngineTest
 	{

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.StartUp
 {
-	/// <summary>Jobs 23, 27-29: profile selection, point purchase of an episode, buy history, permissions.</summary>
+	/// <summary>Profile selection, point purchase of an episode, buy history, permissions.</summary>
 	[Collection("engine")]
 	public class ShopAndLicenceTests : EngineTest
 	{

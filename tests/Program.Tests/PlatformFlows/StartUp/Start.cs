@@ -6,7 +6,7 @@ using UnityEngine;
 namespace Program.Tests.PlatformFlows.StartUp
 {
 	/// <summary>The splash scene as the app starts it: the persistent PritevioPlatform with the managers the start-up,
-	/// account, profile, shop and licence jobs look up, the quick popups from their views, the global UI camera and,
+	/// account, profile, shop and licence flows look up, the quick popups from their views, the global UI camera and,
 	/// when asked, the splash root (OBBEVOSplashSceneMain + PatchBundleResourceLoader).</summary>
 	static class Start
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Program.Tests.PlatformFlows.StartUp
 {
-	/// <summary>Jobs 1-10: bootstrap and transport, the splash start flow and its checks, tables, optional XML, login check, account info.</summary>
+	/// <summary>Bootstrap and transport, the splash start flow and its checks, tables, optional XML, login check, account info.</summary>
 	[Collection("engine")]
 	public class StartUpTests : EngineTest
 	{

@@ -5,7 +5,7 @@ namespace Program.Tests.PlatformFlows.ViewsAndData
 {
 	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
-	/// <summary>Job 30: with no coupon the page shows its empty view, whose button adds one.</summary>
+	/// <summary>With no coupon the page shows its empty view, whose button adds one.</summary>
 	[Collection("engine")]
 	public class EmptyCouponPageTests : EngineTest
 	{

@@ -5,7 +5,7 @@ namespace Program.Tests.PlatformFlows.ViewsAndData
 {
 	using Server = Program.Tests.PlatformFlows.StartUp.Server;
 
-	/// <summary>Job 23: a profile without a photo shows the default picture shipped in Resources.</summary>
+	/// <summary>A profile without a photo shows the default picture shipped in Resources.</summary>
 	[Collection("engine")]
 	public class ProfilePictureTests : EngineTest
 	{

@@ -7,7 +7,7 @@ namespace Program.Tests.PlatformFlows.ViewsAndData
 	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 	using Requests = Program.Tests.PlatformFlows.Managers.Requests;
 
-	/// <summary>Jobs 12, 46, 43, 45: the quick popups' views, under the platform UIRoot as the host places them.</summary>
+	/// <summary>The quick popups' views, under the platform UIRoot as the host places them.</summary>
 	[Collection("engine")]
 	public class QuickPopupTests : EngineTest
 	{

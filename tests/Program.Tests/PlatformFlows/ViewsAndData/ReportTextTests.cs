@@ -5,7 +5,7 @@ namespace Program.Tests.PlatformFlows.ViewsAndData
 {
 	using Platform = Program.Tests.PlatformFlows.Managers.Platform;
 
-	/// <summary>Job 37: the report menu reads its texts from the built-in text bundle, the counts filled in.</summary>
+	/// <summary>The report menu reads its texts from the built-in text bundle, the counts filled in.</summary>
 	[Collection("engine")]
 	public class ReportTextTests : EngineTest
 	{
