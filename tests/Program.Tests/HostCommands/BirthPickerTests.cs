@@ -9,7 +9,7 @@ namespace Program.Tests.HostCommands
 	public class BirthPickerTests : EngineTest
 	{
 		[Fact]
-		public void PlatformJob21_DraggingThePickersColumnsChoosesTheBirthday()
+		public void DraggingThePickersColumnsChoosesTheBirthday()
 		{
 			Stage.Platform();
 			Stage.MainScene();

@@ -53,7 +53,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void Job44_AStrokeDraggedWithDownMoveUpPaintsAlongItsWay()
+		public void AStrokeDraggedWithDownMoveUpPaintsAlongItsWay()
 		{
 			GameObject plane = PaintStroke(2f);
 			Texture2D shown = (Texture2D)plane.renderer.material.mainTexture;
@@ -64,7 +64,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void Job14_ACutsceneOfTwoNotesMadeWithSetPlaysBothSteps()
+		public void ACutsceneOfTwoNotesMadeWithSetPlaysBothSteps()
 		{
 			GameObject a = Scene.Obj("ActorA"), b = Scene.Obj("ActorB");
 			Host.Command("new Cutscene CutsceneMgr");
@@ -85,7 +85,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void Job7_AnUnsetCheckItemIsNullSoTheTapCheckerChecksItsOwnObject()
+		public void AnUnsetCheckItemIsNullSoTheTapCheckerChecksItsOwnObject()
 		{
 			Scene.OrthoCam();
 			GameObject marker;
@@ -101,7 +101,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void Job7_OneTouchHeldAndMovedOverTheTapCheckerCountsOnce()
+		public void OneTouchHeldAndMovedOverTheTapCheckerCountsOnce()
 		{
 			Scene.OrthoCam();
 			GameObject stepMarker, clickMarker;
@@ -123,7 +123,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void PlatformJob20_ASecondSplashLoadKeepsOneSetOfManagersAndThrowsNothing()
+		public void ASecondSplashLoadKeepsOneSetOfManagersAndThrowsNothing()
 		{
 			int exceptions = 0;
 			Application.LogCallback count = (text, stack, type) => { if (type == LogType.Exception) exceptions++; };
@@ -143,7 +143,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void Job13_ScreenShowsTheHivesBuzzAndTheActorsWave()
+		public void ScreenShowsTheHivesBuzzAndTheActorsWave()
 		{
 			Hive hive = Scene.Box("Hive", 0f, 0f).AddComponent<Hive>();
 			hive.waitTime = 100f;
@@ -170,7 +170,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void Job44_PngWritesThePaintedTexture()
+		public void PngWritesThePaintedTexture()
 		{
 			PaintStroke(1f);
 			string file = Path.Combine(Application.persistentDataPath, "painted.png");
@@ -182,7 +182,7 @@ namespace Program.Tests.HostCommands
 		}
 
 		[Fact]
-		public void PlatformJob57_TapjoyLogsAStartUpEventOnceConnected()
+		public void TapjoyLogsAStartUpEventOnceConnected()
 		{
 			Tapjoy.TrackedEvents.Clear();
 			Splash();

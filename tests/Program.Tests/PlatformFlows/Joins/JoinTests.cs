@@ -49,7 +49,7 @@ namespace Program.Tests.PlatformFlows.Joins
 
 		// A forced newer version stops the start at the update alert; its button opens the store and quits.
 		[Fact]
-		public void Job04_AForcedNewerVersionStopsTheStartAtTheUpdateAlert()
+		public void AForcedNewerVersionStopsTheStartAtTheUpdateAlert()
 		{
 			string ver = "{\"res\":\"0\",\"latest_ver\":\"2.7.0\",\"cur_force_update\":\"y\",\"local_date\":\"2024-03-01 10:00:00\"}";
 			using (new Server(StartUpTests.Cdn(p => p == "/sen/app/ver" ? ver : null)))
@@ -73,7 +73,7 @@ namespace Program.Tests.PlatformFlows.Joins
 		// A guest that landed today joins as a member; the landing that follows loads its points and
 		// permissions again at once.
 		[Fact]
-		public void Job14_AGuestThatJoinsKeepsItsPointsAndFreeEpisodeAtOnce()
+		public void AGuestThatJoinsKeepsItsPointsAndFreeEpisodeAtOnce()
 		{
 			RunningServer.Use();
 			Stage.Build(true);
@@ -101,7 +101,7 @@ namespace Program.Tests.PlatformFlows.Joins
 		// Logging in to another account from the main scene's e-mail login loads that account: its profiles
 		// and points, and its profile ids for the requests that follow.
 		[Fact]
-		public void Job15_ALoginToAnotherAccountShowsThatAccount()
+		public void ALoginToAnotherAccountShowsThatAccount()
 		{
 			RunningServer.Use();
 			Stage.Build(true);
@@ -137,7 +137,7 @@ namespace Program.Tests.PlatformFlows.Joins
 		// A start 40 days after the last online one reads the cached permissions, which bring no server date, so
 		// the offline session check asks for the network.
 		[Fact]
-		public void Job55_ACachedPermissionReplyDoesNotRenewTheOfflineSession()
+		public void ACachedPermissionReplyDoesNotRenewTheOfflineSession()
 		{
 			string permissions = "{\"res\":\"0\",\"local_date\":\"" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\",\"level\":[{\"level_id\":\"1\",\"total_episodeCount\":4,"
 				+ "\"available_episodeCount\":0,\"begin_datetime\":\"\",\"end_datetime\":\"\",\"step\":[]}]}";
@@ -167,7 +167,7 @@ namespace Program.Tests.PlatformFlows.Joins
 
 		// The option page's push switch stores the choice and says so in a toast.
 		[Fact]
-		public void Job48_ThePushSwitchStoresTheChoiceWithItsToast()
+		public void ThePushSwitchStoresTheChoiceWithItsToast()
 		{
 			Stage.Build();
 			Platform.Login();

@@ -105,7 +105,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 		// After attendance the CDN's event popup shows its fetched image and its two buttons; the event button
 		// closes it and opens the shop page it names.
 		[Fact]
-		public void Job51_TheEventPopupShowsAfterAttendanceAndItsEventButtonOpensTheShop()
+		public void TheEventPopupShowsAfterAttendanceAndItsEventButtonOpensTheShop()
 		{
 			FirstLanding();
 			RunUntil(() => Shown(EventPopup()) && EventPopup().uITexture.mainTexture != null);
@@ -125,7 +125,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 		// The popup is only for a child who has not played yet (check_playgame="0"): once a game was played the
 		// flow passes on to the recommendation and the promotion without it.
 		[Fact]
-		public void Job51_AChildWhoHasPlayedGetsNoEventPopup()
+		public void AChildWhoHasPlayedGetsNoEventPopup()
 		{
 			Build();
 			OptionalXml();
@@ -142,7 +142,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 		// On the first landing from the splash the sale popup of this app shows with its image and purchase button;
 		// closing it leaves the sale notice at the bottom and the start ends in the main scene; the notice opens the popup again.
 		[Fact]
-		public void Job50_TheSalePopupShowsOnTheFirstLandingAndLeavesItsNoticeWhichOpensItAgain()
+		public void TheSalePopupShowsOnTheFirstLandingAndLeavesItsNoticeWhichOpensItAgain()
 		{
 			FirstLanding();
 			RunUntil(() => Shown(EventPopup()) && EventPopup().uITexture.mainTexture != null);
@@ -170,7 +170,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 
 		// The bottom notice of the sale opens on its own too, when the sale popup was not shown first.
 		[Fact]
-		public void Job50_TheSaleNoticeOpensWithoutTheSalePopupShownFirst()
+		public void TheSaleNoticeOpensWithoutTheSalePopupShownFirst()
 		{
 			Build();
 			OptionalXml();
@@ -186,7 +186,7 @@ namespace Program.Tests.PlatformFlows.Promotions
 		// With the event list of the optional XML, during the sale the shop shows the event shop with the fetched banner,
 		// and the banner opens the sale popup.
 		[Fact]
-		public void Job50_TheShopShowsTheSaleBannerWhichOpensTheSalePopup()
+		public void TheShopShowsTheSaleBannerWhichOpensTheSalePopup()
 		{
 			Build();
 			OptionalXml();

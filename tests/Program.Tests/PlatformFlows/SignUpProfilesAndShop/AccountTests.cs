@@ -19,7 +19,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		// With no sign-in e-mail set, the sign-in services' stand-ins answer a failed login: both sign-up screens then
 		// show the login-fail alert and ask the server nothing.
 		[Fact]
-		public void Job13_FacebookAndGoogleSignUpShowTheLoginFailAlertWhenTheSignInFails()
+		public void FacebookAndGoogleSignUpShowTheLoginFailAlertWhenTheSignInFails()
 		{
 			using (Server server = new Server((path, form) => "{\"res\":\"0\",\"signup_path\":\"\"}"))
 			{
@@ -42,7 +42,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		}
 
 		[Fact]
-		public void Job14_AGuestJoinsByEmailKeepsItsAccountIdAndIsLoggedInAsMember()
+		public void AGuestJoinsByEmailKeepsItsAccountIdAndIsLoggedInAsMember()
 		{
 			string udid = SystemInfo.deviceUniqueIdentifier;
 			using (Server server = new Server((path, form) => path == "/slp.user.account.chk.signup.path" ? "{\"res\":\"0\",\"signup_path\":\"\"}"
@@ -81,7 +81,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		// A first-commit stub: the ids are fixed (ID1..3@gmail.com) and no server is asked. Deleting an id forgets the
 		// device's recent account when it is that one.
 		[Fact]
-		public void Job16_EasyLoginListsItsIdsAndDeletingOneForgetsThatRecentAccount()
+		public void EasyLoginListsItsIdsAndDeletingOneForgetsThatRecentAccount()
 		{
 			Stage.Platform();
 			EncryptedPlayerPrefs.SetString("RalnerelRecentlyUsedAccountId", "ID2@gmail.com");
@@ -106,7 +106,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		}
 
 		[Fact]
-		public void Job17_ForgotPasswordSendsTheEmailAndConfirmsTheNewPasswordWasSent()
+		public void ForgotPasswordSendsTheEmailAndConfirmsTheNewPasswordWasSent()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.forgot.password" ? "{\"res\":\"0\"}" : null))
 			{
@@ -126,7 +126,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		}
 
 		[Fact]
-		public void Job17_ABadEmailIsNotSentAndAnUnknownOneShowsTheRenewInfo()
+		public void ABadEmailIsNotSentAndAnUnknownOneShowsTheRenewInfo()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.forgot.password" ? "{\"res\":\"-200018\"}" : null))
 			{

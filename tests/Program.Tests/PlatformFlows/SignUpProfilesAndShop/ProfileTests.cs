@@ -76,7 +76,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		}
 
 		[Fact]
-		public void Job21_AnEmptyCellOpensTheFormAndTheNewProfileIsAddedOnTheServerAndInTheList()
+		public void AnEmptyCellOpensTheFormAndTheNewProfileIsAddedOnTheServerAndInTheList()
 		{
 			using (Server server = new Server((path, form) => Answer(path, form, TwoProfiles)))
 			{
@@ -103,7 +103,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		// A new account lists a hidden entry and the default guest profile (second, "guest", 2015-01-01): its first profile
 		// renames the guest profile (edit) rather than adding a second. A name already in use is refused before any request.
 		[Fact]
-		public void Job21_TheFirstProfileRenamesTheGuestProfileAndATakenNameIsRefused()
+		public void TheFirstProfileRenamesTheGuestProfileAndATakenNameIsRefused()
 		{
 			using (Server server = new Server((path, form) => Answer(path, form, "[{\"pf_id\":\"h0\",\"name\":\"main\",\"hidden\":\"1\"},{\"pf_id\":\"g1\",\"name\":\"guest\",\"birthday\":\"2015-01-01\"}]")))
 			{
@@ -129,7 +129,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		}
 
 		[Fact]
-		public void Job22_EditModeOpensTheProfileItsChangeIsSavedAndDeleteRemovesIt()
+		public void EditModeOpensTheProfileItsChangeIsSavedAndDeleteRemovesIt()
 		{
 			using (Server server = new Server((path, form) => Answer(path, form, TwoProfiles)))
 			{

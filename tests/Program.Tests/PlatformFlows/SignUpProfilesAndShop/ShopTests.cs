@@ -29,7 +29,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		}
 
 		[Fact]
-		public void Job24_TheShopListsThePassOfTheShopTableWithItsTitleAndPrice()
+		public void TheShopListsThePassOfTheShopTableWithItsTitleAndPrice()
 		{
 			GameObject shop = Shop();
 
@@ -46,7 +46,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		// is bought on the server nor any permission asked for. GoogleBilling.Init has no caller in the project (the
 		// store's events are bound by it), so the test binds them as the app's start would have to.
 		[Fact]
-		public void Job25_APassBoughtThroughTheGateEndsUnpaidWithoutAPurchaseOnTheServer()
+		public void APassBoughtThroughTheGateEndsUnpaidWithoutAPurchaseOnTheServer()
 		{
 			using (Server server = new Server((path, form) => "{\"res\":\"0\"}"))
 			{
@@ -72,7 +72,7 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 		// Nothing in the project calls IosBilling; through the StoreKit stand-in its product list arrives and a purchase
 		// ends unpaid, after which the next purchase is not blocked.
 		[Fact]
-		public void Job26_AnIosPurchaseEndsUnpaidAndFreesTheNextOne()
+		public void AnIosPurchaseEndsUnpaidAndFreesTheNextOne()
 		{
 			IosBilling.Init();
 			bool? listed = null;

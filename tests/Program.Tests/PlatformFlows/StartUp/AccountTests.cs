@@ -22,7 +22,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job11_AgreeingToBothTermsCreatesTheGuestAccountLogsItInAndLoadsItsProfiles()
+		public void AgreeingToBothTermsCreatesTheGuestAccountLogsItInAndLoadsItsProfiles()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.create" ? "{\"res\":\"-200001\"}"
 				: path == "/slp.user.account.login" ? Login(path, form)
@@ -49,7 +49,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job11_AFailedGuestAccountCreationShowsTheTermsAgain()
+		public void AFailedGuestAccountCreationShowsTheTermsAgain()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.create" ? "{\"res\":\"-100\"}"
 				: StartUpTests.Cdn()(path, form)))
@@ -68,7 +68,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job12_EmailSignUpChecksThePathCreatesTheAccountAndLogsIn()
+		public void EmailSignUpChecksThePathCreatesTheAccountAndLogsIn()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.chk.signup.path" ? (form["email"] == "old@mail.test"
 					? "{\"res\":\"0\",\"signup_path\":\"google\"}" : "{\"res\":\"0\",\"signup_path\":\"\"}")
@@ -101,7 +101,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job15_EmailLoginNeedsAnEmailAccountAndStoresTheLogin()
+		public void EmailLoginNeedsAnEmailAccountAndStoresTheLogin()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.chk.signup.path"
 					? "{\"res\":\"0\",\"signup_path\":\"" + (form["email"] == "fb@mail.test" ? "facebook" : "slp") + "\"}"
@@ -128,7 +128,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job18_PasswordChangeNeedsTheStoredPasswordAndStoresTheNewOne()
+		public void PasswordChangeNeedsTheStoredPasswordAndStoresTheNewOne()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.login.account.password.change" ? "{\"res\":\"0\"}" : null))
 			{
@@ -156,7 +156,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job19_SecessionAfterTheAgreementDeletesTheAccountAndLogsOut()
+		public void SecessionAfterTheAgreementDeletesTheAccountAndLogsOut()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.secession" ? "{\"res\":\"0\"}" : null))
 			{
@@ -179,7 +179,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job20_LoginInfoShowsTheEmailAndLogoutReturnsToTheSplash()
+		public void LoginInfoShowsTheEmailAndLogoutReturnsToTheSplash()
 		{
 			Start.Platform();
 			PritevioPlatform.GetAccountManager().SetAccountLoginPlayerPref("mom@mail.test", "pw", "google", "acc7", "tok7");

@@ -21,7 +21,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job23_TheSelectedProfileIsKeptAndNamedInLaterRequests()
+		public void TheSelectedProfileIsKeptAndNamedInLaterRequests()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.get.info" ? Info : "{\"res\":\"0\"}"))
 			{
@@ -49,7 +49,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job27_APointPurchaseNamesTheDayPassOfTheEpisodeAndTakesThePointsOfTheReply()
+		public void APointPurchaseNamesTheDayPassOfTheEpisodeAndTakesThePointsOfTheReply()
 		{
 			using (Server server = new Server((path, form) => path == "/slp.user.account.get.info" ? Info
 				: path == "/sen/buy/buyProduct" ? "{\"res\":\"0\",\"ACCOUNT_ID\":\"acc7\",\"MSG\":\"ACCOUNT_POINT:3\"}" : null))
@@ -83,7 +83,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job28_OnlyALifetimePassOrAPassStillInItsPeriodCountsAsHeld()
+		public void OnlyALifetimePassOrAPassStillInItsPeriodCountsAsHeld()
 		{
 			string history = "{\"res\":\"0\",\"buy_list\":[" + Bought("pass_1month_all", "2020-01-01 10:00:00") + "]}";
 			using (Server server = new Server((path, form) => path == "/slp.user.account.get.info" ? Info : path == "/slp.get.buy.history" ? history : null))
@@ -110,7 +110,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job29_PermissionFlowAsksForTheSelectedProfilesPermissionsThenTheBuyHistory()
+		public void PermissionFlowAsksForTheSelectedProfilesPermissionsThenTheBuyHistory()
 		{
 			const string permissions = "{\"res\":\"0\",\"local_date\":\"2024-03-01 10:00:00\",\"level\":[{\"level_id\":\"1\",\"total_episodeCount\":\"1\",\"available_episodeCount\":\"1\","
 				+ "\"step\":[{\"step_id\":\"1\",\"total_episodeCount\":\"1\",\"available_episodeCount\":\"1\",\"episode\":["

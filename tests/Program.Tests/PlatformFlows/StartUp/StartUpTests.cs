@@ -51,7 +51,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job01_AwakeWiresTheManagersAndPostRequestSendsTheCommonFormFields()
+		public void AwakeWiresTheManagersAndPostRequestSendsTheCommonFormFields()
 		{
 			using (Server server = new Server((path, form) => "{\"res\":\"0\"}"))
 			{
@@ -76,7 +76,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job02_SplashRunsTheStartChecksInOrderAndALoginRecordLandsInTheMainScene()
+		public void SplashRunsTheStartChecksInOrderAndALoginRecordLandsInTheMainScene()
 		{
 			using (Server server = new Server(Cdn()))
 			{
@@ -94,7 +94,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job03_ServiceUnderMaintenanceShowsTheMessageStopsTheStartAndQuitsOnOk()
+		public void ServiceUnderMaintenanceShowsTheMessageStopsTheStartAndQuitsOnOk()
 		{
 			string status = "<data><service_status enable=\"false\"><msg><en>Back at noon.</en></msg></service_status></data>";
 			using (Server server = new Server(Cdn(p => p == "/obbevo/data/obbevo_service_status.xml" ? status : null)))
@@ -113,7 +113,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job04_VersionCheckStoresTheServerDateAndGoesOnToTheServiceXml()
+		public void VersionCheckStoresTheServerDateAndGoesOnToTheServiceXml()
 		{
 			using (Server server = new Server(Cdn()))
 			{
@@ -126,7 +126,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job05_ServiceXmlIsParsedAndCachedAndWithoutItTheFirstStartIsBlocked()
+		public void ServiceXmlIsParsedAndCachedAndWithoutItTheFirstStartIsBlocked()
 		{
 			using (Server server = new Server(Cdn()))
 			{
@@ -154,7 +154,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job06_TheEmbeddedTextBundleFeedsTheStringsAfterTheFontListIsRead()
+		public void TheEmbeddedTextBundleFeedsTheStringsAfterTheFontListIsRead()
 		{
 			using (Server server = new Server(Cdn()))
 			{
@@ -171,7 +171,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job07_TablesTakeTheOnlineProductListElseTheBuiltInOneAndAnnounceThatTheyAreReady()
+		public void TablesTakeTheOnlineProductListElseTheBuiltInOneAndAnnounceThatTheyAreReady()
 		{
 			int prepared = 0;
 			Action count = () => prepared++;
@@ -199,7 +199,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job08_OptionalXmlFallsBackToEnglishCouponStringsThenAsksForTheTermsWithoutALogin()
+		public void OptionalXmlFallsBackToEnglishCouponStringsThenAsksForTheTermsWithoutALogin()
 		{
 			using (Server server = new Server(Cdn()))
 			{
@@ -225,7 +225,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job09_TheRecentAccountLogsInAgainAndAFailedLoginForgetsItAndAsksForTheTerms()
+		public void TheRecentAccountLogsInAgainAndAFailedLoginForgetsItAndAsksForTheTerms()
 		{
 			bool loginFails = false;
 			using (Server server = new Server(Cdn(p => p == "/slp.user.account.chk.signup.path" ? "{\"res\":\"0\",\"signup_path\":\"slp\"}"
@@ -259,7 +259,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 		}
 
 		[Fact]
-		public void Job10_AnExpiredTokenIsRenewedByLoggingInAgainAndTheMainSceneLoads()
+		public void AnExpiredTokenIsRenewedByLoggingInAgainAndTheMainSceneLoads()
 		{
 			int infoCalls = 0;
 			Func<string, Dictionary<string, string>, string> normal = Cdn();
