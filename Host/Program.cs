@@ -396,7 +396,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 	static void Set(GameObject go, string member, string value)
 	{
 		string[] path = member.Split('.');
-		object target = path[0] == "GameObject" ? go : (object)go.GetComponent(path[0]);
+		object target = path[0] == "GameObject" ? go : go.GetComponent(path[0]);
 		if (target == null)
 			throw new ArgumentException(go.name + " has no " + path[0]);
 		for (int i = 1; i < path.Length - 1; i++)
@@ -553,7 +553,7 @@ new DownLoadScene res:Scenes/OBBEVO_DownLoadScene/DownLoadScene
 		{
 			Transform named = owner.transform.Find(f.Name);
 			GameObject g = named != null ? named.gameObject : Child(owner, f.Name);
-			return t == typeof(GameObject) ? (object)g : g.transform;
+			return t == typeof(GameObject) ? g : g.transform;
 		}
 		if (typeof(Component).IsAssignableFrom(t))
 		{
