@@ -310,7 +310,7 @@ namespace UnityEngine
 		{
 			if (self == null || self.gameObject == null)
 				return;
-			object arg = trigger ? (object)other : new Collision(other);
+			object arg = trigger ? other : new Collision(other);
 			GameObject go = self.gameObject;
 			go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 			Rigidbody body = self.attachedRigidbody;
