@@ -108,7 +108,7 @@ namespace UnityEngine
 		// The hit point across the face, 0..1: (x, y) on the z faces, (x, z) on the y faces, (z, y) on the x faces.
 		static Vector2 FaceCoord(Vector3 local, Vector3 half, int axis)
 		{
-			float u = 0f, v = 0f;
+			float u, v;
 			switch (axis)
 			{
 				case 0:
