@@ -124,7 +124,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 				{
 					GameObject child = new GameObject(f.Name);
 					child.transform.parent = mb.transform;
-					f.SetValue(mb, f.FieldType == typeof(GameObject) ? (object)child : child.AddComponent(f.FieldType));
+					f.SetValue(mb, f.FieldType == typeof(GameObject) ? child : child.AddComponent(f.FieldType));
 				}
 		}
 
