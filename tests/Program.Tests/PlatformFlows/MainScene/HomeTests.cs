@@ -115,7 +115,7 @@ namespace Program.Tests.PlatformFlows.MainScene
 		{
 			Stage.Build();
 			PritevioPlatform.GetAccountManager().promotionEvent = true;
-			MainController main = Stage.Land();
+			Stage.Land();
 			PritevioPlatform.GetAppManager().PlatformMainSceneLandingEnd();
 			EngineLoop.Run(0.5f);
 
