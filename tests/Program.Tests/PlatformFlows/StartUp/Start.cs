@@ -20,7 +20,7 @@ namespace Program.Tests.PlatformFlows.StartUp
 			GameObject root = new GameObject("PritevioPlatform");
 			root.SetActive(false);
 
-			GameObject app = Child(root, "AppManager", typeof(AppManager), typeof(LocalSessionController), typeof(PlatformDateTime));
+			Child(root, "AppManager", typeof(AppManager), typeof(LocalSessionController), typeof(PlatformDateTime));
 			GameObject offlineTemplate = new GameObject("OfflineModeController");
 			offlineTemplate.SetActive(false);
 			offlineTemplate.AddComponent<OfflineModeController>();
