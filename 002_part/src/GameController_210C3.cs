@@ -205,7 +205,7 @@ public class GameController_210C3 : MonoBehaviour
         if (guideLine.gameObject.active && this.stageCount > 2)
         {
             IEnumerator children;
-            for (children = UnityRuntimeServices.GetEnumerator(((Component)guideLine).transform); children.MoveNext();)
+            for (children = UnityRuntimeServices.GetEnumerator(guideLine.transform); children.MoveNext();)
             {
                 Transform child = (Transform)children.Current;
                 var color = s.ToString();
@@ -352,7 +352,7 @@ public class GameController_210C3 : MonoBehaviour
         if (hasChildren)
         {
             IEnumerator children;
-            for (children = UnityRuntimeServices.GetEnumerator(((Component)pointDress).transform); children.MoveNext();)
+            for (children = UnityRuntimeServices.GetEnumerator(pointDress.transform); children.MoveNext();)
             {
                 Transform child = (Transform)children.Current;
                 child.collider.enabled = false;
