@@ -470,7 +470,7 @@ public class SceneChange : UnityEngine.MonoBehaviour
   }
   public virtual void ResetDataStarEffect()
   {
-    if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object) this.checkGameItems, (object) null))
+    if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(this.checkGameItems, null))
       this.checkGameItems.Clear();
     this.checkGameItems = null;
     this.checkGameItems = new UnityScript.Lang.Array();
