@@ -15,7 +15,7 @@ public static class ConstWebApiName
 	/// <summary>
 	/// The S server URL.
 	/// </summary>
-	private const string csSeverUrl   = "http://203.0.113.10/";
+	private const string csSeverUrl   = "https://203.0.113.10/";
 
 	/// <summary>
 	/// The csapp identifier check.
