@@ -11,6 +11,7 @@ public class ApiRequestMyCouponUseHistory : BaseApiRequest
     {
         this.SetUrl("https://api.learnapp.example/slp.coupon.myCouponUseHistory");
         this.OnCallBackEvent += callback;
+        AddParameter();
     }
 
     public override void AddParameter()
