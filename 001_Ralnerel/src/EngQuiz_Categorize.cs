@@ -58,9 +58,9 @@ public class EngQuiz_Categorize : MonoBehaviour {
 				if(groupCrossSuff){
 					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().myCategory = CategoryIndex;
 					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().myMedalIndex = MedalIndex;
-					// rndCnt keeps counting across groups, so the permutation is used up over all
-					// questions rather than restarting for each group.
-					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().mySelection = Selections[i].Obj[rndIndex[rndCnt] % Selections[i].Obj.Length].GetComponent<EngQuiz_Selection>();
+					// rndCnt keeps counting across groups and wraps round the permutation, so the
+					// questions of every group draw from it however many there are.
+					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().mySelection = Selections[i].Obj[rndIndex[rndCnt % rndIndex.Length] % Selections[i].Obj.Length].GetComponent<EngQuiz_Selection>();
 					rndCnt++;
 				}else{
 					Questions[i].Obj[n].GetComponent<EngQuiz_Question>().myCategory = CategoryIndex;
