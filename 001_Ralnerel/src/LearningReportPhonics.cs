@@ -76,7 +76,7 @@ public class LearningReportPhonics : MonoBehaviour {
 		int phonicsCompleteCount = 0;
 		foreach(ReportStepData reportstep in reportsteps)
 		{
-			if(reportstep.episdoeCompleteBundle[3])
+			if(reportstep.episdoeCompleteBundle[2])
 			{
 				phonicsCompleteCount++;
 			}
