@@ -5,15 +5,17 @@ public class ApiRequestProfileAdd : BaseApiRequest
 	string profileName;
 	string profileBirthday;
     string profileGender;
+    string profileLimitTime;
 	ProfileData profileData = new ProfileData();
 
-    public ApiRequestProfileAdd(string profileName, string profileBirthday, string profileGender, BaseApiRequest.delegateCallBackEvent callback)
+    public ApiRequestProfileAdd(string profileName, string profileBirthday, string profileGender, string profileLimitTime, BaseApiRequest.delegateCallBackEvent callback)
 	{
         SetUrl("https://api.ralletra.example/slp.user.account.profile.add");
 
 		this.profileName = profileName;
 		this.profileBirthday = profileBirthday;
 		this.profileGender = profileGender;
+		this.profileLimitTime = profileLimitTime;
         OnCallBackEvent += callback;
 		AddParameter();
 	}
@@ -27,6 +29,7 @@ public class ApiRequestProfileAdd : BaseApiRequest
 		AddFieldData("pf_name", profileName);
 		AddFieldData("pf_birthday", profileBirthday);
         AddFieldData("pf_gender", profileGender);
+        AddFieldData("pf_limit_time", profileLimitTime);
 	}
 	
 	public override void Parsing()
@@ -49,6 +52,7 @@ public class ApiRequestProfileAdd : BaseApiRequest
 		string img_url;
 		string img_th_url;
 		string hidden;
+        string limit_time;
 
 		res = nodeJ["res"].Value;
 		resultProfileAdd.res = res;
@@ -73,6 +77,9 @@ public class ApiRequestProfileAdd : BaseApiRequest
 		
 		hidden = nodeJ["hidden"].Value;
 		profileData.hidden = hidden;
+
+        limit_time = nodeJ["limit_time"].Value;
+        profileData.limit_time = limit_time;
 
 		profileData.TransformBirth();
 		

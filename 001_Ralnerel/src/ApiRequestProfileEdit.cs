@@ -6,9 +6,10 @@ public class ApiRequestProfileEdit : BaseApiRequest
 	string profileName;
 	string profileBirthday;
     string profileGender;
+    string profileLimitTime;
 	ProfileData profileData = new ProfileData();
 
-	public ApiRequestProfileEdit(string profileId, string profileName, string profileBirthday, string profileGender, BaseApiRequest.delegateCallBackEvent callback)
+	public ApiRequestProfileEdit(string profileId, string profileName, string profileBirthday, string profileGender, string profileLimitTime, BaseApiRequest.delegateCallBackEvent callback)
 	{
         SetUrl("https://api.ralletra.example/slp.user.account.profile.edit");
 
@@ -16,6 +17,7 @@ public class ApiRequestProfileEdit : BaseApiRequest
 		this.profileName = profileName;
 		this.profileBirthday = profileBirthday;
         this.profileGender = profileGender;
+        this.profileLimitTime = profileLimitTime;
         OnCallBackEvent += callback;
 		AddParameter();
 	}
@@ -30,6 +32,7 @@ public class ApiRequestProfileEdit : BaseApiRequest
         AddFieldData("name", profileName);
         AddFieldData("birthday", profileBirthday);
         AddFieldData("gender", profileGender);
+        AddFieldData("limit_time", profileLimitTime);
 	}
 	
 	public override void Parsing()

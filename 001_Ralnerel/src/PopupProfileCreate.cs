@@ -191,6 +191,7 @@ public class PopupProfileCreate : PageModalComponent
 	{
 		ObbevoSoundPlayer.PlaySoundEff("01_Button_touch_01");
 
+        string paramLimitTime = limitTimeMinute == -1 ? "0" : limitTimeMinute.ToString();
         if (PritevioPlatform.GetAccountManager().GetProfileManager().CheckProfileNameOverlap(strName))
 		{
             //최초 프로파일을 만드는 케이스일시. DefaultUser - Guest인지 주의한다.
@@ -209,6 +210,7 @@ public class PopupProfileCreate : PageModalComponent
                         strName,
                         transformStrBirth,
                         serverApiParameterGender,
+                        paramLimitTime,
                         EditResult);
                 }
             }
@@ -218,6 +220,7 @@ public class PopupProfileCreate : PageModalComponent
                     strName,
                     transformStrBirth,
                     serverApiParameterGender,
+                    paramLimitTime,
                     ProfileAddResult);
             }
 		}

@@ -164,7 +164,7 @@ public class PopupProfileModify : PageModalComponent
             paramLimitTime = limitTimeMinute.ToString();
         }
 
-        PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileController().ProfileEdit(profileData.pf_id, strName, transformStrBirth, serverApiParameterGender, EditResult);
+        PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileController().ProfileEdit(profileData.pf_id, strName, transformStrBirth, serverApiParameterGender, paramLimitTime, EditResult);
     }
 
     public void SelectCancelButton()

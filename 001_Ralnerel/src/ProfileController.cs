@@ -4,9 +4,9 @@ public class ProfileController : MonoBehaviour
 {
 	string tempServerRequestProfileId;
 
-    public void ProfileAdd(string name, string birth, string gender, BaseApiRequest.delegateCallBackEvent resultFunc)
+    public void ProfileAdd(string name, string birth, string gender, string limitTime, BaseApiRequest.delegateCallBackEvent resultFunc)
     {
-        ApiRequestProfileAdd request = new ApiRequestProfileAdd(name, birth, gender, resultFunc);
+        ApiRequestProfileAdd request = new ApiRequestProfileAdd(name, birth, gender, limitTime, resultFunc);
         PritevioPlatform.PostRequest(request);
     }
 
@@ -16,9 +16,9 @@ public class ProfileController : MonoBehaviour
         PritevioPlatform.PostRequest(request);
     }
 
-    public void ProfileEdit(string profileId, string name, string birth, string gender, BaseApiRequest.delegateCallBackEvent resultFunc)
+    public void ProfileEdit(string profileId, string name, string birth, string gender, string limitTime, BaseApiRequest.delegateCallBackEvent resultFunc)
     {
-        ApiRequestProfileEdit request = new ApiRequestProfileEdit(profileId, name, birth, gender, resultFunc);
+        ApiRequestProfileEdit request = new ApiRequestProfileEdit(profileId, name, birth, gender, limitTime, resultFunc);
         PritevioPlatform.PostRequest(request);
     }
 

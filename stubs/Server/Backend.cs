@@ -469,6 +469,8 @@ namespace Server
 				return Res(PROFILE_LIMIT);
 
 			Profile p = NewProfile(name, birthday, form["pf_gender"]);
+			if (form["pf_limit_time"].Length > 0)
+				p.limitTime = form["pf_limit_time"];
 			a.profiles.Add(p);
 			JsonObject r = ProfileJson(a, p, host);
 			r["res"] = OK;
@@ -493,6 +495,8 @@ namespace Server
 			p.name = name;
 			p.birthday = birthday;
 			p.gender = form["gender"];
+			if (form["limit_time"].Length > 0)
+				p.limitTime = form["limit_time"];
 			JsonObject r = ProfileJson(a, p, host);
 			r["res"] = OK;
 			return r;

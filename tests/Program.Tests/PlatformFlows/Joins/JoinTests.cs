@@ -109,7 +109,7 @@ namespace Program.Tests.PlatformFlows.Joins
 			string member = NewAccount(email, "secret12");
 			ApiResultData added = null, bought = null;
 			ProfileManager profiles = PritevioPlatform.GetAccountManager().GetProfileManager();
-			profiles.GetProfileController().ProfileAdd("Mia", "2019-05-02", "f", r => added = r);
+			profiles.GetProfileController().ProfileAdd("Mia", "2019-05-02", "f", "0", r => added = r);
 			RunUntil(() => added != null);
 			PritevioPlatform.BuyManager.BuyProductController.BuySingleEpisode("e101_w2", "POINT", "none", r => bought = r);
 			RunUntil(() => bought != null);
