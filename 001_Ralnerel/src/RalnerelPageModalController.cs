@@ -105,7 +105,7 @@ public class RalnerelPageModalController: ViewController
             RalnerelPopupView v = taskManager.Remove();
             if (v != null)
             {
-                v.CloseView();
+                HideAction(v.gameObject);
             }
 
         }

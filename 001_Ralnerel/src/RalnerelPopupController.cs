@@ -59,7 +59,7 @@ public class RalnerelPopupController : ViewController
 		{
 			RalnerelPopupView popup = taskManager.Remove();
 			if(popup != null)
-				popup.CloseView();
+				HideAction(popup.gameObject);
 		}
 		CheckGoogleLog();
 	}

@@ -55,7 +55,7 @@ public class RalnerelToastController : ViewController
 		{
 			RalnerelPopupView popup = taskManager.Remove();
 			if(popup != null)
-				popup.CloseView();
+				HideAction(popup.gameObject);
 		}
 
 	}
