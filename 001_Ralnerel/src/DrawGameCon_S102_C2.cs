@@ -23,7 +23,8 @@ public class DrawGameCon_S102_C2 : MonoBehaviour {
 	public GameObject triggerNextScene;
 
 	/// <summary>
-	/// Set at Start and, in step02, on every press on drawPlane; both phase timers count from it.
+	/// Set at Start, on entering step02 and, in step02, on every press on drawPlane; both phase
+	/// timers count from it.
 	/// </summary>
 	private float checkTime; //리액션이 진행 안 할 때마다 체크
 	private int drawCnt; //그리기 횟수
@@ -130,6 +131,8 @@ public class DrawGameCon_S102_C2 : MonoBehaviour {
 	void SetState (string s)
 	{
 		state = s;
+		if(state == "step02")
+			SetCheckTimeNow();
 	}
 
 	//리액션이 진행 안 할 때마다 체크
