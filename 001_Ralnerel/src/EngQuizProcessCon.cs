@@ -361,7 +361,7 @@ public class EngQuizProcessCon : MonoBehaviour {
 				}
 			}
 			else if(answerShowType == AnswerShowType.correctAnswer){
-				answerItemArr[correctAnswerItemIndex].transform.position = answerPlaceFormArr[correctAnswerItemIndex].position;
+				answerItemArr[correctAnswerItemIndex].transform.position = answerPlaceFormArr[0].position;
 				
 				for(int i = 0; i < indexArr.Length; i++) {
 					uiItemArr[indexInfoArr[i].uiItemIndex].transform.position = uiPosArr[indexArr[i]];
