@@ -46,6 +46,9 @@ public class CbActionItem_DropObjects : MonoBehaviour
         /// 일단 start()시점에서 멈춰둔 다음에들어 온다면 behaveAction을 시작하게 만들도록 한다.
         bActionStart = false;
 
+        if (startPositionY <= 0)
+            startPositionY = 1.5f;
+
         /// 시작 지점을 내 객체위로 치환한다.
         float startPosY = obj_Move.transform.position.y + startPositionY;
         // Children follow their parent, so they all sit startPositionY above where they were
@@ -57,9 +60,6 @@ public class CbActionItem_DropObjects : MonoBehaviour
 
         if (movingTime <= 0)
             movingTime = 1;
-
-        if (startPositionY <= 0)
-            startPositionY = 1.5f;
 
 
         //// 실제 사용되는 object 리스트를 갖는다.
