@@ -29,11 +29,11 @@ public class myFunctionGroup {
 	}
 
 	private int[] rndValGenerator(int min, int max){
-		// Before the shuffle, index i holds i for every min ≤ i < max.
-		int[] result = new int[max];
+		// Before the shuffle, index i - min holds i for every min ≤ i < max.
+		int[] result = new int[max - min];
 
 		for(int i = min; i < max; i++) {
-			result[i] = i;
+			result[i - min] = i;
 		}
 
 		for (int i = 0; i<result.Length; i++)
