@@ -211,8 +211,7 @@ public class WebCameraObj_V_02 : MonoBehaviour {
 
 			// 거울모드(좌우 대칭)
 			if (isMirrorCamera) {
-				bool isMirrored = webcamTexture.videoVerticallyMirrored;				
-				ScaleX = isMirrored && !isMirrorCamera || !isMirrored && isMirrorCamera ? -1f : 1f;
+				ScaleX = isMirrorCamera ? -1f : 1f;
 
 				DisplayTexture.transform.localScale = new Vector3(ScaleX * baseScale.x, baseScale.y, baseScale.z);
 			}
