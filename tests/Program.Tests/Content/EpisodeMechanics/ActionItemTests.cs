@@ -30,6 +30,27 @@ namespace Program.Tests.Content.EpisodeMechanics
 		}
 
 		[Fact]
+		public void DropObjectsWithoutALiftHeightLiftsByTheDefaultAndDropsEachChildBackToItsPlace()
+		{
+			GameObject shelf = new GameObject("Shelf");
+			shelf.transform.position = new Vector3(0f, 1f, 0f);
+			GameObject apple = Scene.Child(shelf, "Apple", 2f, 3f);
+			GameObject action = new GameObject("DropAction");
+			CbActionItem_DropObjects drop = action.AddComponent<CbActionItem_DropObjects>();
+			drop.obj_Move = shelf;
+			drop.delayTime = 0.2f;
+			drop.movingTime = 0.5f;
+			EngineLoop.RunFrames(1);
+			Assert.Equal(2.5f, shelf.transform.position.y, 3);
+			Assert.Equal(4.5f, apple.transform.position.y, 3);
+
+			action.SendMessage("ActionStart");
+			EngineLoop.Run(0.2f + 0.5f + 0.3f);
+			Assert.Equal(3f, apple.transform.position.y, 3);
+			Assert.Equal(2.5f, shelf.transform.position.y, 3);
+		}
+
+		[Fact]
 		public void ASuccessItemIgnoresTheFailSignalAndSendsItsMessageOnlyOnSuccess()
 		{
 			GameObject door = new GameObject("Door");

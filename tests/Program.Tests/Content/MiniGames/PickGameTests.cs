@@ -202,6 +202,37 @@ namespace Program.Tests.Content.MiniGames
 		}
 
 		[Fact]
+		public void Step02EnteredLateWaitsItsOwnIdleTimeBeforeTheNextSceneAction()
+		{
+			Camera cam = Scene.OrthoCam();
+			GameObject nextMarker;
+			GameObject go = Scene.Obj("DrawGame", false);
+			DrawGameCon_S102_C2 game = go.AddComponent<DrawGameCon_S102_C2>();
+			game.drawNum = 2;
+			game.cam = cam;
+			game.drawTime01 = 1f;
+			game.drawTime02 = 1f;
+			game.drawPlane = Scene.Box("DrawPlane", 0f, 0f);
+			game.startActionItem = Scene.Obj("Start");
+			game.reactionItem = Scene.Obj("Reaction");
+			game.middleActionItem = Scene.Obj("Middle");
+			game.actionItem = Scene.Action("Next", out nextMarker);
+			game.triggerNextScene = Scene.Box("NextButton", 4f, 3f);
+			go.SetActive(true);
+			EngineLoop.RunFrames(1);
+			EngineLoop.Run(3f);
+
+			// Three seconds after Start, longer than drawTime02: step02 still waits a full drawTime02 of idle.
+			go.SendMessage("SetState", "step02");
+			// One frame for StateCheck, and a few more for the action item's own (zero) delay to run out.
+			EngineLoop.RunFrames(4);
+			Assert.True(nextMarker.activeSelf);
+
+			EngineLoop.Run(1.2f);
+			Assert.False(nextMarker.activeSelf);
+		}
+
+		[Fact]
 		public void AWrongMazeExitHidesItselfAndTheRightOneHidesAllAndPlaysTheEscape()
 		{
 			Camera cam = Scene.OrthoCam();

@@ -15,6 +15,15 @@ namespace Program.Tests.Content.Quizzes
 
 		void BuildBooth()
 		{
+			SetUpBooth();
+			EngineLoop.RunFrames(1);
+			Assert.True(Scene.RunUntil(() => dogWord.activeSelf && catWord.activeSelf && dogPic.activeSelf, 30f));
+			EngineLoop.Run(3f);
+		}
+
+		/// <summary>The booth with its one quiz (dog is right), not yet played.</summary>
+		void SetUpBooth()
+		{
 			cam = Scene.OrthoCam();
 			booth = new GameObject("QuizBooth").AddComponent<EngQuizMainCon>();
 			booth.quizBoothLEDArr = new GameObject[] { Scene.Led("BoothLed0").gameObject, Scene.Led("BoothLed1").gameObject, Scene.Led("BoothLed2").gameObject };
@@ -68,10 +77,6 @@ namespace Program.Tests.Content.Quizzes
 			quiz.failSceneArr = Scene.Cutscenes("Wrong", 1);
 			quiz.correctUIExplainSceneArr = Scene.Cutscenes("ThisWordIsDog", 1);
 			quiz.correctAnswerExplainSceneArr = Scene.Cutscenes("ThisIsADog", 1);
-
-			EngineLoop.RunFrames(1);
-			Assert.True(Scene.RunUntil(() => dogWord.activeSelf && catWord.activeSelf && dogPic.activeSelf, 30f));
-			EngineLoop.Run(3f);
 		}
 
 		[Fact]
@@ -128,6 +133,37 @@ namespace Program.Tests.Content.Quizzes
 			Assert.False(arrows[1].activeSelf);
 			Assert.Equal(0, PlayerPrefs.GetInt("userWin"));
 			Assert.Equal(1, PlayerPrefs.GetInt("bennyWin") + PlayerPrefs.GetInt("ticoWin"));
+		}
+
+		[Fact]
+		public void AShuffledCorrectAnswerQuizPutsItsAnswerInTheFirstSlotEvenWithMoreItemsThanSlots()
+		{
+			SetUpBooth();
+			GameObject foxWord = Scene.Box("fox", 0f, 0f, "TouchAble"), foxPic = Scene.Obj("FoxPicture");
+			foxWord.SetActive(false);
+			foxPic.SetActive(false);
+			// Three items for the two slots; the right one, fox, has item index 2.
+			quiz.uiItemArr = new GameObject[] { catWord, dogWord, foxWord };
+			quiz.answerItemArr = new GameObject[] { catPic, dogPic, foxPic };
+			quiz.correctUIItem = foxWord;
+			quiz.answerShowType = EngQuizProcessCon.AnswerShowType.correctAnswer;
+			quiz.itemPosShuffleType = EngQuizProcessCon.ItemPosShuffleType.random;
+			int exceptions = 0;
+			Application.LogCallback count = (text, stack, type) => { if (type == LogType.Exception) exceptions++; };
+			Application.logMessageReceived += count;
+			try
+			{
+				EngineLoop.RunFrames(1);
+				Assert.True(Scene.RunUntil(() => foxPic.activeSelf, 30f));
+			}
+			finally
+			{
+				Application.logMessageReceived -= count;
+			}
+			Assert.Equal(0, exceptions);
+			Assert.True(foxWord.activeSelf);
+			Assert.False(catPic.activeSelf || dogPic.activeSelf);
+			Assert.Equal(quiz.answerPlaceFormArr[0].position, foxPic.transform.position);
 		}
 
 		[Fact]

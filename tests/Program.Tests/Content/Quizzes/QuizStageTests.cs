@@ -115,6 +115,44 @@ namespace Program.Tests.Content.Quizzes
 		}
 
 		[Fact]
+		public void GroupCrossShuffleGivesEveryQuestionOfEveryGroupADifferentSelectionOfItsGroup()
+		{
+			EngQuiz_Categorize voca = new GameObject("Voca").AddComponent<EngQuiz_Categorize>();
+			voca.EnableSuff = true;
+			voca.groupCrossSuff = true;
+			EngQuiz_Question[][] questions = new EngQuiz_Question[2][];
+			EngQuiz_Selection[][] selections = new EngQuiz_Selection[2][];
+			voca.Questions = new SecondStepArray[2];
+			voca.Selections = new SecondStepArray[2];
+			for (int g = 0; g < 2; g++)
+			{
+				questions[g] = new EngQuiz_Question[2];
+				selections[g] = new EngQuiz_Selection[2];
+				voca.Questions[g] = new SecondStepArray { Obj = new GameObject[2] };
+				voca.Selections[g] = new SecondStepArray { Obj = new GameObject[2] };
+				for (int n = 0; n < 2; n++)
+				{
+					questions[g][n] = new GameObject("Question" + g + n).AddComponent<EngQuiz_Question>();
+					selections[g][n] = new GameObject("Selection" + g + n).AddComponent<EngQuiz_Selection>();
+					voca.Questions[g].Obj[n] = questions[g][n].gameObject;
+					voca.Selections[g].Obj[n] = selections[g][n].gameObject;
+				}
+			}
+			EngineLoop.RunFrames(1);
+
+			// Four questions in all, more than the two selections of the first group.
+			for (int g = 0; g < 2; g++)
+			{
+				foreach (EngQuiz_Question q in questions[g])
+				{
+					Assert.NotNull(q.mySelection);
+					Assert.Contains(q.mySelection, selections[g]);
+				}
+				Assert.NotSame(questions[g][0].mySelection, questions[g][1].mySelection);
+			}
+		}
+
+		[Fact]
 		public void TappingTheRightButtonAfterTheTimeRanOutCountsNoSecondResult()
 		{
 			BuildStage();
