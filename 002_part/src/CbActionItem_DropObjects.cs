@@ -52,8 +52,8 @@ public class CbActionItem_DropObjects : MonoBehaviour
         /// 시작 지점을 내 객체위로 치환한다.
         float startPosY = obj_Move.transform.position.y + startPositionY;
         // Children follow their parent, so they all sit startPositionY above where they were
-        // placed; ActionPlay subtracts the same amount, so with 2 each child ends back at its
-        // placed height.
+        // placed; ActionPlay subtracts the same amount, so each child ends back at its placed
+        // height, the default 1.5 included.
         Vector3 pos = obj_Move.transform.position;
         pos.y = startPosY;
         obj_Move.transform.position = pos;
