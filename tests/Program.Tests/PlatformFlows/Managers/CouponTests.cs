@@ -82,6 +82,26 @@ namespace Program.Tests.PlatformFlows.Managers
 			}
 		}
 
+		// AllClose empties the stacked popups and hides each one, without closing it again through the controller.
+		[Fact]
+		public void AllCloseHidesEveryStackedPopup()
+		{
+			Platform.Build();
+			Platform.MainScene();
+			RalnerelPopupController popups = PritevioPlatform.GetRalnerelPopupManager().GetRalnerelPopupController();
+			RalnerelPopupUIView input = popups.Show("Popup_AddCoupon", true);
+			RalnerelPopupUIView info = popups.Show("Popup_CouponInfo", true);
+			EngineLoop.Run(1f);
+			Assert.Equal(2, popups.GetPopupCount());
+
+			popups.AllClose();
+			EngineLoop.Run(1f);
+
+			Assert.Equal(0, popups.GetPopupCount());
+			Assert.False(input.gameObject.activeSelf);
+			Assert.False(info.gameObject.activeSelf);
+		}
+
 		// A code longer than 16 characters keeps the button off and is not sent.
 		[Fact]
 		public void OverLongCodeIsNotSent()
