@@ -21,6 +21,7 @@ namespace Program.Tests.PlatformFlows.Managers
 				case "/slp.coupon.use": return "{\"res\":\"" + couponUseRes + "\",\"RES\":\"" + couponUseRes + "\"}";
 				case "/sen/episode/permlistNew": return PermissionReply;
 				case "/slp.get.buy.history": return "{\"res\":\"0\",\"buy_list\":[]}";
+				case "/slp.coupon.myCouponUseHistory": return "{\"res\":\"0\",\"myCouponUseHistory\":[]}";
 			}
 			return null;
 		}
@@ -79,6 +80,25 @@ namespace Program.Tests.PlatformFlows.Managers
 				Assert.Equal("ABCD1234EFGH5678", requests.Last("/slp.coupon.use")["coupon_code"]);
 				Assert.Equal(new[] { "/slp.coupon.use", "/sen/episode/permlistNew", "/slp.get.buy.history", "/slp.coupon.myCouponList" }, requests.Paths().ToArray());
 				Assert.Equal("c_alert_enrollfinish", Platform.Alert());
+			}
+		}
+
+		// The coupon use history is asked for with the logged-in account's id and token.
+		[Fact]
+		public void CouponUseHistoryIsAskedWithTheAccountIdAndToken()
+		{
+			using (new Program.Tests.Platform.TestBackend(requests.Recording(Reply)))
+			{
+				Platform.Build();
+				Platform.Tables();
+				Platform.Login();
+				ApiResultData result = null;
+				PritevioPlatform.PostRequest(new ApiRequestMyCouponUseHistory(r => result = r));
+				Platform.RunUntil(() => result != null);
+
+				Dictionary<string, string> form = requests.Last("/slp.coupon.myCouponUseHistory");
+				Assert.Equal("acc7", form.GetValueOrDefault("account_id"));
+				Assert.Equal("tok7", form.GetValueOrDefault("access_token"));
 			}
 		}
 
