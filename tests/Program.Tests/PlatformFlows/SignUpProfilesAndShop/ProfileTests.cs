@@ -20,9 +20,9 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 				case "/slp.user.account.get.info":
 					return "{\"res\":\"0\",\"email\":\"kid@mail.test\",\"account_id\":\"acc7\",\"access_token\":\"tok7\",\"pf_list\":" + profiles + "}";
 				case "/slp.user.account.profile.add":
-					return "{\"res\":\"0\",\"pf_id\":\"p3\",\"name\":\"" + form["pf_name"] + "\",\"birthday\":\"" + form["pf_birthday"] + "\",\"gender\":\"" + form["pf_gender"] + "\"}";
+					return "{\"res\":\"0\",\"pf_id\":\"p3\",\"name\":\"" + form["pf_name"] + "\",\"birthday\":\"" + form["pf_birthday"] + "\",\"gender\":\"" + form["pf_gender"] + "\",\"limit_time\":\"" + form.GetValueOrDefault("pf_limit_time") + "\"}";
 				case "/slp.user.account.profile.edit":
-					return "{\"res\":\"0\",\"pf_id\":\"" + form["pf_id"] + "\",\"name\":\"" + form["name"] + "\",\"birthday\":\"" + form["birthday"] + "\",\"gender\":\"" + form["gender"] + "\"}";
+					return "{\"res\":\"0\",\"pf_id\":\"" + form["pf_id"] + "\",\"name\":\"" + form["name"] + "\",\"birthday\":\"" + form["birthday"] + "\",\"gender\":\"" + form["gender"] + "\",\"limit_time\":\"" + form.GetValueOrDefault("limit_time") + "\"}";
 				case "/slp.user.account.profile.delete":
 					return "{\"res\":\"0\",\"pf_id\":\"" + form["pf_id"] + "\"}";
 			}
@@ -162,6 +162,44 @@ namespace Program.Tests.PlatformFlows.SignUpProfilesAndShop
 				Assert.Equal("p2", server.Form("/slp.user.account.profile.delete")["pf_id"]);
 				Assert.Equal(1, PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileCount());
 				Assert.Equal("Mia", PritevioPlatform.GetAccountManager().GetProfileManager().GetSelectedProfile().name);
+			}
+		}
+
+		// The study time picked on the form (kind 2: 60 minutes) is sent with the new profile and kept on it.
+		[Fact]
+		public void TheNewProfileKeepsThePickedStudyTime()
+		{
+			using (Server server = new Server((path, form) => Answer(path, form, TwoProfiles)))
+			{
+				GameObject page = ProfilePage();
+				Start.Click(page, "Cells/Cell2");
+				GameObject create = Screen("Popup0_Profile_Child_Create");
+				Fill(create, "Zoe");
+				create.GetComponent<PopupProfileCreate>().SetStudyTime(2, "1h");
+				Start.Click(create, "BtnComplete");
+				Start.RunUntil(() => !create.activeInHierarchy);
+
+				Assert.Equal("60", server.Form("/slp.user.account.profile.add").GetValueOrDefault("pf_limit_time"));
+				Assert.Equal("60", PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileData("p3").limit_time);
+			}
+		}
+
+		// The study time picked on the edit form (kind 2: 60 minutes) is sent with the change and kept on the profile.
+		[Fact]
+		public void AnEditedProfileKeepsThePickedStudyTime()
+		{
+			using (Server server = new Server((path, form) => Answer(path, form, TwoProfiles)))
+			{
+				GameObject page = ProfilePage();
+				Start.Click(page, "Edit/BtnEdit");
+				Start.Click(page, "Cells/Cell1");
+				GameObject modify = Screen("Popup0_Profile_Child_Modify");
+				modify.GetComponent<PopupProfileModify>().SetStudyTime(2, "1h");
+				Start.Click(modify, "BtnComplete");
+				Start.RunUntil(() => !modify.activeInHierarchy);
+
+				Assert.Equal("60", server.Form("/slp.user.account.profile.edit").GetValueOrDefault("limit_time"));
+				Assert.Equal("60", PritevioPlatform.GetAccountManager().GetProfileManager().GetProfileData("p2").limit_time);
 			}
 		}
 	}
