@@ -109,6 +109,7 @@ public class RalnerelPageModalController: ViewController
             }
 
         }
+        CheckDim();
 
         CheckGoogleLog();
 

@@ -61,6 +61,7 @@ public class RalnerelPopupController : ViewController
 			if(popup != null)
 				HideAction(popup.gameObject);
 		}
+		CheckDim();
 		CheckGoogleLog();
 	}
 

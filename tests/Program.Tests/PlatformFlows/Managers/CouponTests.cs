@@ -120,6 +120,7 @@ namespace Program.Tests.PlatformFlows.Managers
 			Assert.Equal(0, popups.GetPopupCount());
 			Assert.False(input.gameObject.activeSelf);
 			Assert.False(info.gameObject.activeSelf);
+			Assert.False(popups.transform.FindChild("DimBlock").gameObject.activeSelf);
 		}
 
 		// A code longer than 16 characters keeps the button off and is not sent.
