@@ -211,7 +211,7 @@ public class WebCameraObj_V_02 : MonoBehaviour {
 
 			// 거울모드(좌우 대칭)
 			if (isMirrorCamera) {
-				ScaleX = isMirrorCamera ? -1f : 1f;
+				ScaleX = -1f;
 
 				DisplayTexture.transform.localScale = new Vector3(ScaleX * baseScale.x, baseScale.y, baseScale.z);
 			}
